@@ -1,0 +1,84 @@
+using System;
+using System.Net.Http;
+using System.Net.Http.Headers;
+using Plugin.Settings;
+using System.Threading.Tasks;
+using System.Net;
+using Newtonsoft.Json;
+
+namespace FenviVex.Helpers
+{
+  public  class WebApiHelper
+    {
+
+        static HttpClient _client;
+
+        static HttpClient _newClient;
+
+        private WebApiHelper()
+        {
+
+        }
+
+        public static HttpClient Client
+        { 
+          get
+            {
+                if (_client == null)
+                {
+                    _client = new HttpClient();                   
+                }
+                return _client;
+            }
+        }
+
+        public static HttpClient NewClient
+
+        {
+
+            get
+            {
+                if (_newClient == null)
+                {
+                    _newClient = new HttpClient()
+                    {
+                        BaseAddress = new Uri("https://appapi.example/api"),
+                    };
+
+                    _newClient.SendAsync(new HttpRequestMessage() { Method=HttpMethod.Head, RequestUri=new Uri ("https://appapi.example/api") }).Result.EnsureSuccessStatusCode();
+                }
+                _newClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Settings.Token);
+                if (!_newClient.DefaultRequestHeaders.Connection.Contains("keep-alive"))
+                {
+                    _newClient.DefaultRequestHeaders.Connection.Add("keep-alive");
+                }
+                return _newClient;
+            }
+
+        }
+      
+
+
+
+
+
+    }
+
+
+    internal class LoggingHandler : DelegatingHandler
+    {
+        public LoggingHandler(HttpMessageHandler innerHandler)
+            : base(innerHandler)
+        {
+        }
+
+        protected async override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request,
+                                                               System.Threading.CancellationToken cancellationToken)
+        {
+            var response = await base.SendAsync(request, cancellationToken);
+            return response;
+        }
+    }
+
+
+}

@@ -1,0 +1,10 @@
+namespace FenviVex.Models
+{
+    /// <summary>
+    /// Holds a single string value, read from the ReturnStr key.
+    /// </summary>
+    public class AllReturnData
+    {
+        public string ReturnStr { get; set; }
+    }
+}

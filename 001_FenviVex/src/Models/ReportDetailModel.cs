@@ -1,0 +1,14 @@
+using Xamarin.Forms;
+
+namespace FenviVex.Models
+{
+	/// <summary>
+	/// Carries no data; it has only a parameterless constructor.
+	/// </summary>
+	public class ReportDetailModel
+	{
+		public ReportDetailModel()
+		{
+		}
+	}
+}

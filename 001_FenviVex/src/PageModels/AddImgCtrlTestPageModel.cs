@@ -1,0 +1,17 @@
+using FreshMvvm;
+using FenviVex.Common;
+using Xamarin.Forms;
+using FenviVex.Services;
+using FenviVex.Common.Moudles;
+using FenviVex.Models;
+
+namespace FenviVex.PageModels
+{
+	public class AddImgCtrlTestPageModel:BasePageModel
+	{             
+		public AddImgCtrlTestPageModel ()
+		{
+			
+		}
+	}
+}

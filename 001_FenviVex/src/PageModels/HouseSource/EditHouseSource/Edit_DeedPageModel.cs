@@ -1,0 +1,23 @@
+using Xamarin.Forms;
+using FenviVex.Common;
+using FreshMvvm;
+using FenviVex.Service;
+using FenviVex.Model.Entity;
+using EZCompress1.Plugin.Abstractions;
+using EZCompress1.Plugin;
+using ModernHttpClient;
+using System.Net.Http;
+using FenviVex.Pages.HouseSource.EditHouseSource;
+namespace FenviVex.PageModels.HouseSource.EditHouseSource
+{
+    /// <summary>
+    /// FreshMvvm finds this model's page by swapping PageModel for Page in its name.
+    /// </summary>
+    public class Edit_DeedPageModel : BasePageModel
+    {
+        public Edit_DeedPageModel()
+        {
+
+        }
+    }
+}

@@ -1,0 +1,51 @@
+using FenviVex.Common;
+using System.Collections.ObjectModel;
+using System.Collections.Generic;
+using FenviVex.ServiceWrapper;
+using FenviVex.Common.Auxiliar;
+using FenviVex.Models.WorkBanchModel;
+using FenviVex.Models.HouseSourceModel;
+
+namespace FenviVex.PageModels.HouseSource.EditHouseSource
+{
+    public class UpLaodCertificatePageModel: BasePageModel
+    {  
+        ObservableCollection<UpLoadImageModel> jdx;
+        public ObservableCollection<UpLoadImageModel> List {
+			get { return jdx; }
+			set {
+				// Assigning the same collection instance raises no PropertyChanged.
+				if (Equals(jdx, value)) return;
+				jdx = value;
+				RaisePropertyChanged();
+			}
+		}
+
+        public UpLaodCertificatePageModel()
+        {
+            // Items appear in insertion order; each CertificateType must match a case in
+            // GoNextPage.
+            List = new ObservableCollection<UpLoadImageModel>();
+            List.Add(new UpLoadImageModel { Title = "身份证",CertificateType=0 });
+            List.Add(new UpLoadImageModel { Title = "房产证", CertificateType = 1 });
+            List.Add(new UpLoadImageModel { Title = "三书", CertificateType = 2 });
+        }
+        public void GoNextPage(UpLoadImageModel model)
+        { 
+            // Type 2 and any unlisted type fall to the default branch and open the three-book
+            // page. A null model throws here.
+            switch (model.CertificateType)
+            {
+                case 0:
+                    CoreMethods.PushPageModel<Edit_IDCardPageModel>(model);
+                    break;
+                case 1:
+                    CoreMethods.PushPageModel<Edit_DeedPageModel>(model);
+                    break;
+                default:
+                    CoreMethods.PushPageModel<Edit_ThreeBookPageModel>(model);
+                    break;
+            }
+        }
+    }
+}

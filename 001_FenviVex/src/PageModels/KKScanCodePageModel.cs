@@ -1,0 +1,18 @@
+using FreshMvvm;
+using FenviVex.Common;
+using Xamarin.Forms;
+using FenviVex.Services;
+using FenviVex.Common.Moudles;
+using FenviVex.Models;
+
+namespace FenviVex.PageModels
+{
+	public class KKScanCodePageModel:BasePageModel
+	{             
+		public KKScanCodePageModel ()
+		{
+			
+
+		}
+	}
+}

@@ -1,0 +1,14 @@
+using Xamarin.Forms;
+
+namespace FenviVex.Pages.Me
+{
+	/// <summary>
+	/// Derives from ContentPage directly, unlike the other pages here, which use BaseContentPage.
+	/// </summary>
+	public class MyMassageListsPage:ContentPage
+	{
+		public MyMassageListsPage()
+		{
+		}
+	}
+}

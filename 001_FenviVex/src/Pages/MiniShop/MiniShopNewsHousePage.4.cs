@@ -1,0 +1,22 @@
+using FenviVex.Common;
+using FenviVex.Common.CustomUI;
+using FenviVex.PageModels.MiniShop;
+using Xamarin.Forms;
+
+namespace FenviVex.Pages.MiniShop
+{
+    public partial class MiniShopNewsHousePage : BaseContentPage
+    {
+        private void BannerView_ItemSelected(object sender, SelectedItemChangedEventArgs e)
+        {
+            // Without a page model, the label is left unchanged.
+            if (PageModel != null)
+            {
+
+                // Position is zero-based, so the first image shows as 1.
+                _currentLabel.Text = (BannerView.Position + 1)+ "";
+               PageModel.currentText = _currentLabel.Text;
+            }
+        }
+    }
+}

@@ -1,0 +1,187 @@
+using Xamarin.Forms;
+using FFImageLoading.Forms;
+using FFImageLoading.Transformations;
+using FenviVex.Common;
+using FenviVex.PageModels.NewHouse;
+using FenviVex.Control;
+
+using FFImageLoading.Work;
+using Plugin.Messaging;
+using FFImageLoading.Cache;
+using FFImageLoading;
+using CarouselView.FormsPlugin.Abstractions;
+using FFImageLoading.Args;
+
+namespace FenviVex.Pages.NewHouse
+{
+	public partial class NewHouseDetailPage : BaseContentPage
+	{
+
+		/// <summary>
+		/// Stays zero until assigned.
+		/// </summary>
+		private int BASE_SPACING;
+
+		/// <summary>
+		/// Unlike the plain fields below, these controls raise PropertyChanged, so bindings can
+		/// follow a replacement of the control itself.
+		/// </summary>
+		public CarouselViewControl _banner
+		{
+			get{ return bnr;}
+			set {
+				// Static object.Equals accepts null on either side, so assigning null to an unset
+				// control raises no notification; only a change of value reaches listeners.
+				if (Equals (bnr, value))
+					return;
+				bnr = value;
+				// This string must match the property name exactly; renaming the property without
+				// it leaves bound listeners unnotified.
+				OnPropertyChanged ("_banner");
+			}
+		}
+		private CarouselViewControl bnr;
+		private CarouselViewControl _flip;
+		private CarouselViewControl _flip2;
+		private Grid _bannerGrid;
+		private Grid contentLayout;
+		private Label _currentLabel;
+		private Image _largeImage;
+		private StackLayout s1;
+		private StackLayout s2;
+		private StackLayout _pageLayout;
+		private AbsoluteLayout layout;
+		private AbsoluteLayout layout2;
+		private StackLayout _basicInformationLayout;
+		private Grid _basicGrid;
+		private Label _realEstateName;
+		private Label _realEstatePrice;
+		private Label _address;
+		private Label _realEstateType;
+		private Label _openDate;
+		private Label _settlementDate;
+		/// <summary>
+		/// Same guarded pattern as _banner; the name passed to OnPropertyChanged must track the
+		/// property name.
+		/// </summary>
+		public Image MapImageV {
+			get{ return bns;}
+			set {
+				if (Equals (bns, value))
+					return;
+				bns = value;
+				OnPropertyChanged ("MapImageV");
+			}
+		}
+		private Image bns;
+
+		public Image MapSalesImageV {
+			get{ return bnt;}
+			set {
+				if (Equals (bnt, value))
+					return;
+				bnt = value;
+				OnPropertyChanged ("MapSalesImageV");
+			}
+		}
+		private Image bnt;
+		private StackLayout _clientLayout;
+		private Grid _clientGrid;
+		private Label _clientOfIntention;
+		private Label _scene;
+		private Label _myClient;
+		private StackLayout _houseLayout;
+		private StackLayout _rewardLayout;
+		private Grid _houseGrid;
+		private Label _layoutType;
+		private Label _property;
+		private Label _status;
+		private Label _money;
+		private Label _stopDate;
+		private LabelBorder _tag1;
+		private LabelBorder _tag2;
+		private LabelBorder _tag3;
+		private LabelBorder _tag4;
+		private StackLayout _layoutTypeLayout;
+		private StackLayout _seeAll;
+		private TapGestureRecognizer _seeAllGesture;
+
+		public Image _firstHX;
+		public Label _firstHXName;
+		public Label _firstHXStatus;
+		public Label _firstHXDetail;
+		public Label _firstHXArea;
+		public Grid _firstHXGrid {
+			get{ return bnu;}
+			set {
+				if (Equals (bnu, value))
+					return;
+				bnu = value;
+				OnPropertyChanged ("_firstHXGrid");
+			}
+		}
+		private Grid bnu;
+		public Label _firstHXLable {
+			get{ return bnv;}
+			set {
+				if (Equals (bnv, value))
+					return;
+				bnv = value;
+				OnPropertyChanged ("_firstHXLable");
+			}
+		}
+		private Label bnv;
+
+		public Image _secondHX;
+		public Label _secondHXName;
+		public Label _secondHXStatus;
+		public Label _secondHXDetail;
+		public Label _secondHXArea;
+		public Grid _secondGrid {
+			get{ return bnw;}
+			set {
+				if (Equals (bnw, value))
+					return;
+				bnw = value;
+				OnPropertyChanged ("_secondGrid");
+			}
+		}
+		private Grid bnw;
+		public Label _secondHXLable {
+			get{ return bnx;}
+			set {
+				if (Equals (bnx, value))
+					return;
+				bnx = value;
+				OnPropertyChanged ("_secondHXLable");
+			}
+		}
+		private Label bnx;
+		private Grid _hxGrid;
+		public Label _saleadAddress;
+		public Label _huXingArea;
+		public Label _bulidType;
+		public Label _decorationSituation;
+		public Label _developer;
+		public Label _wuYeCompany;
+		public Label _bulidArea;
+		public Label _total;
+		public Label _rongJiLv;
+		public Label _lvHuaLv;
+		public Label _cheWeiShu;
+		public Label _cheWeiBi;
+		public Label _wuYeFei;
+
+		private Grid _detailGrid;
+		private StackLayout _detailLayout;
+
+		private StackLayout _introduceLayout;
+
+
+        /// <summary>
+        /// Returns null, not an exception, while the binding context is unset or is not a
+        /// NewHouseDetailPageModel, so callers must check the result before use.
+        /// </summary>
+        public NewHouseDetailPageModel ViewModel { get => BindingContext as NewHouseDetailPageModel;  }
+    }
+}

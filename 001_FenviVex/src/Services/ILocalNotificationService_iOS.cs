@@ -1,0 +1,7 @@
+namespace FenviVex.Services
+{
+    internal interface ILocalNotificationService_iOS
+    {
+        void RigisterLocalNotification(double afterTimeNum);
+    }
+}
