@@ -2,7 +2,6 @@ using System.Linq;
 using FenviVex.Services;
 using SQLite;
 using Xamarin.Forms;
-using FenviVex.ModelsExtention.HouseSource;
 
 namespace FenviVex
 {

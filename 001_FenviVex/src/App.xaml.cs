@@ -1,6 +1,6 @@
 using System;
 using FreshMvvm;
-using FenviVex.Common.BasePageModel;
+using static FenviVex.Common.BasePageModel;
 using FenviVex.Helpers;
 using FenviVex.PageModels;
 using FenviVex.Services;

@@ -39,7 +39,6 @@ using FenviVex.Models.Comman;
 
 using System.IO;
 
-using FenviVex.Resx;
 
 using System.ComponentModel;
 
@@ -61,6 +60,14 @@ namespace FenviVex.Common
 {
 	public class BasePageModel : FreshBasePageModel
 	{
+	    /// <summary>
+	    /// RaisePropertyChanged(() => Prop): raises PropertyChanged for the property the expression names.
+	    /// </summary>
+	    protected void RaisePropertyChanged<T>(System.Linq.Expressions.Expression<Func<T>> property)
+	    {
+	        RaisePropertyChanged(((System.Linq.Expressions.MemberExpression)property.Body).Member.Name);
+	    }
+
 	    bool _ContactPermisson;
 
 	    public bool ContactPermisson
@@ -1078,7 +1085,7 @@ namespace FenviVex.Common
                     var separator = new char[] { '/' };
                     var substrings = ad.InternalUrl.Split(separator);
                     var lastSection = substrings.LastOrDefault();
-                    var task = PushPageModelUtil.GetInstance().NewHouseDetailPageModel(this, new NewHouseData(int.Parse(lastSection)));
+                    PushPageModelUtil.GetInstance().NewHouseDetailPageModel(this, new NewHouseData(int.Parse(lastSection)));
                 }
                 else if (ad.InternalUrl.Contains("2hand"))
                 {

@@ -3,7 +3,6 @@ using FenviVex.Models.ClientSource;
 using FenviVex.PageModels.AbroadHouseSource;
 using FenviVex.PageModels.ClientSource;
 using FenviVex.PageModels.NewHouse;
-using FenviVex.PageModels.ReportSource;
 using FenviVex.Services;
 using FenviVex.Services.AbroadHouseSource;
 
@@ -46,7 +45,7 @@ namespace FenviVex.Common
         /// <param name="pagemodel"></param>
         /// <param name="data"></param>
         /// <param name="isFromReport">是否来自战报</param>
-        public void AbroadHouseDetailPageModel(FreshBasePageModel pagemodel, AbroadHouseData data, bool isFromReport)
+        public void AbroadHouseDetailPageModel(FreshBasePageModel pagemodel, AbroadHouseData data, bool isFromReport = false)
         {
             // Mutates the caller's data object; the flag stays set on it after the push.
             data.IsFromReport = isFromReport;
@@ -58,7 +57,7 @@ namespace FenviVex.Common
         /// </summary>
         /// <param name="pagemodel"></param>
         /// <param name="data"></param>
-        public void NewHouseDetailPageModel(FreshBasePageModel pagemodel, NewHouseData data, bool isFromReport)
+        public void NewHouseDetailPageModel(FreshBasePageModel pagemodel, NewHouseData data, bool isFromReport = false)
         {
             // Mutates the caller's data object; the flag stays set on it after the push.
             data.IsFromReport = isFromReport;

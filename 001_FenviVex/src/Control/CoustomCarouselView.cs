@@ -5,7 +5,7 @@ namespace FenviVex.Control
     /// <summary>
     /// Adds nothing to CarouselView; all behaviour comes from the base class.
     /// </summary>
-    public class CoustomCarouselView : CarouselView
+    public class CoustomCarouselView : Xamarin.Forms.CarouselView
     {
         public CoustomCarouselView()
         {

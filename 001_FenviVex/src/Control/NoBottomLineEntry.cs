@@ -1,11 +1,6 @@
-using Android.Graphics.Drawables;
 using FenviVex.Common;
-using FenviVex.Droid.Control.EventControl;
-using FenviVex.Droid.Helper;
-using FenviVex.Helper;
 using Plugin.DeviceInfo;
 using Xamarin.Forms;
-using Xamarin.Forms.Platform.Android;
 namespace FenviVex.Control
 {
     /// <summary>

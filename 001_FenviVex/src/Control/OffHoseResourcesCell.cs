@@ -2,7 +2,6 @@ using System;
 
 using Xamarin.Forms;
 using FenviVex.Models;
-using FenviVex.Util;
 
 namespace FenviVex.Control
 {

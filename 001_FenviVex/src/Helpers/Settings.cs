@@ -68,6 +68,8 @@ namespace FenviVex.Helpers
 
         //学习网 URL
         private const string KEY_KUSCHOOL_URL = "KuSchoolUrl";
+        //服务器接口地址（为空时用代码里写的地址）
+        private const string KEY_API_URL = "ApiUrl";
 
 
 
@@ -77,6 +79,12 @@ namespace FenviVex.Helpers
         {
             get { return AppSettings.GetValueOrDefault(KEY_KUSCHOOL_URL, ""); }
             set { AppSettings.AddOrUpdateValue(KEY_KUSCHOOL_URL, value); }
+        }
+
+        public static string ApiUrl
+        {
+            get { return AppSettings.GetValueOrDefault(KEY_API_URL, ""); }
+            set { AppSettings.AddOrUpdateValue(KEY_API_URL, value); }
         }
 
 

@@ -20,6 +20,17 @@ namespace FenviVex.Helpers
 
         }
 
+        /// <summary>
+        /// The server address a call site names, unless Settings.ApiUrl is set, which replaces it.
+        /// </summary>
+        public static string Api(string named) => string.IsNullOrEmpty(Settings.ApiUrl) ? named : Settings.ApiUrl;
+
+        public static string BaseUrl => Api("https://appapi.example/api");
+
+        public static string NewApiUrl => Api("https://appapi.example/api");
+
+        public static string API_Url => Api("https://appapi.example/api");
+
         public static HttpClient Client
         { 
           get
@@ -42,10 +53,10 @@ namespace FenviVex.Helpers
                 {
                     _newClient = new HttpClient()
                     {
-                        BaseAddress = new Uri("https://appapi.example/api"),
+                        BaseAddress = new Uri(Api("https://appapi.example/api")),
                     };
 
-                    _newClient.SendAsync(new HttpRequestMessage() { Method=HttpMethod.Head, RequestUri=new Uri ("https://appapi.example/api") }).Result.EnsureSuccessStatusCode();
+                    _newClient.SendAsync(new HttpRequestMessage() { Method=HttpMethod.Head, RequestUri=new Uri (Api("https://appapi.example/api")) }).Result.EnsureSuccessStatusCode();
                 }
                 _newClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Settings.Token);
                 if (!_newClient.DefaultRequestHeaders.Connection.Contains("keep-alive"))

@@ -1,7 +1,6 @@
 using Xamarin.Forms;
 
 using FenviVex.Common;
-using FenviVex.Networks;
 using FenviVex.Models.HomePageMe;
 
 namespace FenviVex.Models

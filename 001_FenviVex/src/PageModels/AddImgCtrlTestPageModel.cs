@@ -2,7 +2,6 @@ using FreshMvvm;
 using FenviVex.Common;
 using Xamarin.Forms;
 using FenviVex.Services;
-using FenviVex.Common.Moudles;
 using FenviVex.Models;
 
 namespace FenviVex.PageModels

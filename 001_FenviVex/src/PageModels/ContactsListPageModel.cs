@@ -7,7 +7,6 @@ using FenviVex.Services;
 using FenviVex.Models;
 using System.Linq;
 using Xamarin.Forms;
-using FenviVex.Common.Moudles;
 
 namespace FenviVex.PageModels
 {

@@ -68,7 +68,7 @@ namespace FenviVex.PageModels
             _houseServices = houseServices;
             // Fixed filter for hot listings; realtyType 1201 is the same value GoDetail sets on
             // the tapped house.
-            _secondFilter = new HouseListFilter() { tradeType = 1, hotRealty = true, realtyType = 1201,   realtyStatus = new List<int> { 0 }, communityIndexIDs = new List<int?>() };
+            _secondFilter = new HouseListFilter() { TradeType = 1, HotRealty = true, RealtyType = 1201,   RealtyStatus = new List<int> { 0 }, CommunityIndexIDs = new List<int?>() };
             HotHouseList = new ObservableCollection<SecondHandHouse>();
 
             HotCommand = new Command(Refresh);
@@ -174,7 +174,7 @@ namespace FenviVex.PageModels
                     // layout and area only; any other value shows the item's own type name with
                     // area and floor. In every branch Detail ends with a comma only when a unit
                     // price exists.
-                    if (_secondFilter.useType == 0)
+                    if (_secondFilter.UseType == 0)
                     {
                         house.ProjectType = "住宅";
                         house.Detail = string.Format("{0},{1}m²,{2}/{3}层", housetyedetail, string.Format("{0:####.#}", item.constructionArea), item.floorNum, item.floorsTotal);
@@ -183,7 +183,7 @@ namespace FenviVex.PageModels
                             house.Detail = house.Detail + ",";
                         }
                     }
-                    else if (_secondFilter.useType == 1)
+                    else if (_secondFilter.UseType == 1)
                     {
                         house.ProjectType = "别墅";
                         house.Detail = string.Format("{0},{1}m²", housetyedetail, string.Format("{0:####.#}", item.constructionArea));

@@ -6,7 +6,6 @@ using FenviVex.Services;
 using FenviVex.Services.ClientSource;
 using FenviVex.Helpers;
 using System.Threading;
-using FenviVex.Common.Moudles;
 
 namespace FenviVex.PageModels
 {

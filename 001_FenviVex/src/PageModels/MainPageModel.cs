@@ -12,7 +12,6 @@ using FenviVex.Models;
 using FenviVex.Services.AbroadHouseSource;
 using FenviVex.Services.ClientSource;
 using FenviVex.Common;
-using FenviVex.PageModels.Login;
 using FenviVex.PageModels.HouseApply;
 using FenviVex.PageModels.DataRank;
 using FenviVex.PageModels.AbroadHouseSource;
@@ -28,7 +27,6 @@ using FenviVex.PageModels.HouseSource.SearchHouseSource;
 using FenviVex.PageModels.ClientSource;
 using FenviVex.PageModels.ClientSource.AddClient;
 using FenviVex.Models.ClientSource.AddClient;
-using FenviVex.CustomRenderer;
 using FenviVex.Models.HouseSourceModel;
 
 namespace FenviVex.PageModels
@@ -534,7 +532,7 @@ namespace FenviVex.PageModels
             {
                 try
                 {
-                    List<ItemsItem> list = await _abroadHouseService.GetAbroad_HotHouse();
+                    List<Services.AbroadHouseSource.ItemsItem> list = await _abroadHouseService.GetAbroad_HotHouse();
 
                     if (list == null)
                     {
@@ -941,7 +939,7 @@ namespace FenviVex.PageModels
                         }
                         // "租售" opens the search page with a bare SecondHandHouse. RealtyID is set
                         // only when "I" is non-empty.
-                        CoreMethods.PushPageModel<SearchHouseSourcePageModel>(houseID, false, true);
+                        CoreMethods.PushPageModel<PageModels.HouseSource.SearchHouseSource.SearchHouseSourcePageModel>(houseID, false, true);
                     }
                     else if (keyValues["T"] == "租赁" )
                     {

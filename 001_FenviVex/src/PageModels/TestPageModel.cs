@@ -2,10 +2,7 @@ using System;
 using System.Net.Http;
 using FreshMvvm;
 using FenviVex.Services;
-using FenviVex.Views;
 using FenviVex.Common;
-using FenviVex.Services.Favorite;
-using FenviVex.Services.Login;
 using Plugin.Contacts;
 using Plugin.Contacts.Abstractions;
 using Plugin.Connectivity;
@@ -19,7 +16,6 @@ using FenviVex.Services.MiniShop;
 using Settings = FenviVex.Helpers.Settings;
 using Acr.UserDialogs;
 using Xamarin.Forms.Xaml;
-using Java.Lang;
 
 namespace FenviVex.PageModels
 {

@@ -1,6 +1,5 @@
 using Xamarin.Forms;
 using FenviVex.Common;
-using FenviVex.APIGateway;
 using FenviVex.Models;
 using FenviVex.Control;
 using FenviVex.PageModels;
@@ -16,7 +15,7 @@ namespace FenviVex.Pages
         /// <summary>
         /// 滑动窗口
         /// </summary>
-        CarouselView GuidView;
+        Xamarin.Forms.CarouselView GuidView;
         /// <summary>
         /// 蒙版
         /// </summary>
@@ -37,7 +36,7 @@ namespace FenviVex.Pages
         public GuidPage()
         {
             NavigationPage.SetHasNavigationBar(this, false);
-            GuidView = new CarouselView
+            GuidView = new Xamarin.Forms.CarouselView
             {
                 HorizontalOptions = LayoutOptions.FillAndExpand,
                 VerticalOptions = LayoutOptions.FillAndExpand,
@@ -52,8 +51,8 @@ namespace FenviVex.Pages
                 })
             };
             GuidView.SetBinding(Xamarin.Forms.ItemsView.ItemsSourceProperty,"SourModellist");
-            GuidView.ItemSelected += GuidView_ItemSelected;
-            GuidView.PositionSelected += GuidView_PositionSelected;
+            GuidView.CurrentItemChanged += GuidView_ItemSelected;
+            GuidView.PositionChanged += GuidView_PositionSelected;
             boxview = new BoxView
             {
                 IsVisible = false,
@@ -88,7 +87,7 @@ namespace FenviVex.Pages
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void GuidView_PositionSelected(object sender, SelectedPositionChangedEventArgs e)
+        private void GuidView_PositionSelected(object sender, PositionChangedEventArgs e)
         {
             // Position is zero-based, so the tap area appears only on the fourth slide and hides
             // again when the user swipes back.
@@ -106,7 +105,7 @@ namespace FenviVex.Pages
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void GuidView_ItemSelected(object sender, SelectedItemChangedEventArgs e)
+        private void GuidView_ItemSelected(object sender, CurrentItemChangedEventArgs e)
         {
         }
         /// <summary>

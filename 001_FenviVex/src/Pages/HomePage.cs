@@ -11,9 +11,6 @@ using FenviVex.Models;
 using FenviVex.Control;
 using CarouselView.FormsPlugin.Abstractions;
 using FFImageLoading.Forms;
-using ZXing.Net.Mobile.Forms;
-using ZXing;
-using ZXing.Mobile;
 
 namespace FenviVex.Pages
 {

@@ -3,7 +3,6 @@ using FenviVex.Common;
 using FenviVex.Control;
 using FenviVex.Control.HouseSourceCell;
 using FenviVex.Helpers;
-using FenviVex.Pages.Control;
 using FenviVex.PageModels;
 using System;
 using System.Linq;

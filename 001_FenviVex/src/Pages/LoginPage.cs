@@ -3,6 +3,7 @@ using Xamarin.Forms;
 using FenviVex.Control;
 using FenviVex.PageModels;
 using AsNum.XFControls;
+using CheckBox = AsNum.XFControls.CheckBox;
 
 namespace FenviVex.Pages
 {

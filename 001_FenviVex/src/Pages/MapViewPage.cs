@@ -1,6 +1,5 @@
 using FenviVex.Common;
 using FenviVex.Control;
-using FenviVex.Control.Select;
 using FenviVex.PageModels;
 using Xamarin.Forms;
 

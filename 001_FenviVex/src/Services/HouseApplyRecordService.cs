@@ -21,7 +21,7 @@ namespace FenviVex.Services
             try
             {
                 //地址   
-                var url = string.Format("{0}/2hand/UpdateRealtyStatusApply", "https://appapi.realty.example/api");
+                var url = string.Format("{0}/2hand/UpdateRealtyStatusApply", WebApiHelper.Api("https://appapi.realty.example/api"));
                 var client = WebApiHelper.NewClient;
                 var strBody = JsonConvert.SerializeObject(request);
                 var contentCity = new StringContent(strBody, Encoding.UTF8, "application/json");
@@ -71,7 +71,7 @@ namespace FenviVex.Services
             try
             {
                 //地址   
-                var url = string.Format("{0}/2hand/GetRealtyStatusApplys", "https://appapi.realty.example/api");
+                var url = string.Format("{0}/2hand/GetRealtyStatusApplys", WebApiHelper.Api("https://appapi.realty.example/api"));
                 var client = WebApiHelper.NewClient;
                 var response = await client.GetAsync(url);
                 // Unlike PostHouseApply, any 2xx status is read here, not only 200.

@@ -11,8 +11,6 @@ using FenviVex.Services;
 using FenviVex.Models.HouseSourceModel;
 using FenviVex.Models.HouseSourceModel.AddNewHouse;
 using FenviVex.Models.HouseSourceModel.SearchHouse;
-using FenviVex.Universal;
-using FenviVex.Models.CenterModel;
 using FenviVex.PageModels.ClientSource.CustomSearchHouse;
 using FenviVex.Models.ClientSource;
 using System.Net.Http.Headers;
@@ -348,6 +346,42 @@ namespace FenviVex.Services
                 // pageIndex goes in the query string and the filter travels as the JSON body. The
                 // path is the same one SearchHouseApply and CustomSearchHouse post to without a
                 // PageIndex.
+                var url = $"{AppConstant.WebApi}/2hand/all?PageIndex={pageIndex}";
+                var httpClient = WebApiHelper.NewClient;
+                var json = JsonConvert.SerializeObject(filter);
+                HttpContent contents = new StringContent(json, Encoding.UTF8, "application/json");
+
+                var response = await httpClient.PostAsync(url, contents);
+                if (response.StatusCode == System.Net.HttpStatusCode.OK)
+                {
+                    var result = await response.Content.ReadAsStringAsync();
+                    results = result;
+                    seondHandHouseDto = JsonConvert.DeserializeObject<SeondHandHouseDto>(results);
+                }
+                else if (response.StatusCode == System.Net.HttpStatusCode.InternalServerError)
+                {
+                    seondHandHouseDto.ErrorMessage = "服务器内部错误，请稍后重试或联系我们报告这个错误。";
+                }
+            }
+            catch (Exception ex)
+            {
+                seondHandHouseDto.Error = ex;
+                seondHandHouseDto.ErrorMessage = "服务器连接失败，请稍后重试。";
+            }
+
+
+            return seondHandHouseDto;
+        }
+
+        /// 获取热门房源(filter 带 HotRealty=true)
+        public async Task<SeondHandHouseDto> GetHotHouse(int pageIndex, HouseListFilter filter)
+        {
+
+            var seondHandHouseDto = new SeondHandHouseDto();
+            var results = "";
+            try
+            {
+                // Same list path as GetHouse; the filter's HotRealty flag asks for hot listings.
                 var url = $"{AppConstant.WebApi}/2hand/all?PageIndex={pageIndex}";
                 var httpClient = WebApiHelper.NewClient;
                 var json = JsonConvert.SerializeObject(filter);

@@ -31,7 +31,7 @@ namespace FenviVex.Services
             {
                
                 var sbMethod = new StringBuilder();
-                sbMethod.Append("https://appapi.example/api").Append(method);
+                sbMethod.Append(WebApiHelper.Api("https://appapi.example/api")).Append(method);
                 // A null dicParam gives the bare base URL plus method, with no query string at
                 // all.
                 if (dicParam != null)
@@ -97,7 +97,7 @@ namespace FenviVex.Services
             try
             {
                 var sbMethod = new StringBuilder();
-                sbMethod.Append("https://appapi.example/api").Append(method);
+                sbMethod.Append(WebApiHelper.Api("https://appapi.example/api")).Append(method);
                 if (dicParam != null)
                 {
                     sbMethod.Append("?");

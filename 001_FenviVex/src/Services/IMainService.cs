@@ -1,7 +1,6 @@
 using System.Threading.Tasks;
 
 using FenviVex.Models;
-using FenviVex.PageModels.Main;
 
 namespace FenviVex.Services
 {

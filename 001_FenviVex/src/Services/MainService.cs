@@ -8,10 +8,7 @@ using System.Threading.Tasks;
 using FenviVex.Models;
 using FenviVex.PageModels;
 using Xamarin.Forms;
-using ZXing;
 using FreshMvvm;
-using FenviVex.Views.PaymentPageMilesModel;
-using FenviVex.PageModels.Payment;
 
 namespace FenviVex.Services
 {

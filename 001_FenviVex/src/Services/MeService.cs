@@ -13,9 +13,7 @@ using Newtonsoft.Json;
 using Xamarin.Forms;
 using SQLite;
 using System.Collections.ObjectModel;
-using FenviVex.Controls;
 using FenviVex.PageModels.Me;
-using FenviVex.Views.Me;
 
 namespace FenviVex.Services
 {

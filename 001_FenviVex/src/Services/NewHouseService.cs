@@ -30,7 +30,7 @@ namespace FenviVex.Services
 
 			try
 			{
-				var url = string.Format("{0}/1hand/all?pageIndex={1}", "https://api.propertyapp.example/api", pageIndex);
+				var url = string.Format("{0}/1hand/all?pageIndex={1}", WebApiHelper.Api("https://api.propertyapp.example/api"), pageIndex);
 				string postData = JsonConvert.SerializeObject(filter);
 				var content = new StringContent(postData, Encoding.UTF8, "application/json");
 				var httpClient = WebApiHelper.NewClient;
@@ -73,7 +73,7 @@ namespace FenviVex.Services
 			{
 				// The date is written with its default ToString under the current culture, so the
 				// server has to accept that format.
-				var url = string.Format("{0}/1hand/notification?lastCheckTime={1}", "https://api.propertyapp.example/api", date);
+				var url = string.Format("{0}/1hand/notification?lastCheckTime={1}", WebApiHelper.Api("https://api.propertyapp.example/api"), date);
 				var httpClient = WebApiHelper.NewClient;
 				var response = await httpClient.GetAsync(url);
 
@@ -99,7 +99,7 @@ namespace FenviVex.Services
 			var resultContent = "";
 			try
 			{
-				var url = string.Format("{0}/1hand/{1}", "https://api.propertyapp.example/api", id);
+				var url = string.Format("{0}/1hand/{1}", WebApiHelper.Api("https://api.propertyapp.example/api"), id);
 				var httpClient = WebApiHelper.NewClient;
 
 				var response = await httpClient.GetAsync(url);
@@ -131,7 +131,7 @@ namespace FenviVex.Services
 			string json = "";
             try
             {
-				var url = string.Format("{0}/1handorder/all?status={1}&pageIndex={2}", "https://api.propertyapp.example/api", status, pageIndex);
+				var url = string.Format("{0}/1handorder/all?status={1}&pageIndex={2}", WebApiHelper.Api("https://api.propertyapp.example/api"), status, pageIndex);
 
 				var httpClient = WebApiHelper.NewClient;
 
@@ -161,7 +161,7 @@ namespace FenviVex.Services
 			string json = "";
 			try
 			{
-				var url = string.Format("{0}/1handorder/states", "https://api.propertyapp.example/api");
+				var url = string.Format("{0}/1handorder/states", WebApiHelper.Api("https://api.propertyapp.example/api"));
 
 				var httpClient = WebApiHelper.NewClient;
 
@@ -190,7 +190,7 @@ namespace FenviVex.Services
 			string json = "";
 			try
 			{
-				var url = string.Format("{0}/overseasorder/all?status={1}&pageIndex={2}", "https://api.propertyapp.example/api", status, pageIndex);
+				var url = string.Format("{0}/overseasorder/all?status={1}&pageIndex={2}", WebApiHelper.Api("https://api.propertyapp.example/api"), status, pageIndex);
 
 				var httpClient = WebApiHelper.NewClient;
 
@@ -219,7 +219,7 @@ namespace FenviVex.Services
 			string json = "";
 			try
 			{
-				var url = string.Format("{0}/overseasorder/states", "https://api.propertyapp.example/api");
+				var url = string.Format("{0}/overseasorder/states", WebApiHelper.Api("https://api.propertyapp.example/api"));
 
 				var httpClient = WebApiHelper.NewClient;
 
@@ -251,7 +251,7 @@ namespace FenviVex.Services
 
 			try
 			{
-				var url = string.Format("{0}/1hand/filters", "https://api.propertyapp.example/api");
+				var url = string.Format("{0}/1hand/filters", WebApiHelper.Api("https://api.propertyapp.example/api"));
 
 				var httpClient = WebApiHelper.NewClient;
 
@@ -280,7 +280,7 @@ namespace FenviVex.Services
 		/// </summary>
 		public async Task<ReportResult> PostNewHouseReportMasgFunc(NewHouseReportModel postModel)
 		{
-			var url = string.Format("{0}/1handorder/new", "https://api.propertyapp.example/api");
+			var url = string.Format("{0}/1handorder/new", WebApiHelper.Api("https://api.propertyapp.example/api"));
 			var resultJson = "";
 			ReportResult result = new ReportResult();
 			try
@@ -324,7 +324,7 @@ namespace FenviVex.Services
 		/// </summary>
 		public async Task<ReportResult> PostAbroadHouseReportMasgFunc(NewHouseReportModel postModel)
 		{
-			var url = string.Format("{0}/overseasorder/new", "https://api.propertyapp.example/api");
+			var url = string.Format("{0}/overseasorder/new", WebApiHelper.Api("https://api.propertyapp.example/api"));
 			var resultJson = "";
 			ReportResult result = new ReportResult();
 			try
@@ -370,7 +370,7 @@ namespace FenviVex.Services
 
 			try
 			{
-				string url = string.Format("{0}/1handorder/get?id={1}", "https://api.propertyapp.example/api", id);
+				string url = string.Format("{0}/1handorder/get?id={1}", WebApiHelper.Api("https://api.propertyapp.example/api"), id);
 				var httpClient = WebApiHelper.NewClient;
 
 				var response = await httpClient.GetAsync(url);
@@ -402,7 +402,7 @@ namespace FenviVex.Services
 
 			try
 			{
-				string url = string.Format("{0}/overseasorder/get?id={1}", "https://api.propertyapp.example/api", id);
+				string url = string.Format("{0}/overseasorder/get?id={1}", WebApiHelper.Api("https://api.propertyapp.example/api"), id);
 				var httpClient = WebApiHelper.NewClient;
 
 				var response = await httpClient.GetAsync(url);
@@ -431,7 +431,7 @@ namespace FenviVex.Services
 				// name goes into the query without URL encoding, so a name containing & or #
 				// changes which parameters the server receives. A non-2xx status throws inside the
 				// try and returns an empty RootnewHouse.
-				var url = string.Format("{0}/1hand/search?name={1}&pageIndex={2}&propertyType={3}", "https://api.propertyapp.example/api", name, pageIndex, property);
+				var url = string.Format("{0}/1hand/search?name={1}&pageIndex={2}&propertyType={3}", WebApiHelper.Api("https://api.propertyapp.example/api"), name, pageIndex, property);
 				var httpClient = WebApiHelper.NewClient;
 
 				var response = await httpClient.GetAsync(url);
@@ -458,7 +458,7 @@ namespace FenviVex.Services
 			var resultContent= "";
            try
             {
-                string url = string.Format("{0}/1hand/hot", "https://api.propertyapp.example/api");
+                string url = string.Format("{0}/1hand/hot", WebApiHelper.Api("https://api.propertyapp.example/api"));
 				var httpClient = WebApiHelper.NewClient;
                 var response = await httpClient.GetAsync(url);
 
@@ -487,7 +487,7 @@ namespace FenviVex.Services
 			var resultContent = "";
 			try
 			{
-				string url = string.Format("{0}/overseasorder/search?filter={1}&pageIndex={2}", "https://api.propertyapp.example/api", filter, pageIndex);
+				string url = string.Format("{0}/overseasorder/search?filter={1}&pageIndex={2}", WebApiHelper.Api("https://api.propertyapp.example/api"), filter, pageIndex);
 				var httpClient = WebApiHelper.NewClient;
 
 				var response = await httpClient.GetAsync(url);
@@ -515,7 +515,7 @@ namespace FenviVex.Services
 			var resultContent = "";
 			try
 			{
-				string url = string.Format("{0}/1handorder/search?filter={1}&pageIndex={2}", "https://api.propertyapp.example/api", filter, pageIndex);
+				string url = string.Format("{0}/1handorder/search?filter={1}&pageIndex={2}", WebApiHelper.Api("https://api.propertyapp.example/api"), filter, pageIndex);
 				var httpClient = WebApiHelper.NewClient;
 
 				var response = await httpClient.GetAsync(url);
@@ -546,7 +546,7 @@ namespace FenviVex.Services
 
 			var httpClient = WebApiHelper.NewClient;
 			httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));//ACCEPT HEADER
-			var url = string.Format("{0}/minishop/1hand/create", "https://api.propertyapp.example/api");
+			var url = string.Format("{0}/minishop/1hand/create", WebApiHelper.Api("https://api.propertyapp.example/api"));
 			//创建POST请求的传输内容
 			string postData = JsonConvert.SerializeObject(miniShopData);
 
@@ -577,7 +577,7 @@ namespace FenviVex.Services
         {
             RootnewHouse output = new RootnewHouse();
 			string json = "";
-			string url = string.Format("{0}/1hand/mapHouse", "https://api.propertyapp.example/api");
+			string url = string.Format("{0}/1hand/mapHouse", WebApiHelper.Api("https://api.propertyapp.example/api"));
 			try
 			{
 				var httpClient = WebApiHelper.NewClient;

@@ -21,7 +21,7 @@ namespace FenviVex.Services
             string result = null;
                 try
 				{
-					var url = string.Format("{0}/news?category={1}&pageIndex={2}",  "https://api.propertyapp.example/api", category, pageIndex);
+					var url = string.Format("{0}/news?category={1}&pageIndex={2}",  WebApiHelper.Api("https://api.propertyapp.example/api"), category, pageIndex);
 	                var httpClient = WebApiHelper.NewClient;
 
                     var response = await httpClient.GetAsync(url);
@@ -54,7 +54,7 @@ namespace FenviVex.Services
             string result = null;
             try
             {
-                var url = string.Format("{0}/news/{1}", "https://api.propertyapp.example/api", id);
+                var url = string.Format("{0}/news/{1}", WebApiHelper.Api("https://api.propertyapp.example/api"), id);
                 var httpClient = WebApiHelper.NewClient;
 
                 var response = await httpClient.GetAsync(url);

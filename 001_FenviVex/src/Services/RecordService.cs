@@ -33,7 +33,7 @@ namespace FenviVex.Services
 				string returnRecord = "";
 				var httpClient = WebApiHelper.NewClient;
 				httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));//ACCEPT HEADER
-				var url = string.Format("{0}/2hand/followUp?SourceID= {1}", "https://api.propertyapp.example/api", SourceID);
+				var url = string.Format("{0}/2hand/followUp?SourceID= {1}", WebApiHelper.Api("https://api.propertyapp.example/api"), SourceID);
 
 				var response = await httpClient.GetAsync(url);
 				if (response.StatusCode == System.Net.HttpStatusCode.OK)
@@ -74,7 +74,7 @@ namespace FenviVex.Services
 				httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));//ACCEPT HEADER
 				// RealtyID is concatenated into the format string before string.Format runs. An
 				// int contributes no braces, so the format stays valid and only {0} is replaced.
-				var url = string.Format("{0}/2hand/encounter?RealtyID=" + RealtyID, "https://api.propertyapp.example/api");
+				var url = string.Format("{0}/2hand/encounter?RealtyID=" + RealtyID, WebApiHelper.Api("https://api.propertyapp.example/api"));
 
 				var response = await httpClient.GetAsync(url);
 				if (response.StatusCode == System.Net.HttpStatusCode.OK)
@@ -110,7 +110,7 @@ namespace FenviVex.Services
 			string returnData = "";
 			var httpClient = WebApiHelper.NewClient;
 			httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));//ACCEPT HEADER
-			var url = string.Format("{0}/2hand/followUpDisct", "https://api.propertyapp.example/api");
+			var url = string.Format("{0}/2hand/followUpDisct", WebApiHelper.Api("https://api.propertyapp.example/api"));
 
 			var response = await httpClient.GetAsync(url);
 			if (response.StatusCode == System.Net.HttpStatusCode.OK)
@@ -136,7 +136,7 @@ namespace FenviVex.Services
 			SetFollowUp follow_up = new SetFollowUp();
 			var httpClient = WebApiHelper.NewClient;
 			httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));//ACCEPT HEADER
-			var url = string.Format("{0}/2hand/AddRealtyFollowUp", "https://api.propertyapp.example/api");
+			var url = string.Format("{0}/2hand/AddRealtyFollowUp", WebApiHelper.Api("https://api.propertyapp.example/api"));
 			string postData = JsonConvert.SerializeObject(update);
 			var content = new StringContent(postData, Encoding.UTF8, "application/json");
 			var response = await httpClient.PostAsync(url, content);

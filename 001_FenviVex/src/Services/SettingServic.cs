@@ -1,9 +1,5 @@
 using FenviVex.Helpers;
-using Models;
-using Models.Contacts;
-using Models.GlobalFilters;
 using Newtonsoft.Json;
-using PCL;
 using System;
 using System.Collections.Concurrent;
 using System.Net.Http;

@@ -2,7 +2,6 @@ using System;
 using System.Runtime.CompilerServices;
 using Xamarin.Forms;
 using FenviVex.Common;
-using FenviVex.Common.Model;
 namespace FenviVex.Control.ClientSource
 {
     /// <summary>

@@ -1,13 +1,6 @@
-using Android.App;
-using Android.Content;
-using Android.OS;
-using Android.Runtime;
-using Android.Views;
-using Android.Widget;
 using Xamarin.Forms;
 using FenviVex.Common;
 using FenviVex.Services;
-using Xamarin.Forms.Platform.Android;
 
 namespace FenviVex.Control.ClientSource
 {

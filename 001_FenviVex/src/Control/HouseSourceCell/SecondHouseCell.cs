@@ -5,9 +5,6 @@ using FenviVex.Common;
 using FFImageLoading.Forms;
 using FenviVex.Pages;
 using FreshMvvm;
-using Xamarin.Forms.CarouselView.FormsPlugin.Abstractions;
-using FenviVex.BaseModel;
-using FenviVex.Control.BrokerCell;
 
 namespace FenviVex.Control.HouseSourceCell {
     /// <summary>

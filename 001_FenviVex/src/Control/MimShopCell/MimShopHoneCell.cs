@@ -3,9 +3,7 @@ using System;
 using Xamarin.Forms;
 
 using FenviVex.Models.MimShopModel;
-using FenviVex.View.House;
 using FenviVex.Common;
-using FenviVex.Core.Controls;
 
 namespace FenviVex.Control.MimShopCell
 {

@@ -32,8 +32,8 @@ namespace FenviVex.Models.AbroadHouseSource
             }
         }
 
-        List<ImagesItem> _BannerList;
-        public List<ImagesItem> BannerList
+        List<Services.AbroadHouseSource.ImagesItem> _BannerList;
+        public List<Services.AbroadHouseSource.ImagesItem> BannerList
         {
             get { return _BannerList; }
             set

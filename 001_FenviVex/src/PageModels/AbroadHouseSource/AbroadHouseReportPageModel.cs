@@ -6,7 +6,6 @@ using Xamarin.Forms;
 using FenviVex.Services;
 using FenviVex.Models;
 using System.Threading.Tasks;
-using FenviVex.Common.Util;
 using System.Linq;
 using FenviVex.Services.AbroadHouseSource;
 using FenviVex.Models.NewHouse;

@@ -9,7 +9,6 @@ using FenviVex.Common;
 using FenviVex.Models;
 using FenviVex.Models.ClientSource;
 using FenviVex.Services.ClientSource;
-using Splat;
 
 namespace FenviVex.PageModels.ClientSource
 {

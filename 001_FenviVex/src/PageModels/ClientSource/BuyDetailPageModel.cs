@@ -1,6 +1,6 @@
 using FreshMvvm;
 using FenviVex.Common;
-using FenviVex.Control.ClientSource.DetailListCell;
+using static FenviVex.Control.ClientSource.DetailListCell;
 using FenviVex.Models.ClientSource;
 using FenviVex.Models.ClientSource.AddClient;
 using FenviVex.Models.HouseSourceModel.AddNewHouse;
@@ -12,7 +12,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
-using Utils;
 using Xamarin.Forms;
 
 namespace FenviVex.PageModels.ClientSource
@@ -661,7 +660,7 @@ namespace FenviVex.PageModels.ClientSource
                         {
                             foreach (ContactorItem item in contactInfo.contactor)
                             {
-                                ClientContacts info = new ClientContacts()
+                                ClientContacts cd = new ClientContacts()
                                 {
                                     contactorName = item.contactorName,
                                     contactorPhone = item.contactorPhone,
@@ -670,8 +669,8 @@ namespace FenviVex.PageModels.ClientSource
                                 };
                                 // Each row dials through OtherPhoneCall, so the hidden-number rule
                                 // is applied per contact.
-                                info.PhoneCommand = new Command(OtherPhoneCall);
-                                ContactsList.Add(info);
+                                cd.PhoneCommand = new Command(OtherPhoneCall);
+                                ContactsList.Add(cd);
                             }
                             // The list shows at most three rows and scrolls past that. Two
                             // contacts give 120 and five give 180. If contactor is null, BuyHeight
@@ -833,7 +832,7 @@ namespace FenviVex.PageModels.ClientSource
             }
             if (result.IsOK)
             {
-                ReturnData item = result.returnData;
+                Models.ClientSource.ReturnData item = result.returnData;
                 DetailInfo.customercode = item.customercode;
                 DetailInfo.hideCustomerContactPhone = item.customerAccessPermission.hideCustomerContactPhone;
                 IsEdit = item.customerAccessPermission.modifyCustomer;
@@ -1222,7 +1221,7 @@ namespace FenviVex.PageModels.ClientSource
         public async override void ReverseInit(object returnedData)
         {
             _isFirst = false;
-            ReturnData data = returnedData as ReturnData;
+            Models.ClientSource.ReturnData data = returnedData as Models.ClientSource.ReturnData;
             if (data != null && data.tradeType.HasValue)
             {
                 _input.TradeType = data.tradeType.Value;

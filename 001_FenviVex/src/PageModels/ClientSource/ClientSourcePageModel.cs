@@ -1,6 +1,5 @@
 using System;
 using FenviVex.Common;
-using FenviVex.Views.ClientSource;
 using Xamarin.Forms;
 using System.Collections.ObjectModel;
 using FenviVex.Models;
@@ -14,11 +13,8 @@ using System.Linq;
 using FenviVex.Models.HouseSourceModel.AddNewHouse;
 using Plugin.Media.Abstractions;
 using Plugin.Media;
-using FenviVex.PageModels.AddNewHouse;
-using FenviVex.Enum;
 
 
-using FenviVex.PageModels.HouseModule;
 using FreshMvvm;
 
 namespace FenviVex.PageModels.ClientSource

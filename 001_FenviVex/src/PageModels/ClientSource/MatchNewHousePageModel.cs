@@ -9,7 +9,6 @@ using Xamarin.Forms;
 using FenviVex.Models;
 using FenviVex.PageModels;
 using FenviVex.Services;
-using FenviVex.Resx;
 using FenviVex.Common;
 using FenviVex.Models.ClientSource;
 

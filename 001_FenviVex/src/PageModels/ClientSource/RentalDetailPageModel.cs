@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using FenviVex.Common;
-using FenviVex.Control.ClientSource.DetailListCell;
+using static FenviVex.Control.ClientSource.DetailListCell;
 using FenviVex.Models.ClientSource;
 using FenviVex.Models.ClientSource.AddClient;
 using FenviVex.Models.HouseSourceModel.AddNewHouse;
@@ -1128,7 +1128,7 @@ namespace FenviVex.PageModels.ClientSource
 		public override async void ReverseInit(object returnedData)
 		{
 			_isFirst = false;
-			ReturnData t = returnedData as ReturnData;
+			Models.ClientSource.ReturnData t = returnedData as Models.ClientSource.ReturnData;
             if (t.tradeType != null)
             {
                 _input.TradeType = (int)t.tradeType;

@@ -2,18 +2,14 @@ using System;
 using FreshMvvm;
 using Acr.UserDialogs;
 using System.Collections.Generic;
-using ModernHttpClient;
 using Xamarin.Forms;
 using System.Net.Http.Headers;
 using System.Collections.ObjectModel;
 using FenviVex.Common;
 using FenviVex.Helpers;
 using Newtonsoft.Json;
-using FenviVex.Models.BuildingResultModel;
 using System.Linq;
-using FenviVex.Models.ClientSource.ClientSearchModel;
 using FenviVex.Pages.ClientSource;
-using FenviVex.Models.BuildingResultModel.EnumModel;
 using FenviVex.Services;
 
 namespace FenviVex.PageModels.ClientSource

@@ -128,7 +128,7 @@ namespace FenviVex.PageModels.ClientSource
         {
             base.Init(initData);
             var md = initData as SendParameterModel_ClientSour;
-            _tradeType = md.listTradeType.FirstOrDefault();
+            _tradeType = md.listTradeType.FirstOrDefault() ?? 0;
             postModelData.bizRealtyType = md.bizRealtyType;
             // Trimmed so leading or trailing spaces do not reach the search query.
             postModelData.likeCondition = md.likeCondition.Trim();
@@ -157,7 +157,7 @@ namespace FenviVex.PageModels.ClientSource
                     FooterLabel = "加载中...";
                 }
 
-                var list = await _services.SrachClientFunc(postModelData, pageIndex);
+                var list = await _services.SrachClientFunc(new ClientSearchInputDtoModel { BizRealtyType = postModelData.bizRealtyType, LikeCondition = postModelData.likeCondition, listTradeType = postModelData.listTradeType, UseType = postModelData.useType, SortFlag = postModelData.sortFlag }, pageIndex);
                 // Cleared only after the request returns, so the old rows stay visible while
                 // loading.
                 if (refresh)

@@ -13,7 +13,6 @@ using FenviVex.Models.HouseSourceModel.AddNewHouse;
 using FenviVex.Services;
 using FenviVex.Services.ClientSource;
 using FenviVex.Services.MyHouseAndCustomers;
-using FenviVex.Views;
 using Xamarin.Forms;
 
 namespace FenviVex.PageModels.ClientSource

@@ -1,8 +1,6 @@
 using FenviVex.Common;
-using FenviVex.Helper;
 using FenviVex.Models.ClientSource;
 using FenviVex.Models.HouseSourceModel;
-using FenviVex.PageModels.EmployeeModule;
 using FenviVex.PageModels.HouseSource;
 using FenviVex.Services;
 using FenviVex.Services.ClientSource;

@@ -298,7 +298,7 @@ namespace FenviVex.PageModels.ClientSource
 
         private int _realtyID;
         private BuyDetailInfo _model;
-        private ReturnDataItem houseDate;
+        private Models.ClientSource.ReturnDataItem houseDate;
         /// <summary>
         /// initData is expected to be a BuyDetailInfo. customInfo reads "name-code". TradeType 1
         /// shows 求购, and any other value, including null, shows 求租. Viewing types are loaded even
@@ -454,7 +454,7 @@ namespace FenviVex.PageModels.ClientSource
                                 HideBusyIndicator();
                                 var mydic = new Dictionary<string, string>();
                                 mydic.Add("realtyInfo", item.realtyInfo);
-                                var returnModel = new ReturnData();
+                                var returnModel = new Models.ClientSource.ReturnData();
 
                                 // Hands an empty ReturnData to the previous page model's
                                 // ReverseInit.
@@ -500,7 +500,7 @@ namespace FenviVex.PageModels.ClientSource
         {
             if (returnedData != null)
             {
-                houseDate = returnedData as ReturnDataItem;
+                houseDate = returnedData as Models.ClientSource.ReturnDataItem;
                 SourceNum = houseDate.communityName + houseDate.buildingName + houseDate.roomName 
                             +"\n" +houseDate.realtyNum + "  " + houseDate.strTradeType;
                 _realtyID = houseDate.realtyID.Value;

@@ -1,6 +1,5 @@
 using FenviVex.Common;
 using FenviVex.Models;
-using FenviVex.PageModels.ListValues;
 using FenviVex.Services.DataRank;
 using Plugin.Settings;
 using System.Collections.ObjectModel;
@@ -11,16 +10,10 @@ using Xamarin.Forms.PlatformConfiguration.AndroidSpecific;
 using Xamarin.Forms.PlatformConfiguration;
 using FenviVex.PageModels.HouseSource;
 using FenviVex.PageModels.NewHouse;
-using FenviVex.PageModels.Post;
-using FenviVex.Services.Bills;
-using FenviVex.Views.Bills;
 using FenviVex.PageModels.ClientSource;
 using Acr.UserDialogs;
 using FenviVex.PageModels.MiniShop;
 using FenviVex.PageModels.News;
-using FenviVex.Services.Share;
-using FenviVex.Helps;
-using FenviVex.Views.NewHouse;
 using FenviVex.Services.ClientSource;
 
 namespace FenviVex.PageModels.DataRank

@@ -1,5 +1,4 @@
 using FenviVex.Common;
-using FenviVex.Models.DataRankModel;
 using FenviVex.Services;
 using Xamarin.Forms;
 

@@ -5,7 +5,6 @@ using System.Runtime.CompilerServices;
 using Xamarin.Forms;
 using System.Net.Http;
 using Newtonsoft.Json.Linq;
-using FenviVex.Language.i18n;
 
 namespace FenviVex.PageModels.HomePageMe
 {

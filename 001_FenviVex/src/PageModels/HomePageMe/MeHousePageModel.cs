@@ -8,7 +8,6 @@ using FenviVex.PageModels.HouseSource;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Collections.ObjectModel;
-using FenviVex.Services.UserManageService;
 using FenviVex.Models;
 using FenviVex.Services.MyHouseAndCustomers;
 using FenviVex.Models.Comman;

@@ -1,6 +1,5 @@
 using System;
 using FenviVex.Common;
-using FenviVex.Config;
 using FenviVex.Models;
 using FenviVex.PageModels.HouseSource;
 using FenviVex.Services;

@@ -322,7 +322,7 @@ namespace FenviVex.PageModels.HouseApply
             SecondHandHouse houseTmp = new SecondHandHouse();
             // Relies on the listing having been loaded; before that, item is the empty Field from
             // the constructor and realtyID may be unset.
-            houseTmp.RealtyID = (long)item.realtyID;
+            houseTmp.RealtyID = (int)item.realtyID;
             var houseDetailTmp = new HouseDetailInput {
                 HasDetail = false,
                 SimpleDetail= houseTmp

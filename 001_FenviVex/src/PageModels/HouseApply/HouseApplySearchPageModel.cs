@@ -7,7 +7,6 @@ using FreshMvvm;
 using FenviVex.Common;
 using FenviVex.Models;
 using FenviVex.Models.HouseSourceModel.SearchHouse;
-using FenviVex.PageModels.HistoryModels;
 using FenviVex.Services;
 using Xamarin.Forms;
 

@@ -1,18 +1,10 @@
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
-using AsNum.XFControls.Effect;
 using FenviVex.Common;
 using FenviVex.Models;
 using FenviVex.Models.HouseSourceModel;
 using FenviVex.Pages.HouseSource;
-using FenviVex.Pages.SellingPoints;
-using FenviVex.Service;
-using FenviVex.Util;
-using FenviVex.Util.Device;
-using FenviVex.Util.Dialog;
-using FenviVex.Util.Extension;
-using FenviVex.ViewModels;
 using Xamarin.Forms;
 
 namespace FenviVex.PageModels.HouseSource

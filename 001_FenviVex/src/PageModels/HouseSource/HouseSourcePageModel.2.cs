@@ -4,8 +4,6 @@ using FenviVex.Common;
 using FenviVex.Services;
 using System.Collections.ObjectModel;
 using FenviVex.Models;
-using FenviVex.Controls;
-using FenviVex.Tools;
 using FenviVex.PageModels.HouseSource.AddNewHouseSource;
 using Plugin.Connectivity;
 using FenviVex.Models.HouseSourceModel;

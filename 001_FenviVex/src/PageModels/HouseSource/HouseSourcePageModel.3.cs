@@ -7,21 +7,13 @@ using FenviVex.Services;
 using FenviVex.Common;
 using FenviVex.Models;
 using FenviVex.Models.HouseSourceModel;
-using FenviVex.Views;
 using System.Timers;
 using Plugin.Settings;
 using FFImageLoading.Forms;
-using FenviVex.Views.HouseSource;
 using Plugin.Messaging;
-using FenviVex.RequestModel;
-using Plugin.Geolocator;
-using SkiaSharp;
 using FFImageLoading.Transformations;
-using FenviVex.Views.HouseSource.Models;
 using CarouselView.FormsPlugin.Abstractions;
-using FFImageLoading.Views;
 using Acr.UserDialogs;
-using ZXing.Net.Mobile.Forms;
 using Newtonsoft.Json;
 
 
@@ -171,11 +163,11 @@ namespace FenviVex.PageModels.HouseSource
         }
 
         /// <summary>
-        /// pageIndex goes straight to the service. IsClear replaces the list instead of appending.
-        /// When IsFirst is false, IsClear shows the pull-to-refresh spinner and !IsClear shows the
+        /// pageIndex goes straight to the service. isRefresh replaces the list instead of appending.
+        /// When filterFromHousePage is false, isRefresh shows the pull-to-refresh spinner and !isRefresh shows the
         /// "加载中..." footer. When offline, it returns before any flag changes.
         /// </summary>
-        public async Task GetRentalHouse(int pageIndex, bool IsClear,bool IsFirst)
+        public async Task GetRentalHouse(int pageIndex = 0, bool isRefresh = true, bool filterFromHousePage = false)
         {
             try
             {
@@ -183,11 +175,11 @@ namespace FenviVex.PageModels.HouseSource
                 if (!CheckNetState)
                     return;
                 IsFooterShow = false;
-                if (IsClear&&!IsFirst)
+                if (isRefresh&&!filterFromHousePage)
                 {
                     RentalHouseRefresh = true;
                 }
-                else if(!IsClear&&!IsFirst)
+                else if(!isRefresh&&!filterFromHousePage)
                 {
                     IsFooterShow = true;
                     FooterLabel = "加载中...";
@@ -200,7 +192,7 @@ namespace FenviVex.PageModels.HouseSource
                 // The clear is queued on the main thread before any add is queued, so it runs
                 // first. It happens even when the result turns out to be null, which leaves an
                 // empty list.
-                if(IsClear)
+                if(isRefresh)
                     Device.BeginInvokeOnMainThread(() =>
                     {
                         RentalHouseList.Clear();
@@ -391,7 +383,7 @@ namespace FenviVex.PageModels.HouseSource
         /// This has the same paging contract as GetRentalHouse, with the trade type forced to 转让.
         /// Unlike the rental path, a null result still falls through to the tip update.
         /// </summary>
-        public async Task GetSecondHouseSource(int pageIndex, bool IsClear, bool IsFirst)
+        public async Task GetSecondHouseSource(int pageIndex = 0, bool isRefresh = true, bool filterFromHousePage = false)
         {            
             try
             {
@@ -403,17 +395,17 @@ namespace FenviVex.PageModels.HouseSource
                 // The trade type is set before the request on every call, so resale paging never
                 // reuses a rental trade type.
                 _secondFilter.TradeType = (int)TradeType.转让;
-                if (IsClear && !IsFirst)
+                if (isRefresh && !filterFromHousePage)
                 {
                     SecondRefresh = true;
                 }
-                else if (!IsClear && !IsFirst)
+                else if (!isRefresh && !filterFromHousePage)
                 {
                     IsFooterShow = true;
                     FooterLabel = "加载中...";
                 }
                 var result = await _houseServices.GetHouse(pageIndex,_secondFilter);
-                if (IsClear)
+                if (isRefresh)
                     Device.BeginInvokeOnMainThread(() =>
                     {
                         SecondHandHouseList.Clear();

@@ -4,11 +4,8 @@ using FenviVex.Pages.HouseSource;
 using System;
 using FenviVex.Models.HouseSourceModel;
 using FenviVex.Services;
-using ZXing.Net.Mobile.Forms;
 using FenviVex.Pages.HouseSource.SearchHouseSource;
 using FenviVex.PageModels.HouseSource.SearchHouseSource;
-using FenviVex.PageModels.Common.Photo;
-using FenviVex.PageModels.Common.SortPicture;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
@@ -17,12 +14,8 @@ using Plugin.Connectivity;
 using Acr.UserDialogs;
 
 using FenviVex.Common;
-using FenviVex.Pages.HouseSource.MoreFilter;
-using FenviVex.View.CustonControl;
 using System.Diagnostics.Contracts;
 using FenviVex.Models;
-using FenviVex.Common.Extend;
-using FenviVex.Pages.Home;
 
 namespace FenviVex.PageModels.HouseSource
 {

@@ -1,13 +1,8 @@
 using FreshMvvm;
 using FenviVex.Common;
-using FenviVex.Enums;
 using FenviVex.Models;
 using FenviVex.Models.HouseSourceModel;
-using FenviVex.PageModels.House;
 using FenviVex.PageModels.HouseSource;
-using FenviVex.Resources;
-using FenviVex.Utils;
-using FenviVex.Views.HouseSource;
 using Plugin.Settings;
 using Plugin.Settings.Abstractions;
 using System;
@@ -17,13 +12,8 @@ using System.Linq;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using Newtonsoft.Json;
-using ZXing.Mobile;
-using FenviVex.PageModels.Account;
-using FenviVex.Views.Account;
-using FenviVex.HttpRepository;
 using Plugin.Messaging;
 using Newtonsoft.Json.Linq;
-using FenviVex.Views.Common;
 using Acr.UserDialogs;
 
 namespace FenviVex.PageModels.HouseSource

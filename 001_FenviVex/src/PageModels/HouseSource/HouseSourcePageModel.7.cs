@@ -8,7 +8,6 @@ using Xamarin.Forms;
 using System.Linq;
 using FenviVex.Models;
 using Newtonsoft.Json;
-using FenviVex.Resx;
 using FreshMvvm;
 using Xamarin.Forms.Xaml;
 using FFImageLoading;

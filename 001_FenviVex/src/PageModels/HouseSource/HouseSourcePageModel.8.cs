@@ -7,32 +7,24 @@ using FenviVex.Common;
 using FenviVex.Models;
 using FenviVex.Services;
 using Xamarin.Forms;
-using ZXing;
-using ZXing.Net.Mobile.Forms;
 using Plugin.Settings.Abstractions;
 using Plugin.Settings;
 using Plugin.Contacts;
 using Newtonsoft.Json;
 using Plugin.Messaging;
 using Plugin.Media;
-using EZCompress1.Plugin;
 using System.Net.Http;
 using Microsoft.WindowsAzure.Storage;
 using System.ComponentModel;
 using Microsoft.WindowsAzure.Storage.File;
 using Microsoft.WindowsAzure.Storage.Blob;
 using Microsoft.WindowsAzure.Storage.Auth;
-using Splat;
 using AsNum.XFControls;
 using Plugin.Connectivity;
 using Xamarin.Forms.Internals;
-using FenviVex.Models.SecondHandHouse;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json.Converters;
-using SkiaSharp;
-using static FenviVex.Models.HouseSourceModel;
 #region ALIAS
-using EntityList = System.Collections.Generic.List<FenviVex.Models.HouseModel.HouseSearchResult>;
 #endregion
 namespace FenviVex.PageModels.HouseSource
 {

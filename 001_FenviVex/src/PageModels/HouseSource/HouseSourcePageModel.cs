@@ -2,11 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using FenviVex.Common;
-using FenviVex.DataServices;
 using FenviVex.Models;
-using FenviVex.PageModels.Profile;
 using Xamarin.Forms;
-using SkiaSharp;
 using FenviVex.Models.HouseSourceModel;
 using FenviVex.Services;
 

@@ -8,14 +8,12 @@ using System.Collections.Generic;
 using FenviVex.Models;
 using FenviVex.Common;
 using FenviVex.Models.HouseSourceModel;
-using FenviVex.Models.MortgageCalculation;
 using FenviVex.PageModels.MortgageCalculation;
 using FenviVex.PageModels.NewHouse;
 using FenviVex.Services;
 using FenviVex.PageModels.HouseSource.EditHouseSource;
 using Newtonsoft.Json;
 using FenviVex.Services.MiniShop;
-using FenviVex.Models.OfficeCustomer;
 
 using FenviVex.Models.HouseSourceModel.AddNewHouse;
 using FenviVex.Models.Comman;
@@ -28,7 +26,6 @@ using FenviVex.Models;
 using System.Linq;
 using System.Collections.Concurrent;
 using System.Threading.Tasks;
-using FenviVex.Models.MortgageCalculation;
 using FenviVex.PageModels.MortgageCalculation;
 using System.Collections.ObjectModel;
 using FenviVex.Services;
@@ -37,8 +34,6 @@ using FenviVex.PageModels.HouseSource.EditHouseSource;
 using FenviVex.PageModels.NewHouse;
 using Newtonsoft.Json;
 using FenviVex.Services.MiniShop;
-using FenviVex.Models.OfficeCustomer;
-using Color = FenviVex.Common.UIGlobal.Color;
 
 namespace FenviVex.PageModels.HouseSource
 {

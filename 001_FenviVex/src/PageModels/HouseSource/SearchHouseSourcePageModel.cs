@@ -8,6 +8,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using FenviVex.Models.HouseSourceModel;
 using FenviVex.Pages.HouseSource;
+using Search_HouseSourceItemsModel = FenviVex.Pages.HouseSource.SearchHouseSource.Search_HouseSourceItemsModel;
 using FenviVex.Models;
 using FenviVex.Pages;
 using System.Net.Http;

@@ -12,8 +12,6 @@ using FenviVex.Models.Comman;
 using Newtonsoft.Json;
 using FenviVex.Services;
 using FenviVex.Services.MiniShop;
-using EZCompress1.Plugin;
-using FenviVex.PageModels.CustomView;
 using FenviVex.PageModels.MortgageCalculation;
 using FenviVex.Common;
 using FenviVex.PageModels.HouseSource.EditHouseSource;

@@ -3,7 +3,6 @@ using FreshMvvm;
 using FenviVex.Common;
 using FenviVex.Models;
 using FenviVex.Services;
-using FenviVex.Views.HouseSource;
 using Xamarin.Forms;
 using Plugin.Settings.Abstractions;
 using Plugin.Settings;

@@ -9,7 +9,6 @@ using FenviVex.Common;
 
 using FenviVex.Models;
 using FenviVex.Models.HouseSourceModel;
-using FenviVex.Models.SellingModel;
 
 
 namespace FenviVex.PageModels.HouseSource
@@ -179,7 +178,7 @@ namespace FenviVex.PageModels.HouseSource
             }
             TipVisible = false;
             NullContextImageIsVisible = false;
-            HouseSourcePageModel houseModel = new HouseSourcePageModel();
+            HouseSourcePageModel houseModel = new HouseSourcePageModel(_services);
             //初始化数据
             this.SecondHouseList = new ObservableCollection<FenviVex.Models.HouseSourceModel.SecondHandHouse>();
             await GetHouseList(0, true);

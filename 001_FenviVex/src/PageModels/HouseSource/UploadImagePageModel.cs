@@ -10,9 +10,7 @@ using FenviVex.Models.HouseSourceModel;
 using FenviVex.Models;
 using FenviVex.PageModels.HouseSource;
 using FenviVex.Models.HouseSourceModel.AddNewHouse;
-using FenviVex.Models.HouseSourceModel.HouseListResModel;
 using FenviVex.Services;
-using UMengAnalytics.Binding.Droid;
 
 namespace FenviVex.PageModels.HouseSource
 {

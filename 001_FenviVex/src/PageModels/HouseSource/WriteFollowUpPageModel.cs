@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.Threading.Tasks;
 using AsNum.XFControls;
 using FenviVex.Common;
-using FenviVex.Extensions;
 using FenviVex.Models;
 using FenviVex.Models.ClientSource;
 using FenviVex.Models.HouseSourceModel;

@@ -3,7 +3,6 @@ using FenviVex.Common;
 using Xamarin.Forms;
 using FenviVex.Pages.KuSchool;
 using FenviVex.Helpers;
-using FenviVex.Services.KuSchool;
 
 namespace FenviVex.PageModels.KuSchool
 {

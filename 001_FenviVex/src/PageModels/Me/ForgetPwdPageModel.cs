@@ -4,8 +4,6 @@ using System.Text.RegularExpressions;
 using System.Timers;
 using FenviVex.Common;
 using FenviVex.Models;
-using FenviVex.PageModels.Component;
-using FenviVex.PageModels.Login;
 using FenviVex.Services;
 using Newtonsoft.Json;
 using Plugin.Media;

@@ -1,6 +1,5 @@
 using FreshMvvm;
 using FenviVex.Common;
-using FenviVex.Helper;
 using FenviVex.Models;
 using FenviVex.Models.HouseSourceModel;
 using FenviVex.PageModels.HouseSource;
@@ -33,9 +32,9 @@ namespace FenviVex.PageModels.Me
             }
         }
 
-        private ObservableCollection<Record> _MeFollowData;
+        private ObservableCollection<Services.Record> _MeFollowData;
 
-        public ObservableCollection<Record> MeFollowData
+        public ObservableCollection<Services.Record> MeFollowData
         {
             get { return _MeFollowData; }
             set
@@ -210,7 +209,7 @@ namespace FenviVex.PageModels.Me
             _meService = meService;
             _clientService = clientService;
             _service = service;
-            MeFollowData = new ObservableCollection<Record>();
+            MeFollowData = new ObservableCollection<Services.Record>();
             SysOfAnouncementListFreshCommand = new Command(SysOfAnouncementListFreshFunc);
             BoxCommand = new Command(BoxClick);
             DateList = new ObservableCollection<EncounterType>();
@@ -297,7 +296,7 @@ namespace FenviVex.PageModels.Me
 
         private void ToHouseDetail(object obj)
         {
-            Record item = obj as Record;
+            Services.Record item = obj as Services.Record;
             ShowBusyIndicator("加载中");
 
             HouseDetailInput input = new HouseDetailInput { HasDetail = false };
@@ -394,7 +393,7 @@ namespace FenviVex.PageModels.Me
         /// </summary>
         public class MyFollowUpResult : BaseDto
         {
-            public List<Record> items { get; set; }
+            public List<Services.Record> items { get; set; }
             public int totalCount { get; set; }
         }
     }

@@ -4,7 +4,6 @@ using FreshMvvm;
 using FenviVex.Models;
 using FenviVex.Services;
 using Xamarin.Forms;
-using UMengAnalytics;
 using System.Collections.Generic;
 using FenviVex.Common;
 

@@ -1,6 +1,5 @@
 using System;
 using FenviVex.Common;
-using FenviVex.Resources.Resources;
 using FenviVex.Services.MiniShop;
 
 namespace FenviVex.PageModels.MiniShop

@@ -2,8 +2,6 @@ using System;
 using System.Net.Cache;
 using FenviVex.Models;
 using FenviVex.Models.MimShopModel;
-using FenviVex.Services.Account;
-using FenviVex.Services.Data;
 using FenviVex.Common;
 using Xamarin.Forms;
 using AsNum.XFControls;

@@ -6,7 +6,6 @@ using System.Collections.ObjectModel;
 using System;
 using FenviVex.Services;
 using Xamarin.Forms;
-using FenviVex.Services.ExtensionMethod;
 
 namespace FenviVex.PageModels.MiniShop
 {

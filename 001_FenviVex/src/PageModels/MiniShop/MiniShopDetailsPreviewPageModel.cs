@@ -2,7 +2,6 @@ using AsNum.XFControls;
 using FreshMvvm;
 using FenviVex.Common;
 using FenviVex.Services.MiniShop;
-using FenviVex.Resx;
 using System;
 using System.Threading.Tasks;
 using Xamarin.Forms;

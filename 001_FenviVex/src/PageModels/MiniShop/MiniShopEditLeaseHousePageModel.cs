@@ -14,9 +14,7 @@ using FenviVex.Models.Comman;
 using Microsoft.WindowsAzure.Storage;
 using Microsoft.WindowsAzure.Storage.Blob;
 using FenviVex.Models.MimShopModel;
-using ZXing.PDF417.Internal.EC;
 using Plugin.Settings.Abstractions;
-using FreshMvvm.Extensions;
 using FenviVex.Common;
 
 namespace FenviVex.PageModels.MiniShop

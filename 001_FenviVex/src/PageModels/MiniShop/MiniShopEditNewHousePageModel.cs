@@ -4,8 +4,6 @@ using FenviVex.Models;
 using FenviVex.Models.MimShopModel;
 using FenviVex.Services;
 using FenviVex.Services.MiniShop;
-using FenviVex.Views.MiniShop;
-using MiniShopInformation;
 using Newtonsoft.Json;
 using Plugin.Contacts;
 using System;

@@ -1,9 +1,6 @@
 using FFImageLoading.Forms;
 using FenviVex.Common;
-using FenviVex.ContentPages.Preview;
-using FenviVex.ContentPages.XiGou;
 using FenviVex.Services.MiniShop;
-using FenviVex.ViewModels.MiniShop;
 using Plugin.Connectivity;
 using System;
 using System.Threading.Tasks;

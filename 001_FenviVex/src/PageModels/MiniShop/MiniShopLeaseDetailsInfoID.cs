@@ -1,9 +1,3 @@
-using Android.App;
-using Android.Content;
-using Android.OS;
-using Android.Runtime;
-using Android.Views;
-using Android.Widget;
 using FenviVex;
 using FenviVex.Services.MiniShop;
 

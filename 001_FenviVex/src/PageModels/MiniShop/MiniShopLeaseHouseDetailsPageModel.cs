@@ -1100,15 +1100,15 @@ namespace FenviVex.PageModels.MiniShop
                         this.ResidentialLableColorText = Xamarin.Forms.Color.FromHex("#58c1fc");
                     }
                     this.ResidentialLableText = this.minishop.propertyType;
-                    float totalPrice = this.minishop.totalPrice;
-                    // float.ToString uses the current culture and drops trailing zeros. Example:
+                    double totalPrice = this.minishop.totalPrice;
+                    // double.ToString uses the current culture and drops trailing zeros. Example:
                     // totalPrice 3500 gives "3500" followed by the monthly suffix.
                     this.PriceText = this.minishop.totalPrice.ToString() + "元/月";
                     this.RoomText = this.minishop.roomType;
-                    float totalArea = this.minishop.totalArea;
+                    double totalArea = this.minishop.totalArea;
                     // Example: totalArea 89.5 gives "89.5m²".
                     this.AreaText = this.minishop.totalArea.ToString() + "m²";
-                    float unitPrice = this.minishop.unitPrice;
+                    double unitPrice = this.minishop.unitPrice;
                     // "--" stands in for a null or empty value in these three fields. toward and
                     // floor are shown as they come.
                     this.PropertyTypeNameText = string.IsNullOrEmpty(this.minishop.propertyType) ? "--" : this.minishop.propertyType;

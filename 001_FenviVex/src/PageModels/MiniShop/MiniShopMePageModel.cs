@@ -1,6 +1,5 @@
 using FreshMvvm;
 using FenviVex.Common;
-using FenviVex.Controls;
 using FenviVex.Helpers;
 using FenviVex.Models.MimShopModel;
 using FenviVex.PageModels.Me;

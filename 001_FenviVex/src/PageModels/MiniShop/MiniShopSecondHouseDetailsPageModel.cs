@@ -10,11 +10,8 @@ using FreshMvvm;
 
 using FenviVex.Common;
 using FenviVex.Services;
-using Splat;
 using FenviVex.Services.MiniShop;
-using FenviVex.Services.NewHouseDetails;
 using FenviVex.Models;
-using FenviVex.Entity;
 using Acr.UserDialogs;
 using FenviVex.Models.HouseSourceModel;
 using FenviVex.Models.MimShopModel;

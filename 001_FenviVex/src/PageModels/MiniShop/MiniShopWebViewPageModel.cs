@@ -3,16 +3,12 @@ using FenviVex.Common;
 using Acr.UserDialogs;
 using FenviVex.Services;
 using Xamarin.Forms;
-using EZCompress1.Plugin;
 using FenviVex.Models.HouseSourceModel;
 using FenviVex.Models.MimShopModel;
 using Newtonsoft.Json;
 using FenviVex.PageModels.HouseSource;
 using FenviVex.PageModels.MortgageCalculation;
-using FenviVex.Controls.Calendar;
 using FenviVex.PageModels.Me;
-using StaticRes;
-using FenviVex.Models.MiniShop;
 
 
 namespace FenviVex.PageModels.MiniShop

@@ -17,9 +17,6 @@ using System.Security.Cryptography;
 using Newtonsoft.Json;
 using FenviVex.Services;
 using System.Security.Policy;
-using ModernHttpClient;
-using Com.Umeng.Analytics.Game;
-using static FenviVex.Services.MortgageService;
 
 namespace FenviVex.PageModels.MortgageCalculation
 {

@@ -5,7 +5,6 @@ using FreshMvvm;
 using Xamarin.Forms;
 using FenviVex.Helpers;
 using FenviVex.Services;
-using FenviVex.PageModels.MeIndex;
 using FenviVex.Common;
 
 namespace FenviVex.PageModels.NewHouse

@@ -510,7 +510,7 @@ namespace FenviVex.PageModels.NewHouse {
         }
         void GoAllLayout() {
             // RoomList is null when the project has no room types.
-            CoreMethods.PushPageModel<FenviVex.PageModels.AllLayoutPageModel>(HouseDetailItem.RoomList, false, Animate);
+            CoreMethods.PushPageModel<FenviVex.PageModels.NewHouse.AllLayoutPageModel>(HouseDetailItem.RoomList, false, Animate);
         }
         public async override void Init(object initData) {
             base.Init(initData);

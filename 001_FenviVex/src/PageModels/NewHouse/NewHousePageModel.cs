@@ -5,10 +5,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using FreshMvvm;
 using FenviVex.Common;
-using FenviVex.Controls;
-using FenviVex.Infrastructure;
 using FenviVex.Models;
-using FenviVex.PageModels.Message;
 using FenviVex.Services;
 using Xamarin.Forms;
 namespace FenviVex.PageModels.NewHouse
@@ -685,7 +682,7 @@ namespace FenviVex.PageModels.NewHouse
         private void Return(object obj)
         {
             // Hands a MiniShopReturn with Index 1 to the previous page model as the pop result.
-            var miniShopReturnIndex = new MimShopModel.MiniShopReturn() { Index = 1 };
+            var miniShopReturnIndex = new Models.MimShopModel.MiniShopReturn() { Index = 1 };
             CoreMethods.PopPageModel(miniShopReturnIndex, false, true);
         }
         #endregion

@@ -10,9 +10,6 @@ using FenviVex.Models;
 using FenviVex.Models.Common;
 using FenviVex.PageModels.NewHouse;
 using FenviVex.Services.AbroadHouseSource;
-using FenviVex.Services.NewHouseSource;
-using FenviVex.Services.ProfitSource;
-using FenviVex.Common.ExtensionMethods;
 
 namespace FenviVex.PageModels.NewHouse
 {

@@ -2,7 +2,6 @@ using System;
 
 using Xamarin.Forms;
 using FenviVex.Common;
-using FenviVex.ViewModel;
 using FFImageLoading.Forms;
 
 namespace FenviVex.Pages.Authentication

@@ -1,4 +1,3 @@
-using FFImageLoading.Forms.Platform;
 using System;
 using System.Runtime.CompilerServices;
 using FreshMvvm;

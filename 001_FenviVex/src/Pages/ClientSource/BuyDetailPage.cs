@@ -679,7 +679,7 @@ namespace FenviVex.Pages.ClientSource
 
 			contactList.IsPullToRefreshEnabled = false;
 
-			contactList.ItemTemplate = new DataTemplate(typeof(Control.Client_OtherContactsCell));
+			contactList.ItemTemplate = new DataTemplate(typeof(Client_OtherContactsCell));
 
 			contactList.SetBinding(ItemsView<Cell>.ItemsSourceProperty, "ContactsList");
 

@@ -1,7 +1,6 @@
 using SQLite;
 using Xamarin.Forms;
 using FenviVex.Common;
-using FenviVex._Models;
 
 
 namespace FenviVex.Pages.ClientSource

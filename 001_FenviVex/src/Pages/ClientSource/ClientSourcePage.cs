@@ -11,7 +11,6 @@ using FenviVex.Models.ClientSource;
 using FenviVex.PageModels.ClientSource;
 using FenviVex.Control.HouseSourceCell;
 using Acr.UserDialogs;
-using FenviVex.Pages.HomePage;
 
 namespace FenviVex.Pages.ClientSource
 {

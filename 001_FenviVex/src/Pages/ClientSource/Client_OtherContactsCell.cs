@@ -2,7 +2,6 @@
 
 using Xamarin.Forms;
 using FreshMvvm;
-using FenviVex.Pages.Common;
 using Plugin.Contacts;
 using Plugin.Media;
 using FenviVex.Pages.ClientSource;

@@ -4,7 +4,6 @@ using FenviVex.Common;
 using FenviVex.Control;
 using FenviVex.Control.ClientSource;
 using FenviVex.Models;
-using FenviVex.Entities;
 using FenviVex.PageModels.ClientSource;
 using Acr.UserDialogs;
 

@@ -5,13 +5,10 @@ using Xamarin.Forms;
 using Acr.UserDialogs;
 using FenviVex.Common;
 using FenviVex.Control;
-using FenviVex.Pages.InputHouseSource;
 using FenviVex.PageModels.ClientSource;
 using Xamarin.Forms.PlatformConfiguration;
 
-using DomainDLL = FenviVex.DomainModels;
 using FenviVex.Services;
-using FenviVex.Common.CaChe;
 
 namespace FenviVex.Pages.ClientSource
 {

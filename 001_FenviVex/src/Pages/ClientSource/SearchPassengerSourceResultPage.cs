@@ -299,26 +299,26 @@ namespace FenviVex.Pages.ClientSource
                                 VerticalOptions=LayoutOptions.CenterAndExpand,
                                 LineBreakMode=LineBreakMode.NoWrap,
                                 HorizontalTextAlignment=TextAlignment.Start},
-                                 lowPrice=new Entry{Keyboard=Keyboard.Numeric,HorizontalTextAlignment=TextAlignment.Center,FontSize=12, Placeholder="最低",PlaceholderColor=Color.FromHex("#afafaf"),
+                                 (lowPrice=new Entry{Keyboard=Keyboard.Numeric,HorizontalTextAlignment=TextAlignment.Center,FontSize=12, Placeholder="最低",PlaceholderColor=Color.FromHex("#afafaf"),
                                 VerticalOptions=LayoutOptions.CenterAndExpand,HorizontalOptions=LayoutOptions.FillAndExpand,
                             }.SetBinding(Entry.TextProperty,"LowPrice")
-                                   .Focused(LowPrice_Focused)
-                                   .Unfocused(LowPrice_Unfocused)
-                                .TextChanged((sender, e) =>
+                                   .OnFocused(LowPrice_Focused)
+                                   .OnUnfocused(LowPrice_Unfocused)
+                                .OnTextChanged((sender, e) =>
                                 {
                                     // The low-price box passes SelfViewModel to the shared price
                                     // handler, while the high-price box passes ViewModel.
                                     EventArgsUtils.PriceTextChange(SelfViewModel, lowPrice, e);
-                                }),
-                                 highPrice=new Entry{Keyboard=Keyboard.Numeric,HorizontalTextAlignment=TextAlignment.Center,FontSize=12, Placeholder="最高",PlaceholderColor=Color.FromHex("#afafaf")
+                                })),
+                                 (highPrice=new Entry{Keyboard=Keyboard.Numeric,HorizontalTextAlignment=TextAlignment.Center,FontSize=12, Placeholder="最高",PlaceholderColor=Color.FromHex("#afafaf")
                                 ,VerticalOptions=LayoutOptions.CenterAndExpand,HorizontalOptions=LayoutOptions.FillAndExpand}
-                                .Focused(HighPrice_Focused)
-                                .Unfocused(HighPrice_Unfocused)
-                                .TextChanged((sender, e) =>
+                                .OnFocused(HighPrice_Focused)
+                                .OnUnfocused(HighPrice_Unfocused)
+                                .OnTextChanged((sender, e) =>
                                 {
                                      EventArgsUtils.PriceTextChange(ViewModel, highPrice, e);
                                 })
-                                .SetBinding(Entry.TextProperty,"HighPrice"),
+                                .SetBinding(Entry.TextProperty,"HighPrice")),
                                 new Label{ FontSize =14, TextColor = Color.FromHex("#333333"), Text = "元",VerticalOptions=LayoutOptions.CenterAndExpand }.SetBinding(Label.TextProperty, "Unit"),
                                 //确认
                                 new Grid
@@ -516,21 +516,21 @@ namespace FenviVex.Pages.ClientSource
                 VerticalTextAlignment = TextAlignment.Center,
                 TextColor = Color.FromHex("#afafaf"),
                 FontSize = 13,
-            }.SetBinding(Label.TextProperty, "TopSearchTypeStr").GestureRecognizers(gerCommImg);
+            }.SetBinding(Label.TextProperty, "TopSearchTypeStr").AddGesture(gerCommImg);
 
             var gerCommTypeImgV = new Image { Source = ImageSource.FromFile("pullImgV"), Aspect = Aspect.AspectFit, WidthRequest = 15, HeightRequest = 15 }
-           .SetBinding(VisualElement.RotationProperty, "ImgVRotation").GestureRecognizers(gerCommImg);
+           .SetBinding(VisualElement.RotationProperty, "ImgVRotation").AddGesture(gerCommImg);
 
             var vertLine = UIFactory.CreateVertLine();
 
             var gerCommImgV = new Image { Source = ImageSource.FromFile("topSearch"), Aspect = Aspect.AspectFit, WidthRequest = 20, HeightRequest = 22 }
-              .GestureRecognizers(new TapGestureRecognizer().SetBinding(TapGestureRecognizer.CommandProperty, "SearchBarGerComm"));
+              .AddGesture(new TapGestureRecognizer().SetBinding(TapGestureRecognizer.CommandProperty, "SearchBarGerComm"));
             // The search text label reuses the search icon's tap recognizer, so tapping the text
             // runs the same SearchBarGerComm command.
             lab.GestureRecognizers.Add(gerCommImgV.GestureRecognizers.FirstOrDefault());//点击搜索文字同样触发搜索
 
             var cleanImg = new Image { Source = ImageSource.FromFile("deleteImage.png"), Aspect = Aspect.AspectFit, WidthRequest = 20, HeightRequest = 22, HorizontalOptions = LayoutOptions.End }
-                     .GestureRecognizers(new TapGestureRecognizer().SetBinding(TapGestureRecognizer.CommandProperty, "CleanImgVGerCommand"));
+                     .AddGesture(new TapGestureRecognizer().SetBinding(TapGestureRecognizer.CommandProperty, "CleanImgVGerCommand"));
 
 
             var gerCommTypeStack = new StackLayout { Spacing = 3, Orientation = StackOrientation.Horizontal, Children = { gerCommTypelbl, gerCommTypeImgV } };
@@ -559,7 +559,7 @@ namespace FenviVex.Pages.ClientSource
                 Children = { leftImg, gerCommstackEntry, rightImg }
             };
 
-            var returnImg = new Image { Source = ImageSource.FromFile("return_new.png") }.GestureRecognizers(new TapGestureRecognizer().SetBinding(TapGestureRecognizer.CommandProperty, "goBackImgVGerCommand"));
+            var returnImg = new Image { Source = ImageSource.FromFile("return_new.png") }.AddGesture(new TapGestureRecognizer().SetBinding(TapGestureRecognizer.CommandProperty, "goBackImgVGerCommand"));
 
             // The top padding leaves room for the status bar. It is 21 by default and 44 on the
             // device type the service reports as "IPHONE_SIZE_5.8".
@@ -620,7 +620,7 @@ namespace FenviVex.Pages.ClientSource
                     // 10 (e.g. 30 rows loaded gives page 3). Any other count means the last page
                     // came back short and there is nothing more to fetch.
                     int pageNum = SelfViewModel.RentalList.Count / 10;
-                    await SelfViewModel.GetRentalClientSource(pageNum, false);
+                    await SelfViewModel.GetRentalClientSource(pageNum, false, false);
                 }
                 else
                 {
@@ -657,7 +657,7 @@ namespace FenviVex.Pages.ClientSource
                     // request page 2. A count of 0 or one that is not a multiple of 10 shows the
                     // "no more" footer instead.
                     int pageNum = SelfViewModel.BuyList.Count / 10;
-                    await SelfViewModel.GetBuyClientSource(pageNum, false);
+                    await SelfViewModel.GetBuyClientSource(pageNum, false, false);
                 }
                 else
                 {

@@ -3,7 +3,6 @@ using SQLite;
 using Xamarin.Forms;
 using FreshMvvm;
 using FenviVex;
-using FenviVex.Service;
 
 namespace FenviVex.Pages.ClientSource
 {

@@ -3,17 +3,11 @@ using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using FreshMvvm;
-using FenviVex.Core.ViewModels;
 using AsNum.XFControls;
-using FenviVex.Core.Controls;
 using FenviVex.Common;
 using Plugin.Settings;
-using FenviVex.Pages.Home;
 using FFImageLoading.Forms;
-using FenviVex.Pages.ReportBroker;
 using FFImageLoading.Transformations;
-using FenviVex.Core.Models.ApiEntitiy;
-using FenviVex.Core.Models;
 
 namespace FenviVex.Pages.DataRank
 {

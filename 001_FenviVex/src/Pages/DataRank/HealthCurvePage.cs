@@ -1,6 +1,5 @@
 using FFImageLoading.Forms;
 using FenviVex.Common;
-using FenviVex.PageModels.HouseClerk;
 using Plugin.Settings.Abstractions;
 using Xamarin.Forms;
 using AsNum.XFControls;

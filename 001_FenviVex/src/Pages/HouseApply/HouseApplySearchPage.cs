@@ -5,7 +5,6 @@ using FenviVex.PageModels;
 using FenviVex.Common;
 using FenviVex.Control;
 using FenviVex.PageModels.HouseApply;
-using FenviVex.Plugins.HouseSource;
 
 namespace FenviVex.Pages.HouseApply {
     /// <summary>
@@ -299,7 +298,7 @@ namespace FenviVex.Pages.HouseApply {
 
             #endregion
 
-            StackLayout TipSaL = UIFactory.CreateLoadDialog("加载中");
+            Grid TipSaL = UIFactory.CreateLoadDialog("加载中");
 
             var tipImg = new Image() { Source = "searchnull.png", Aspect = Aspect.AspectFit ,HeightRequest=182,WidthRequest=205, Margin = new Thickness(0,120,0,0), VerticalOptions = LayoutOptions.Center };
             var tipLab = new Label() { Text = "没有找到相关房源,换个搜索条件试试", TextColor = UIFactory.COLOR_GRAY_FONTSIZE, FontSize = 12, HorizontalOptions = LayoutOptions.Center, Margin = new Thickness(0,5,0,5) };

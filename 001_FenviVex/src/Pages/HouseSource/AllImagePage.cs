@@ -1,6 +1,5 @@
 using FenviVex.Common;
 using Xamarin.Forms;
-using PortableLibrary;
 using FFImageLoading.Forms;
 using FenviVex.Control;
 using FFImageLoading.Transformations;

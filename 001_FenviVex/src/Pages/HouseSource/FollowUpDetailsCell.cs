@@ -1,5 +1,4 @@
 using FreshMvvm;
-using FenviVex.Utils;
 using Xamarin.Forms;
 
 namespace FenviVex.Pages.HouseSource

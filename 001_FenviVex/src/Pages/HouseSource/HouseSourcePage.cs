@@ -7,7 +7,6 @@ using FenviVex.Models;
 using FenviVex.Models.HouseSourceModel;
 using FenviVex.PageModels.HouseSource;
 using FenviVex.Pages.HouseSource.MoreControl;
-using FenviVex.Resource;
 using Xamarin.Forms;
 
 namespace FenviVex.Pages.HouseSource

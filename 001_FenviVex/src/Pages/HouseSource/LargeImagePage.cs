@@ -4,15 +4,10 @@ using Xamarin.Forms;
 using FFImageLoading.Forms;
 using FenviVex.PageModels.HouseSource;
 using FenviVex.Common;
-using FenviVex.PageModels.PersonalCenter;
-using ZXing.Mobile;
-using ZXing.Net.Mobile.Forms;
 using FenviVex.Models;
-using ZXing;
 using Plugin.Media.Abstractions;
 using FenviVex.Control;
 using FenviVex.Services;
-using FenviVex.Models.PersonalCenter;
 
 namespace FenviVex.Pages.HouseSource
 {
@@ -61,7 +56,7 @@ namespace FenviVex.Pages.HouseSource
             };
             _imageList.SetBinding<LargeImagePageModel>(ItemsView.ItemsSourceProperty, vm => vm.CurrentList);
 
-            _imageList.ItemSelected += View_ItemSelected;
+            _imageList.PositionChanged += View_ItemSelected;
 
             _label = new Label()
             {
@@ -212,7 +207,7 @@ namespace FenviVex.Pages.HouseSource
         }
 
 
-        private void View_ItemSelected(object sender, SelectedItemChangedEventArgs e)
+        private void View_ItemSelected(object sender, PositionChangedEventArgs e)
         {
             try
             {

@@ -23,7 +23,7 @@ namespace FenviVex.Pages.HouseSource
         /// <summary>
         /// 轮播图
         /// </summary>
-        CarouselView _banner;
+        Xamarin.Forms.CarouselView _banner;
 
         /// <summary>
         /// 顶部轮播背景
@@ -725,7 +725,7 @@ namespace FenviVex.Pages.HouseSource
         void InitControl()
         {
             //轮播图
-            _banner = new CarouselView
+            _banner = new Xamarin.Forms.CarouselView
             {
                 ItemTemplate = new DataTemplate(CreateBannerItemView)
             };
@@ -733,7 +733,7 @@ namespace FenviVex.Pages.HouseSource
             // CreateBannerItemView.
             _banner.SetBinding<LeaseHouseDetailPageModel>(ItemsView.ItemsSourceProperty, vm => vm.BannerList);
             // Each selection change rewrites the one-based counter under the pictures.
-            _banner.ItemSelected += _banner_ItemSelected;
+            _banner.PositionChanged += _banner_ItemSelected;
             _banner.Position = 0;
 
             // _banner must already exist, because this builder places it in the grid. The call
@@ -1489,7 +1489,7 @@ namespace FenviVex.Pages.HouseSource
         /// Position is zero-based but the counter is one-based: position 2 shows "3". The same text
         /// is copied to the view model's currentText.
         /// </summary>
-        private void _banner_ItemSelected(object sender, SelectedItemChangedEventArgs e)
+        private void _banner_ItemSelected(object sender, PositionChangedEventArgs e)
         {
             _currentLabel.Text = (_banner.Position + 1).ToString();
             ViewModel.currentText = _currentLabel.Text;

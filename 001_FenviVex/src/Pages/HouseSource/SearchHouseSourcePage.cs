@@ -5,10 +5,7 @@ using FenviVex.Common;
 using FenviVex.Control;
 using FenviVex.Services;
 using Xamarin.Forms.Xaml;
-using FenviVex.Components;
 using FenviVex.Models;
-using FenviVex.Controls;
-using FenviVex.ViewModels;
 using FenviVex.PageModels;
 using FenviVex.PageModels.HouseSource;
 
@@ -333,7 +330,7 @@ namespace FenviVex.Pages.HouseSource
             ShowHistoryLisV.IsPullToRefreshEnabled = false;
             ShowHistoryLisV.VerticalOptions = LayoutOptions.Start;
             ShowHistoryLisV.SeparatorVisibility = SeparatorVisibility.None;
-            ShowHistoryLisV.ItemTemplate = new DataTemplate(typeof(SearHoueSrceListCell));
+            ShowHistoryLisV.ItemTemplate = new DataTemplate(typeof(SearchHouseSource.SearHoueSrceListCell));
             ShowHistoryLisV.SetBinding<SearchHouseSourcePageModel>(ListView.ItemsSourceProperty, vm => vm.ShowHistoryLisDatas);
             ShowHistoryLisV.ItemTapped += ShowHistoryLisV_ItemTapped;
             // The height is driven by the view model's ListVHeight, and the binding is TwoWay, so
@@ -450,7 +447,7 @@ namespace FenviVex.Pages.HouseSource
         /// </summary>
         void ShowHistoryLisV_ItemTapped(object sender, ItemTappedEventArgs e)
         {
-            var item = e.Item as Search_HouseSourceItemsModel;
+            var item = e.Item as SearchHouseSource.Search_HouseSourceItemsModel;
             var vm = BindingContext as SearchHouseSourcePageModel;
 
             var sendP = new SendParameterModel();

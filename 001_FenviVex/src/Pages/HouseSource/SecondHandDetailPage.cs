@@ -19,7 +19,7 @@ namespace FenviVex.Pages.HouseSource
     /// </summary>
     public class SecondHandDetailPage : BaseContentPage
     {
-        private CarouselView _banner;
+        private Xamarin.Forms.CarouselView _banner;
         private Grid _bannerGrid;
         private Label _currentLabel;
         private Label _doPushPhotoLab;
@@ -371,7 +371,7 @@ namespace FenviVex.Pages.HouseSource
         {
             // Each carousel item is a CachedImage bound to a Banner. Images are downsampled to
             // view size and disk-cached for one minute.
-            _banner = new CarouselView
+            _banner = new Xamarin.Forms.CarouselView
             {
                 HorizontalOptions = LayoutOptions.FillAndExpand,
                 ItemTemplate = new DataTemplate(() =>
@@ -397,7 +397,7 @@ namespace FenviVex.Pages.HouseSource
             _banner.SetBinding<SecondHandDetailPageModel>(Xamarin.Forms.ItemsView.ItemsSourceProperty, vm => vm.BannerList);
 
            
-            _banner.ItemSelected += _banner_ItemSelected;
+            _banner.PositionChanged += _banner_ItemSelected;
 
             _bannerGrid = new Grid
             {
@@ -1084,7 +1084,7 @@ namespace FenviVex.Pages.HouseSource
         /// position 0 of five photos shows "1", and the overlay reads "1/5" with Total. The same
         /// text is also pushed into the view model's currentText.
         /// </summary>
-        void _banner_ItemSelected(object sender, SelectedItemChangedEventArgs e)
+        void _banner_ItemSelected(object sender, PositionChangedEventArgs e)
         {
             _currentLabel.Text = (_banner.Position + 1).ToString();
             ViewModel.currentText = _currentLabel.Text;

@@ -2,7 +2,6 @@ using FenviVex.Common;
 using FenviVex.Control.HouseSourceCell;
 using FenviVex.Models.HouseSourceModel;
 using FenviVex.PageModels.HouseSource;
-using PicturePicker;
 using Plugin.Media.Abstractions;
 using System.Linq;
 using Xamarin.Forms;

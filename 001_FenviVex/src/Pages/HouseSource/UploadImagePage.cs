@@ -1,6 +1,5 @@
 using System;
 using CarouselView.FormsPlugin.Abstractions;
-using EZCompress1.Plugin.CrossCompress;
 using FreshMvvm;
 using FenviVex.Common;
 using FenviVex.Control;

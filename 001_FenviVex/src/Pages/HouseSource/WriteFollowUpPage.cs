@@ -7,7 +7,6 @@ using FFImageLoading.Work;
 using FFImageLoading.Transformations;
 using FenviVex.Control;
 using FenviVex.PageModels.HouseSource;
-using FenviVex.Models.HouseSource;
 using FFImageLoading;
 
 namespace FenviVex.Pages.HouseSource

@@ -795,7 +795,7 @@ namespace FenviVex.Pages.Me
             Border returnBtnBorder = new Border
             {
                 IsClippedToBorder = true,
-                CornerRadius = (CornerRadius)(10),
+                CornerRadius = (Xamarin.Forms.CornerRadius)(10),
                 Padding = new Thickness(1, 1, 1, 1d),
                 BackgroundColor = Color.FromHex("#ffa509"),
                 Content = ReturnBtn
@@ -919,7 +919,7 @@ namespace FenviVex.Pages.Me
             {
                 IsClippedToBorder = true,
                 IsClippedToBounds = true,
-                CornerRadius = (CornerRadius)(10),
+                CornerRadius = (Xamarin.Forms.CornerRadius)(10),
                 Padding = new Thickness(1, 1, 1, 1d),
                 BackgroundColor = Color.FromHex("#ffa509"),
                 Content = DoNextBtn

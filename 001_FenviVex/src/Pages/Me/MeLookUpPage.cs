@@ -88,11 +88,11 @@ namespace FenviVex.Pages.Me
 				return;
 			}
 			var curretnItem = e.Item as MeFollowModel;
-			// When there is no data yet, any appearing row starts a load without the extra count
-			// argument and skips the end-of-list check below.
+			// When there is no data yet, any appearing row starts a load from page 0
+			// and skips the end-of-list check below.
 			if (viewModel.MeFollowData == null || viewModel.MeFollowData.Count == 0)
 			{
-				await viewModel.SysOfAnouncementListData(viewModel.sort,false);
+				await viewModel.SysOfAnouncementListData(viewModel.sort,false,0);
 				return;
 			}
 			MeFollowModel lastshow = viewModel.MeFollowData.LastOrDefault();

@@ -1,8 +1,6 @@
 using System;
 using Xamarin.Forms;
 using FenviVex.Common;
-using FenviVex.Datas;
-using FenviVex.Datas.DataEntry;
 using Plugin.Messaging;
 using Plugin.Connectivity;
 using FFImageLoading.Forms;

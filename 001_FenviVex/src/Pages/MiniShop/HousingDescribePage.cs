@@ -3,7 +3,6 @@ using FenviVex.Common;
 using Xamarin.Forms;
 using FenviVex.PageModels.MiniShop;
 using FenviVex.Control;
-using FenviVex.Tools;
 using AsNum.XFControls;
 
 namespace FenviVex.Pages.MiniShop

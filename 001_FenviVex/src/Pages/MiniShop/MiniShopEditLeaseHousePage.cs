@@ -2,7 +2,6 @@ using System.ComponentModel;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using System.Collections.ObjectModel;
-using FenviVex.Config;
 
 using FenviVex.Common;
 using FenviVex.PageModels.MiniShop;

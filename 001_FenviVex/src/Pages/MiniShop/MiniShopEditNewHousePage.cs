@@ -3,14 +3,10 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using FenviVex.Models;
 using System.ComponentModel;
-using FenviVex.Penetrate;
-using FenviVex.ViewModels;
-using FenviVex.Utility;
 using FenviVex.Services;
 using FFImageLoading.Forms;
 using AsNum.XFControls;
 using Xamarin.Forms.Internals;
-using AsNum.XFControls.Droid;
 
 namespace FenviVex.Pages.MiniShop
 {

@@ -5,9 +5,7 @@ using FreshMvvm;
 using FenviVex.PageModels.MiniShop;
 using FenviVex.PageModels;
 using FenviVex.Common;
-using FenviVex.PageModels.HouseResource;
 using System.Linq;
-using FenviVex.PageModels.Base;
 using FFImageLoading.Forms;
 using FFImageLoading.Transformations;
 

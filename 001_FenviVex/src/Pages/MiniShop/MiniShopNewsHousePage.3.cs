@@ -3,7 +3,6 @@ using CarouselView.FormsPlugin.Abstractions;
 using FFImageLoading.Forms;
 using FenviVex.Common;
 using FenviVex.PageModels;
-using FenviVex.Pages.RealEstate;
 using Xamarin.Forms;
 
 namespace FenviVex.Pages.MiniShop
@@ -162,7 +161,7 @@ namespace FenviVex.Pages.MiniShop
                 }),
             };
             BannerView.SetBinding(ItemsView.ItemsSourceProperty, "BannerList");
-            BannerView.ItemSelected += BannerView_ItemSelected;
+            BannerView.PositionChanged += BannerView_ItemSelected;
             BannerView.Position = 0;
 
             // Unlike _totalLabel, no binding is set on _currentLabel here, so its text has to be

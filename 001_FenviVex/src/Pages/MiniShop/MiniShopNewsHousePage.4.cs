@@ -1,5 +1,4 @@
 using FenviVex.Common;
-using FenviVex.Common.CustomUI;
 using FenviVex.PageModels.MiniShop;
 using Xamarin.Forms;
 
@@ -7,7 +6,7 @@ namespace FenviVex.Pages.MiniShop
 {
     public partial class MiniShopNewsHousePage : BaseContentPage
     {
-        private void BannerView_ItemSelected(object sender, SelectedItemChangedEventArgs e)
+        private void BannerView_ItemSelected(object sender, PositionChangedEventArgs e)
         {
             // Without a page model, the label is left unchanged.
             if (PageModel != null)

@@ -2,9 +2,7 @@ using Xamarin.Forms;
 using FreshMvvm;
 using System.Timers;
 
-using FenviVex.ViewModels.MiniShop;
 using FenviVex.Common;
-using Plugin.CurrentActivity;
 using Acr.UserDialogs;
 
 namespace FenviVex.Pages.MiniShop

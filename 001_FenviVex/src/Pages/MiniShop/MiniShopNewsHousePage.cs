@@ -6,6 +6,14 @@ namespace FenviVex.Pages.MiniShop
 {
 	public partial class MiniShopNewsHousePage : FenviVex.Common.BaseContentPage
 	{
+        private StackLayout czt, czy, dad, daf, dag, dai, daj, dal, dam, dao, dap, daq, dau, daz, dbc, dbd, dbg, dbj, dbk, dbn, dbq, dbr, dbv, dby, dcb, dcd, dcj, dck, dcl, dcn, dcp, dcq, dcs, dcu, dcv, dcx, dcz, dda, ddf, ddg, ddh, ddi, ddj, ddk, ddl, ddn, ddo, ddp, ddu, ddx, ddy;
+        private Label czu, czv, czw, czx, czz, daa, dab, dac, dae, dah, dak, dan, dar, das, dax, day, dbe, dbf, dbh, dbi, dbl, dbm, dbo, dbp, dbs, dbt, dbw, dbz, dcc, dce, dcf, dcg, dch, dci, dco, dct, dcy, ddq, dds, ddt, ddv, ddw;
+        private Image dat, dav, dba, dbu, dbx, dca, dcm, dcr, dcw;
+        private Grid daw, dbb, ddb, ddm;
+        private BoxView ddc, ddd, dde;
+        private CarouselView.FormsPlugin.Abstractions.CarouselViewControl ddr;
+        private double ddz, dea, deb, dec;
+        private ScrollView ded;
         /// <summary>
         /// Every property below follows one pattern: compare with the stored element, store the new
         /// one, then notify. This note and the next three apply to all of them. Later notes only

@@ -7,8 +7,6 @@ using FFImageLoading.Transformations;
 using RoundedBoxView.Forms.Plugin.Abstractions;
 
 using FenviVex.Common;
-using FenviVex.RestClient;
-using FenviVex.General.Language;
 using FenviVex.PageModels.MiniShop;
 
 using static FenviVex.Common.UIFactory;
@@ -1774,12 +1772,12 @@ namespace FenviVex.Pages.MiniShop
                     // This template runs once per banner item. The binding context of each image
                     // and its tap is that item, not the page model.
                     Image image = new Image { Aspect = Aspect.AspectFill };
-                    image.SetBinding(Image.SourceProperty, nameof(BannerInfo.ImageUrl));  //BrowserCommand移动到Tap里面了
+                    image.SetBinding(Image.SourceProperty, nameof(Models.Banner.ImageUrl));  //BrowserCommand移动到Tap里面了
                     TapGestureRecognizer tap = new TapGestureRecognizer();
                     // nameof only supplies the string "BrowserCommand". The path resolves against
                     // the banner item, so the item type has to expose a property of that name for
                     // the tap to do anything.
-                    tap.SetBinding(TapGestureRecognizer.CommandProperty, nameof(PageModel.BrowserCommand));
+                    tap.SetBinding(TapGestureRecognizer.CommandProperty, nameof(Models.Banner.BrowserCommand));
                     // The "." path passes the banner item itself as the command parameter, so the
                     // handler receives the tapped image's data, not an index.
                     tap.SetBinding(TapGestureRecognizer.CommandParameterProperty, new Binding("."));
@@ -1788,10 +1786,10 @@ namespace FenviVex.Pages.MiniShop
                     return image;
                 }),
             };
-            // Items come from BannerList. ItemSelected is hooked up before Position is set, and
+            // Items come from BannerList. PositionChanged is hooked up before Position is set, and
             // Position 0 starts on the first image.
-            BannerView.SetBinding(ItemsView.ItemsSourceProperty, nameof(PageModel.BannerList));
-            BannerView.ItemSelected += BannerView_ItemSelected;
+            BannerView.SetBinding(Xamarin.Forms.ItemsView.ItemsSourceProperty, nameof(PageModel.BannerList));
+            BannerView.PositionChanged += BannerView_ItemSelected;
 
             BannerView.Position = 0;
 
@@ -1807,7 +1805,7 @@ namespace FenviVex.Pages.MiniShop
                 TextColor = Color.White,
                 FontSize = 16,
             };
-            // Total is bound, while the current number is set in code from ItemSelected. The two
+            // Total is bound, while the current number is set in code from PositionChanged. The two
             // halves of "n/total" update by different paths.
             _totalLabel.SetBinding(Label.TextProperty, nameof(PageModel.Total));
 
@@ -2391,7 +2389,7 @@ namespace FenviVex.Pages.MiniShop
         /// <summary>
         /// Keeps the "current" half of the banner counter in step with the carousel position.
         /// </summary>
-        private void BannerView_ItemSelected(object sender, SelectedItemChangedEventArgs e)
+        private void BannerView_ItemSelected(object sender, PositionChangedEventArgs e)
         {
             // Until BindingContext is a MiniShopSecondHouseDetailsPageModel, PageModel is null and
             // the event is ignored. In that case both the counter and currentText keep their

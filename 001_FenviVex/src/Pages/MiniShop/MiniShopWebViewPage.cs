@@ -6,10 +6,6 @@ using FenviVex.Control;
 using FreshMvvm;
 using FenviVex.PageModels.MiniShop;
 using FenviVex.Services;
-using FenviVex.Layouts.Popup;
-using ChnCharInfo;
-using FenviVex.UIService;
-using FenviVex.Layout;
 
 namespace FenviVex.Pages.MiniShop
 {

@@ -3,10 +3,8 @@ using FenviVex.Common;
 using FFImageLoading;
 using FFImageLoading.Forms;
 using FreshMvvm;
-using FenviVex.Pages.Vip;
 
 using AsNum.XFControls;
-using FenviVex.Pages.House;
 
 namespace FenviVex.Pages.MiniShop
 {

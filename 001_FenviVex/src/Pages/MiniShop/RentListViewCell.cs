@@ -1,8 +1,5 @@
 using FreshMvvm;
 using FenviVex.Control;
-using FenviVex.Helper;
-using FenviVex.Models.Cache;
-using FenviVex.Models.Server;
 using FenviVex.PageModels;
 using FenviVex.PageModels.MiniShop;
 using Xamarin.Forms;

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using Xamarin.Forms;
 using FenviVex.PageModels.MortgageCalculation;
-using FenviVex.Services.MortgageCalculation;
 using FenviVex.Common;
 using FenviVex.Control;
 

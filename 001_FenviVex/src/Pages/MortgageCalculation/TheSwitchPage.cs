@@ -1,5 +1,4 @@
 using FenviVex.Common;
-using FenviVex.FControl;
 using FenviVex.Services;
 using System;
 using Xamarin.Forms;

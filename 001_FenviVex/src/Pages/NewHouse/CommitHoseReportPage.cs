@@ -81,10 +81,7 @@ namespace FenviVex.Pages.NewHouse
             };
             // Shows the model's PostId as the report number. It updates whenever the binding
             // context changes.
-            ReportNumberLab.SetBinding(Label.TextProperty, (CommitHoseReportPageModel vm) =>
-            {
-                return vm.PostId;
-            });
+            ReportNumberLab.SetBinding(Label.TextProperty, (CommitHoseReportPageModel vm) => vm.PostId);
             ReportPeopleLab = new Label
             {
                 HorizontalTextAlignment = TextAlignment.Center,
@@ -94,10 +91,7 @@ namespace FenviVex.Pages.NewHouse
                 Margin = new Thickness(0, 10, 0, 46),
             };
             // Shows the model's PostName as the agent's name.
-            ReportPeopleLab.SetBinding(Label.TextProperty, (CommitHoseReportPageModel vm) =>
-            {
-                return vm.PostName;
-            });
+            ReportPeopleLab.SetBinding(Label.TextProperty, (CommitHoseReportPageModel vm) => vm.PostName);
             // The right margin of 49 is the only gap between the two side-by-side buttons, because
             // their parent stack has Spacing 0.
             GoBackToHistoryRreportLab = new Label
@@ -117,10 +111,7 @@ namespace FenviVex.Pages.NewHouse
             var GoBackToHistoryRreportTap = new TapGestureRecognizer();
             // Tapping runs the model's GoBackToHistoryRreportComm. If that command is null, the
             // tap has no effect.
-            GoBackToHistoryRreportTap.SetBinding(TapGestureRecognizer.CommandProperty, (CommitHoseReportPageModel vm) =>
-            {
-                return vm.GoBackToHistoryRreportComm;
-            });
+            GoBackToHistoryRreportTap.SetBinding(TapGestureRecognizer.CommandProperty, (CommitHoseReportPageModel vm) => vm.GoBackToHistoryRreportComm);
             GoBackToHistoryRreportLab.GestureRecognizers.Add(GoBackToHistoryRreportTap);
             GoBackToNewHouseListLab = new Label
             {
@@ -137,10 +128,7 @@ namespace FenviVex.Pages.NewHouse
             };
             var GoBackToNewHouseListTap = new TapGestureRecognizer();
             // Tapping runs the model's GoBackToNewHouseListComm.
-            GoBackToNewHouseListTap.SetBinding(TapGestureRecognizer.CommandProperty, (CommitHoseReportPageModel vm) =>
-            {
-                return vm.GoBackToNewHouseListComm;
-            });
+            GoBackToNewHouseListTap.SetBinding(TapGestureRecognizer.CommandProperty, (CommitHoseReportPageModel vm) => vm.GoBackToNewHouseListComm);
             GoBackToNewHouseListLab.GestureRecognizers.Add(GoBackToNewHouseListTap);
             // EndAndExpand pushes the banner to the bottom of RootStack. AspectFill crops the
             // image to fill the 125-unit height rather than letterboxing it.
@@ -152,15 +140,9 @@ namespace FenviVex.Pages.NewHouse
             };
             // The banner image and its tap command both come from the model, so the banner is
             // blank and inert until AdImage and ADLink are set.
-            BottomImgV.SetBinding(Image.SourceProperty, (CommitHoseReportPageModel m) =>
-            {
-                return m.AdImage;
-            });
+            BottomImgV.SetBinding(Image.SourceProperty, (CommitHoseReportPageModel m) => m.AdImage);
             var BottomImgVTap = new TapGestureRecognizer();
-            BottomImgVTap.SetBinding(TapGestureRecognizer.CommandProperty, (CommitHoseReportPageModel vm) =>
-            {
-                return vm.ADLink;
-            });
+            BottomImgVTap.SetBinding(TapGestureRecognizer.CommandProperty, (CommitHoseReportPageModel vm) => vm.ADLink);
             BottomImgV.GestureRecognizers.Add(BottomImgVTap);
         }
         /// <summary>

@@ -1,7 +1,5 @@
 using Xamarin.Forms;
 using FenviVex.Common;
-using FenviVex.ViewModel;
-using SkiaSharp;
 
 
 namespace FenviVex.Pages.NewHouse

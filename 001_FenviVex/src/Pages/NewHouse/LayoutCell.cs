@@ -1,7 +1,6 @@
 using Xamarin.Forms;
 using System.Linq.Expressions;
 using FFImageLoading.Transformations;
-using FenviVex.Core.Styles;
 using FenviVex.Helpers;
 using FenviVex.Models;
 

@@ -9,7 +9,6 @@ namespace FenviVex.Pages.NewHouse
 	using global::CarouselView.FormsPlugin.Abstractions;
 	using global::Plugin.Messaging;
 	using global::Acr.UserDialogs;
-	using global::ZXing.Net.Mobile.Forms;
 	using global::FFImageLoading.Forms;
 	
 	

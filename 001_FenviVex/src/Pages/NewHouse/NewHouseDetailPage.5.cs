@@ -5,7 +5,6 @@ using FenviVex.Common;
 using FenviVex.Models;
 using FenviVex.PageModels;
 using FenviVex.PageModels.NewHouse;
-using PicturePickerBinding;
 using System;
 using System.Linq.Expressions;
 using Xamarin.Forms;

@@ -10,7 +10,6 @@ using Plugin.Messaging;
 using FFImageLoading.Cache;
 using FFImageLoading;
 using CarouselView.FormsPlugin.Abstractions;
-using FFImageLoading.Args;
 
 namespace FenviVex.Pages.NewHouse
 {

@@ -3,8 +3,6 @@ using FFImageLoading;
 using FFImageLoading.Cache;
 using FenviVex.Models;
 using FenviVex.PageModels.NewHouse;
-using FenviVex.PageModels.User;
-using FenviVex.Services.FileUpload;
 using Plugin.Media;
 using Plugin.Media.Abstractions;
 using Xamarin.Forms;

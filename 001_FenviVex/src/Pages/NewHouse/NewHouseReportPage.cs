@@ -3,15 +3,11 @@ using System;
 using Xamarin.Forms;
 using FenviVex.Common;
 using AsNum.XFControls;
+using CheckBox = AsNum.XFControls.CheckBox;
 using FenviVex.Control;
 using FenviVex.PageModels.NewHouse;
-using FenviVex.Model.NewHouse;
 using FenviVex.PageModels;
-using FenviVex.Model.LoggedInUser;
-using FenviVex.PageModels.NewHouse.NewHouseApplyProject;
 using FenviVex.Services;
-using FenviVex.PageModels.User.webSite;
-using Xamarin.Forms.CarouselView;
 using RoundedBoxView.Forms.Plugin.Abstractions;
 using FreshMvvm;
 

@@ -6,8 +6,6 @@ using FenviVex.Common;
 using FenviVex.Control;
 using FenviVex.PageModels.NewHouse;
 using FenviVex.Services;
-using FenviVex.View.Base;
-using FenviVex.ViewModels.NewHouse;
 using SQLite;
 using Xamarin.Forms;
 

@@ -4,7 +4,6 @@ using FreshMvvm;
 using FenviVex.PageModels.NewHouse;
 using FenviVex.Control;
 using FenviVex.PageModels;
-using FenviVex.Images;
 using FenviVex.Common;
 using FenviVex.Models;
 using FenviVex.Services;

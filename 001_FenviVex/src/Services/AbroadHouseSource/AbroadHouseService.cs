@@ -23,7 +23,7 @@ namespace FenviVex.Services.AbroadHouseSource
             string result = "";
             try
             {
-                string uri = string.Format("{0}/overseas/hot", "https://appapi.example/api");
+                string uri = string.Format("{0}/overseas/hot", WebApiHelper.Api("https://appapi.example/api"));
                 var client = WebApiHelper.NewClient;
                 HttpResponseMessage response = await client.GetAsync(uri);
                 if (response.StatusCode == System.Net.HttpStatusCode.OK)
@@ -51,7 +51,7 @@ namespace FenviVex.Services.AbroadHouseSource
             string result = "";
             try
             {
-                string uri = string.Format("{0}/overseas/{1}", "https://appapi.example/api", id);
+                string uri = string.Format("{0}/overseas/{1}", WebApiHelper.Api("https://appapi.example/api"), id);
                 var client = WebApiHelper.NewClient;
                 HttpResponseMessage response = await client.GetAsync(uri);
                 // This throws on a non-success status, so the check below is always true when
@@ -90,7 +90,7 @@ namespace FenviVex.Services.AbroadHouseSource
             {
                 // pageIndex is passed through unchecked, so its base and valid range are whatever
                 // the service expects.
-                string uri = string.Format("{0}/overseas/all?pageIndex={1}", "https://appapi.example/api", pageIndex);
+                string uri = string.Format("{0}/overseas/all?pageIndex={1}", WebApiHelper.Api("https://appapi.example/api"), pageIndex);
                 var client = WebApiHelper.NewClient;
                 HttpResponseMessage response = await client.GetAsync(uri);
                 if (response.StatusCode == System.Net.HttpStatusCode.OK)
@@ -130,7 +130,7 @@ namespace FenviVex.Services.AbroadHouseSource
             {
                 // The keyword is inserted without URL encoding, so spaces, '&' or '#' in it change
                 // the query; a null name yields an empty name parameter.
-                string uri = string.Format("{0}/overseas/search?name={1}&pageIndex={2}", "https://appapi.example/api", name, pageIndex);
+                string uri = string.Format("{0}/overseas/search?name={1}&pageIndex={2}", WebApiHelper.Api("https://appapi.example/api"), name, pageIndex);
                 var client = WebApiHelper.NewClient;
                 HttpResponseMessage response = await client.GetAsync(uri);
                 // Any failure, including bad status, leaves a default object with no error set,

@@ -10,6 +10,8 @@ namespace FenviVex.Services.AbroadHouseSource
     {
         public string imageUrl { get; set; }
         public string description { get; set; }
+        public string type { get; set; }
+        public int id { get; set; }
     }
 
     /// <summary>

@@ -33,7 +33,7 @@ namespace FenviVex.Services.ClientSource
             {
                 // The search criteria go as the JSON body of a POST; only the page number travels
                 // in the query string.
-                string url = string.Format("{0}/customer/all?PageIndex={1}", "https://appapi.example/api", pageIndex);
+                string url = string.Format("{0}/customer/all?PageIndex={1}", WebApiHelper.Api("https://appapi.example/api"), pageIndex);
                 HttpClient client = WebApiHelper.NewClient;
                 string js = JsonConvert.SerializeObject(param);
                 HttpContent httpContent = new StringContent(js, Encoding.UTF8, "application/json");
@@ -75,7 +75,7 @@ namespace FenviVex.Services.ClientSource
             {
                 // A null customerId formats as an empty string, so the request is sent with
                 // "CustomerID=" and no value.
-                string url = string.Format("{0}/customer/contacts?CustomerID={1}", "https://appapi.example/api", customerId);
+                string url = string.Format("{0}/customer/contacts?CustomerID={1}", WebApiHelper.Api("https://appapi.example/api"), customerId);
                 HttpClient client = WebApiHelper.NewClient;
                 var response = await client.GetAsync(url);
 
@@ -109,7 +109,7 @@ namespace FenviVex.Services.ClientSource
             var content = "";
             try
             {
-                string url = string.Format("{0}/customer/getDisctList", "https://appapi.example/api");
+                string url = string.Format("{0}/customer/getDisctList", WebApiHelper.Api("https://appapi.example/api"));
                 HttpClient client = WebApiHelper.NewClient;
                 var response = await client.GetAsync(url);
 
@@ -143,7 +143,7 @@ namespace FenviVex.Services.ClientSource
             var content = "";
             try
             {
-                string url = string.Format("{0}/customer/getEncounterFilter", "https://appapi.example/api");
+                string url = string.Format("{0}/customer/getEncounterFilter", WebApiHelper.Api("https://appapi.example/api"));
                 HttpClient client = WebApiHelper.NewClient;
                 var response = await client.GetAsync(url);
 
@@ -185,7 +185,7 @@ namespace FenviVex.Services.ClientSource
             try
             {
                 // customerId is sent as SourceID, and filter is sent as the sort parameter.
-                string url = string.Format("{0}/customer/getCustomerEncounter?SourceID={1}&sort={2}", "https://appapi.example/api", customerId, filter);
+                string url = string.Format("{0}/customer/getCustomerEncounter?SourceID={1}&sort={2}", WebApiHelper.Api("https://appapi.example/api"), customerId, filter);
                 HttpClient client = WebApiHelper.NewClient;
                 var response = await client.GetAsync(url);
 
@@ -220,7 +220,7 @@ namespace FenviVex.Services.ClientSource
             var content = "";
             try
             {
-                string url = string.Format("{0}/customer/addCustomer", "https://appapi.example/api");
+                string url = string.Format("{0}/customer/addCustomer", WebApiHelper.Api("https://appapi.example/api"));
                 HttpClient client = WebApiHelper.NewClient;
                 // The whole AddClientData object is serialized with Newtonsoft's defaults, so null
                 // members are sent as JSON nulls.
@@ -259,7 +259,7 @@ namespace FenviVex.Services.ClientSource
             var content = "";
             try
             {
-                string url = string.Format("{0}/customer/ModifyCustomer", "https://appapi.example/api");
+                string url = string.Format("{0}/customer/ModifyCustomer", WebApiHelper.Api("https://appapi.example/api"));
                 HttpClient client = WebApiHelper.NewClient;
                 // The whole EditCustomerDto is serialized, so every member reaches the server,
                 // including nulls.
@@ -297,7 +297,7 @@ namespace FenviVex.Services.ClientSource
             var content = "";
             try
             {
-                string url = string.Format("{0}/customer/getBuyFilter", "https://appapi.example/api");
+                string url = string.Format("{0}/customer/getBuyFilter", WebApiHelper.Api("https://appapi.example/api"));
                 HttpClient client = WebApiHelper.NewClient;
                 var response = await client.GetAsync(url);
 
@@ -358,7 +358,7 @@ namespace FenviVex.Services.ClientSource
             var content = "";
             try
             {
-                string url = string.Format("{0}/customer/getRentalFilter", "https://appapi.example/api");
+                string url = string.Format("{0}/customer/getRentalFilter", WebApiHelper.Api("https://appapi.example/api"));
                 HttpClient client = WebApiHelper.NewClient;
                 var response = await client.GetAsync(url);
 
@@ -393,7 +393,7 @@ namespace FenviVex.Services.ClientSource
             var content = "";
             try
             {
-                string url = string.Format("{0}/customer/addCustomerEncounter", "https://appapi.example/api");
+                string url = string.Format("{0}/customer/addCustomerEncounter", WebApiHelper.Api("https://appapi.example/api"));
                 HttpClient client = WebApiHelper.NewClient;
                 // The list is posted as a JSON array, so several viewings go in one request. An
                 // empty list still posts "[]".
@@ -432,7 +432,7 @@ namespace FenviVex.Services.ClientSource
             var content = "";
             try
             {
-                string url = string.Format("{0}/customer/addRealtyEncounter", "https://appapi.example/api");
+                string url = string.Format("{0}/customer/addRealtyEncounter", WebApiHelper.Api("https://appapi.example/api"));
                 HttpClient client = WebApiHelper.NewClient;
                 // The list is posted as one JSON array; an empty list still posts "[]".
                 string js = JsonConvert.SerializeObject(houseEncounter);
@@ -478,9 +478,9 @@ namespace FenviVex.Services.ClientSource
                 // when ContactorID is null. With both null the url stays empty and the request is
                 // still attempted, landing in the catch below if it fails.
                 if (contactorID.HasValue)
-                    url = string.Format("{0}/customer/contactsPhoneNum1018?SubBizType={1}&SourceNum={2}&ContactorID={3}", "https://appapi.example/api", realtyType, SourceNum, contactorID);
+                    url = string.Format("{0}/customer/contactsPhoneNum1018?SubBizType={1}&SourceNum={2}&ContactorID={3}", WebApiHelper.Api("https://appapi.example/api"), realtyType, SourceNum, contactorID);
                 else if (customerID.HasValue)
-                    url = string.Format("{0}/customer/contactsPhoneNum1018?SubBizType={1}&SourceNum={2}&CustomerID={3}", "https://appapi.example/api", realtyType, SourceNum, customerID);
+                    url = string.Format("{0}/customer/contactsPhoneNum1018?SubBizType={1}&SourceNum={2}&CustomerID={3}", WebApiHelper.Api("https://appapi.example/api"), realtyType, SourceNum, customerID);
                 HttpClient client = WebApiHelper.NewClient;
                 var response = await client.GetAsync(url);
 
@@ -517,7 +517,7 @@ namespace FenviVex.Services.ClientSource
             var content = "";
             // The url is built outside the try, while the request itself and deserialization are
             // inside it.
-            var url = string.Format("{0}/customer/search?PageIndex={1}", "https://appapi.example/api", pageIndex);
+            var url = string.Format("{0}/customer/search?PageIndex={1}", WebApiHelper.Api("https://appapi.example/api"), pageIndex);
 
             try
             {
@@ -556,7 +556,7 @@ namespace FenviVex.Services.ClientSource
             try
             {
                 // A null CustomerID formats as an empty value, giving "CustomerID=&RealtyType=…".
-                string url = string.Format("{0}/customer/detail?CustomerID={1}&RealtyType={2}", "https://appapi.example/api", CustomerID, RealtyType);
+                string url = string.Format("{0}/customer/detail?CustomerID={1}&RealtyType={2}", WebApiHelper.Api("https://appapi.example/api"), CustomerID, RealtyType);
                 HttpClient client = WebApiHelper.NewClient;
                 var response = await client.GetAsync(url);
 
@@ -594,7 +594,7 @@ namespace FenviVex.Services.ClientSource
             {
                 // This endpoint takes only CustomerID; no RealtyType is sent, unlike
                 // GetCustomerDetailFunc. It fills the same result type.
-                string url = string.Format("{0}/customer/detailNew?CustomerID={1}", "https://appapi.example/api", CustomerID);
+                string url = string.Format("{0}/customer/detailNew?CustomerID={1}", WebApiHelper.Api("https://appapi.example/api"), CustomerID);
                 HttpClient client = WebApiHelper.NewClient;
                 var response = await client.GetAsync(url);
 
@@ -631,7 +631,7 @@ namespace FenviVex.Services.ClientSource
             {
                 // A null CustomerID formats as an empty SourceID. pageIndex is passed through
                 // unchanged, with no range check.
-                string url = string.Format("{0}/customer/followup?SourceID={1}&pageIndex={2}", "https://appapi.example/api", CustomerID, pageIndex);
+                string url = string.Format("{0}/customer/followup?SourceID={1}&pageIndex={2}", WebApiHelper.Api("https://appapi.example/api"), CustomerID, pageIndex);
                 HttpClient client = WebApiHelper.NewClient;
                 var response = await client.GetAsync(url);
 
@@ -665,7 +665,7 @@ namespace FenviVex.Services.ClientSource
             var content = "";
             try
             {
-                string url = string.Format("{0}/customer/getFollowUpType", "https://appapi.example/api");
+                string url = string.Format("{0}/customer/getFollowUpType", WebApiHelper.Api("https://appapi.example/api"));
                 HttpClient client = WebApiHelper.NewClient;
                 var response = await client.GetAsync(url);
 
@@ -701,7 +701,7 @@ namespace FenviVex.Services.ClientSource
             var resultModel = new AddFollowUpRoot();
             var content = "";
 
-            string url = string.Format("{0}/customer/addfollowup", "https://appapi.example/api");
+            string url = string.Format("{0}/customer/addfollowup", WebApiHelper.Api("https://appapi.example/api"));
 
             try
             {
@@ -741,7 +741,7 @@ namespace FenviVex.Services.ClientSource
 
             try
             {
-                string url = string.Format("{0}/customer/CheckIsNeedCustomerEncounter", "https://appapi.example/api");
+                string url = string.Format("{0}/customer/CheckIsNeedCustomerEncounter", WebApiHelper.Api("https://appapi.example/api"));
                 HttpClient client = WebApiHelper.NewClient;
                 var response = await client.GetAsync(url);
 
@@ -776,7 +776,7 @@ namespace FenviVex.Services.ClientSource
 
             try
             {
-                var url = string.Format("{0}/2hand/GetRealtyParam?realtyNum={1}&RealtyType={2}", "https://appapi.example/api", houseNumber, realtyType);
+                var url = string.Format("{0}/2hand/GetRealtyParam?realtyNum={1}&RealtyType={2}", WebApiHelper.Api("https://appapi.example/api"), houseNumber, realtyType);
                 HttpClient client = WebApiHelper.NewClient;
                 // Both parameters travel in the query string, and the POST carries no body.
                 // houseNumber is inserted as given, without URL escaping.
@@ -813,7 +813,7 @@ namespace FenviVex.Services.ClientSource
 
             try
             {
-                var url = string.Format("{0}/customer/GetCustomerParam?CustomerNum={1}&BizRealtyType={2}", "https://appapi.example/api", CustomNumber, customType);
+                var url = string.Format("{0}/customer/GetCustomerParam?CustomerNum={1}&BizRealtyType={2}", WebApiHelper.Api("https://appapi.example/api"), CustomNumber, customType);
                 HttpClient client = WebApiHelper.NewClient;
                 // Like SearchHouseByNumber, this POST has no body. customType is sent as
                 // BizRealtyType, and CustomNumber is inserted as given.

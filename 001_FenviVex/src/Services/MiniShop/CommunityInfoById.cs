@@ -1,4 +1,3 @@
-using ModernHttpClient;
 using Newtonsoft.Json;
 namespace FenviVex.Services.MiniShop
 {

@@ -15,7 +15,7 @@ namespace FenviVex.Services.MyHouseAndCustomers
 	/// </summary>
 	public class MyCustomersService : IMyCustomersService
 	{
-		private const string Endpoint = "https://appapi.example/api";
+		private static string Endpoint => WebApiHelper.Api("https://appapi.example/api");
 		private const string InternalServerError = "服务器内部错误，请稍后重试或联系我们报告这个错误。";
 		private const string ServerConnectionFailure = "服务器连接失败，请稍后重试。";
 

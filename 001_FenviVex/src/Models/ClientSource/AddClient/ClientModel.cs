@@ -1,4 +1,3 @@
-using FenviVex.Common.DTO;
 
 namespace FenviVex.Models.ClientSource.AddClient
 {

@@ -86,7 +86,7 @@ namespace FenviVex.Models.ClientSource.AddClient
             {
                 if (IsSelected == true)
                 {
-                    return Common.UIFactory.COLOR_PRIMARY_FONTSIZE;
+                    return FenviVex.Common.UIFactory.COLOR_PRIMARY_FONTSIZE;
                 }
                 else
                 {

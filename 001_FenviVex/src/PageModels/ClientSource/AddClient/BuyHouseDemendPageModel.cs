@@ -9,9 +9,6 @@ namespace FenviVex.PageModels.ClientSource.AddClient {
     using FenviVex.Models;
     using FenviVex.Models.ClientSource.AddClient;
     using FenviVex.Models.HouseSourceModel.AddNewHouse;
-    using FenviVex.Models.PersonalCenter;
-    using FenviVex.Renderers;
-    using FenviVex.Resources;
     using FenviVex.Services;
     using FenviVex.Services.ClientSource;
     using Xamarin.Forms;
@@ -1303,7 +1300,7 @@ namespace FenviVex.PageModels.ClientSource.AddClient {
             {
                 // The data comes either from the note page or from the district page. Only the
                 // parts that are set are applied: a non-empty Note, or a non-null DistricAndArea.
-                ReturnData data = returnedData as ReturnData;
+                Models.ClientSource.AddClient.ReturnData data = returnedData as Models.ClientSource.AddClient.ReturnData;
                 string resultStr = "";
                 if (!string.IsNullOrEmpty(data.Note))
                 {

@@ -434,7 +434,7 @@ namespace FenviVex.PageModels.ClientSource.CustomSearchHouse
                     roomName = RoomEntryVisible?RoomName:null,
                     tradeType = _model.TradeType                             // 出售或出租
                 };
-                bool isServiceNormal = await CheckNetWork(show: true);
+                bool isServiceNormal = await CheckNetWork(showAlert: true);
                 if (isServiceNormal)
                 {
                     CustomSearchHouseResult result = await _houseService.CustomSearchHouse(request);
@@ -515,7 +515,7 @@ namespace FenviVex.PageModels.ClientSource.CustomSearchHouse
         /// </summary>
         private async void SearchBuildsAsync(int communityId)
         {
-            bool isServiceNormal = await CheckNetWork(show: true);
+            bool isServiceNormal = await CheckNetWork(showAlert: true);
             if (isServiceNormal)
             {
                 ShowBusyIndicator("加载中");

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.ObjectModel;
-using FenviVex.Common.Validation;
-using FenviVex.Enums;
 using FenviVex.Models.HouseSourceModel;
 using FenviVex.Models.HouseSourceModel.AddNewHouse;
 using Xamarin.Forms;

@@ -388,7 +388,7 @@ namespace FenviVex.PageModels.HouseSource.AddNewHouseSource
                 RaisePropertyChanged("Contactslist");
             }
         }
-        private HouseSourceModel.AddNewHouse.AddHouseSourceModel _houseSource;
+        private Models.HouseSourceModel.AddNewHouse.AddHouseSourceModel _houseSource;
         private IHouseSourceService _houseSourceServices;
         private IReadSIMCardMsgServer _readSIMCardServer;
 
@@ -681,7 +681,7 @@ namespace FenviVex.PageModels.HouseSource.AddNewHouseSource
             base.Init(initData);
             if (initData!=null)
             {
-                _houseSource = initData as HouseSourceModel.AddNewHouse.AddHouseSourceModel;
+                _houseSource = initData as Models.HouseSourceModel.AddNewHouse.AddHouseSourceModel;
                 // Both collections are filled in the same loop, so a picker index into OwnerList
                 // also addresses the matching PickerData in Owner.
                 foreach (var x in _houseSource.HousePropertyModel.relation)

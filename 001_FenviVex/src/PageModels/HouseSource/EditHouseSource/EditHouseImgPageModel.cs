@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using FreshMvvm;
 using FenviVex.Common;
 using FenviVex.Models;
-using FenviVex.Models.GuestInfo;
 using FenviVex.Models.HouseSourceModel;
 using FenviVex.Models.HouseSourceModel.AddNewHouse;
 using FenviVex.Pages.HouseSource;

@@ -5,7 +5,6 @@ using FenviVex.Models.ClientSource;
 using FenviVex.Models.HouseSourceModel;
 using FenviVex.Models.HouseSourceModel.AddNewHouse;
 using FenviVex.Services;
-using FenviVex.Views.HouseSource;
 using Plugin.Media;
 using Plugin.Media.Abstractions;
 using System;

@@ -1,11 +1,6 @@
 using Xamarin.Forms;
 using FenviVex.Common;
 using FreshMvvm;
-using FenviVex.Service;
-using FenviVex.Model.Entity;
-using EZCompress1.Plugin.Abstractions;
-using EZCompress1.Plugin;
-using ModernHttpClient;
 using System.Net.Http;
 using FenviVex.Pages.HouseSource.EditHouseSource;
 namespace FenviVex.PageModels.HouseSource.EditHouseSource

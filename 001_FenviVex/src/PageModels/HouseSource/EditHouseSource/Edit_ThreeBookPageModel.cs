@@ -2,9 +2,6 @@ using System.Net.Http;
 using FenviVex.Common;
 using FenviVex.Models.HouseSourceModel;
 using Xamarin.Forms;
-using FenviVex.Common.Auxiliar;
-using FenviVex.ServiceWrapper;
-using FenviVex.Views.HouseSourceViews.EditHouseSourceViews;
 
 namespace FenviVex.PageModels.HouseSource.EditHouseSource
 {

@@ -1,9 +1,6 @@
 using FenviVex.Common;
 using System.Collections.ObjectModel;
 using System.Collections.Generic;
-using FenviVex.ServiceWrapper;
-using FenviVex.Common.Auxiliar;
-using FenviVex.Models.WorkBanchModel;
 using FenviVex.Models.HouseSourceModel;
 
 namespace FenviVex.PageModels.HouseSource.EditHouseSource

@@ -4,7 +4,6 @@ using FenviVex.PageModels.ClientSource;
 using FenviVex.Pages.HouseSource.SearchClientSource;
 using FenviVex.Services;
 using FenviVex.Services.ClientSource;
-using ModernHttpClient;
 using Newtonsoft.Json;
 using SQLite;
 using System;

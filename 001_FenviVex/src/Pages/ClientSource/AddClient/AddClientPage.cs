@@ -1,4 +1,5 @@
 using AsNum.XFControls;
+using CheckBox = AsNum.XFControls.CheckBox;
 using FenviVex.Common;
 using FenviVex.Control;
 using FenviVex.PageModels.ClientSource.AddClient;

@@ -5,7 +5,6 @@ using FenviVex.PageModels;
 using FreshMvvm;
 using AsNum.XFControls;
 using FenviVex.PageModels.ClientSource.AddClient;
-using FenviVex.Model;
 using FenviVex.Control;
 
 namespace FenviVex.Pages.ClientSource.AddClient

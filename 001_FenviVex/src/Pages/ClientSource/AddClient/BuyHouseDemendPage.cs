@@ -7,6 +7,7 @@ using RoundedBoxView.Forms.Plugin.Abstractions;
 using FenviVex.Control;
 using FFImageLoading.Forms;
 using AsNum.XFControls;
+using CheckBox = AsNum.XFControls.CheckBox;
 using FenviVex.PageModels.ClientSource.AddClient;
 
 namespace FenviVex.Pages.ClientSource.AddClient

@@ -1,10 +1,8 @@
 using System;
-using FenviVex.Model;
 using FenviVex.Models;
 using FenviVex.Common;
 using FenviVex.Control;
 using Xamarin.Forms;
-using ModernHttpClient;
 using FenviVex.PageModels.ClientSource.CustomSearchHouse;
 using FenviVex.Models.HouseSourceModel;
 

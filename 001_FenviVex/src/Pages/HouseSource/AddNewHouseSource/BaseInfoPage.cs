@@ -1,7 +1,6 @@
 using System;
 using FenviVex.Common;
 using FenviVex.Control;
-using FenviVex.Model;
 using FenviVex.PageModels.HouseSource.AddNewHouseSource;
 using Xamarin.Forms;
 

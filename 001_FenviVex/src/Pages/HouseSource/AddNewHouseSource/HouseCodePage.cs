@@ -1,7 +1,5 @@
 using Xamarin.Forms;
 using FenviVex.Common;
-using ZXing.Net.Mobile.Forms;
-using ZXing;
 using FenviVex.PageModels.HouseSource.AddNewHouseSource;
 
 namespace FenviVex.Pages.HouseSource.AddNewHouseSource

@@ -1,16 +1,7 @@
-using Android.App;
-using Android.Content;
-using Android.OS;
-using Android.Runtime;
-using Android.Views;
-using Android.Widget;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using FenviVex.Common;
 using FenviVex.Pages.HouseSource.AddNewHouseSource;
-using FenviVex.Model;
-using FenviVex.PageModel.HouseSource;
-using FenviVex.Helper;
 using FenviVex.Control;
 
 namespace FenviVex.Pages.HouseSource.AddNewHouseSource

@@ -5,6 +5,7 @@ using Xamarin.Forms.Xaml;
 using FenviVex.Common;
 using FenviVex.PageModels.HouseSource.AddNewHouseSource;
 using AsNum.XFControls;
+using CheckBox = AsNum.XFControls.CheckBox;
 using FenviVex.Control;
 
 namespace FenviVex.Pages.HouseSource.AddNewHouseSource

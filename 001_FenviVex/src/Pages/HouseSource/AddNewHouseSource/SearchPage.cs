@@ -4,8 +4,6 @@ using FenviVex.Control;
 using FenviVex.Common;
 using AsNum.XFControls;
 using FenviVex.PageModels.HouseSource.AddNewHouseSource;
-using FenviVex.Pages.NewHomeBuyer;
-using FenviVex.Helper;
 
 
 namespace FenviVex.Pages.HouseSource.AddNewHouseSource

@@ -52,7 +52,7 @@ namespace FenviVex.Pages.HouseSource.AddNewHouseSource
         {
             // The 15-unit left and top margins match CreateLabel, so each picker lines up with its
             // heading.
-            var view = new AddImgWithWarpView(1) { Margin = new Thickness(15, 15, 0, 0), HorizontalOptions = LayoutOptions.FillAndExpand };
+            var view = new AddImgWithWarpView(1, false) { Margin = new Thickness(15, 15, 0, 0), HorizontalOptions = LayoutOptions.FillAndExpand };
             return view;
         }
 

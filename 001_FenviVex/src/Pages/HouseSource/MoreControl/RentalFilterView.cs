@@ -1,5 +1,4 @@
 using FenviVex.Control;
-using FenviVex.Extensions;
 using FenviVex.Models;
 using FenviVex.Models.HouseSourceModel;
 using FenviVex.PageModels.HouseSource;

@@ -2,8 +2,6 @@ using System;
 using Xamarin.Forms;
 using FFImageLoading.Forms;
 using FenviVex.Control;
-using FenviVex.Pages.HouseSource.HouseSearchSource;
-using ZXing.Net.Mobile.Forms;
 using FenviVex.Services;
 using FreshMvvm;
 using FenviVex.Common;

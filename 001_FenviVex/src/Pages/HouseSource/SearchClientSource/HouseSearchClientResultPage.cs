@@ -14,11 +14,8 @@ using FFImageLoading;
 using FFImageLoading.Cache;
 using FFImageLoading.Forms;
 using FFImageLoading.Work;
-using FFImageLoading.Config;
 using FenviVex.Control;
 using FenviVex.Services;
-using FenviVex.Pages.Base.HouseDict;
-using FenviVex.Pages.HouseSource.ClientSource;
 
 namespace FenviVex.Pages.HouseSource.SearchClientSource
 {

@@ -4,11 +4,9 @@ using Xamarin.Forms;
 using FenviVex.PageModels.HouseSource.SearchHouseSource;
 using FenviVex.Models;
 using FenviVex.Common;
-using FenviVex.CustomeRenders;
 using FFImageLoading.Forms;
 using FenviVex.Services;
 using FreshMvvm;
-using FenviVex.Services.ThirdParty.UMeng;
 using FenviVex.Control;
 
 namespace FenviVex.Pages.HouseSource.SearchHouseSource
@@ -440,9 +438,9 @@ namespace FenviVex.Pages.HouseSource.SearchHouseSource
                 Margin = new Thickness(0, 0, 0, 10)
             };
             // This label binds BuildType against the page's BindingContext, which is a
-            // SearchHouseSourcePageModel, not a HouseListModel. nameof only supplies the property
+            // SearchHouseSourcePageModel. nameof only supplies the property
             // name string.
-            buildTypeLab.SetBinding(Label.TextProperty, nameof(HouseListModel.BuildType));
+            buildTypeLab.SetBinding(Label.TextProperty, nameof(SearchHouseSourcePageModel.BuildType));
 
             // The children are stacked top to bottom: custom bar, type strip, history heading,
             // history list, community list. Spacing is 0, so any gaps come only from margins and

@@ -1,5 +1,4 @@
 using FreshMvvm;
-using FenviVex.Api.SearchHouseSoure;
 using FenviVex.PageModels.HouseSource.SearchHouseSource;
 using FenviVex.Common;
 using FenviVex.Control;
@@ -7,8 +6,6 @@ using FenviVex.Control.HouseSourceCell;
 using FenviVex.Models;
 using FenviVex.Models.HouseSourceModel;
 using FenviVex.Services;
-using FenviVex.Services.Cache;
-using FenviVex.ViewModels.HouseSource.SearchHouseSource;
 using System;
 using System.Linq;
 using Xamarin.Forms;

@@ -1,0 +1,11 @@
+using Xamarin.Forms;
+
+namespace FenviVex.Common
+{
+    /// <summary>
+    /// 标签页基类 (MainPage)
+    /// </summary>
+    public class BaseTabbedPage : TabbedPage
+    {
+    }
+}
