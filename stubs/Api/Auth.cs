@@ -1,0 +1,239 @@
+// Stand-in for the app's backend web API: sign-in, the user's own data, password/phone/SMS, upload settings.
+using System.Text.Json.Nodes;
+using System.Text.RegularExpressions;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Routing;
+
+namespace Stubs.Api
+{
+    static partial class Routes
+    {
+        static readonly Regex PhoneRx = new Regex(@"^1\d{10}$");
+
+        static object UserDto(Store s, JsonObject u, string token) => new
+        {
+            UserId = (long)(u.I("UserId") ?? 0),
+            Name = u.S("Name") ?? "",
+            AvatarUrl = s.Url(u.S("AvatarUrl")) ?? "",
+            CccnCode = u.S("CccnCode") ?? "",
+            CityName = u.S("CityName") ?? "",
+            CityId = u.I("CityId") ?? 0,
+            Title = u.S("Title") ?? "",
+            Mobile = u.S("Mobile") ?? "",
+            Token = token ?? "",
+            openId = u.S("openId") ?? "",
+            openUrl = u.S("openUrl") ?? "",
+            tenantName = u.S("tenantName") ?? "",
+        };
+
+        static JsonObject UserBy(Store s, Func<JsonObject, bool> f) => s.All("users").FirstOrDefault(f);
+
+        static void MapAuth(RouteGroupBuilder api, Store s)
+        {
+            api.MapPost("/auth", async (HttpRequest r) =>
+            {
+                var b = await r.Body();
+                var id = b?.S("userId")?.Trim();
+                var pwd = b?.S("password");
+                if (string.IsNullOrEmpty(id) || string.IsNullOrEmpty(pwd)) return H.Text("请输入用户名和密码", 400);
+                lock (s.Gate)
+                {
+                    var u = UserBy(s, x => string.Equals(x.S("userId"), id, StringComparison.OrdinalIgnoreCase));
+                    if (u == null || u.S("password") != pwd) return H.Text("用户名或密码错误", 400);
+                    if (u.B("disabled") == true) return H.Text("账号已停用，请联系管理员", 401);
+                    var token = Guid.NewGuid().ToString("N") + Guid.NewGuid().ToString("N");
+                    s.Tokens[token] = u;
+                    return H.Json(UserDto(s, u, token));
+                }
+            });
+
+            api.MapGet("/user/message", (HttpContext c) =>
+            {
+                lock (s.Gate)
+                {
+                    var n = s.All("messages").Count(m => m.S("userId") == c.Uid() && m.B("isRead") != true);
+                    return H.Json(new { NumberOfNewMessages = n.ToString() });
+                }
+            });
+
+            api.MapPost("/user/avatar", (HttpContext c) =>
+            {
+                var url = c.Request.Q("url");
+                if (string.IsNullOrEmpty(url)) return H.Text("缺少头像地址", 400);
+                lock (s.Gate) c.User()["AvatarUrl"] = url;
+                return H.Json(true);
+            });
+
+            api.MapGet("/user/GetAuthenticationStatus", (HttpContext c) =>
+            {
+                lock (s.Gate)
+                {
+                    var st = c.User().I("authStatus") ?? 0;
+                    var names = new[] { "未认证", "已认证", "认证失败", "待审核" };
+                    return H.Json(new { status = st, statusName = st >= 0 && st < 4 ? names[st] : "", returnState = 0, errorMsg = "" });
+                }
+            });
+
+            api.MapGet("/user/GetCertificates", (HttpContext c) =>
+            {
+                lock (s.Gate)
+                {
+                    var u = c.User();
+                    return H.Json(new
+                    {
+                        ReturnState = 0,
+                        ErrorMsg = "",
+                        ReturnData = new
+                        {
+                            UserID = u.I("UserId") ?? 0,
+                            PeoplePicture = u.S("peoplePicture") ?? "",
+                            CardPicture = u.S("cardPicture") ?? "",
+                            AuditReason = u.S("auditReason") ?? "",
+                        }
+                    });
+                }
+            });
+
+            api.MapPost("/user/AddCertificates", (HttpContext c) =>
+            {
+                var people = c.Request.Q("peoplePicture");
+                var card = c.Request.Q("cardPicture");
+                if (string.IsNullOrEmpty(people) || string.IsNullOrEmpty(card)) return H.Text("请上传本人照片和身份证照片", 400);
+                lock (s.Gate)
+                {
+                    var u = c.User();
+                    u["peoplePicture"] = people;
+                    u["cardPicture"] = card;
+                    u["authStatus"] = 3; // 待审核
+                    u["auditReason"] = "";
+                }
+                return H.Json(new { isUpload = true });
+            });
+
+            api.MapGet("/user/uploadSettings", () => H.Json(new
+            {
+                storageConnectionString = s.BlobConnectionString,
+                containerFeedback = "feedback",
+                containerAvatar = "avatar",
+                containerSecondHandHouse = "minishop",
+            }));
+
+            api.MapGet("/user/sisUploadSettings", () => H.Json(new
+            {
+                StorageConnectionString = s.BlobConnectionString,
+                AzureImageSiteRoot = s.BlobEndpoint.Length > 0 ? s.BlobEndpoint + "/" : "",
+                AzureBlobAccount = Azurite.Account,
+                AzureBlobAccessKey = Azurite.Key,
+                CyberenAzureBlobAccount = Azurite.Account,
+                AzureBlobStorageContainerName = "sisimages",
+                ThumbnailContainerName = "sisthumbnails",
+            }));
+
+            api.MapGet("/user/authUploadSettings", () => H.Json(new
+            {
+                storageConnectionString = s.BlobConnectionString,
+                azureImageSiteRoot = s.BlobEndpoint.Length > 0 ? s.BlobEndpoint + "/" : "",
+                azureBlobAccount = Azurite.Account,
+                azureBlobAccessKey = Azurite.Key,
+                azureBlobStorageContainerName = "certificates",
+                cyberenAzureBlobAccount = Azurite.Account,
+            }));
+
+            // ---- settings: password, phone, SMS ----
+            api.MapPost("/user/password", (HttpContext c) =>
+            {
+                var oldP = c.Request.Q("oldPassword");
+                var newP = c.Request.Q("newPassword");
+                lock (s.Gate)
+                {
+                    var u = c.User();
+                    if (u.S("password") != oldP) return H.Text("原密码错误", 400);
+                    if (string.IsNullOrEmpty(newP) || newP.Length < 6) return H.Text("新密码至少6位", 400);
+                    if (newP == oldP) return H.Text("新密码不能与原密码相同", 400);
+                    u["password"] = newP;
+                }
+                return H.Json(true);
+            });
+
+            api.MapPost("/user/verifyOldPassword", (HttpContext c) =>
+            {
+                lock (s.Gate)
+                    return c.User().S("password") == c.Request.Q("oldPassword") ? H.Json(true) : H.Text("密码错误", 400);
+            });
+
+            api.MapGet("/user/SendphoneCode", (HttpContext c) =>
+            {
+                var phone = c.Request.Q("sendPhone");
+                if (phone == null || !PhoneRx.IsMatch(phone)) return H.Text("手机号格式不正确", 400);
+                lock (s.Gate)
+                {
+                    if (UserBy(s, x => x.S("Mobile") == phone) != null) return H.Text("该手机号已被使用", 400);
+                    var code = s.NewCode();
+                    s.SmsCodes[phone] = code;
+                    return H.Json(code);
+                }
+            });
+
+            api.MapPost("/user/phone_20171019", (HttpContext c) =>
+            {
+                var phone = c.Request.Q("phone");
+                var code = c.Request.Q("smsCode");
+                var pwd = c.Request.Q("oldPassword");
+                lock (s.Gate)
+                {
+                    var u = c.User();
+                    if (u.S("password") != pwd) return H.Text("密码错误", 400);
+                    if (phone == null || !PhoneRx.IsMatch(phone)) return H.Text("手机号格式不正确", 400);
+                    if (!s.SmsCodes.TryGetValue(phone, out var sent) || !string.Equals(sent, code, StringComparison.OrdinalIgnoreCase))
+                        return H.Text("验证码错误", 400);
+                    s.SmsCodes.Remove(phone);
+                    u["Mobile"] = phone;
+                }
+                return H.Json(true);
+            });
+
+            api.MapGet("/sms", (HttpRequest r) =>
+            {
+                var phone = r.Q("mobile");
+                if (phone == null || !PhoneRx.IsMatch(phone)) return H.Text("手机号格式不正确", 400);
+                lock (s.Gate)
+                {
+                    if (UserBy(s, x => x.S("Mobile") == phone) == null) return H.Text("该手机号未注册", 400);
+                    var code = s.NewCode();
+                    s.SmsCodes[phone] = code;
+                    return H.Json(code);
+                }
+            });
+
+            api.MapPost("/resetpwd", (HttpRequest r) =>
+            {
+                var phone = r.Q("mobile");
+                var pwd = r.Q("newPassword");
+                lock (s.Gate)
+                {
+                    var u = phone == null ? null : UserBy(s, x => x.S("Mobile") == phone);
+                    if (u == null) return H.Text("该手机号未注册", 400);
+                    if (!s.SmsCodes.ContainsKey(phone)) return H.Text("请先获取验证码", 400);
+                    if (string.IsNullOrEmpty(pwd) || pwd.Length < 6) return H.Text("新密码至少6位", 400);
+                    u["password"] = pwd;
+                    s.SmsCodes.Remove(phone);
+                    // a reset password ends every session of that account
+                    foreach (var t in s.Tokens.Where(kv => kv.Value == u).Select(kv => kv.Key).ToList()) s.Tokens.Remove(t);
+                }
+                return H.Json(true);
+            });
+
+            api.MapGet("/appversions/checkVersion", (HttpRequest r) =>
+            {
+                var platform = r.QI("platform") ?? 2;
+                lock (s.Gate)
+                {
+                    var v = s.All("appVersions").Where(x => x.I("platform") == platform).OrderByDescending(x => x.I("id")).FirstOrDefault();
+                    if (v == null) return H.Json(new { releaseVersion = (string)null, releaseNote = (string)null, releaseLink = (string)null, forceUpdateNeeded = false, id = 0 });
+                    return H.Json(new { releaseVersion = v.S("releaseVersion"), releaseNote = v.S("releaseNote"), releaseLink = v.S("releaseLink"), forceUpdateNeeded = v.B("forceUpdateNeeded") ?? false, id = v.I("id") ?? 0 });
+                }
+            });
+        }
+    }
+}

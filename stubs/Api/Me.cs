@@ -1,0 +1,173 @@
+// Stand-in for the app's backend web API: messages, announcements, banners, ads, feedback, mortgage
+// parameters, data rank.
+using System.Text.Json.Nodes;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Routing;
+
+namespace Stubs.Api
+{
+    static partial class Routes
+    {
+        static void AddMessage(Store s, string userId, string category, string title, string content, string internalUrl = "")
+        {
+            s.Arr("messages").Add(new JsonObject
+            {
+                ["id"] = s.NextId(),
+                ["userId"] = userId,
+                ["category"] = category,
+                ["title"] = title,
+                ["content"] = content,
+                ["time"] = H.Now().Replace('T', ' '),
+                ["extra1"] = "",
+                ["externalUrl"] = "",
+                ["internalUrl"] = internalUrl,
+                ["isRead"] = false,
+            });
+        }
+
+        static readonly Dictionary<string, string> MessageCategoryNames = new Dictionary<string, string>
+        {
+            ["m04"] = "报备进度", ["m05"] = "下架房源", ["m06"] = "今日日程",
+        };
+
+        static void MapOthers(RouteGroupBuilder api, Store s)
+        {
+            api.MapPost("/feedback/new", async (HttpContext c) =>
+            {
+                var b = await c.Request.Body() as JsonObject;
+                if (b == null || string.IsNullOrWhiteSpace(b.S("content"))) return H.Text("反馈内容不能为空", 400);
+                lock (s.Gate)
+                {
+                    var f = new JsonObject { ["id"] = s.NextId(), ["userId"] = c.Uid(), ["time"] = H.Now() };
+                    foreach (var k in new[] { "content", "deviceInfo", "appVersion", "attachedImageUrl", "attachedImageUrl2", "attachedImageUrl3", "attachedImageUrl4", "attachedImageUrl5" })
+                        f[k] = b.S(k);
+                    s.Arr("feedback").Add(f);
+                    return H.Json(new { id = f.I("id") });
+                }
+            });
+
+            api.MapGet("/messages/summary", (HttpContext c) =>
+            {
+                lock (s.Gate)
+                {
+                    var mine = s.All("messages").Where(m => m.S("userId") == c.Uid()).ToList();
+                    var summary = new JsonArray();
+                    foreach (var cat in MessageCategoryNames.Keys)
+                    {
+                        var ms = mine.Where(m => m.S("category") == cat).OrderByDescending(m => m.I("id")).ToList();
+                        summary.Add(new JsonObject
+                        {
+                            ["category"] = cat,
+                            ["summary"] = ms.Count > 0 ? ms[0].S("title") : "暂无消息",
+                            ["time"] = ms.Count > 0 ? ms[0].S("time") : "",
+                            ["isNews"] = ms.Any(m => m.B("isRead") != true),
+                        });
+                    }
+                    return H.Json(new JsonObject { ["summary"] = summary });
+                }
+            });
+
+            api.MapGet("/messages", (HttpContext c) =>
+            {
+                var cat = c.Request.Q("category") ?? "";
+                var page = c.Request.Page();
+                lock (s.Gate)
+                {
+                    var ms = s.All("messages").Where(m => m.S("userId") == c.Uid() && m.S("category") == cat)
+                        .OrderByDescending(m => m.I("id")).ToList();
+                    var items = H.Page(ms, page, m =>
+                    {
+                        m["isRead"] = true;
+                        var o = new JsonObject { ["id"] = m.I("id"), ["title"] = m.S("title"), ["content"] = m.S("content"), ["time"] = m.S("time") };
+                        if (cat != "m06")
+                        {
+                            o["extra1"] = m.S("extra1") ?? "";
+                            o["externalUrl"] = m.S("externalUrl") ?? "";
+                            o["internalUrl"] = m.S("internalUrl") ?? "";
+                        }
+                        return o;
+                    });
+                    return H.Json(new JsonObject { ["messages"] = items });
+                }
+            });
+
+            api.MapGet("/announcements/all", (HttpRequest r) =>
+            {
+                lock (s.Gate)
+                {
+                    var all = s.All("announcements").OrderByDescending(a => a.S("time")).ToList();
+                    return H.Json(new JsonObject
+                    {
+                        ["totalCount"] = all.Count,
+                        ["items"] = H.Page(all, r.Page(), a => new JsonObject { ["id"] = a.I("id"), ["title"] = a.S("title"), ["body"] = a.S("body"), ["time"] = a.S("time") }),
+                    });
+                }
+            });
+
+            api.MapGet("/banners", () =>
+            {
+                lock (s.Gate)
+                    return H.Json(new JsonObject
+                    {
+                        ["items"] = H.ToArr(s.All("banners").Select(b => (JsonNode)new JsonObject
+                        {
+                            ["id"] = b.I("id"),
+                            ["imageUrl"] = s.Url(b.S("imageUrl")),
+                            ["externalLink"] = b.S("externalLink") ?? "",
+                            ["internalLink"] = b.S("internalLink") ?? "",
+                        }))
+                    });
+            });
+
+            api.MapGet("/ad/{position}", (string position) =>
+            {
+                lock (s.Gate)
+                {
+                    var a = s.All("ads").FirstOrDefault(x => string.Equals(x.S("position"), position, StringComparison.OrdinalIgnoreCase));
+                    if (a == null) return H.Json((object)null);
+                    return H.Json(new { ImageUrl = s.Url(a.S("ImageUrl")), ExternalUrl = a.S("ExternalUrl") ?? "", InternalUrl = a.S("InternalUrl") ?? "", Id = a.S("Id") ?? "" });
+                }
+            });
+
+            api.MapGet("/mortgage/params_201709", () =>
+            {
+                lock (s.Gate) return H.Json(s.Clone(s.Obj("mortgage")));
+            });
+
+            // ---- data rank: seeded figures of the other agents plus what this agent really did ----
+            api.MapGet("/rank/1hand", (HttpContext c) => Rank(s, c, "reports", u =>
+                s.All("reports").Count(r => r.S("userId") == u) + s.All("overseasReports").Count(r => r.S("userId") == u)));
+            api.MapGet("/health/encounter", (HttpContext c) => Rank(s, c, "encounters", u =>
+                s.All("encounters").Count(e => e.S("userId") == u)));
+            api.MapGet("/rank/steps", (HttpContext c) => Rank(s, c, "steps", u => 0));
+        }
+
+        static IResult Rank(Store s, HttpContext c, string field, Func<string, int> live)
+        {
+            lock (s.Gate)
+            {
+                var rows = s.All("rankUsers").Select(r => new
+                {
+                    userId = r.I("userId") ?? 0,
+                    login = r.S("login") ?? "",
+                    name = r.S("name") ?? "",
+                    shop = r.S("shop") ?? "",
+                    avatarUrl = s.Url(r.S("avatarUrl")),
+                    data = (r.I(field) ?? 0) + (string.IsNullOrEmpty(r.S("login")) ? 0 : live(r.S("login"))),
+                }).OrderByDescending(r => r.data).ThenBy(r => r.userId).ToList();
+                var ranked = rows.Select((r, i) => new { r.userId, r.name, r.shop, r.avatarUrl, rank = i + 1, r.data, r.login }).ToList();
+                var me = ranked.FirstOrDefault(r => r.login == c.Uid());
+                object myRank = me == null
+                    ? new { userId = c.User().I("UserId") ?? 0, name = c.User().S("Name") ?? "", shop = c.User().S("shop") ?? "", avatarUrl = s.Url(c.User().S("AvatarUrl")), rank = 0, data = live(c.Uid()) }
+                    : new { me.userId, me.name, me.shop, me.avatarUrl, me.rank, me.data };
+                return H.Json(new
+                {
+                    rankInDays = 30,
+                    topList = ranked.Take(10).Select(r => new { r.userId, r.name, r.shop, r.avatarUrl, r.rank, r.data }),
+                    myRank,
+                });
+            }
+        }
+    }
+}

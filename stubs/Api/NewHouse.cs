@@ -1,0 +1,361 @@
+// Stand-in for the app's backend web API: news, new-house projects (/1hand), overseas projects
+// (/overseas) and the customer reports (报备) on both (/1handorder, /overseasorder).
+using System.Globalization;
+using System.Text.Json.Nodes;
+using System.Text.RegularExpressions;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Routing;
+
+namespace Stubs.Api
+{
+    static partial class Routes
+    {
+        static JsonArray Urls(Store s, JsonArray a)
+        {
+            var r = new JsonArray();
+            foreach (var n in a ?? new JsonArray()) r.Add(s.Url(n?.ToString()));
+            return r;
+        }
+
+        static JsonArray RoomTypesOut(Store s, JsonObject p)
+        {
+            var arr = new JsonArray();
+            foreach (var rt in p.A("roomTypes")?.OfType<JsonObject>() ?? Enumerable.Empty<JsonObject>())
+            {
+                var o = (JsonObject)rt.DeepClone();
+                o["imageUrls"] = Urls(s, rt.A("imageUrls"));
+                o["firstImageUrl"] = s.Url(rt.A("imageUrls")?.FirstOrDefault()?.ToString());
+                arr.Add(o);
+            }
+            return arr;
+        }
+
+        static JsonObject ProjectItem(Store s, JsonObject p, bool overseas) => overseas
+            ? new JsonObject
+            {
+                ["id"] = p.I("id"), ["name"] = p.S("name"), ["nationName"] = p.S("nationName"), ["propertyType"] = p.S("propertyType"),
+                ["imageUrl"] = s.Url(p.S("imageUrl")), ["areas"] = p.G("areas")?.DeepClone() ?? new JsonArray(), ["roomTypes"] = RoomTypesOut(s, p),
+                ["minPrice"] = p.D("minPrice"), ["tags"] = p.G("tags")?.DeepClone() ?? new JsonArray(), ["status"] = p.S("status"),
+            }
+            : new JsonObject
+            {
+                ["id"] = p.I("id"), ["name"] = p.S("name"), ["businessCircle"] = p.S("BusinessCircleName"), ["propertyType"] = p.S("propertyType"),
+                ["imageUrl"] = s.Url(p.S("imageUrl")), ["areas"] = p.G("areas")?.DeepClone() ?? new JsonArray(), ["roomTypes"] = RoomTypesOut(s, p),
+                ["price"] = p.S("price"), ["tags"] = p.G("tags")?.DeepClone() ?? new JsonArray(), ["status"] = p.S("status"),
+            };
+
+        static JsonObject ProjectDetail(Store s, JsonObject p, string uid, bool overseas)
+        {
+            var d = (JsonObject)p.DeepClone();
+            foreach (var k in new[] { "propertyTypeId", "priceValue", "tagIds", "saleStatusId", "yearLimitId", "floorTypeId", "decorationId", "createdTime", "closed", "hotKeywords" })
+                d.Remove(k);
+            var imgs = new JsonArray();
+            foreach (var i in p.A("images")?.OfType<JsonObject>() ?? Enumerable.Empty<JsonObject>())
+            {
+                var o = (JsonObject)i.DeepClone();
+                o["imageUrl"] = s.Url(i.S("imageUrl"));
+                imgs.Add(o);
+            }
+            d["images"] = imgs;
+            d["imageUrl"] = s.Url(p.S("imageUrl"));
+            d["roomTypes"] = RoomTypesOut(s, p);
+            var reports = s.All(overseas ? "overseasReports" : "reports").Where(r => r.I("projectId") == p.I("id")).ToList();
+            d["numberOfInterestedClients"] = reports.Count + (p.I("baseInterested") ?? 0);
+            d["numberOfVisitedClients"] = reports.Count(r => (r.I("statusValue") ?? 1) >= 2 && r.I("statusValue") != 6) + (p.I("baseVisited") ?? 0);
+            d["numberOfMyClients"] = reports.Count(r => r.S("userId") == uid);
+            d.Remove("baseInterested");
+            d.Remove("baseVisited");
+            var shop = s.All("miniShop").FirstOrDefault(m => m.I("type") == 1 && m.S("userId") == uid && m.S("sourceId") == p.I("id")?.ToString());
+            d["miniShopHouseId"] = shop?.I("id");
+            if (overseas) d["projectNationName"] = p.S("nationName");
+            return d;
+        }
+
+        static IEnumerable<JsonObject> FilterNewHouses(Store s, JsonNode f, IEnumerable<JsonObject> list)
+        {
+            f ??= new JsonObject();
+            var ptype = f.I("propertyTypeId") ?? 0;
+            var circle = f.I("businessCircleId") ?? 0;
+            var priceRange = f.I("priceRangeId") ?? 0;
+            double? lo = f.I("customPriceLow") > 0 ? f.I("customPriceLow") : null, hi = f.I("customPriceHigh") > 0 ? f.I("customPriceHigh") : null;
+            if (priceRange > 0)
+            {
+                var pr = (s.Obj("newHouseFilters").G("types")?.A("items")?.OfType<JsonObject>() ?? Enumerable.Empty<JsonObject>())
+                    .SelectMany(t => t.A("priceRanges")?.OfType<JsonObject>() ?? Enumerable.Empty<JsonObject>()).FirstOrDefault(x => x.I("id") == priceRange);
+                if (pr != null) { lo = pr.D("low"); hi = pr.D("high") > 0 ? pr.D("high") : null; }
+            }
+            var tags = f.Ints("tags"); var rooms = f.Ints("roomTypes"); var sale = f.Ints("saleStatus"); var areaIds = f.Ints("areaRanges");
+            var years = f.Ints("yearLimits"); var floors = f.Ints("floorTypes"); var decos = f.Ints("decorationTypes");
+            var areaDefs = s.Obj("newHouseFilters").G("areas")?.A("items")?.OfType<JsonObject>().ToList() ?? new List<JsonObject>();
+            foreach (var p in list)
+            {
+                if (ptype > 0 && p.I("propertyTypeId") != ptype) continue;
+                if (circle > 0 && p.I("BusinessCircleId") != circle) continue;
+                if (!InRange(p.D("priceValue"), lo, hi)) continue;
+                if (tags.Count > 0 && !p.Ints("tagIds").Any(tags.Contains)) continue;
+                if (rooms.Count > 0 && !(p.A("roomTypes")?.OfType<JsonObject>().Any(r => rooms.Contains(r.I("roomTypeNum") ?? -1)) ?? false)) continue;
+                if (sale.Count > 0 && !sale.Contains(p.I("saleStatusId") ?? -1)) continue;
+                if (years.Count > 0 && !years.Contains(p.I("yearLimitId") ?? -1)) continue;
+                if (floors.Count > 0 && !floors.Contains(p.I("floorTypeId") ?? -1)) continue;
+                if (decos.Count > 0 && !decos.Contains(p.I("decorationId") ?? -1)) continue;
+                if (areaIds.Count > 0)
+                {
+                    var pa = p.Ints("areas");
+                    if (!areaDefs.Where(a => areaIds.Contains(a.I("id") ?? -1)).Any(a => pa.Any(x => InRange(x, a.D("low"), a.D("high") > 0 ? a.D("high") : null)))) continue;
+                }
+                yield return p;
+            }
+        }
+
+        static JsonObject ReportItem(Store s, JsonObject r, bool overseas)
+        {
+            var p = s.Find(overseas ? "overseas" : "newHouses", "id", r.I("projectId")) ?? new JsonObject();
+            return new JsonObject
+            {
+                ["id"] = r.I("id"), ["ClientName"] = r.S("clientName"), ["clientPhone"] = r.S("clientPhone"),
+                ["statusValue"] = r.I("statusValue") ?? 1, ["StatusName"] = ReportStateName(s, r.I("statusValue"), overseas),
+                ["projectId"] = r.I("projectId"), ["ProjectName"] = p.S("name"), ["ProjectType"] = p.S("propertyType"),
+                ["SiteManager"] = p.S("siteManager"), ["siteManagerPhone"] = p.S("siteManagerPhone"),
+                ["SubmissionTime"] = r.S("PublishDate"), ["protectPeriod"] = r.S("protectPeriod") ?? "",
+            };
+        }
+
+        static string ReportStateName(Store s, int? st, bool overseas) =>
+            s.All(overseas ? "overseasReportStates" : "reportStates").FirstOrDefault(x => x.I("id") == (st ?? 1))?.S("name") ?? "";
+
+        static void MapReports(RouteGroupBuilder api, Store s, string prefix, string coll, string projects, bool overseas)
+        {
+            api.MapGet(prefix + "/states", () =>
+            {
+                lock (s.Gate)
+                    return H.Json(new JsonObject { ["items"] = H.ToArr(s.All(overseas ? "overseasReportStates" : "reportStates").Select(x => (JsonNode)new JsonObject { ["name"] = x.S("name"), ["id"] = x.I("id") })) });
+            });
+
+            api.MapGet(prefix + "/all", (HttpContext c) =>
+            {
+                lock (s.Gate)
+                {
+                    var st = c.Request.QI("status") ?? -1;
+                    var list = s.All(coll).Where(r => r.S("userId") == c.Uid() && (st <= 0 || r.I("statusValue") == st)).OrderByDescending(r => r.S("PublishDate")).ToList();
+                    return H.Json(new JsonObject { ["totalCount"] = list.Count, ["items"] = H.Page(list, c.Request.Page(), r => ReportItem(s, r, overseas)) });
+                }
+            });
+
+            api.MapGet(prefix + "/search", (HttpContext c) =>
+            {
+                lock (s.Gate)
+                {
+                    var f = c.Request.Q("filter") ?? "";
+                    var list = s.All(coll).Where(r => r.S("userId") == c.Uid()).Where(r =>
+                    {
+                        var p = s.Find(projects, "id", r.I("projectId"));
+                        return r.S("clientName").Has(f) || r.S("clientPhone").Has(f) || (p?.S("name")).Has(f);
+                    }).OrderByDescending(r => r.S("PublishDate")).ToList();
+                    return H.Json(new JsonObject { ["totalCount"] = list.Count, ["items"] = H.Page(list, c.Request.Page(), r => ReportItem(s, r, overseas)) });
+                }
+            });
+
+            api.MapGet(prefix + "/get", (HttpContext c) =>
+            {
+                lock (s.Gate)
+                {
+                    var r = s.Find(coll, "id", c.Request.QI("id"));
+                    if (r == null || r.S("userId") != c.Uid()) return H.Text("报备不存在", 404);
+                    var p = s.Find(projects, "id", r.I("projectId")) ?? new JsonObject();
+                    return H.Json(new JsonObject
+                    {
+                        ["ID"] = r.I("id"), ["status"] = ReportStateName(s, r.I("statusValue"), overseas), ["PublishDate"] = r.S("PublishDate"),
+                        ["closeNote"] = r.S("closeNote") ?? "", ["projectName"] = p.S("name"), ["projectPropertyType"] = p.S("propertyType"),
+                        ["clientName"] = r.S("clientName"), ["clientPhone"] = r.S("clientPhone"), ["siteManager"] = p.S("siteManager"),
+                        ["siteManagerPhone"] = p.S("siteManagerPhone"), ["DateOfProtection"] = r.S("DateOfProtection") ?? "",
+                        ["isAborted"] = r.B("isAborted") ?? false, ["protectPeriod"] = r.S("protectPeriod") ?? "",
+                        ["history"] = r.G("history")?.DeepClone() ?? new JsonArray(), ["projectId"] = r.I("projectId"),
+                    });
+                }
+            });
+
+            api.MapPost(prefix + "/new", async (HttpContext c) =>
+            {
+                var b = await c.Request.Body() ?? new JsonObject();
+                lock (s.Gate)
+                {
+                    var p = s.Find(projects, "id", b.I("projectId"));
+                    if (p == null) return H.Text("项目不存在", 400);
+                    if (p.B("closed") == true) return H.Text("该项目已停止报备", 400);
+                    var name = (b.S("clientName") ?? "").Trim();
+                    var phone = (b.S("clientPhone") ?? "").Trim();
+                    if (name.Length == 0) return H.Text("请填写客户姓名", 400);
+                    if (!Regex.IsMatch(phone, @"^1\d{10}$") && !Regex.IsMatch(phone, @"^1\d{2}\*{4}\d{4}$")) return H.Text("客户手机号格式不正确", 400);
+                    var same = s.All(coll).Where(r => r.I("projectId") == p.I("id") && r.S("clientPhone") == phone && r.B("isAborted") != true).ToList();
+                    if (same.Any(r => r.S("userId") == c.Uid())) return Results.StatusCode(410);
+                    if (same.Count > 0) return H.Text("该客户已被其他经纪人报备", 400);
+                    var id = s.NextId();
+                    var now = H.Now();
+                    var protectDays = p.I("protectDays") ?? 30;
+                    var r = new JsonObject
+                    {
+                        ["id"] = id, ["userId"] = c.Uid(), ["projectId"] = p.I("id"), ["clientTitle"] = b.S("clientTitle"), ["clientName"] = name,
+                        ["clientPhone"] = phone, ["appointmentTime"] = b.S("appointmentTime"), ["submitUserNote"] = b.S("submitUserNote"),
+                        ["statusValue"] = 1, ["PublishDate"] = now, ["closeNote"] = "", ["isAborted"] = false,
+                        ["protectPeriod"] = protectDays + "天", ["DateOfProtection"] = H.Day(DateTime.Now.AddDays(protectDays).ToString("yyyy-MM-dd")),
+                        ["history"] = new JsonArray(new JsonObject { ["id"] = 1, ["status"] = ReportStateName(s, 1, overseas), ["operator"] = c.User().S("Name"), ["time"] = now.Replace('T', ' ') }),
+                    };
+                    s.Arr(coll).Add(r);
+                    AddMessage(s, c.Uid(), "m04", $"{p.S("name")}：客户{name}报备成功", $"您为客户{name}报备的{p.S("name")}已提交，请等待案场确认。", $"report/{id}");
+                    return Results.Text(id.ToString(), "text/plain", statusCode: 201);
+                }
+            });
+        }
+
+        static void MapNewHouse(RouteGroupBuilder api, Store s)
+        {
+            // ---- news ----
+            api.MapGet("/news", (HttpRequest r) =>
+            {
+                lock (s.Gate)
+                {
+                    var cat = r.Q("category");
+                    var list = s.All("news").Where(n => cat == null || n.S("categoryCode") == cat).OrderByDescending(n => n.S("publishedTime")).ToList();
+                    return H.Json(new JsonObject
+                    {
+                        ["totalCount"] = list.Count,
+                        ["Items"] = H.Page(list, r.Page(), n => new JsonObject
+                        {
+                            ["id"] = n.I("id"), ["title"] = n.S("title"), ["categoryCode"] = n.S("categoryCode"), ["categoryName"] = n.S("categoryName"),
+                            ["imageUrl"] = s.Url(n.S("imageUrl")), ["isPublic"] = n.B("isPublic") ?? true, ["publishedTime"] = n.S("publishedTime"),
+                            ["isShareable"] = n.B("isShareable") ?? true, ["shareUrl"] = n.S("shareUrl") ?? "",
+                        }),
+                    });
+                }
+            });
+            api.MapGet("/news/{id:int}", (int id) =>
+            {
+                lock (s.Gate)
+                {
+                    var n = s.Find("news", "id", id);
+                    if (n == null) return H.Text("资讯不存在", 404);
+                    return H.Json(new JsonObject
+                    {
+                        ["ID"] = n.I("id"), ["Title"] = n.S("title"), ["Body"] = n.S("body"), ["ImageUrl"] = s.Url(n.S("imageUrl")),
+                        ["PublishedTime"] = n.S("publishedTime"), ["categoryName"] = n.S("categoryName"), ["ShareUrl"] = n.S("shareUrl") ?? "",
+                    });
+                }
+            });
+
+            // ---- new houses ----
+            api.MapGet("/1hand/filters", () => { lock (s.Gate) return H.Json(s.Clone(s.Obj("newHouseFilters"))); });
+
+            api.MapPost("/1hand/all", async (HttpContext c) =>
+            {
+                var f = await c.Request.Body();
+                lock (s.Gate)
+                {
+                    var list = FilterNewHouses(s, f, s.All("newHouses")).OrderByDescending(p => p.S("createdTime")).ToList();
+                    return H.Json(new JsonObject { ["totalCount"] = list.Count, ["items"] = H.Page(list, c.Request.Page(), p => ProjectItem(s, p, false)) });
+                }
+            });
+
+            api.MapGet("/1hand/search", (HttpRequest r) =>
+            {
+                lock (s.Gate)
+                {
+                    var name = r.Q("name") ?? "";
+                    var pt = r.QI("propertyType") ?? 0;
+                    var list = s.All("newHouses").Where(p => (p.S("name").Has(name) || p.S("BusinessCircleName").Has(name) || p.S("address").Has(name))
+                        && (pt <= 0 || p.I("propertyTypeId") == pt)).ToList();
+                    if (name.Length > 0 && r.Page() == 0)
+                    {
+                        var hot = s.All("hotSearch").FirstOrDefault(h => h.S("keyword") == name);
+                        if (hot == null) s.Arr("hotSearch").Add(hot = new JsonObject { ["keyword"] = name, ["numberOfSearched"] = 0 });
+                        hot["numberOfSearched"] = (hot.I("numberOfSearched") ?? 0) + 1;
+                        hot["lastSearched"] = H.Now();
+                    }
+                    return H.Json(new JsonObject { ["totalCount"] = list.Count, ["items"] = H.Page(list, r.Page(), p => ProjectItem(s, p, false)) });
+                }
+            });
+
+            api.MapGet("/1hand/hot", () =>
+            {
+                lock (s.Gate)
+                    return H.Json(H.ToArr(s.All("hotSearch").OrderByDescending(h => h.I("numberOfSearched")).Take(10)
+                        .Select(h => (JsonNode)new JsonObject { ["keyword"] = h.S("keyword"), ["numberOfSearched"] = h.I("numberOfSearched") ?? 0, ["lastSearched"] = h.S("lastSearched") ?? "" })));
+            });
+
+            api.MapGet("/1hand/notification", (HttpRequest r) =>
+            {
+                lock (s.Gate)
+                {
+                    var t = r.Q("lastCheckTime");
+                    DateTime since = DateTime.MinValue;
+                    if (t != null && !DateTime.TryParse(t, CultureInfo.InvariantCulture, DateTimeStyles.None, out since)
+                        && !DateTime.TryParse(t, CultureInfo.GetCultureInfo("zh-CN"), DateTimeStyles.None, out since))
+                        since = DateTime.MinValue;
+                    var n = s.All("newHouses").Count(p => DateTime.TryParse(p.S("createdTime"), out var ct) && ct > since);
+                    return H.Text(n.ToString());
+                }
+            });
+
+            api.MapPost("/1hand/mapHouse", async (HttpContext c) =>
+            {
+                var f = await c.Request.Body() ?? new JsonObject();
+                lock (s.Gate)
+                {
+                    var circles = f.Ints("busincessId");
+                    var pt = f.I("propertyTypeId") ?? 0;
+                    var list = s.All("newHouses").Where(p =>
+                        (pt <= 0 || p.I("propertyTypeId") == pt)
+                        && (circles.Count == 0 || circles.Contains(p.I("BusinessCircleId") ?? -1))
+                        && (f.I("priceStart") == null && f.I("priceEnd") == null || InRange(p.D("totalPriceFrom") ?? 0, null, f.D("priceEnd")) && InRange(p.D("totalPriceTo") ?? 0, f.D("priceStart"), null))
+                        && (f.I("constructionAreaStart") == null && f.I("constructionAreaEnd") == null
+                            || p.Ints("areas").Any(a => InRange(a, f.D("constructionAreaStart"), f.D("constructionAreaEnd"))))).ToList();
+                    return H.Json(new JsonObject { ["totalCount"] = list.Count, ["items"] = H.ToArr(list.Take(H.PageSize).Select(p => (JsonNode)ProjectItem(s, p, false))) });
+                }
+            });
+
+            api.MapGet("/1hand/{id:int}", (HttpContext c, int id) =>
+            {
+                lock (s.Gate)
+                {
+                    var p = s.Find("newHouses", "id", id);
+                    return p == null ? H.Text("项目不存在", 404) : H.Json(ProjectDetail(s, p, c.Uid(), false));
+                }
+            });
+
+            MapReports(api, s, "/1handorder", "reports", "newHouses", false);
+
+            // ---- overseas ----
+            api.MapGet("/overseas/hot", () =>
+            {
+                lock (s.Gate) return H.Json(H.ToArr(s.All("overseas").Where(p => p.B("hot") == true).Select(p => (JsonNode)ProjectItem(s, p, true))));
+            });
+            api.MapGet("/overseas/all", (HttpRequest r) =>
+            {
+                lock (s.Gate)
+                {
+                    var list = s.All("overseas").ToList();
+                    return H.Json(new JsonObject { ["totalCount"] = list.Count, ["items"] = H.Page(list, r.Page(), p => ProjectItem(s, p, true)) });
+                }
+            });
+            api.MapGet("/overseas/search", (HttpRequest r) =>
+            {
+                lock (s.Gate)
+                {
+                    var name = r.Q("name") ?? "";
+                    var list = s.All("overseas").Where(p => p.S("name").Has(name) || p.S("nationName").Has(name) || p.S("address").Has(name)).ToList();
+                    return H.Json(new JsonObject { ["totalCount"] = list.Count, ["items"] = H.Page(list, r.Page(), p => ProjectItem(s, p, true)) });
+                }
+            });
+            api.MapGet("/overseas/{id:int}", (HttpContext c, int id) =>
+            {
+                lock (s.Gate)
+                {
+                    var p = s.Find("overseas", "id", id);
+                    return p == null ? H.Text("项目不存在", 404) : H.Json(ProjectDetail(s, p, c.Uid(), true));
+                }
+            });
+
+            MapReports(api, s, "/overseasorder", "overseasReports", "overseas", true);
+        }
+    }
+}
