@@ -489,7 +489,7 @@ namespace FenviVex.Common
         }
 
         /// <summary>
-        /// On iOS, the connectivity plugin decides. On other platforms, a ping to a fixed address
+        /// On iOS, the connectivity plugin decides. On other platforms, a ping to the address in Settings.PingHost
         /// decides. When offline, the busy indicator is hidden before the toast so that the loading
         /// overlay does not cover the message.
         /// </summary>
@@ -510,7 +510,7 @@ namespace FenviVex.Common
             }
             else {
                 // Synchronous ping. It can block the calling thread for up to the 2000 ms timeout.
-                if (PingIpOrDomainName("119.75.217.109") == false)
+                if (PingIpOrDomainName(Settings.PingHost) == false)
                 {
                     HideBusyIndicator();
                     await ShowToactIndicator("网络未连接，请检查网络设置");

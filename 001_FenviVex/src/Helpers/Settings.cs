@@ -70,6 +70,8 @@ namespace FenviVex.Helpers
         private const string KEY_KUSCHOOL_URL = "KuSchoolUrl";
         //服务器接口地址（为空时用代码里写的地址）
         private const string KEY_API_URL = "ApiUrl";
+        //网络检测时 ping 的地址
+        private const string KEY_PING_HOST = "PingHost";
 
 
 
@@ -85,6 +87,12 @@ namespace FenviVex.Helpers
         {
             get { return AppSettings.GetValueOrDefault(KEY_API_URL, ""); }
             set { AppSettings.AddOrUpdateValue(KEY_API_URL, value); }
+        }
+
+        public static string PingHost
+        {
+            get { return AppSettings.GetValueOrDefault(KEY_PING_HOST, "119.75.217.109"); }
+            set { AppSettings.AddOrUpdateValue(KEY_PING_HOST, value); }
         }
 
 
