@@ -84,6 +84,16 @@ namespace FenviVex.Tests
             Tap("\"登录\"");
         }
 
+        /// <summary>First launch, past the guide, signed in as the stand-in's agent: the home tab shows.</summary>
+        protected void StartSignedIn()
+        {
+            Start();
+            Run("item " + App.Number("carousel") + " 3");
+            Tap("tap-area");
+            SignIn("agent01", "123456");
+            Assert.IsType<FenviVex.Pages.HomePage>(App.Top);
+        }
+
         static bool Numbered(string line) => int.TryParse(line.Trim().Split(' ')[0], out _);
         static int Indent(string line) => line.Length - line.TrimStart().Length;
 
