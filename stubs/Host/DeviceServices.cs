@@ -78,7 +78,7 @@ namespace Stubs.Host
                     return currentImageSrc;
                 using (var canvas = new SKCanvas(bitmap))
                 using (var paint = new SKPaint { Color = new SKColor(255, 255, 255, 160), TextSize = Math.Max(12, bitmap.Width / 20), IsAntialias = true })
-                    canvas.DrawText("酷客部落", 10, bitmap.Height - 10, paint);
+                    canvas.DrawText("FenviVex", 10, bitmap.Height - 10, paint);
                 return Images.Encode(bitmap, 90);
             }
         }
