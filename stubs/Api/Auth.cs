@@ -171,6 +171,7 @@ namespace Stubs.Api
                     if (UserBy(s, x => x.S("Mobile") == phone) != null) return H.Text("该手机号已被使用", 400);
                     var code = s.NewCode();
                     s.SmsCodes[phone] = code;
+                    Console.WriteLine($"[sms] {phone}: 验证码 {code}");   // the text message the agent would get
                     return H.Json(code);
                 }
             });
@@ -202,6 +203,7 @@ namespace Stubs.Api
                     if (UserBy(s, x => x.S("Mobile") == phone) == null) return H.Text("该手机号未注册", 400);
                     var code = s.NewCode();
                     s.SmsCodes[phone] = code;
+                    Console.WriteLine($"[sms] {phone}: 验证码 {code}");
                     return H.Json(code);
                 }
             });

@@ -28,7 +28,7 @@ namespace Stubs.Api
 
         static readonly Dictionary<string, string> MessageCategoryNames = new Dictionary<string, string>
         {
-            ["m04"] = "报备进度", ["m05"] = "下架房源", ["m06"] = "今日日程",
+            ["m04"] = "报备进度", ["m05"] = "下架房源", ["m06"] = "其他消息",
         };
 
         static void MapOthers(RouteGroupBuilder api, Store s)
@@ -53,12 +53,21 @@ namespace Stubs.Api
                 {
                     var mine = s.All("messages").Where(m => m.S("userId") == c.Uid()).ToList();
                     var summary = new JsonArray();
+                    // the app tells the rows apart by these names, in this order (系统公告 first)
+                    var latest = s.All("announcements").OrderByDescending(a => a.S("time")).FirstOrDefault();
+                    summary.Add(new JsonObject
+                    {
+                        ["category"] = "系统公告",
+                        ["summary"] = latest?.S("title") ?? "暂无消息",
+                        ["time"] = latest?.S("time") ?? "",
+                        ["isNews"] = false,
+                    });
                     foreach (var cat in MessageCategoryNames.Keys)
                     {
                         var ms = mine.Where(m => m.S("category") == cat).OrderByDescending(m => m.I("id")).ToList();
                         summary.Add(new JsonObject
                         {
-                            ["category"] = cat,
+                            ["category"] = MessageCategoryNames[cat],
                             ["summary"] = ms.Count > 0 ? ms[0].S("title") : "暂无消息",
                             ["time"] = ms.Count > 0 ? ms[0].S("time") : "",
                             ["isNews"] = ms.Any(m => m.B("isRead") != true),

@@ -45,8 +45,8 @@ namespace FreshMvvm
             pageModel.WireEvents(page);
             pageModel.CurrentPage = page;
             pageModel.CoreMethods = new PageModelCoreMethods(page, pageModel);
-            page.BindingContext = pageModel;
             pageModel.Init(initData);
+            page.BindingContext = pageModel;
         }
     }
 }

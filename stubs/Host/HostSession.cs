@@ -74,6 +74,9 @@ namespace Stubs.Host
             FreshIOC.Container.Register<ICheckUpdateAndDownload, CheckUpdateAndDownload>();
             FreshIOC.Container.Register<IReadSIMCardMsgServer, ReadSIMCardMsgServer>();
             DependencyService.Register<ISQLite, SQLiteFile>();
+            // The app also asks DependencyService for these two (MainActivity registers them in FreshIOC only).
+            DependencyService.Register<FenviVex.Services.Comman.IMediaService, MediaService>();
+            DependencyService.Register<IDialer, PhoneDialer>();
             DependencyService.Register<ITopScaning, TopScaning>();
 
             Settings.ApiUrl = apiUrl;

@@ -114,7 +114,7 @@ namespace Stubs.Host
                 return;
             var line = Describe(element);
             var view = element as View;
-            bool tappable = view != null && view.GestureRecognizers.OfType<TapGestureRecognizer>().Any();
+            bool tappable = view != null && (view.GestureRecognizers.OfType<TapGestureRecognizer>().Any() || view is FenviVex.Control.LongPressMaskingView);
             if (tappable)
                 line = line == null ? "tap-area" : line + " (tap)";
             if (line != null && IsDisabled(element))
@@ -407,6 +407,11 @@ namespace Stubs.Host
             if (target is IButtonController button)
             {
                 button.SendClicked();
+                return null;
+            }
+            if (target is FenviVex.Control.LongPressMaskingView press)
+            {
+                press.HandTapUped(press, EventArgs.Empty);   // what its Android renderer does on a tap
                 return null;
             }
             if (target is View view)

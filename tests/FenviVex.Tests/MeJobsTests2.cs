@@ -1,0 +1,257 @@
+// Jobs 17, 19-22, 48-51 of shared/jobs.md: mortgage calculator, training, industry news, business
+// data, data rank, messages, feedback, service terms, contact us.
+using System.Linq;
+using FenviVex.Pages;
+using FenviVex.Pages.DataRank;
+using FenviVex.Pages.KuSchool;
+using FenviVex.Pages.Me;
+using FenviVex.Pages.MortgageCalculation;
+using FenviVex.Pages.News;
+using Xunit;
+
+namespace FenviVex.Tests
+{
+    public class MeJobMortgageCalculatorTests : MeJobTest
+    {
+        public MeJobMortgageCalculatorTests(ApiFixture api) : base(api) { }
+
+        [Fact]
+        public void Commercial_loan_gives_the_monthly_payment_for_both_ways_of_paying_back()
+        {
+            StartSignedInAs("agent01", "123456");
+            Tap("房贷计算");
+            Assert.IsType<TheSwitchPage>(App.Top);
+            // The calculator's page model is made on the page's LayoutChanged, which the headless
+            // Host never raises; the 商业贷款 tab makes it too.
+            Tap("\"商业贷款\"");
+            Assert.Contains("label \"商业利率4.9%\"", App.Text);
+            Assert.Contains("picker \"基准利率\"", App.Text);
+
+            Run("pick " + App.Number("(12期)") + " 19");       // 20年 (240期): the rate fills in
+            Assert.Contains("entry \"4.9\"", App.Text);
+            Tap("开始计算");
+            Assert.Contains("label \"300万元\"", App.Text);
+            Assert.Contains("label \"240个月\"", App.Text);
+            Assert.Contains("label \"19633元\"", App.Text);
+            Assert.Contains("label \"171.2万元\"", App.Text);
+
+            Tap("\"等额本金\"");
+            Assert.Contains("label \"24750元  每月递减51元\"", App.Text);
+            Assert.Contains("label \"147.61万元\"", App.Text);
+        }
+
+        [Fact]
+        public void Provident_fund_loan_uses_the_fund_rate()
+        {
+            StartSignedInAs("agent01", "123456");
+            Tap("房贷计算");
+            Tap("\"公积金贷款\"");
+            Run("pick " + App.Number("(12期)") + " 19");
+            Assert.Contains("entry \"3.25\"", App.Text);
+            Tap("开始计算");
+            Assert.Contains("label \"17016元\"", App.Text);
+        }
+    }
+
+    public class MeJobTrainingTests : MeJobTest
+    {
+        public MeJobTrainingTests(ApiFixture api) : base(api) { }
+
+        [Fact]
+        public void Training_opens_the_agents_school_page_and_closes_back_home()
+        {
+            StartSignedInAs("agent01", "123456");
+            Tap("酷学堂");
+            Assert.IsType<KuSchoolPage>(App.Top);
+            Assert.Contains("web http://school.example/agent01", App.Text);
+
+            Tap("关闭");
+            Assert.IsType<HomePage>(App.Top);
+        }
+    }
+
+    public class MeJobIndustryNewsTests : MeJobTest
+    {
+        public MeJobIndustryNewsTests(ApiFixture api) : base(api) { }
+
+        [Fact]
+        public void News_list_switches_category_and_opens_the_article()
+        {
+            StartSignedInAs("agent01", "123456");
+            Tap("数据排行");
+            Tap("了解资讯");
+            Assert.IsType<NewsMainPage>(App.Top);
+            Assert.Contains("label \"澳洲房产投资指南\"", App.Text);
+            Assert.DoesNotContain("年末楼市成交回暖", App.Text);
+
+            Tap("房产资讯");
+            Assert.Contains("label \"年末楼市成交回暖\"", App.Text);
+            Assert.DoesNotContain("澳洲房产投资指南", App.Text);
+
+            Tap("年末楼市成交回暖");
+            Assert.IsType<NewsDetailsPage>(App.Top);
+            Assert.Contains("web (html", App.Text);
+            Tap("share.png");
+            Assert.Contains("[share] 年末楼市成交回暖 | 年末楼市成交回暖 | http://news.example/8002", App.Lines);
+        }
+
+        [Fact]
+        public void Home_tile_opens_the_news_h5_page()
+        {
+            StartSignedInAs("agent01", "123456");
+            Tap("行业资讯");
+            Assert.IsType<NewsWebPage>(App.Top);
+            Assert.Contains("#news/index/", App.Text);
+        }
+    }
+
+    public class MeJobBusinessDataTests : MeJobTest
+    {
+        public MeJobBusinessDataTests(ApiFixture api) : base(api) { }
+
+        [Fact]
+        public void Business_data_tile_only_says_it_is_coming()
+        {
+            StartSignedInAs("agent01", "123456");
+            Tap("业务数据");
+            Assert.Contains("[toast] 程序小伙伴正在努力开发中,敬请期待~", App.Lines);
+            Assert.IsType<HomePage>(App.Top);
+        }
+    }
+
+    public class MeJobDataRankTests : MeJobTest
+    {
+        public MeJobDataRankTests(ApiFixture api) : base(api) { }
+
+        [Fact]
+        public void Rank_lists_reports_and_viewings_and_leads_to_new_houses()
+        {
+            StartSignedInAs("agent01", "123456");
+            Tap("数据排行");
+            Assert.IsType<DataRankLookPage>(App.Top);
+            Assert.Contains("(新房)", App.Text);
+            Assert.Contains("label \"赵大伟\"", App.Text);
+            Assert.Contains("label \"王小明\"", App.Text);
+
+            Tap("\"带看\"");
+            Assert.Contains("(二手房,出租房)", App.Text);
+            var lines = App.Text.Split('\n').ToList();
+            int first = lines.FindIndex(l => l.Trim().EndsWith(" item 0"));
+            Assert.Contains("label \"1\"", lines[first + 1]);
+            Assert.Contains("label \"赵大伟\"", lines[first + 3]);   // most viewings in the seed
+
+            Tap("\"报备\"");
+            Tap("关注房源");
+            Assert.IsType<FenviVex.Pages.NewHouse.NewHousePage>(App.Top);
+        }
+    }
+
+    public class MeJobMessagesTests : MeJobTest
+    {
+        public MeJobMessagesTests(ApiFixture api) : base(api) { }
+
+        int Badge() => int.Parse(App.Text.Split('\n').SkipWhile(l => !l.Contains("\"我的消息\"")).Skip(1).First().Split('"')[1]);
+
+        [Fact]
+        public void Message_kinds_open_their_lists_and_reading_lowers_the_badge()
+        {
+            StartSignedInAs("agent01", "123456");
+            ToMe();
+            int before = Badge();
+            Tap("我的消息");
+            Assert.IsType<MyMassagePage>(App.Top);
+            foreach (var kind in new[] { "系统公告", "报备进度", "下架房源", "其他消息" })
+                Assert.Contains("label \"" + kind + "\"", App.Text);
+
+            TapItem("系统公告");
+            Assert.IsType<SystemOfAnnouncementPage>(App.Top);
+            Assert.Contains("本周六凌晨2点至4点系统升级，期间暂停服务。", App.Text);
+            Run("back");
+
+            TapItem("下架房源");
+            Assert.IsType<OffHoseResourcesPage>(App.Top);
+            Assert.Contains("翠湖天地1号楼 房源已售出，已自动下架。", App.Text);
+            Run("back");
+            Run("back");
+            Assert.IsType<MePage>(App.Top);
+            Assert.Equal(before - 1, Badge());
+        }
+
+        [Fact]
+        public void Report_progress_message_opens_the_report_detail()
+        {
+            StartSignedInAs("agent01", "123456");
+            ToMe();
+            Tap("我的消息");
+            TapItem("报备进度");
+            Assert.IsType<ProgressReportPage>(App.Top);
+            Assert.Contains("滨江壹号：客户李女士报备成功", App.Text);
+            Tap("点击查看详情");
+            Assert.IsType<FenviVex.Pages.NewHouse.ReportDetailPage>(App.Top);
+            Assert.Contains("label \"7001\"", App.Text);
+        }
+    }
+
+    public class MeJobFeedbackTests : MeJobTest
+    {
+        public MeJobFeedbackTests(ApiFixture api) : base(api) { }
+
+        [Fact]
+        public void Feedback_with_a_screenshot_is_sent_and_thanked()
+        {
+            StartSignedInAs("agent01", "123456");
+            ToMe();
+            Tap("意见反馈");
+            Assert.IsType<FeedBackPage>(App.Top);
+            Tap("\"发送\"");
+            Assert.Contains("dialog: [alert] 内容不能为空 (确定)", App.Text);
+            Run("answer 确定");
+
+            Run("type " + App.Number("editor") + " 列表页加载太慢");
+            Assert.Contains("label \"7/500\"", App.Text);
+            Run("photo " + MeJobFiles.Png());
+            Tap("addImage.png");
+            Run("answer 拍照");
+            Assert.Contains("image (stream)", App.Text);
+            Tap("\"发送\"");
+            Assert.IsType<FeedBackSucessPage>(App.Top);
+            Assert.Contains("label \"反馈成功\"", App.Text);
+
+            Run("back");
+            Assert.IsType<MePage>(App.Top);                      // the filled form left the stack
+        }
+    }
+
+    public class MeJobServiceTermsTests : MeJobTest
+    {
+        public MeJobServiceTermsTests(ApiFixture api) : base(api) { }
+
+        [Fact]
+        public void Service_terms_page_shows_its_text()
+        {
+            StartSignedInAs("agent01", "123456");
+            ToMe();
+            Tap("服务保障");
+            Assert.IsType<ServerProtectedPage>(App.Top);
+            Assert.Contains("web (html", App.Text);
+            Run("back");
+            Assert.IsType<MePage>(App.Top);
+        }
+    }
+
+    public class MeJobContactUsTests : MeJobTest
+    {
+        public MeJobContactUsTests(ApiFixture api) : base(api) { }
+
+        [Fact]
+        public void Contact_us_calls_the_hotline_after_asking()
+        {
+            StartSignedInAs("agent01", "123456");
+            ToMe();
+            Tap("联系我们");
+            Assert.Contains("dialog: [alert] 联系我们 4000000000 (拨打 | 取消)", App.Text);
+            Run("answer 拨打");
+            Assert.Contains("[dial] 4000000000", App.Lines);
+        }
+    }
+}
