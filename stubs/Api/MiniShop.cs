@@ -160,7 +160,7 @@ namespace Stubs.Api
                         ["yearLimit"] = m.I("yearLimit") ?? 0, ["decorationType"] = m.S("decorationType") ?? "", ["toward"] = m.S("toward") ?? "",
                         ["floor"] = m.S("floor") ?? "", ["sourceId"] = m.S("sourceId") ?? "", ["saleStatus"] = m.S("saleStatus") ?? "",
                         ["images"] = ShopImages(s, m), ["tags"] = m.G("tags")?.DeepClone() ?? new JsonArray(), ["project"] = ProjectOut(m.G("project")),
-                        ["sharableUrl"] = $"http://shop-h5.example#house/{m.I("id")}", ["roomTypes"] = m.G("roomTypes")?.DeepClone() ?? new JsonArray(),
+                        ["sharableUrl"] = $"http://shop-h5.example#house/{m.I("id")}", ["roomTypes"] = m.G("roomTypes")?.DeepClone() ?? (m.I("type") == 1 && s.Find("newHouses", "id", int.TryParse(m.S("sourceId"), out var pid) ? pid : 0) is JsonObject np ? RoomTypesOut(s, np) : new JsonArray()),
                         ["timeOpen"] = m.S("timeOpen") ?? "", ["timeDelivery"] = m.S("timeDelivery") ?? "", ["awardAmount"] = m.I("awardAmount") ?? 0,
                         ["timeAwardDue"] = m.S("timeAwardDue") ?? "", ["status"] = m.S("status") ?? "", ["houseFrom"] = m.S("houseFrom") ?? "",
                         ["houseDelegate"] = m.S("houseDelegate") ?? "", ["businessCircle"] = m.S("businessCircle") ?? "", ["Industry"] = m.S("Industry") ?? "",

@@ -85,8 +85,10 @@ namespace Stubs.Api
                     .SelectMany(t => t.A("priceRanges")?.OfType<JsonObject>() ?? Enumerable.Empty<JsonObject>()).FirstOrDefault(x => x.I("id") == priceRange);
                 if (pr != null) { lo = pr.D("low"); hi = pr.D("high") > 0 ? pr.D("high") : null; }
             }
-            var tags = f.Ints("tags"); var rooms = f.Ints("roomTypes"); var sale = f.Ints("saleStatus"); var areaIds = f.Ints("areaRanges");
-            var years = f.Ints("yearLimits"); var floors = f.Ints("floorTypes"); var decos = f.Ints("decorationTypes");
+            // The app sends a list holding a single 0 for "no choice" (its unfiltered starting state).
+            List<int> Ids(string n) => f.Ints(n).Where(i => i > 0).ToList();
+            var tags = Ids("tags"); var rooms = Ids("roomTypes"); var sale = Ids("saleStatus"); var areaIds = Ids("areaRanges");
+            var years = Ids("yearLimits"); var floors = Ids("floorTypes"); var decos = Ids("decorationTypes");
             var areaDefs = s.Obj("newHouseFilters").G("areas")?.A("items")?.OfType<JsonObject>().ToList() ?? new List<JsonObject>();
             foreach (var p in list)
             {
@@ -117,10 +119,11 @@ namespace Stubs.Api
                 ["statusValue"] = r.I("statusValue") ?? 1, ["StatusName"] = ReportStateName(s, r.I("statusValue"), overseas),
                 ["projectId"] = r.I("projectId"), ["ProjectName"] = p.S("name"), ["ProjectType"] = p.S("propertyType"),
                 ["SiteManager"] = p.S("siteManager"), ["siteManagerPhone"] = p.S("siteManagerPhone"),
-                ["SubmissionTime"] = r.S("PublishDate"), ["protectPeriod"] = r.S("protectPeriod") ?? "",
+                ["SubmissionTime"] = r.S("PublishDate")?.Replace('T', ' '), ["protectPeriod"] = r.S("protectPeriod") ?? "",
             };
         }
 
+        // The state names are the bare verbs ("报备"); the app shows them as "已" + name.
         static string ReportStateName(Store s, int? st, bool overseas) =>
             s.All(overseas ? "overseasReportStates" : "reportStates").FirstOrDefault(x => x.I("id") == (st ?? 1))?.S("name") ?? "";
 
@@ -165,7 +168,7 @@ namespace Stubs.Api
                     var p = s.Find(projects, "id", r.I("projectId")) ?? new JsonObject();
                     return H.Json(new JsonObject
                     {
-                        ["ID"] = r.I("id"), ["status"] = ReportStateName(s, r.I("statusValue"), overseas), ["PublishDate"] = r.S("PublishDate"),
+                        ["ID"] = r.I("id"), ["status"] = "已" + ReportStateName(s, r.I("statusValue"), overseas), ["PublishDate"] = r.S("PublishDate")?.Replace('T', ' '),
                         ["closeNote"] = r.S("closeNote") ?? "", ["projectName"] = p.S("name"), ["projectPropertyType"] = p.S("propertyType"),
                         ["clientName"] = r.S("clientName"), ["clientPhone"] = r.S("clientPhone"), ["siteManager"] = p.S("siteManager"),
                         ["siteManagerPhone"] = p.S("siteManagerPhone"), ["DateOfProtection"] = r.S("DateOfProtection") ?? "",
@@ -199,10 +202,10 @@ namespace Stubs.Api
                         ["clientPhone"] = phone, ["appointmentTime"] = b.S("appointmentTime"), ["submitUserNote"] = b.S("submitUserNote"),
                         ["statusValue"] = 1, ["PublishDate"] = now, ["closeNote"] = "", ["isAborted"] = false,
                         ["protectPeriod"] = protectDays + "天", ["DateOfProtection"] = H.Day(DateTime.Now.AddDays(protectDays).ToString("yyyy-MM-dd")),
-                        ["history"] = new JsonArray(new JsonObject { ["id"] = 1, ["status"] = ReportStateName(s, 1, overseas), ["operator"] = c.User().S("Name"), ["time"] = now.Replace('T', ' ') }),
+                        ["history"] = new JsonArray(new JsonObject { ["id"] = 1, ["status"] = "已" + ReportStateName(s, 1, overseas), ["operator"] = c.User().S("Name"), ["time"] = now.Replace('T', ' ') }),
                     };
                     s.Arr(coll).Add(r);
-                    AddMessage(s, c.Uid(), "m04", $"{p.S("name")}：客户{name}报备成功", $"您为客户{name}报备的{p.S("name")}已提交，请等待案场确认。", $"report/{id}");
+                    AddMessage(s, c.Uid(), "m04", $"{p.S("name")}：客户{name}报备成功", $"您为客户{name}报备的{p.S("name")}已提交，请等待案场确认。", overseas ? "" : $"report\\{id}");
                     return Results.Text(id.ToString(), "text/plain", statusCode: 201);
                 }
             });

@@ -318,6 +318,7 @@ namespace Stubs.Host
             ((IVisualElementController)input).SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, false);
             switch (input)
             {
+                case FenviVex.Control.EntryExt ext: ext.SendCompleted(); ext.SearchPressed?.Invoke(); break;   // its renderer sets the search key
                 case Entry entry: entry.SendCompleted(); break;
                 case Editor editor: editor.SendCompleted(); break;
                 case SearchBar search: ((ISearchBarController)search).OnSearchButtonPressed(); break;

@@ -30,9 +30,9 @@ namespace FenviVex.Pages.NewHouse
 					Orientation = CarouselViewOrientation.Horizontal,
 					ItemTemplate = new DataTemplate(() => {
 							CachedImage cachedImage = new CachedImage();
-							// "Url" is resolved against each item in BannerList, not against the
+							// "ImageUrl" is resolved against each item in BannerList, not against the
 							// page model.
-							cachedImage.SetBinding(CachedImage.SourceProperty, "Url", BindingMode.Default, null, null);
+							cachedImage.SetBinding(CachedImage.SourceProperty, "ImageUrl", BindingMode.Default, null, null);
 							cachedImage.DownsampleUseDipUnits = true;
 							// With DownsampleToViewSize off, images are decoded at their full size
 							// rather than the view's size. DownsampleUseDipUnits only takes effect

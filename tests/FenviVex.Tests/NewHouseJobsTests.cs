@@ -1,0 +1,268 @@
+// Jobs 10-13 of shared/jobs.md: the mini shop (H5 page and its native edit pages), adding a project to the
+// mini shop, browsing and searching new-house projects, reporting a customer to a project.
+// Jobs 14-16 are in NewHouseJobsTests2.cs.
+using System.Collections.Generic;
+using System.Linq;
+using FenviVex.Control;
+using FenviVex.Pages.MiniShop;
+using FenviVex.Pages.NewHouse;
+using Stubs.Host;
+using Xamarin.Forms;
+using Xunit;
+
+namespace FenviVex.Tests
+{
+    /// <summary>What the tests of jobs 10-16 share: finding things by the text near them.</summary>
+    public abstract class NewHouseJobsTest : AppTest
+    {
+        protected NewHouseJobsTest(ApiFixture api) : base(api) { }
+
+        List<string> ScreenLines() => App.Text.Split('\n').Select(l => l.TrimEnd('\r')).ToList();
+        static bool Numbered(string line) => int.TryParse(line.Trim().Split(' ')[0], out _);
+        static int Indent(string line) => line.Length - line.TrimStart().Length;
+
+        /// <summary>Taps the first line showing text below the line showing anchor (or the tap area holding it).</summary>
+        protected string TapAfter(string anchor, string text)
+        {
+            var lines = ScreenLines();
+            int from = lines.FindIndex(l => Numbered(l) && l.Contains(anchor));
+            Assert.True(from >= 0, "no \"" + anchor + "\" on the screen:\n" + App.Text);
+            int at = lines.FindIndex(from, l => Numbered(l) && l.Contains(text));
+            Assert.True(at >= 0, "no \"" + text + "\" below \"" + anchor + "\":\n" + App.Text);
+            if (!lines[at].EndsWith("(tap)") && !lines[at].Contains(" tap-area"))
+            {
+                int indent = Indent(lines[at]);
+                at = Enumerable.Range(0, at).Reverse().First(i => Numbered(lines[i]) && Indent(lines[i]) < indent && lines[i].Contains("tap-area"));
+            }
+            return Run("tap " + lines[at].Trim().Split(' ')[0]);
+        }
+
+        /// <summary>Types into the first entry or editor below the label showing label.</summary>
+        protected string TypeAfter(string label, string value)
+        {
+            var lines = ScreenLines();
+            int from = lines.FindIndex(l => Numbered(l) && l.Contains(label));
+            Assert.True(from >= 0, "no \"" + label + "\" on the screen:\n" + App.Text);
+            int at = lines.FindIndex(from, l => Numbered(l) && (l.Contains(" entry ") || l.Contains(" editor ")));
+            return Run("type " + lines[at].Trim().Split(' ')[0] + " " + value);
+        }
+
+        /// <summary>
+        /// First launch, past the guide, signed in as agent02: the tests that send reports use this account, so
+        /// agent01's seeded reports and report messages stay as the other tests expect them.
+        /// </summary>
+        protected void StartSignedInAsAgent02()
+        {
+            Start();
+            Run("item " + App.Number("carousel") + " 3");
+            Tap("tap-area");
+            SignIn("agent02", "654321");
+            Assert.IsType<FenviVex.Pages.HomePage>(App.Top);
+        }
+
+        /// <summary>What the H5 page's script sends to the app (no web content renders here).</summary>
+        protected string H5(string message)
+        {
+            HeadlessForms.Loop.Invoke(() =>
+            {
+                var web = Descendants(App.Top).OfType<JsWebview>().First();
+                web.InvokeAction(message);
+                return 0;
+            });
+            return Run("show");
+        }
+
+        static IEnumerable<Element> Descendants(Element e) =>
+            ((IElementController)e).LogicalChildren.SelectMany(c => new[] { c }.Concat(Descendants(c)));
+    }
+
+    // Job 10: 工作台 › 我的微店 opens the H5 shop; its 编辑 messages open the native edit pages.
+    public class MiniShopTests : NewHouseJobsTest
+    {
+        public MiniShopTests(ApiFixture api) : base(api) { }
+
+        [Fact]
+        public void My_mini_shop_opens_the_signed_in_agents_shop()
+        {
+            StartSignedInAsAgent02();
+            Tap("我的微店");
+            Assert.IsType<MiniShopWebViewPage>(App.Top);
+            Assert.Contains("web http://shop-h5.example?id=1002&userid=1002", App.Text);
+        }
+
+        [Fact]
+        public void A_listing_title_edited_from_the_shop_is_stored()
+        {
+            StartSignedIn();
+            Tap("我的微店");
+            H5("edithousedetail:{\"HouseID\":9301,\"HouseType\":2}");
+            Assert.IsType<MiniShopEditSecondHousePage>(App.Top);
+            Assert.Contains("label \"翠湖天地\"", App.Text);
+            Assert.Contains("/img/house/3001-1.png", App.Text);            // the shop photo, in 室内图
+
+            Tap("\"标题\"");
+            Run("type " + App.Number("editor") + " 翠湖天地南北通透两房");
+            Tap("\"保存\"");
+            Assert.Contains("label \"翠湖天地南北通透两房\" (tap)", App.Text);
+            Tap("\"保存\"");
+            Assert.IsType<MiniShopWebViewPage>(App.Top);
+
+            H5("edithousedetail:{\"HouseID\":9301,\"HouseType\":2}");     // read back from the server
+            Assert.Contains("label \"翠湖天地南北通透两房\" (tap)", App.Text);
+        }
+
+        [Fact]
+        public void The_shops_call_message_dials_and_one_without_a_number_is_refused()
+        {
+            StartSignedIn();
+            Tap("我的微店");
+            H5("call:");
+            Assert.Contains("dialog: [alert] 参数不正确 (确认)", App.Text);
+            Run("answer 确认");
+
+            H5("call:13800138000");
+            Run("answer 拨打");
+            Assert.Contains("[dial] 13800138000", App.Lines);
+        }
+    }
+
+    // Job 11: the 加入微店 button on a new-house project adds it to the mini shop and takes it out again.
+    public class MiniShopListingTests : NewHouseJobsTest
+    {
+        public MiniShopListingTests(ApiFixture api) : base(api) { }
+
+        [Fact]
+        public void A_project_is_added_to_the_mini_shop_and_removed_again()
+        {
+            StartSignedIn();
+            Tap("新房报备");
+            Tap("张江科学城花园-[张江]");
+            Assert.IsType<NewHouseDetailPage>(App.Top);
+            Assert.Contains("image weidian.png (tap)", App.Text);
+
+            Tap("加入微店");
+            Assert.Contains("[toast] 成功加入微店", App.Lines);
+            Run("back");
+            Tap("张江科学城花园-[张江]");                                    // the server now knows it
+            Assert.Contains("image Addshop.png (tap)", App.Text);
+
+            Tap("加入微店");
+            Assert.Contains("[toast] 取消加入微店", App.Lines);
+            Run("back");
+            Tap("张江科学城花园-[张江]");
+            Assert.Contains("image weidian.png (tap)", App.Text);
+        }
+    }
+
+    // Job 12: 工作台 › 新房报备: the project list, a project's detail, search and the 商圈 filter.
+    public class NewHouseBrowseTests : NewHouseJobsTest
+    {
+        public NewHouseBrowseTests(ApiFixture api) : base(api) { }
+
+        [Fact]
+        public void The_list_opens_a_project_and_search_finds_one_by_name()
+        {
+            StartSignedIn();
+            Tap("新房报备");
+            Assert.IsType<NewHousePage>(App.Top);
+            Assert.Contains("label \"滨江壹号-[陆家嘴]\"", App.Text);
+            Assert.Contains("label \"98000元/m²\"", App.Text);
+
+            Tap("滨江壹号-[陆家嘴]");
+            Assert.IsType<NewHouseDetailPage>(App.Top);
+            Assert.Contains("/img/1hand/5001-1.png", App.Text);             // the photo carousel
+            Assert.Contains("label \"98000元/㎡\"", App.Text);
+            Assert.Contains("label \"70年\"", App.Text);
+            Assert.Contains("label \"A户型\"", App.Text);
+            Run("back");
+
+            Tap("请输入楼盘名称...");
+            Assert.IsType<SearchNewHousePage>(App.Top);
+            Type("请输入楼盘名称...", "张江");
+            Assert.IsType<SearchHouseResultPage>(App.Top);
+            Assert.Contains("张江科学城花园", App.Text);
+            Assert.DoesNotContain("滨江壹号", App.Text);
+        }
+
+        [Fact]
+        public void A_search_without_match_says_so_and_is_kept_in_the_search_history()
+        {
+            StartSignedIn();
+            Tap("新房报备");
+            Tap("请输入楼盘名称...");
+            Type("请输入楼盘名称...", "不存在的楼盘");
+            Assert.Contains("没有找到相关房源信息,换个词试试吧!", App.Text);
+
+            Run("back");
+            Assert.Contains("label \"历史搜索\"", App.Text);
+            Assert.Contains("label \"不存在的楼盘\"", App.Text);
+        }
+
+        [Fact]
+        public void The_business_circle_filter_narrows_the_list()
+        {
+            StartSignedIn();
+            Tap("新房报备");
+            // The stand-in FreshMvvm binds the page before Init (FreshMvvm binds after it), so the filter strip,
+            // built only when its ItemsSource is set, comes out empty here; setting the list again builds it.
+            HeadlessForms.Loop.Invoke(() =>
+            {
+                var model = (FenviVex.PageModels.NewHouse.NewHousePageModel)App.Top.BindingContext;
+                var tabs = model.FilterList;
+                model.FilterList = null;
+                model.FilterList = tabs;
+                return 0;
+            });
+            Run("show");
+
+            Tap("\"商圈\"");
+            Run("item " + App.Number("list (4 items)") + " 2");                // 不限, 陆家嘴, 张江, 新天地
+            Assert.Contains("张江科学城花园-[张江]", App.Text);
+            Assert.DoesNotContain("滨江壹号", App.Text);
+        }
+    }
+
+    // Job 13: 报备 on a new-house project: the form, the receipt page and what the server stored.
+    public class NewHouseReportTests : NewHouseJobsTest
+    {
+        public NewHouseReportTests(ApiFixture api) : base(api) { }
+
+        [Fact]
+        public void A_reported_customer_shows_on_the_receipt_and_in_the_history()
+        {
+            StartSignedInAsAgent02();
+            Tap("新房报备");
+            TapAfter("滨江壹号-[陆家嘴]", "\"报备\"");
+            Assert.IsType<NewHouseReportPage>(App.Top);
+            Assert.Contains("label \"滨江壹号-[陆家嘴]\"", App.Text);
+
+            TypeAfter("客户姓名", "赵先生");
+            TypeAfter("手机号码", "13912345678");
+            Tap("提交客户");
+            Assert.IsType<CommitHoseReportPage>(App.Top);
+            Assert.Contains("报备完成 等待审核", App.Text);
+            Assert.Contains("报备人    ： 陈小红", App.Text);
+
+            Tap("查看历史报备");
+            Assert.IsType<HistoryPage>(App.Top);
+            Assert.Contains("label \"赵先生\"", App.Text);
+        }
+
+        [Fact]
+        public void An_empty_name_is_refused_and_another_agents_customer_is_turned_down()
+        {
+            StartSignedInAsAgent02();
+            Tap("新房报备");
+            TapAfter("滨江壹号-[陆家嘴]", "\"报备\"");
+            Tap("提交客户");
+            Assert.Contains("dialog: [alert] 请输入客户姓名 (确认)", App.Text);
+            Run("answer 确认");
+
+            TypeAfter("客户姓名", "李女士");
+            TypeAfter("手机号码", "13600001111");                              // agent01's customer at 滨江壹号
+            Tap("提交客户");
+            Assert.Contains("[toast] 该客户已被其他经纪人报备", App.Lines);
+            Assert.IsType<NewHouseReportPage>(App.Top);
+        }
+    }
+}
