@@ -29,10 +29,10 @@ namespace Stubs.Api
                 ["customerClass"] = c.I("customerClass")?.ToString(), ["strCustomerClass"] = H.DictValue(s, "customerClass", c.I("customerClass")),
                 ["sourceType"] = c.I("sourceType")?.ToString(), ["strSourceType"] = H.DictValue(s, "sourceType", c.I("sourceType")),
                 ["publicCustomerType"] = c.I("publicCustomerType"), ["strPublicCustomerType"] = H.DictValue(s, "publicCustomerType", c.I("publicCustomerType")),
-                ["reqAreaStart"] = c.D("reqAreaStart")?.ToString(), ["reqAreaEnd"] = c.D("reqAreaEnd")?.ToString(), ["reqArea"] = Range(c.D("reqAreaStart"), c.D("reqAreaEnd"), "㎡"),
-                ["rentPriceStart"] = c.D("rentPriceStart")?.ToString(), ["rentPriceEnd"] = c.D("rentPriceEnd")?.ToString(), ["rentPrice"] = Range(c.D("rentPriceStart"), c.D("rentPriceEnd"), "元/月"),
+                ["reqAreaStart"] = c.D("reqAreaStart")?.ToString(), ["reqAreaEnd"] = c.D("reqAreaEnd")?.ToString(), ["reqArea"] = Range(c.D("reqAreaStart"), c.D("reqAreaEnd"), ""),
+                ["rentPriceStart"] = c.D("rentPriceStart")?.ToString(), ["rentPriceEnd"] = c.D("rentPriceEnd")?.ToString(), ["rentPrice"] = Range(c.D("rentPriceStart"), c.D("rentPriceEnd"), ""),
                 ["rentUnit"] = "元/月",
-                ["salePriceStart"] = c.D("salePriceStart")?.ToString(), ["salePriceEnd"] = c.D("salePriceEnd")?.ToString(), ["salePrice"] = Range(c.D("salePriceStart"), c.D("salePriceEnd"), "万"),
+                ["salePriceStart"] = c.D("salePriceStart")?.ToString(), ["salePriceEnd"] = c.D("salePriceEnd")?.ToString(), ["salePrice"] = Range(c.D("salePriceStart"), c.D("salePriceEnd"), ""),
                 ["customerName"] = MainContact(c).S("contactorName") ?? "",
                 ["commissionDate"] = c.S("commissionDate") ?? "", ["lastFollowupDateTime"] = c.S("lastFollowupDateTime") ?? "",
                 ["lastEncounterDateTime"] = c.S("lastEncounterDateTime") ?? "", ["lastUpdateDate"] = c.S("lastUpdateDate") ?? "",
@@ -66,9 +66,9 @@ namespace Stubs.Api
                 ["customerName"] = it.S("customerName"), ["customerPhone"] = "", ["memo"] = c.S("memo") ?? "",
                 ["useType"] = c.I("useType"), ["strUseType"] = c.I("useType") == 1 ? "别墅" : "住宅",
                 ["faceOrientation"] = c.I("faceOrientation"), ["strFaceOrientation"] = H.DictValue(s, "faceOrientation", c.I("faceOrientation")),
-                ["roomNums"] = Range(c.I("roomNumStart"), c.I("roomNumEnd"), "室"), ["roomNumStart"] = c.I("roomNumStart"), ["roomNumEnd"] = c.I("roomNumEnd"),
-                ["livingRoomNums"] = Range(c.I("livingRoomNumStart"), c.I("livingRoomNumEnd"), "厅"), ["livingRoomNumStart"] = c.I("livingRoomNumStart"), ["livingRoomNumEnd"] = c.I("livingRoomNumEnd"),
-                ["ToiletNums"] = Range(c.I("toiletNumStart"), c.I("toiletNumEnd"), "卫"), ["ToiletNumStart"] = c.I("toiletNumStart"), ["ToiletNumEnd"] = c.I("toiletNumEnd"),
+                ["roomNums"] = Range(c.I("roomNumStart"), c.I("roomNumEnd"), ""), ["roomNumStart"] = c.I("roomNumStart"), ["roomNumEnd"] = c.I("roomNumEnd"),
+                ["livingRoomNums"] = Range(c.I("livingRoomNumStart"), c.I("livingRoomNumEnd"), ""), ["livingRoomNumStart"] = c.I("livingRoomNumStart"), ["livingRoomNumEnd"] = c.I("livingRoomNumEnd"),
+                ["ToiletNums"] = Range(c.I("toiletNumStart"), c.I("toiletNumEnd"), ""), ["ToiletNumStart"] = c.I("toiletNumStart"), ["ToiletNumEnd"] = c.I("toiletNumEnd"),
                 ["decorationLevel"] = c.I("decorationLevel"), ["strDecorationLevel"] = H.DictValue(s, "decorationLevel", c.I("decorationLevel")),
                 ["constructionType"] = c.I("constructionType"), ["strConstructionType"] = H.DictValue(s, "constructionType", c.I("constructionType")),
                 ["commissionDate"] = c.S("commissionDate") ?? "", ["lastFollowupDateTime"] = c.S("lastFollowupDateTime") ?? "",
@@ -78,7 +78,7 @@ namespace Stubs.Api
                 ["LiveStatus"] = c.I("liveStatus"), ["strLiveStatus"] = H.DictValue(s, "liveStatus", c.I("liveStatus")),
                 ["customerAccessPermission"] = new JsonObject
                 {
-                    ["modifyCustomer"] = mine, ["readCustomerEncounter"] = true, ["addFollowUp"] = true, ["hideCustomerContactPhone"] = false,
+                    ["modifyCustomer"] = mine, ["readCustomerEncounter"] = true, ["addFollowUp"] = true, ["hideCustomerContactPhone"] = true,
                 },
             };
             return d;
@@ -337,6 +337,8 @@ namespace Stubs.Api
                     if (err != null) return H.Json(Ret(1, null, err));
                     cu["customerCode"] = (cu.I("tradeType") == 0 ? "QZ" : "QG") + id;
                     cu["customerStatus"] ??= 0;
+                    cu["commissionDate"] ??= H.Day(H.Now());
+                    cu["lastUpdateDate"] = H.Now();
                     s.Arr("customers").Add(cu);
                     return H.Json(Ret(0, id));
                 }
@@ -354,6 +356,7 @@ namespace Stubs.Api
                     var err = ApplyCustomer(s, copy, b, false);
                     if (err != null) return H.Json(Ret(1, null, err));
                     foreach (var kv in copy.ToList()) cu[kv.Key] = kv.Value?.DeepClone();
+                    cu["lastUpdateDate"] = H.Now();
                     return H.Json(Ret(0, cu.I("customerID")));
                 }
             });
@@ -403,7 +406,7 @@ namespace Stubs.Api
                 lock (s.Gate)
                 {
                     var owed = OwedCustomer(s, c.Uid());
-                    return H.Json(owed == null ? Ret(0, null) : Ret(5, int.Parse(owed), "查看客户电话后未写跟进，请先填写客源跟进"));
+                    return H.Json(owed == null ? Ret(0, 0) : Ret(5, int.Parse(owed), "查看客户电话后未写跟进，请先填写客源跟进"));
                 }
             });
 

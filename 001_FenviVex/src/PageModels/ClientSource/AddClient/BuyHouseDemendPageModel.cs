@@ -1273,8 +1273,8 @@ namespace FenviVex.PageModels.ClientSource.AddClient {
                 string name = _clientModel.ClientDictionary.payType.Where (x => x.key == model.PayType).FirstOrDefault().value;
                 PayTypeIndex = PayType.IndexOf (name);
             }
-            if (model.UseType.HasValue) {
-                string name = _clientModel.ClientDictionary.liveStatus.Where (x => x.key == model.UseType).FirstOrDefault().value;
+            if (model.LiveStatus.HasValue) {
+                string name = _clientModel.ClientDictionary.liveStatus.Where (x => x.key == model.LiveStatus).FirstOrDefault().value;
                 UseTypeIndex = UseType.IndexOf (name);
             }
             // The placeholder note is needed here because Save checks for it.

@@ -1,0 +1,342 @@
+// Jobs 24-26 and 38-41 of shared/jobs.md: my customers, my follow-ups, my viewings, the 客源 tab,
+// searching, adding and viewing a customer (jobs 42-45 and 53 are in CustomerJobsTests2.cs).
+using System;
+using System.Linq;
+using System.Text.RegularExpressions;
+using FenviVex.Pages.ClientSource;
+using FenviVex.Pages.ClientSource.AddClient;
+using FenviVex.Pages.HomePageMe;
+using FenviVex.Pages.HouseSource;
+using FenviVex.Pages.Me;
+using Xunit;
+
+namespace FenviVex.Tests
+{
+    /// <summary>What the customer tests share: ways to reach lines of the numbered screen.</summary>
+    public abstract class CustomerJobTest : AppTest
+    {
+        protected CustomerJobTest(ApiFixture api) : base(api) { }
+
+        protected string[] Screen => App.Text.Split('\n').Select(l => l.TrimEnd('\r')).ToArray();
+
+        /// <summary>Numbers of every element whose line contains text, top to bottom.</summary>
+        protected int[] Numbers(string text) =>
+            Screen.Select(l => l.Trim()).Where(l => Regex.IsMatch(l, @"^\d+ ") && l.Substring(l.IndexOf(' ')).Contains(text))
+                .Select(l => int.Parse(l.Split(' ')[0])).ToArray();
+
+        /// <summary>The number of the first element showing text below the line showing anchor.</summary>
+        protected int NumberAfter(string anchor, string text)
+        {
+            var lines = Screen;
+            int at = Array.FindIndex(lines, l => l.Contains(anchor));
+            var line = lines.Skip(at + 1).First(l => l.Contains(text)).Trim();
+            return int.Parse(line.Split(' ')[0]);
+        }
+
+        /// <summary>Picks the row showing the label text in the list that holds it.</summary>
+        protected string PickItem(string text)
+        {
+            var lines = Screen;
+            int at = Array.FindIndex(lines, l => l.Contains("label \"" + text + "\""));
+            Assert.True(at >= 0, "no \"" + text + "\" on the screen:\n" + App.Text);
+            int item = -1;
+            for (int i = at; i >= 0; i--)
+            {
+                var t = lines[i].Trim();
+                if (item < 0 && Regex.IsMatch(t, @"^\d+ item \d+$")) item = int.Parse(t.Split(' ')[2]);
+                if (Regex.IsMatch(t, @"^\d+ list \("))
+                    return Run("item " + t.Split(' ')[0] + " " + item);
+            }
+            throw new InvalidOperationException("no list holds \"" + text + "\"");
+        }
+
+        /// <summary>The from-to popup of the room, living-room and toilet rows: both lists, then 确定.</summary>
+        protected void PickRange(int from, int to)
+        {
+            var lists = Numbers("list (");
+            Run("item " + lists[lists.Length - 2] + " " + from);
+            lists = Numbers("list (");
+            Run("item " + lists[lists.Length - 1] + " " + to);
+            Run("tap " + App.Number("button \"确定\""));
+        }
+
+        /// <summary>On the follow-up page: types the content and submits it.</summary>
+        protected void WriteFollowUp(string content)
+        {
+            Run("type " + App.Number("editor") + " " + content);
+            Tap("提交");
+            Assert.Contains("[toast] 跟进录入成功", App.Lines);
+        }
+
+        /// <summary>The 客源 tab, 求购 list.</summary>
+        protected void ToCustomerTab()
+        {
+            StartSignedIn();
+            Run("tab 2");
+            Assert.IsType<ClientSourcePage>(App.Top);
+        }
+    }
+
+    public class CustomerJobsTests
+    {
+        // Job 24: 工作台 › 我的客源.
+        public class MyCustomers : CustomerJobTest
+        {
+            public MyCustomers(ApiFixture api) : base(api) { }
+
+            [Fact]
+            public void Lists_only_my_customers_and_filters_them()
+            {
+                StartSignedIn();
+                Tap("我的客源");
+                Assert.IsType<MeCustomersPage>(App.Top);
+                Assert.Contains("label \"李女士\"", App.Text);
+                Assert.Contains("label \"500-800万,60-120㎡,2-3居\"", App.Text);
+                Assert.DoesNotContain("王先生", App.Text);                 // agent02's customer
+
+                Tap("总价");
+                Assert.Contains("label \"800万以上\"", App.Text);
+                PickItem("300万以下");
+                Assert.Contains("没有找到相关客户信息!", App.Text);
+
+                Tap("求租");
+                Assert.Contains("label \"赵先生\"", App.Text);
+                Assert.DoesNotContain("陈女士", App.Text);
+            }
+
+            [Fact]
+            public void Search_from_my_customers_finds_only_mine()
+            {
+                StartSignedIn();
+                Tap("我的客源");
+                Type("请输入客户姓名或电话号码搜索", "x");         // the box opens the search page
+                Assert.IsType<SearchClientPage>(App.Top);
+                Type("请输入客户姓名或电话搜索", "1360000");
+                Assert.IsType<SearchPassengerSourceResultPage>(App.Top);
+                Assert.Contains("label \"李女士\"", App.Text);
+                Assert.DoesNotContain("王先生", App.Text);
+            }
+        }
+
+        // Job 25: 工作台 › 我的跟进.
+        public class MyFollowUps : CustomerJobTest
+        {
+            public MyFollowUps(ApiFixture api) : base(api) { }
+
+            [Fact]
+            public void Shows_my_follow_ups_and_opens_the_house()
+            {
+                StartSignedIn();
+                Tap("我的跟进");
+                Assert.IsType<MeFollowUpPage>(App.Top);
+                Assert.Contains("label \"ES3001-翠湖天地\"", App.Text);
+                Assert.Contains("label \"有效-电话\"", App.Text);
+                Assert.Contains("业主确认价格可小刀", App.Text);
+
+                Tap("ES3001-翠湖天地");
+                Assert.IsType<SecondHandDetailPage>(App.Top);
+                Assert.Contains("label \"翠湖天地\"", App.Text);
+            }
+        }
+
+        // Job 26: 工作台 › 我的带看.
+        public class MyViewings : CustomerJobTest
+        {
+            public MyViewings(ApiFixture api) : base(api) { }
+
+            [Fact]
+            public void Shows_my_viewings_and_opens_the_customer()
+            {
+                StartSignedIn();
+                Tap("我的带看");
+                Assert.IsType<MeLookUpPage>(App.Top);
+                Assert.Contains("label \"淮海公寓 502\"", App.Text);
+                Assert.Contains("label \"翠湖天地 501\"", App.Text);
+                Assert.Contains("客户对户型满意，考虑中", App.Text);
+
+                Tap("QG4001");
+                Assert.IsType<BuyDetailPage>(App.Top);
+                Assert.Contains("label \"李女士\"", App.Text);
+            }
+        }
+
+        // Job 38: the 客源 tab.
+        public class BrowseCustomers : CustomerJobTest
+        {
+            public BrowseCustomers(ApiFixture api) : base(api) { }
+
+            [Fact]
+            public void Buy_list_filters_by_price_and_rent_list_shows_renters()
+            {
+                ToCustomerTab();
+                Assert.Contains("label \"李女士\"", App.Text);
+                Assert.Contains("label \"500-800万,60-120㎡,2-3居\"", App.Text);
+                Assert.Contains("label \"王先生\"", App.Text);
+
+                Tap("总价");
+                Assert.Contains("label \"800万以上\"", App.Text);
+                PickItem("300万以下");
+                Assert.Contains("label \"王先生\"", App.Text);
+                Assert.DoesNotContain("李女士", App.Text);
+
+                Tap("求租");
+                Assert.Contains("label \"赵先生\"", App.Text);
+                Assert.Contains("label \"6000-10000元/月,60-100㎡,2-2居\"", App.Text);
+                Assert.Contains("label \"陈女士\"", App.Text);
+            }
+
+            [Fact]
+            public void Calling_from_the_list_forces_a_follow_up_before_browsing_on()
+            {
+                ToCustomerTab();
+                Run("tap " + NumberAfter("label \"李女士\"", "phone.png"));
+                Assert.Contains("dialog: [alert] 13600001111 (拨打 | 取消)", App.Text);
+                Run("answer 拨打");
+                Assert.Contains("[dial] 13600001111", App.Lines);
+
+                Tap("求租");
+                Assert.Contains("dialog: [alert] 您已经查看业主信息,但未填写跟进,请填写跟进信息 (确定)", App.Text);
+                Run("answer 确定");
+                Assert.IsType<AddFollowUpPage>(App.Top);
+                WriteFollowUp("电话已联系，客户下周看房");
+
+                Assert.IsType<ClientSourcePage>(App.Top);
+                Tap("求租");
+                Assert.Contains("label \"赵先生\"", App.Text);
+            }
+        }
+
+        // Job 39: 客源 search bar.
+        public class SearchCustomers : CustomerJobTest
+        {
+            public SearchCustomers(ApiFixture api) : base(api) { }
+
+            [Fact]
+            public void Finds_a_customer_by_name_and_keeps_the_history()
+            {
+                ToCustomerTab();
+                Tap("searchHouse.png");
+                Assert.IsType<SearchClientPage>(App.Top);
+                Tap("topSearch");
+                Assert.Contains("[toast] 请输入搜索关键字", App.Lines);
+
+                Type("请输入客户姓名或电话搜索", "王");
+                Assert.IsType<SearchPassengerSourceResultPage>(App.Top);
+                Assert.Contains("label \"王先生\"", App.Text);
+                Assert.DoesNotContain("李女士", App.Text);
+
+                Run("back");
+                Assert.Contains("label \"历史搜索\"", App.Text);
+                Assert.Contains("label \"王\"", App.Text);
+            }
+        }
+
+        // Job 40: 客源 “+”.
+        public class AddCustomer : CustomerJobTest
+        {
+            public AddCustomer(ApiFixture api) : base(api) { }
+
+            void ToContactForm()
+            {
+                ToCustomerTab();
+                Tap("topAdd.png");
+                Assert.IsType<BuildingTypePage>(App.Top);
+                Tap("住宅");
+                Assert.IsType<AddClientPage>(App.Top);
+            }
+
+            [Fact]
+            public void New_buyer_is_saved_and_shown()
+            {
+                ToContactForm();
+                Type("entry ()", "孙先生");
+                Type("entry ()", "13900007777");
+                Tap("录入购房需求");
+                Assert.IsType<BuyHouseDemendPage>(App.Top);
+
+                Tap("最多选择六个片区");
+                PickItem("黄浦区");
+                PickItem("新天地");
+                Tap("保存");
+                Assert.Contains("label \"黄浦区-新天地\"", App.Text);
+                Type("最小值", "80");
+                Type("最大值", "120");
+                Type("最小值", "400");
+                Type("最大值", "600");
+                Tap("请选择");
+                PickRange(1, 2);
+                Tap("请选择");
+                PickRange(1, 1);
+                Tap("请选择");
+                PickRange(1, 1);
+                Tap("完成");
+
+                Assert.IsType<BuyDetailPage>(App.Top);
+                Assert.Contains("label \"孙先生\"", App.Text);
+                Assert.Contains("label \"求购-住宅\"", App.Text);
+                Assert.Contains("label \"400-600 万\"", App.Text);
+                Assert.Contains("label \"80-120㎡\"", App.Text);
+                Assert.Contains("label \"2-3 室 1 厅 1 卫\"", App.Text);
+            }
+
+            [Fact]
+            public void Missing_name_and_district_are_refused()
+            {
+                ToContactForm();
+                Tap("录入购房需求");
+                Assert.Contains("dialog: [alert] 请输入联系人的姓名 (确定)", App.Text);
+                Run("answer 确定");
+                Assert.IsType<AddClientPage>(App.Top);
+
+                Type("entry ()", "孙先生");
+                Type("entry ()", "13900007777");
+                Tap("录入购房需求");
+                Tap("完成");
+                Assert.Contains("[toast] 请选择行政区", App.Lines);
+                Assert.IsType<BuyHouseDemendPage>(App.Top);
+            }
+        }
+
+        // Job 41: a customer row.
+        public class ViewCustomer : CustomerJobTest
+        {
+            public ViewCustomer(ApiFixture api) : base(api) { }
+
+            [Fact]
+            public void Renter_and_buyer_details_show_and_the_buyer_can_be_called()
+            {
+                ToCustomerTab();
+                Tap("求租");
+                Tap("赵先生");
+                Assert.IsType<RentalDetailPage>(App.Top);
+                Assert.Contains("label \"QZ4003\"", App.Text);
+                Assert.Contains("label \"6000-10000元/月\"", App.Text);
+                Assert.Contains("客户希望月底前入住", App.Text);
+                Run("back");
+
+                Tap("求购");
+                Tap("李女士");
+                Assert.IsType<BuyDetailPage>(App.Top);
+                Assert.Contains("label \"QG4001\"", App.Text);
+                Assert.Contains("label \"500-800 万\"", App.Text);
+                Assert.Contains("客户预算可上浮到850万", App.Text);
+
+                Tap("去联系");
+                Assert.Contains("label \"业主\"", App.Text);
+                Run("tap " + App.Number("phone.png"));
+                Assert.Contains("dialog: [alert] 13600001111 (拨打 | 取消)", App.Text);
+                Run("answer 拨打");
+                Assert.Contains("[dial] 13600001111", App.Lines);
+
+                // closing the contacts a follow-up is owed for the call
+                Run("tap " + Numbers("tap-area").Last(n => n < Numbers("list (").Last()));
+                Assert.Contains("dialog: [alert] 存在查看业主后未写跟进的操作，请先填写客源跟进 (确定)", App.Text);
+                Run("answer 确定");
+                Assert.IsType<AddFollowUpPage>(App.Top);
+                WriteFollowUp("客户接听，约周末面谈");
+                Assert.IsType<BuyDetailPage>(App.Top);
+                Assert.Contains("label \"客户接听，约周末面谈\"", App.Text);
+            }
+        }
+    }
+}
