@@ -195,7 +195,7 @@ namespace Stubs.Api
             field["faceOrientation"] = h.I("faceOrientation")?.ToString() ?? "";
             field["decorationLevel"] = h.I("decorationLevel")?.ToString() ?? "";
             field["constructionType"] = h.I("constructionType")?.ToString() ?? "";
-            field["constructionName"] = H.DictValue(s, "constructionType", h.I("constructionType"));
+            field["constructionName"] = H.DictValue(s, "buildingType", h.I("constructionType"));
             field["commissionType"] = h.I("commissionType")?.ToString() ?? "";
             field["strCommissionType"] = H.DictValue(s, "commissionType", h.I("commissionType"));
             field["payType"] = h.I("payType")?.ToString() ?? "";
@@ -225,7 +225,7 @@ namespace Stubs.Api
             var perm = new JsonObject
             {
                 ["realtyModify"] = mine, ["readContact"] = true, ["addImage"] = true, ["readCustomerEncounter"] = true,
-                ["addFollowUp"] = true, ["commissionTypeEdit"] = mine, ["hideRealtyContactPhone"] = false, ["DeleteImage"] = mine,
+                ["addFollowUp"] = true, ["commissionTypeEdit"] = mine, ["hideRealtyContactPhone"] = true, ["DeleteImage"] = mine,
                 ["readSpecialRealtyContact"] = true,
             };
             var realtyId = h.I("realtyID");
@@ -244,7 +244,7 @@ namespace Stubs.Api
             return new JsonObject
             {
                 ["returnData"] = new JsonArray(new JsonObject { ["field"] = field, ["permission"] = perm, ["record"] = record, ["tag"] = tag }),
-                ["miniShopHouseId"] = shop?.I("id"),
+                ["miniShopHouseId"] = shop?.I("id") ?? 0,
             };
         }
 
@@ -313,7 +313,7 @@ namespace Stubs.Api
                     return H.Json(new JsonObject
                     {
                         ["totalCount"] = found.Count,
-                        ["items"] = H.ToArr(found.Take(100).Select(h => (JsonNode)HouseItem(s, h))),
+                        ["items"] = H.ToArr(found.Take(100).Select(h => { var o = HouseItem(s, h); o.Remove("ErrorMsg"); return (JsonNode)o; })),
                         ["villageName"] = village ?? "",
                     });
                 }
@@ -465,9 +465,10 @@ namespace Stubs.Api
                 {
                     var type = b.I("subBizType") ?? 1201;
                     var allowed = c.User().Ints("canAddRealtyTypes");
-                    var cm = Community(s, b.I("communityID"));
-                    if (cm == null) return H.Json(Ret(1, false, "小区不存在"));
-                    bool ok = (allowed.Count == 0 || allowed.Contains(type)) && cm.B("isLockDictionary") != true;
+                    // the property-type page asks before any community is chosen (communityID 0)
+                    var cm = (b.I("communityID") ?? 0) == 0 ? null : Community(s, b.I("communityID"));
+                    if (cm == null && (b.I("communityID") ?? 0) != 0) return H.Json(Ret(1, false, "小区不存在"));
+                    bool ok = (allowed.Count == 0 || allowed.Contains(type)) && cm?.B("isLockDictionary") != true;
                     return H.Json(Ret(0, ok, ok ? "" : "没有新增该类房源的权限"));
                 }
             });
@@ -544,7 +545,8 @@ namespace Stubs.Api
                         });
                     h["contacts"] = cl;
                     s.Arr("houses").Add(h);
-                    return H.Json(new { ReturnState = 0, ReturnData = id.ToString(), ErrorMsg = "" });
+                    // the app reads ReturnData as "id,number" (SucessPageModel.Init)
+                    return H.Json(new { ReturnState = 0, ReturnData = id + "," + h.S("realtyNum"), ErrorMsg = "" });
                 }
             });
 

@@ -91,7 +91,7 @@ namespace FenviVex.Tests
                 Assert.Contains("带看反馈:客户对户型满意，考虑中", App.Text);
             }
 
-            [Fact(Skip = "the room-picker answer of POST /2hand/all (stubs/Api/Houses.cs) carries ErrorMsg \"\", which SelectHousePageModel.Complete takes for an error; see the report")]
+            [Fact]
             public void Viewing_of_a_picked_house_is_recorded()
             {
                 ToCustomerTab();

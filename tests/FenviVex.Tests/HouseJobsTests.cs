@@ -1,0 +1,421 @@
+// Jobs 18, 23, 27-37 of shared/jobs.md: house sources (browse, search, detail and owner contact, photos,
+// add, edit, survey photos, follow-ups, viewings), my listings and house status applications.
+using System;
+using System.IO;
+using System.Linq;
+using FenviVex.Pages.HouseApply;
+using FenviVex.Pages.HouseSource;
+using FenviVex.Pages.HouseSource.AddNewHouseSource;
+using FenviVex.Pages.HouseSource.EditHouseSource;
+using FenviVex.Pages.NewHouse;
+using Xunit;
+
+namespace FenviVex.Tests
+{
+    /// <summary>What the house tests share: rows, the keyboard's search key, the first house's detail.</summary>
+    public abstract class HouseTest : AppTest
+    {
+        protected HouseTest(ApiFixture api) : base(api) { }
+
+        /// <summary>Taps the list row holding text.</summary>
+        protected string TapRow(string text)
+        {
+            var lines = App.Text.Split('\n').Select(l => l.TrimEnd('\r')).ToList();
+            int at = lines.FindIndex(l => l.Contains(text));
+            Assert.True(at >= 0, "no \"" + text + "\" on the screen:\n" + App.Text);
+            int row = Enumerable.Range(0, at + 1).Reverse().First(i => lines[i].Trim().Split(' ').Skip(1).FirstOrDefault() == "item");
+            return Run("tap " + lines[row].Trim().Split(' ')[0]);
+        }
+
+        /// <summary>The totals the detail shows: 0 viewings (带看记录), 1 follow-ups (跟进记录).</summary>
+        protected int Records(int which) =>
+            int.Parse(System.Text.RegularExpressions.Regex.Matches(App.Text, "共(\\d+)条")[which].Groups[1].Value);
+
+        /// <summary>Signed in, 房源 tab, the first second-hand house (翠湖天地 1号楼 501, ES3001) opened.</summary>
+        protected void OpenFirstHouse()
+        {
+            StartSignedIn();
+            Run("tab 1");
+            TapRow("70m²,5/18层");
+            Assert.IsType<SecondHandDetailPage>(App.Top);
+            Assert.Contains("label \"ES3001\"", App.Text);
+        }
+    }
+
+    // Job 27
+    public class HouseBrowseTests : HouseTest
+    {
+        public HouseBrowseTests(ApiFixture api) : base(api) { }
+
+        [Fact]
+        public void House_tab_lists_second_hand_houses_and_filters_by_total_price()
+        {
+            StartSignedIn();
+            Run("tab 1");
+            Assert.Contains("label \"920万\"", App.Text);
+
+            Tap("\"总价\"");
+            Assert.Contains("label \"800万以上\"", App.Text);   // an open top end (high 999999999)
+            TapRow("800万以上");
+            Assert.Contains("list (2 items)", App.Text);
+            Assert.Contains("label \"920万\"", App.Text);
+            Assert.Contains("label \"1500万\"", App.Text);
+            Assert.DoesNotContain("label \"680万\"", App.Text);
+        }
+    }
+
+    // Job 28
+    public class HouseSearchTests : HouseTest
+    {
+        public HouseSearchTests(ApiFixture api) : base(api) { }
+
+        [Fact]
+        public void House_tab_search_shows_the_houses_of_the_typed_community()
+        {
+            StartSignedIn();
+            Run("tab 1");
+            Tap("searchHouse.png");
+            Assert.IsType<SearchHouseSourcePage>(App.Top);
+            Type("sis智能搜索", "翠湖");                                 // the keyboard's search key
+            Assert.IsType<ShowSearchHouseSourceResultPage>(App.Top);
+            Assert.Contains("list (3 items)", App.Text);
+            Assert.Contains("label \"920万\"", App.Text);
+            Assert.DoesNotContain("汤臣一品", App.Text);
+        }
+
+        [Fact]
+        public void My_listings_search_picks_a_community_and_shows_my_houses_there()
+        {
+            StartSignedIn();
+            Tap("我的房源");
+            Tap("topSearch");
+            Assert.IsType<FenviVex.Pages.HouseSource.SearchHouseSource.SearchHouseSourcePage>(App.Top);
+            Type("sis智能搜索", "淮海");
+            TapRow("淮海公寓");
+            Assert.IsType<FenviVex.Pages.HouseSource.SearchHouseSource.SearchHouseSourceResultPage>(App.Top);
+            Assert.Contains("list (1 items)", App.Text);
+            Assert.Contains("label \"450万\"", App.Text);
+        }
+    }
+
+    // Job 23
+    public class MyListingsTests : HouseTest
+    {
+        public MyListingsTests(ApiFixture api) : base(api) { }
+
+        [Fact]
+        public void My_listings_show_only_my_second_hand_houses_and_open_their_detail()
+        {
+            StartSignedIn();
+            Tap("我的房源");
+            Assert.IsType<FenviVex.Pages.HomePageMe.MeHousePage>(App.Top);
+            Assert.Contains("label \"450万\"", App.Text);
+            Assert.Contains("label \"1500万\"", App.Text);
+            Assert.DoesNotContain("label \"920万\"", App.Text);   // agent02's house
+
+            TapRow("450万");
+            Assert.IsType<SecondHandDetailPage>(App.Top);
+            Assert.Contains("label \"ES3003\"", App.Text);
+        }
+    }
+
+    // Jobs 29 and 35 (the forced follow-up after reading an owner's number)
+    public class HouseContactTests : HouseTest
+    {
+        public HouseContactTests(ApiFixture api) : base(api) { }
+
+        [Fact]
+        public void Calling_the_owner_dials_the_full_number_and_forces_a_follow_up()
+        {
+            OpenFirstHouse();
+            int followUps = Records(1);
+            Tap("去联系");
+            Assert.Contains("label \"张先生\"", App.Text);
+            Assert.DoesNotContain("13912343001", App.Text);
+            Run("tap " + (App.Number("label \"业主\"") + 1));     // the row's phone icon
+            Assert.Contains("dialog: [alert] 13912343001 (拨打 | 取消)", App.Text);   // fetched: the list hides it
+            Run("answer 拨打");
+            Assert.Contains("[dial] 13912343001", App.Lines);
+
+            Run("back");
+            TapRow("70m²,5/18层");
+            Assert.Contains("存在查看业主后未写跟进的操作，请先填写房源跟进", App.Text);
+            Run("answer 确定");
+            Assert.IsType<WriteFollowUpPage>(App.Top);
+            Assert.DoesNotContain("return_new.png", App.Text);        // forced: no way back
+
+            Run("type " + App.Number("editor ()") + " " + "业主说下周可以看房");
+            Tap("\"提交\"");
+            Assert.IsType<SecondHandDetailPage>(App.Top);
+            Assert.Equal(followUps + 1, Records(1));
+        }
+    }
+
+    // Job 35
+    public class HouseFollowUpTests : HouseTest
+    {
+        public HouseFollowUpTests(ApiFixture api) : base(api) { }
+
+        [Fact]
+        public void Follow_up_needs_content_then_shows_in_the_records()
+        {
+            OpenFirstHouse();
+            Tap("\"写跟进\"");
+            Assert.IsType<WriteFollowUpPage>(App.Top);
+            Tap("\"提交\"");
+            Assert.Contains("[toast] 请输入跟进内容", App.Lines);
+            Assert.IsType<WriteFollowUpPage>(App.Top);
+
+            Run("type " + App.Number("editor ()") + " " + "业主同意降价十万");
+            Tap("\"提交\"");
+            Assert.IsType<SecondHandDetailPage>(App.Top);
+            Tap("跟进记录");
+            Assert.IsType<RecordInformationPage>(App.Top);
+            Assert.Contains("label \"业主同意降价十万\"", App.Text);
+        }
+    }
+
+    // Job 36
+    public class HouseRecordsTests : HouseTest
+    {
+        public HouseRecordsTests(ApiFixture api) : base(api) { }
+
+        [Fact]
+        public void Records_page_shows_follow_ups_and_viewings_of_the_house()
+        {
+            OpenFirstHouse();
+            Tap("跟进记录");
+            Assert.IsType<RecordInformationPage>(App.Top);
+            Assert.Contains("label \"业主确认价格可小刀，周末可看房\"", App.Text);
+            Assert.Contains("label \"陈小红\"", App.Text);
+
+            Tap("\"带看\"");
+            Assert.Contains("image RIPcircle.png", App.Text);
+            Assert.Contains("label \"新天地店\"", App.Text);
+            Assert.DoesNotContain("业主确认价格可小刀", App.Text);
+        }
+    }
+
+    // Job 37
+    public class HouseViewingTests : HouseTest
+    {
+        public HouseViewingTests(ApiFixture api) : base(api) { }
+
+        [Fact]
+        public void Viewing_needs_a_customer_then_is_recorded_on_the_house()
+        {
+            OpenFirstHouse();
+            int viewings = Records(0);
+            Tap("录带看");
+            Assert.IsType<HouseTapLookPage>(App.Top);
+            Tap("完成");
+            Assert.Contains("[toast] 请选择客源!", App.Lines);
+
+            Tap("请选择");
+            Type("请输入客户姓名或电话搜索", "李");
+            Tap("李女士");
+            Assert.IsType<HouseTapLookPage>(App.Top);
+            Assert.Contains("label \"李女士-QG4001\"", App.Text);
+            Run("pick " + App.Number("首看 | 1 复看") + " 0");
+            Type("请输入带看单号", "DK20261213");
+            Run("type " + App.Number("editor ()") + " 客户满意采光");
+            Tap("完成");
+            Assert.Contains("[toast] 带看录入成功", App.Lines);
+            Assert.IsType<SecondHandDetailPage>(App.Top);
+            Assert.Equal(viewings + 1, Records(0));
+        }
+    }
+
+    // Job 30
+    public class HousePhotoTests : HouseTest
+    {
+        public HousePhotoTests(ApiFixture api) : base(api) { }
+
+        [Fact]
+        public void Tapping_a_photo_opens_the_browser_by_category_and_saves_to_the_album()
+        {
+            OpenFirstHouse();
+            Tap("3001-2.png");
+            Assert.IsType<PhonoBrowserPage>(App.Top);
+            Assert.Contains("carousel (2 items", App.Text);
+            Assert.Contains("label \"室内图(2)\"", App.Text);
+            Assert.Contains("label \"外景图(0)\"", App.Text);
+            Assert.Contains("label \"卧室\"", App.Text);              // the shown photo's name
+
+            Tap("downloadimg.png");
+            Assert.Contains("[toast] 保存图像成功！", App.Lines);
+            Assert.Single(Directory.GetFiles(Path.Combine(DataFolder, "album")));
+        }
+    }
+
+    // Job 32
+    public class HouseSurveyPhotoTests : HouseTest
+    {
+        public HouseSurveyPhotoTests(ApiFixture api) : base(api) { }
+
+        [Fact]
+        public void A_camera_photo_uploads_to_a_room_and_shows_on_the_house()
+        {
+            var png = Path.Combine(DataFolder, "room.png");
+            Directory.CreateDirectory(DataFolder);
+            File.WriteAllBytes(png, Convert.FromBase64String(
+                "iVBORw0KGgoAAAANSUhEUgAAACgAAAAeCAIAAADRv8uKAAAAK0lEQVR4nO3NMQ0AAAgDsGlCE2KRhQw4mvRvputExGKxWCwWi8VisVj8N149iWj7EiSvqAAAAABJRU5ErkJggg=="));
+            StartSignedIn();
+            Tap("我的房源");
+            TapRow("淮海公寓-1号楼");
+            Assert.Contains("label \"ES3003\"", App.Text);
+            Tap("editClient.png");
+            Tap("上传实勘");
+            Assert.IsType<EditHouseImgPage>(App.Top);
+            Assert.Contains("label \"(2/15)\"", App.Text);
+            TapRow("厨房");
+            Assert.IsType<Edit_SurveyImagePage>(App.Top);
+            Assert.Contains("label \"请上传厨房图\"", App.Text);
+            Run("photo " + png);
+            Tap("addImage.png");
+            Run("answer 拍照");
+            Tap("\"保存\"");
+            Assert.Contains("dialog: [alert] 保存成功 (确定)", App.Text);
+            Run("answer 确定");
+            Assert.IsType<EditHouseImgPage>(App.Top);
+            Assert.Contains("label \"厨房(1)\"", App.Text);
+            Assert.Contains("label \"(3/15)\"", App.Text);
+
+            Run("back");
+            Assert.Contains("carousel (3 items", App.Text);
+            Assert.Contains("/devstoreaccount1/", App.Text);            // the new photo is in the blob store
+        }
+    }
+
+    // Job 33
+    public class HouseEditTests : HouseTest
+    {
+        public HouseEditTests(ApiFixture api) : base(api) { }
+
+        [Fact]
+        public void Edited_price_is_saved_and_shown_on_the_detail()
+        {
+            OpenFirstHouse();
+            Tap("editClient.png");
+            Tap("编辑房源");
+            Assert.IsType<EditSecondHouseSourMsgPage>(App.Top);
+            Run("type " + App.Number("entry \"680\"") + " 700");
+            Tap("\"保存\"");
+            Assert.Contains("dialog: [alert] 温馨提示 保存成功 (确定)", App.Text);
+            Run("answer 确定");
+            Assert.IsType<SecondHandDetailPage>(App.Top);
+            Assert.Contains("label \"700 万\"", App.Text);
+            Assert.Contains("label \"100000 元/平\"", App.Text);
+
+            Tap("editClient.png");                                     // the price back, for the other tests
+            Tap("编辑房源");
+            Run("type " + App.Number("entry \"700\"") + " 680");
+            Tap("\"保存\"");
+            Run("answer 确定");
+            Assert.Contains("label \"680 万\"", App.Text);
+        }
+    }
+
+    // Job 31
+    public class HouseAddTests : HouseTest
+    {
+        public HouseAddTests(ApiFixture api) : base(api) { }
+
+        void ToHouseInput()
+        {
+            StartSignedIn();
+            Run("tab 1");
+            Tap("topAdd.png");
+            Assert.IsType<RealEstateInfoPage>(App.Top);
+            Tap("下一步");
+            Assert.Contains("[toast] 请选择物业类型", App.Lines);
+
+            Tap("物业类型");
+            Assert.Contains("label \"写字楼\"", App.Text);
+            Tap("\"住宅\"");
+            Tap("所在楼盘");
+            Type("请输入楼盘名称进行搜索", "张江");
+            Tap("\"张江汤臣豪园\"");
+            Assert.Contains("label \"张江汤臣豪园\"", App.Text);
+            Tap("下一步");
+            Assert.IsType<HouseInputPage>(App.Top);
+        }
+
+        [Fact]
+        public void Property_type_is_required_and_the_community_search_leads_to_the_house_input()
+        {
+            ToHouseInput();
+            Assert.Contains("label \"浦东新区-张江\"", App.Text);
+        }
+
+        [Fact]
+        public void A_sale_house_is_added_and_its_detail_opens()
+        {
+            ToHouseInput();
+            Run("pick " + App.Number("[0 -5") + " 15");
+            Run("pick " + App.Number("[0 1 | 1 2 | 2 3") + " 17");
+            Type("请输入栋座号", "3号楼");
+            Type("请输入房号", "1101");
+            Tap("下一步");
+            Tap("\"精装\"");
+            Tap("\"南\"");
+            Assert.IsType<BaseInfoPage>(App.Top);
+            Run("type " + App.Number("entry ()") + " 88");
+            Run("type " + App.Number("entry ()") + " 650");
+            int rooms = App.Number("[0 1 | 1 2 | 2 3 | 3 4 | 4 5 | 5 6 | 6 7 | 7 8 | 8 9]");
+            Run("pick " + rooms + " 1");                                 // 2室
+            Run("pick " + (rooms + 2) + " 1");                           // 1厅
+            Run("pick " + (rooms + 4) + " 1");                           // 1卫
+            Tap("录入业主信息");
+            Assert.IsType<OwnerPage>(App.Top);
+            Run("type " + App.Number("entry ()") + " 赵");
+            Run("pick " + App.Number("[0 业主") + " 0");
+            Run("type " + App.Number("entry ()") + " 13800001234");
+            Tap("\"完成\"");
+            Assert.IsType<SucessPage>(App.Top);
+            Assert.Contains("label \"ES", App.Text);
+            Tap("查看详情");
+            Assert.IsType<SecondHandDetailPage>(App.Top);
+            Assert.Contains("label \"650 万\"", App.Text);
+            Assert.Contains("label \"11层,共18层\"", App.Text);
+        }
+    }
+
+    // Job 18
+    public class HouseApplyTests : HouseTest
+    {
+        public HouseApplyTests(ApiFixture api) : base(api) { }
+
+        [Fact]
+        public void A_non_circulating_house_is_found_applied_for_and_listed_in_the_records()
+        {
+            StartSignedIn();
+            Tap("房源申请");
+            Assert.IsType<HouseApplyPage>(App.Top);
+            Tap("物业类型");
+            Tap("\"住宅\"");
+            Tap("\"小区\"");
+            Type("请输入小区或商圈名称搜索", "翠湖");
+            Tap("\"翠湖天地\"");
+            Type("请输入栋座号", "1号楼");
+            Tap("\"搜索\"");
+            Assert.Contains("[toast] 请选择或输入房源的房号！", App.Lines);
+
+            Type("请输入房号", "1202");
+            Tap("\"搜索\"");
+            Assert.IsType<ApplyForHousePage>(App.Top);
+            Assert.Contains("label \"ES3010 - 翠湖天地\"", App.Text);
+            Assert.Contains("label \"将  已售  变更为  流通\"", App.Text);
+            Tap("发起申请");
+            Assert.IsType<HouseApplySuccessPage>(App.Top);
+
+            Run("back");
+            Run("back");
+            Tap("applyforhouserecord.png");
+            Assert.IsType<HouseApplyRecordPage>(App.Top);
+            Assert.Contains("list (2 items)", App.Text);
+            Assert.Contains("label \"ES3010\"", App.Text);
+            Assert.Contains("label \"未处理\"", App.Text);
+        }
+    }
+}
