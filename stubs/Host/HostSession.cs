@@ -160,7 +160,11 @@ namespace Stubs.Host
                 if (!now.Contains(page))
                     page.SendDisappearing();
             foreach (var page in now)
+            {
+                if (page.Bounds.Width <= 0)   // the renderer gives a page shown for the first time the screen's size
+                    page.Layout(new Rectangle(Point.Zero, Device.Info.ScaledScreenSize));
                 page.SendAppearing();
+            }
         }
 
         void Write(string line)
