@@ -373,41 +373,8 @@ namespace FenviVex.Services
             return seondHandHouseDto;
         }
 
-        /// 获取热门房源(filter 带 HotRealty=true)
-        public async Task<SeondHandHouseDto> GetHotHouse(int pageIndex, HouseListFilter filter)
-        {
-
-            var seondHandHouseDto = new SeondHandHouseDto();
-            var results = "";
-            try
-            {
-                // Same list path as GetHouse; the filter's HotRealty flag asks for hot listings.
-                var url = $"{AppConstant.WebApi}/2hand/all?PageIndex={pageIndex}";
-                var httpClient = WebApiHelper.NewClient;
-                var json = JsonConvert.SerializeObject(filter);
-                HttpContent contents = new StringContent(json, Encoding.UTF8, "application/json");
-
-                var response = await httpClient.PostAsync(url, contents);
-                if (response.StatusCode == System.Net.HttpStatusCode.OK)
-                {
-                    var result = await response.Content.ReadAsStringAsync();
-                    results = result;
-                    seondHandHouseDto = JsonConvert.DeserializeObject<SeondHandHouseDto>(results);
-                }
-                else if (response.StatusCode == System.Net.HttpStatusCode.InternalServerError)
-                {
-                    seondHandHouseDto.ErrorMessage = "服务器内部错误，请稍后重试或联系我们报告这个错误。";
-                }
-            }
-            catch (Exception ex)
-            {
-                seondHandHouseDto.Error = ex;
-                seondHandHouseDto.ErrorMessage = "服务器连接失败，请稍后重试。";
-            }
-
-
-            return seondHandHouseDto;
-        }
+        /// 获取热门房源(filter 带 HotRealty=true): the same list path as GetHouse
+        public Task<SeondHandHouseDto> GetHotHouse(int pageIndex, HouseListFilter filter) => GetHouse(pageIndex, filter);
 
         /// 二手房房源详情
         public async Task<SecondHandHouseDetailDto> GetHouseDetail(HouseParm parm)
