@@ -297,7 +297,7 @@ namespace Stubs.Api
                     string auth = ctx.Request.Headers.Authorization.ToString();
                     string token = auth.StartsWith("Bearer", StringComparison.OrdinalIgnoreCase) ? auth.Substring(6).Trim() : "";
                     JsonObject user = null;
-                    lock (store.Gate) store.Tokens.TryGetValue(token, out user);
+                    lock (store.Gate) user = store.TokenUser(token);
                     if (user == null)
                     {
                         ctx.Response.StatusCode = 401;

@@ -42,8 +42,7 @@ namespace Stubs.Api
                     var u = UserBy(s, x => string.Equals(x.S("userId"), id, StringComparison.OrdinalIgnoreCase));
                     if (u == null || u.S("password") != pwd) return H.Text("用户名或密码错误", 400);
                     if (u.B("disabled") == true) return H.Text("账号已停用，请联系管理员", 401);
-                    var token = Guid.NewGuid().ToString("N") + Guid.NewGuid().ToString("N");
-                    s.Tokens[token] = u;
+                    var token = Store.SessionToken(u);
                     return H.Json(UserDto(s, u, token));
                 }
             });
@@ -220,8 +219,7 @@ namespace Stubs.Api
                     if (string.IsNullOrEmpty(pwd) || pwd.Length < 6) return H.Text("新密码至少6位", 400);
                     u["password"] = pwd;
                     s.SmsCodes.Remove(phone);
-                    // a reset password ends every session of that account
-                    foreach (var t in s.Tokens.Where(kv => kv.Value == u).Select(kv => kv.Key).ToList()) s.Tokens.Remove(t);
+                    // a reset password ends every session of that account (the token is made from it)
                 }
                 return H.Json(true);
             });

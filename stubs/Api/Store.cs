@@ -13,7 +13,15 @@ namespace Stubs.Api
     {
         public readonly object Gate = new object();
         public JsonObject Data { get; }
-        public readonly Dictionary<string, JsonObject> Tokens = new Dictionary<string, JsonObject>();
+
+        /// <summary>The session token of an account: made from its id and password, so it still holds after a
+        /// restart (the Host's next start with the same data folder) and ends with a password change.</summary>
+        public static string SessionToken(JsonObject u) =>
+            u.S("userId") + "." + Convert.ToHexString(System.Security.Cryptography.SHA256.HashData(System.Text.Encoding.UTF8.GetBytes(u.S("userId") + ":" + u.S("password")))).Substring(0, 32);
+
+        /// <summary>The account a token belongs to, or null.</summary>
+        public JsonObject TokenUser(string token) => All("users").FirstOrDefault(u => SessionToken(u) == token);
+
         /// <summary>SMS codes handed out, by phone number.</summary>
         public readonly Dictionary<string, string> SmsCodes = new Dictionary<string, string>();
         /// <summary>Follow-up owed by an agent (userId → "realty:ID" or "customer:ID"), set when a contact phone is read.</summary>
