@@ -84,13 +84,20 @@ namespace FenviVex.Tests
             Tap("\"登录\"");
         }
 
-        /// <summary>First launch, past the guide, signed in as the stand-in's agent: the home tab shows.</summary>
-        protected void StartSignedIn()
+        /// <summary>First launch, past the guide: the sign-in page shows.</summary>
+        protected void StartToSignIn()
         {
             Start();
             Run("item " + App.Number("carousel") + " 3");
             Tap("tap-area");
-            SignIn("agent01", "123456");
+            Assert.IsType<FenviVex.Pages.LoginPage>(App.Top);
+        }
+
+        /// <summary>First launch, past the guide, signed in (the stand-in's agent01 unless named): the home tab shows.</summary>
+        protected void StartSignedIn(string user = "agent01", string password = "123456")
+        {
+            StartToSignIn();
+            SignIn(user, password);
             Assert.IsType<FenviVex.Pages.HomePage>(App.Top);
         }
 

@@ -21,15 +21,6 @@ namespace FenviVex.Tests
         protected MeJobTest(ApiFixture api) : base(api) { }
 
         /// <summary>First launch, past the guide, signed in as user: the home tab shows.</summary>
-        protected void StartSignedInAs(string user, string password)
-        {
-            Start();
-            Run("item " + App.Number("carousel") + " 3");
-            Tap("tap-area");
-            SignIn(user, password);
-            Assert.IsType<HomePage>(App.Top);
-        }
-
         /// <summary>Signs in on a sign-in page that remembers the last agent (its fields filled).</summary>
         protected void SignInAgain(string user, string password)
         {
@@ -82,7 +73,7 @@ namespace FenviVex.Tests
         [Fact]
         public void New_password_signs_out_and_is_the_one_that_signs_in()
         {
-            StartSignedInAs("agent03", "333333");
+            StartSignedIn("agent03", "333333");
             ChangePassword("333333", "abc12345");
             Assert.Contains("label \"返回登录\"", App.Text);
             Assert.DoesNotContain("请输入旧密码", App.Text);
@@ -103,7 +94,7 @@ namespace FenviVex.Tests
         [Fact]
         public void Wrong_old_password_shows_the_servers_message_and_stays()
         {
-            StartSignedInAs("agent01", "123456");
+            StartSignedIn("agent01", "123456");
             ChangePassword("111111", "abc12345");
             Assert.Contains("dialog: [alert] 原密码错误 (确定)", App.Text);
             Run("answer 确定");
@@ -130,7 +121,7 @@ namespace FenviVex.Tests
         [Fact]
         public void New_number_is_confirmed_by_sms_code_and_shows_on_me()
         {
-            StartSignedInAs("agent03", "333333");
+            StartSignedIn("agent03", "333333");
             ToEditPhone("333333");
             Type("请输入手机号", "13900000003");
             Tap("获取验证码");
@@ -150,7 +141,7 @@ namespace FenviVex.Tests
         [Fact]
         public void Wrong_code_is_refused_by_the_server()
         {
-            StartSignedInAs("agent01", "123456");
+            StartSignedIn("agent01", "123456");
             ToEditPhone("123456");
             Assert.Contains("请输入手机号", App.Text);
             Type("请输入手机号", "13900000001");
@@ -172,7 +163,7 @@ namespace FenviVex.Tests
         [Fact]
         public void Settings_page_offers_password_phone_and_log_out_and_keeps_the_alert_choices()
         {
-            StartSignedInAs("agent01", "123456");
+            StartSignedIn("agent01", "123456");
             bool sound = Helpers.Settings.IsSound, shock = Helpers.Settings.IsShock;
             ToMe();
             Tap("个人设置");
@@ -197,7 +188,7 @@ namespace FenviVex.Tests
         [Fact]
         public void About_shows_the_version_and_opens_the_newer_release()
         {
-            StartSignedInAs("agent01", "123456");
+            StartSignedIn("agent01", "123456");
             ToMe();
             Tap("关于我们");
             Assert.IsType<AboutMePage>(App.Top);
@@ -216,7 +207,7 @@ namespace FenviVex.Tests
         [Fact]
         public void Me_ad_opens_its_external_link()
         {
-            StartSignedInAs("agent01", "123456");
+            StartSignedIn("agent01", "123456");
             ToMe();
             Tap("/img/ad/ad01.png");
             Assert.Contains("[open] http://promo.example/ad01", App.Lines);
@@ -226,7 +217,7 @@ namespace FenviVex.Tests
         [Fact]
         public void Banner_with_an_internal_link_opens_its_new_house()
         {
-            StartSignedInAs("agent01", "123456");
+            StartSignedIn("agent01", "123456");
             Run("item " + App.Number("carousel") + " 1");
             // The Host does not pass taps on to LongPressMaskingView (the Android renderer's part):
             // do what the renderer does on a tap, on a banner view made from the carousel's template.
@@ -250,7 +241,7 @@ namespace FenviVex.Tests
         [Fact]
         public void Picked_photo_becomes_the_avatar_kept_by_the_server()
         {
-            StartSignedInAs("agent03", "333333");
+            StartSignedIn("agent03", "333333");
             ToMe();
             Run("photo " + MeJobFiles.Png());
             Tap("/img/avatar/agent03.png");
@@ -276,7 +267,7 @@ namespace FenviVex.Tests
         [Fact]
         public void Failed_agent_sends_both_photos_and_then_waits_for_review()
         {
-            StartSignedInAs("agent03", "333333");
+            StartSignedIn("agent03", "333333");
             ToMe();
             Tap("认证失败>");
             Assert.IsType<AuthenticationPage>(App.Top);

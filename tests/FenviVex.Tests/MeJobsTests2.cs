@@ -18,7 +18,7 @@ namespace FenviVex.Tests
         [Fact]
         public void Commercial_loan_gives_the_monthly_payment_for_both_ways_of_paying_back()
         {
-            StartSignedInAs("agent01", "123456");
+            StartSignedIn("agent01", "123456");
             Tap("房贷计算");
             Assert.IsType<TheSwitchPage>(App.Top);
             // The calculator's page model is made on the page's LayoutChanged, which the headless
@@ -43,7 +43,7 @@ namespace FenviVex.Tests
         [Fact]
         public void Provident_fund_loan_uses_the_fund_rate()
         {
-            StartSignedInAs("agent01", "123456");
+            StartSignedIn("agent01", "123456");
             Tap("房贷计算");
             Tap("\"公积金贷款\"");
             Run("pick " + App.Number("(12期)") + " 19");
@@ -60,7 +60,7 @@ namespace FenviVex.Tests
         [Fact]
         public void Training_opens_the_agents_school_page_and_closes_back_home()
         {
-            StartSignedInAs("agent01", "123456");
+            StartSignedIn("agent01", "123456");
             Tap("酷学堂");
             Assert.IsType<KuSchoolPage>(App.Top);
             Assert.Contains("web http://school.example/agent01", App.Text);
@@ -77,7 +77,7 @@ namespace FenviVex.Tests
         [Fact]
         public void News_list_switches_category_and_opens_the_article()
         {
-            StartSignedInAs("agent01", "123456");
+            StartSignedIn("agent01", "123456");
             Tap("数据排行");
             Tap("了解资讯");
             Assert.IsType<NewsMainPage>(App.Top);
@@ -98,7 +98,7 @@ namespace FenviVex.Tests
         [Fact]
         public void Home_tile_opens_the_news_h5_page()
         {
-            StartSignedInAs("agent01", "123456");
+            StartSignedIn("agent01", "123456");
             Tap("行业资讯");
             Assert.IsType<NewsWebPage>(App.Top);
             Assert.Contains("#news/index/", App.Text);
@@ -112,7 +112,7 @@ namespace FenviVex.Tests
         [Fact]
         public void Business_data_tile_only_says_it_is_coming()
         {
-            StartSignedInAs("agent01", "123456");
+            StartSignedIn("agent01", "123456");
             Tap("业务数据");
             Assert.Contains("[toast] 程序小伙伴正在努力开发中,敬请期待~", App.Lines);
             Assert.IsType<HomePage>(App.Top);
@@ -126,7 +126,7 @@ namespace FenviVex.Tests
         [Fact]
         public void Rank_lists_reports_and_viewings_and_leads_to_new_houses()
         {
-            StartSignedInAs("agent01", "123456");
+            StartSignedIn("agent01", "123456");
             Tap("数据排行");
             Assert.IsType<DataRankLookPage>(App.Top);
             Assert.Contains("(新房)", App.Text);
@@ -155,7 +155,7 @@ namespace FenviVex.Tests
         [Fact]
         public void Message_kinds_open_their_lists_and_reading_lowers_the_badge()
         {
-            StartSignedInAs("agent01", "123456");
+            StartSignedIn("agent01", "123456");
             ToMe();
             int before = Badge();
             Tap("我的消息");
@@ -180,7 +180,7 @@ namespace FenviVex.Tests
         [Fact]
         public void Report_progress_message_opens_the_report_detail()
         {
-            StartSignedInAs("agent01", "123456");
+            StartSignedIn("agent01", "123456");
             ToMe();
             Tap("我的消息");
             TapItem("报备进度");
@@ -199,7 +199,7 @@ namespace FenviVex.Tests
         [Fact]
         public void Feedback_with_a_screenshot_is_sent_and_thanked()
         {
-            StartSignedInAs("agent01", "123456");
+            StartSignedIn("agent01", "123456");
             ToMe();
             Tap("意见反馈");
             Assert.IsType<FeedBackPage>(App.Top);
@@ -229,7 +229,7 @@ namespace FenviVex.Tests
         [Fact]
         public void Service_terms_page_shows_its_text()
         {
-            StartSignedInAs("agent01", "123456");
+            StartSignedIn("agent01", "123456");
             ToMe();
             Tap("服务保障");
             Assert.IsType<ServerProtectedPage>(App.Top);
@@ -246,7 +246,7 @@ namespace FenviVex.Tests
         [Fact]
         public void Contact_us_calls_the_hotline_after_asking()
         {
-            StartSignedInAs("agent01", "123456");
+            StartSignedIn("agent01", "123456");
             ToMe();
             Tap("联系我们");
             Assert.Contains("dialog: [alert] 联系我们 4000000000 (拨打 | 取消)", App.Text);

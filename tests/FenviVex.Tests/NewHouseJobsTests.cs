@@ -12,7 +12,10 @@ using Xunit;
 
 namespace FenviVex.Tests
 {
-    /// <summary>What the tests of jobs 10-16 share: finding things by the text near them.</summary>
+    /// <summary>
+    /// What the tests of jobs 10-16 share: finding things by the text near them. The tests that send reports
+    /// sign in as agent02, so agent01's seeded reports and report messages stay as the other tests expect them.
+    /// </summary>
     public abstract class NewHouseJobsTest : AppTest
     {
         protected NewHouseJobsTest(ApiFixture api) : base(api) { }
@@ -47,19 +50,6 @@ namespace FenviVex.Tests
             return Run("type " + lines[at].Trim().Split(' ')[0] + " " + value);
         }
 
-        /// <summary>
-        /// First launch, past the guide, signed in as agent02: the tests that send reports use this account, so
-        /// agent01's seeded reports and report messages stay as the other tests expect them.
-        /// </summary>
-        protected void StartSignedInAsAgent02()
-        {
-            Start();
-            Run("item " + App.Number("carousel") + " 3");
-            Tap("tap-area");
-            SignIn("agent02", "654321");
-            Assert.IsType<FenviVex.Pages.HomePage>(App.Top);
-        }
-
         /// <summary>What the H5 page's script sends to the app (no web content renders here).</summary>
         protected string H5(string message)
         {
@@ -84,7 +74,7 @@ namespace FenviVex.Tests
         [Fact]
         public void My_mini_shop_opens_the_signed_in_agents_shop()
         {
-            StartSignedInAsAgent02();
+            StartSignedIn("agent02", "654321");
             Tap("我的微店");
             Assert.IsType<MiniShopWebViewPage>(App.Top);
             Assert.Contains("web http://shop-h5.example?id=1002&userid=1002", App.Text);
@@ -230,7 +220,7 @@ namespace FenviVex.Tests
         [Fact]
         public void A_reported_customer_shows_on_the_receipt_and_in_the_history()
         {
-            StartSignedInAsAgent02();
+            StartSignedIn("agent02", "654321");
             Tap("新房报备");
             TapAfter("滨江壹号-[陆家嘴]", "\"报备\"");
             Assert.IsType<NewHouseReportPage>(App.Top);
@@ -251,7 +241,7 @@ namespace FenviVex.Tests
         [Fact]
         public void An_empty_name_is_refused_and_another_agents_customer_is_turned_down()
         {
-            StartSignedInAsAgent02();
+            StartSignedIn("agent02", "654321");
             Tap("新房报备");
             TapAfter("滨江壹号-[陆家嘴]", "\"报备\"");
             Tap("提交客户");

@@ -99,7 +99,7 @@ namespace FenviVex.Tests
         [Fact]
         public void A_customer_reported_to_an_overseas_project_shows_in_the_overseas_history()
         {
-            StartSignedInAsAgent02();
+            StartSignedIn("agent02", "654321");
             TapAfter("墨尔本中央公寓", "\"报备\"");
             Assert.IsType<AbroadHouseReportPage>(App.Top);
 

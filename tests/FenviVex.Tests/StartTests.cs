@@ -35,18 +35,10 @@ namespace FenviVex.Tests
     {
         public SignInTests(ApiFixture api) : base(api) { }
 
-        void ToSignIn()
-        {
-            Start();
-            Run("item " + App.Number("carousel") + " 3");
-            Tap("tap-area");
-            Assert.IsType<LoginPage>(App.Top);
-        }
-
         [Fact]
         public void Agent_signs_in_to_the_home_tab()
         {
-            ToSignIn();
+            StartToSignIn();
             SignIn("agent01", "123456");
 
             Assert.IsType<MainPage>(App.Shown[1]);
@@ -62,7 +54,7 @@ namespace FenviVex.Tests
         [Fact]
         public void Wrong_password_shows_the_servers_message_and_stays()
         {
-            ToSignIn();
+            StartToSignIn();
             SignIn("agent01", "654321");
 
             Assert.Contains("dialog: [alert] 用户名或密码错误 (确定)", App.Text);
@@ -74,7 +66,7 @@ namespace FenviVex.Tests
         [Fact]
         public void Empty_fields_are_refused_before_asking_the_server()
         {
-            ToSignIn();
+            StartToSignIn();
             Tap("\"登录\"");
             Assert.Contains("dialog: [alert] 请输入用户名 (确定)", App.Text);
             Run("answer 确定");
@@ -95,11 +87,7 @@ namespace FenviVex.Tests
         [Fact]
         public void Starting_again_signed_in_opens_the_main_tabs()
         {
-            Start();
-            Run("item " + App.Number("carousel") + " 3");
-            Tap("tap-area");
-            SignIn("agent01", "123456");
-            Assert.IsType<HomePage>(App.Top);
+            StartSignedIn();
 
             Start();
             Assert.IsType<HomePage>(App.Top);
@@ -115,10 +103,7 @@ namespace FenviVex.Tests
         [Fact]
         public void Logging_out_from_settings_returns_to_sign_in_for_good()
         {
-            Start();
-            Run("item " + App.Number("carousel") + " 3");
-            Tap("tap-area");
-            SignIn("agent01", "123456");
+            StartSignedIn();
 
             Run("tab 3");
             Assert.IsType<MePage>(App.Top);
