@@ -109,7 +109,7 @@ namespace Stubs.Api
     {
         public const string Account = "devstoreaccount1";
         public const string Key = "Eby8vdM02xNOcqFlqUwJPLlmEtlCDXJ1OUzFT50uSRZ6IFsuFq2UVErCz4I6tq/K1SZFPTOtr/KBHBeksoGMGw==";
-        public static readonly string[] Containers = { "avatar", "feedback", "minishop", "sisimages", "sisthumbnails", "certificates" };
+        public static readonly string[] Containers = { "avatar", "feedback", "sisimages", "sisthumbnails", "certificates" };
 
         const string Watchdog =
             "const{spawn}=require('child_process');const a=process.argv.slice(1);const pp=+a.shift();" +

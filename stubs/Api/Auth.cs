@@ -115,7 +115,7 @@ namespace Stubs.Api
                 storageConnectionString = s.BlobConnectionString,
                 containerFeedback = "feedback",
                 containerAvatar = "avatar",
-                containerSecondHandHouse = "minishop",
+                containerSecondHandHouse = "sisimages",
             }));
 
             api.MapGet("/user/sisUploadSettings", () => H.Json(new
