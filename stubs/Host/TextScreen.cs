@@ -306,6 +306,7 @@ namespace Stubs.Host
                     return null;
                 case "back": return Back(app);
                 case "answer": return Dialogs.Answer(rest ?? "");
+                case "js": return Js(Element(args), args.Length > 1 ? args[1] : "");
                 default: return "unknown command: " + verb;
             }
         }
@@ -446,6 +447,20 @@ namespace Stubs.Host
                 return "not a switch";
             checkedProperty.SetValue(target, !(bool)checkedProperty.GetValue(target));
             return null;
+        }
+
+        /// <summary>
+        /// Text the page's script sends to the app: a JsWebview's renderer hands it to InvokeAction; the
+        /// CustomWebView2 renderer's "CShap" script interface sends it as the "NewsH5" message.
+        /// </summary>
+        static string Js(object target, string text)
+        {
+            switch (target)
+            {
+                case FenviVex.Control.JsWebview web: web.InvokeAction(text); return null;
+                case FenviVex.Control.CustomWebView2 _: MessagingCenter.Send(text, "NewsH5"); return null;
+            }
+            return "not a web view with a script interface";
         }
 
         /// <summary>

@@ -1,13 +1,13 @@
 // Jobs 10-13 of shared/jobs.md: the mini shop (H5 page and its native edit pages), adding a project to the
 // mini shop, browsing and searching new-house projects, reporting a customer to a project.
 // Jobs 14-16 are in NewHouseJobsTests2.cs.
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
-using FenviVex.Control;
 using FenviVex.Pages.MiniShop;
 using FenviVex.Pages.NewHouse;
 using Stubs.Host;
-using Xamarin.Forms;
 using Xunit;
 
 namespace FenviVex.Tests
@@ -49,21 +49,6 @@ namespace FenviVex.Tests
             int at = lines.FindIndex(from, l => Numbered(l) && (l.Contains(" entry ") || l.Contains(" editor ")));
             return Run("type " + lines[at].Trim().Split(' ')[0] + " " + value);
         }
-
-        /// <summary>What the H5 page's script sends to the app (no web content renders here).</summary>
-        protected string H5(string message)
-        {
-            HeadlessForms.Loop.Invoke(() =>
-            {
-                var web = Descendants(App.Top).OfType<JsWebview>().First();
-                web.InvokeAction(message);
-                return 0;
-            });
-            return Run("show");
-        }
-
-        static IEnumerable<Element> Descendants(Element e) =>
-            ((IElementController)e).LogicalChildren.SelectMany(c => new[] { c }.Concat(Descendants(c)));
     }
 
     // Job 10: 工作台 › 我的微店 opens the H5 shop; its 编辑 messages open the native edit pages.
@@ -81,11 +66,14 @@ namespace FenviVex.Tests
         }
 
         [Fact]
-        public void A_listing_title_edited_from_the_shop_is_stored()
+        public void A_listing_edited_from_the_shop_is_stored()
         {
+            var photo = Path.Combine(Directory.CreateDirectory(DataFolder).FullName, "room.png");
+            File.WriteAllBytes(photo, Convert.FromBase64String(
+                "iVBORw0KGgoAAAANSUhEUgAAAAgAAAAICAIAAABLbSncAAAAEUlEQVR4nGO4sCABK2IYWhIAb2t0AWClKGQAAAAASUVORK5CYII="));
             StartSignedIn();
             Tap("我的微店");
-            H5("edithousedetail:{\"HouseID\":9301,\"HouseType\":2}");
+            Run("js 1 edithousedetail:{\"HouseID\":9301,\"HouseType\":2}");   // what the H5 page's 编辑 sends
             Assert.IsType<MiniShopEditSecondHousePage>(App.Top);
             Assert.Contains("label \"翠湖天地\"", App.Text);
             Assert.Contains("/img/house/3001-1.png", App.Text);            // the shop photo, in 室内图
@@ -94,11 +82,17 @@ namespace FenviVex.Tests
             Run("type " + App.Number("editor") + " 翠湖天地南北通透两房");
             Tap("\"保存\"");
             Assert.Contains("label \"翠湖天地南北通透两房\" (tap)", App.Text);
+            Run("photo " + photo);
+            Run("tap " + App.Number("addImage.png"));
+            Run("answer 相册");
+            Tap("3001-1.png");                                              // deletes the shop photo
             Tap("\"保存\"");
             Assert.IsType<MiniShopWebViewPage>(App.Top);
 
-            H5("edithousedetail:{\"HouseID\":9301,\"HouseType\":2}");     // read back from the server
+            Run("js 1 edithousedetail:{\"HouseID\":9301,\"HouseType\":2}");   // read back from the server
             Assert.Contains("label \"翠湖天地南北通透两房\" (tap)", App.Text);
+            Assert.Contains("image (stream)", App.Text);                   // the new photo, from blob storage
+            Assert.DoesNotContain("3001-1.png", App.Text);
         }
 
         [Fact]
@@ -106,11 +100,11 @@ namespace FenviVex.Tests
         {
             StartSignedIn();
             Tap("我的微店");
-            H5("call:");
+            Run("js 1 call:");
             Assert.Contains("dialog: [alert] 参数不正确 (确认)", App.Text);
             Run("answer 确认");
 
-            H5("call:13800138000");
+            Run("js 1 call:13800138000");
             Run("answer 拨打");
             Assert.Contains("[dial] 13800138000", App.Lines);
         }
