@@ -1,4 +1,6 @@
-// Stand-in for CarouselView.FormsPlugin (not served by any registry): written from the app's calls. A view holding the items; setting Position raises PositionSelected.
+// Stand-in for CarouselView.FormsPlugin (not served by any registry): written from the app's calls. A view holding the items; PositionSelected is raised
+// as its renderer raises it: once when the carousel is first shown with items (after the work that gave them), and on each change of
+// Position while it has items.
 using System;
 using System.Collections;
 using Xamarin.Forms;
@@ -34,10 +36,11 @@ namespace CarouselView.FormsPlugin.Abstractions
     {
         public static readonly BindableProperty PositionProperty =
             BindableProperty.Create(nameof(Position), typeof(int), typeof(CarouselViewControl), 0, BindingMode.TwoWay,
-                propertyChanged: (bindable, oldValue, newValue) => ((CarouselViewControl)bindable).PositionSelected?.Invoke(bindable, (int)newValue));
+                propertyChanged: (bindable, oldValue, newValue) => ((CarouselViewControl)bindable).SendPositionSelected());
 
         public static readonly BindableProperty ItemsSourceProperty =
-            BindableProperty.Create(nameof(ItemsSource), typeof(IEnumerable), typeof(CarouselViewControl));
+            BindableProperty.Create(nameof(ItemsSource), typeof(IEnumerable), typeof(CarouselViewControl),
+                propertyChanged: (bindable, oldValue, newValue) => ((CarouselViewControl)bindable).FirstShown());
 
         public static readonly BindableProperty ItemTemplateProperty =
             BindableProperty.Create(nameof(ItemTemplate), typeof(DataTemplate), typeof(CarouselViewControl));
@@ -66,8 +69,25 @@ namespace CarouselView.FormsPlugin.Abstractions
         public static readonly BindableProperty IsSwipingEnabledProperty =
             BindableProperty.Create(nameof(IsSwipingEnabled), typeof(bool), typeof(CarouselViewControl), true);
 
-        /// <summary>Raised with the new position whenever Position changes.</summary>
+        /// <summary>Raised with the position when the carousel is first shown with items, and whenever Position changes while it has items.</summary>
         public EventHandler<int> PositionSelected;
+
+        bool _shown;
+
+        /// <summary>The first items: the renderer shows them on its next layout pass and raises PositionSelected.</summary>
+        void FirstShown()
+        {
+            if (_shown || ItemsSource.GetCount() == 0)
+                return;
+            _shown = true;
+            Device.BeginInvokeOnMainThread(SendPositionSelected);
+        }
+
+        void SendPositionSelected()
+        {
+            if (ItemsSource.GetCount() > 0)
+                PositionSelected?.Invoke(this, Position);
+        }
 
         public int Position
         {

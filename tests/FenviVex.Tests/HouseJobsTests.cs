@@ -241,6 +241,12 @@ namespace FenviVex.Tests
             Assert.Contains("label \"室内图(2)\"", App.Text);
             Assert.Contains("label \"外景图(0)\"", App.Text);
             Assert.Contains("label \"卧室\"", App.Text);              // the shown photo's name
+            Run("back");
+            Run("item " + App.Number("carousel") + " 1");             // swiped to the second photo
+            Tap("3001-1.png");
+            Assert.Contains("carousel (2 items, at 1)", App.Text);
+            Assert.Contains("label \"客厅\"", App.Text);
+            Assert.Matches("label \"2\"\\s+\\d+ label \"/\"\\s+\\d+ label \"2\"", App.Text);
 
             Tap("downloadimg.png");
             Assert.Contains("[toast] 保存图像成功！", App.Lines);

@@ -161,6 +161,7 @@ namespace FenviVex.Tests
             Tap("滨江壹号-[陆家嘴]");
             Assert.IsType<NewHouseDetailPage>(App.Top);
             Assert.Contains("/img/1hand/5001-1.png", App.Text);             // the photo carousel
+            Assert.Matches("label \"1\"\\s+\\d+ label \"/\"\\s+\\d+ label \"2\"", App.Text);   // its counter
             Assert.Contains("label \"98000元/㎡\"", App.Text);
             Assert.Contains("label \"70年\"", App.Text);
             Assert.Contains("label \"A户型\"", App.Text);

@@ -79,7 +79,6 @@ namespace FenviVex.Pages.NewHouse
 
                 _label = new Label { Text = "0", TextColor = Color.FromHex("#333333"), FontSize = 16, VerticalOptions = LayoutOptions.CenterAndExpand };
                 _imageName = new Label { Margin = new Thickness(20, 5, 0, 5), Text = "ÎÔÊÒ", TextColor = Color.White, FontSize = 14, VerticalOptions = LayoutOptions.CenterAndExpand, HorizontalOptions = LayoutOptions.Start };
-                _imageName.SetBinding(Label.TextProperty, (PhonoBrowserPageModel vm) => vm.CurrentName);
                 _label.SetBinding(Label.TextProperty, (PhonoBrowserPageModel vm) => vm.CurrentPostion);
                 _total = new Label { TextColor = Color.FromHex("#333333"), FontSize = 16, VerticalOptions = LayoutOptions.CenterAndExpand };
                 _total.SetBinding(Label.TextProperty, (PhonoBrowserPageModel vm) => vm.Total);
