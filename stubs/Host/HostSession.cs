@@ -165,6 +165,10 @@ namespace Stubs.Host
                     page.Layout(new Rectangle(Point.Zero, Device.Info.ScaledScreenSize));
                 page.SendAppearing();
             }
+            // the carousel renderer, when it first shows items: the current item is the one at Position
+            foreach (var carousel in now.LastOrDefault()?.Descendants().OfType<Xamarin.Forms.CarouselView>().ToList() ?? new List<Xamarin.Forms.CarouselView>())
+                if (carousel.CurrentItem == null && carousel.ItemsSource?.Cast<object>().ElementAtOrDefault(carousel.Position) is object item)
+                    ((IElementController)carousel).SetValueFromRenderer(Xamarin.Forms.CarouselView.CurrentItemProperty, item);
         }
 
         void Write(string line)

@@ -376,6 +376,7 @@ namespace Stubs.Host
                     return "no such row";
                 case Xamarin.Forms.CarouselView carousel:
                     carousel.Position = item.Index;
+                    ((IElementController)carousel).SetValueFromRenderer(Xamarin.Forms.CarouselView.CurrentItemProperty, item.Data);   // its renderer's current item follows
                     return null;
                 case ItemsView items when items is SelectableItemsView selectable:
                     if (selectable.SelectionMode == SelectionMode.Multiple)

@@ -241,6 +241,7 @@ namespace FenviVex.Tests
             Assert.Contains("label \"室内图(2)\"", App.Text);
             Assert.Contains("label \"外景图(0)\"", App.Text);
             Assert.Contains("label \"卧室\"", App.Text);              // the shown photo's name
+            Assert.Matches("label \"1\"\\s+\\d+ label \"/\"\\s+\\d+ label \"2\"", App.Text);   // not swiped: at 1/2
             Run("back");
             Run("item " + App.Number("carousel") + " 1");             // swiped to the second photo
             Tap("3001-1.png");

@@ -56,7 +56,7 @@ namespace FenviVex.Pages.HouseSource
             };
             _imageList.SetBinding<LargeImagePageModel>(ItemsView.ItemsSourceProperty, vm => vm.CurrentList);
 
-            _imageList.PositionChanged += View_ItemSelected;
+            _imageList.CurrentItemChanged += View_ItemSelected;
 
             _label = new Label()
             {
@@ -207,7 +207,7 @@ namespace FenviVex.Pages.HouseSource
         }
 
 
-        private void View_ItemSelected(object sender, PositionChangedEventArgs e)
+        private void View_ItemSelected(object sender, CurrentItemChangedEventArgs e)
         {
             try
             {

@@ -733,7 +733,7 @@ namespace FenviVex.Pages.HouseSource
             // CreateBannerItemView.
             _banner.SetBinding<LeaseHouseDetailPageModel>(ItemsView.ItemsSourceProperty, vm => vm.BannerList);
             // Each selection change rewrites the one-based counter under the pictures.
-            _banner.PositionChanged += _banner_ItemSelected;
+            _banner.CurrentItemChanged += _banner_ItemSelected;
             _banner.Position = 0;
 
             // _banner must already exist, because this builder places it in the grid. The call
@@ -1489,7 +1489,7 @@ namespace FenviVex.Pages.HouseSource
         /// Position is zero-based but the counter is one-based: position 2 shows "3". The same text
         /// is copied to the view model's currentText.
         /// </summary>
-        private void _banner_ItemSelected(object sender, PositionChangedEventArgs e)
+        private void _banner_ItemSelected(object sender, CurrentItemChangedEventArgs e)
         {
             _currentLabel.Text = (_banner.Position + 1).ToString();
             ViewModel.currentText = _currentLabel.Text;

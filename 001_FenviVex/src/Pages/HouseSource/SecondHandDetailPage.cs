@@ -397,7 +397,7 @@ namespace FenviVex.Pages.HouseSource
             _banner.SetBinding<SecondHandDetailPageModel>(Xamarin.Forms.ItemsView.ItemsSourceProperty, vm => vm.BannerList);
 
            
-            _banner.PositionChanged += _banner_ItemSelected;
+            _banner.CurrentItemChanged += _banner_ItemSelected;
 
             _bannerGrid = new Grid
             {
@@ -1084,7 +1084,7 @@ namespace FenviVex.Pages.HouseSource
         /// position 0 of five photos shows "1", and the overlay reads "1/5" with Total. The same
         /// text is also pushed into the view model's currentText.
         /// </summary>
-        void _banner_ItemSelected(object sender, PositionChangedEventArgs e)
+        void _banner_ItemSelected(object sender, CurrentItemChangedEventArgs e)
         {
             _currentLabel.Text = (_banner.Position + 1).ToString();
             ViewModel.currentText = _currentLabel.Text;

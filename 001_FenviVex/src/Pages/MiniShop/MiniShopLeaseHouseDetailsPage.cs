@@ -336,7 +336,7 @@ namespace FenviVex.Pages.MiniShop
             BannerView.SetBinding(ItemsView.ItemsSourceProperty, "BannerList");
             // Every selection change updates the visible page number through
             // BannerView_ItemSelected.
-            BannerView.PositionChanged += BannerView_ItemSelected;
+            BannerView.CurrentItemChanged += BannerView_ItemSelected;
             BannerView.Position = 0;
             // This label has no binding. Its text is set only in BannerView_ItemSelected, and the
             // count in _totalLabel comes from Total on the page model.
@@ -804,7 +804,7 @@ namespace FenviVex.Pages.MiniShop
         }
                      
         //---当滑动图片后，改变页码 --------------------
-        void BannerView_ItemSelected(object sender, PositionChangedEventArgs e)
+        void BannerView_ItemSelected(object sender, CurrentItemChangedEventArgs e)
         {
             if (PageModel != null)
             {

@@ -161,7 +161,7 @@ namespace FenviVex.Pages.MiniShop
                 }),
             };
             BannerView.SetBinding(ItemsView.ItemsSourceProperty, "BannerList");
-            BannerView.PositionChanged += BannerView_ItemSelected;
+            BannerView.CurrentItemChanged += BannerView_ItemSelected;
             BannerView.Position = 0;
 
             // Unlike _totalLabel, no binding is set on _currentLabel here, so its text has to be

@@ -6,7 +6,7 @@ namespace FenviVex.Pages.MiniShop
 {
     public partial class MiniShopNewsHousePage : BaseContentPage
     {
-        private void BannerView_ItemSelected(object sender, PositionChangedEventArgs e)
+        private void BannerView_ItemSelected(object sender, CurrentItemChangedEventArgs e)
         {
             // Without a page model, the label is left unchanged.
             if (PageModel != null)

@@ -1786,10 +1786,10 @@ namespace FenviVex.Pages.MiniShop
                     return image;
                 }),
             };
-            // Items come from BannerList. PositionChanged is hooked up before Position is set, and
+            // Items come from BannerList. CurrentItemChanged is hooked up before Position is set, and
             // Position 0 starts on the first image.
             BannerView.SetBinding(Xamarin.Forms.ItemsView.ItemsSourceProperty, nameof(PageModel.BannerList));
-            BannerView.PositionChanged += BannerView_ItemSelected;
+            BannerView.CurrentItemChanged += BannerView_ItemSelected;
 
             BannerView.Position = 0;
 
@@ -1805,7 +1805,7 @@ namespace FenviVex.Pages.MiniShop
                 TextColor = Color.White,
                 FontSize = 16,
             };
-            // Total is bound, while the current number is set in code from PositionChanged. The two
+            // Total is bound, while the current number is set in code from CurrentItemChanged. The two
             // halves of "n/total" update by different paths.
             _totalLabel.SetBinding(Label.TextProperty, nameof(PageModel.Total));
 
@@ -2389,7 +2389,7 @@ namespace FenviVex.Pages.MiniShop
         /// <summary>
         /// Keeps the "current" half of the banner counter in step with the carousel position.
         /// </summary>
-        private void BannerView_ItemSelected(object sender, PositionChangedEventArgs e)
+        private void BannerView_ItemSelected(object sender, CurrentItemChangedEventArgs e)
         {
             // Until BindingContext is a MiniShopSecondHouseDetailsPageModel, PageModel is null and
             // the event is ignored. In that case both the counter and currentText keep their
