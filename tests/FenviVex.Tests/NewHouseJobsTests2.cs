@@ -51,6 +51,7 @@ namespace FenviVex.Tests
 
             Assert.IsType<SearchHistoryReportResultPage>(App.Top);
             Assert.Contains("label \"钱先生\"", App.Text);
+            Assert.Contains("label \"30天\"", App.Text);                       // the report's protection period
             Assert.DoesNotContain("李女士", App.Text);
         }
     }
@@ -147,6 +148,7 @@ namespace FenviVex.Tests
 
             Assert.IsType<AbroadReportSearchResultPage>(App.Top);
             Assert.Contains("label \"吴先生\"", App.Text);
+            Assert.Contains("label \"30天\"", App.Text);
         }
     }
 }

@@ -256,7 +256,7 @@ namespace FenviVex.PageModels.NewHouse
                 {
                     // Empty text fields become "未知", and a missing client phone becomes "0".
                     // SiteManagerPhone is kept raw so its handler can detect an empty number.
-                    // DateOfProtection is the device date at load time. ReportResult uses the raw
+                    // ReportResult uses the raw
                     // StatusName, so an empty status gives "已" alone. IsAbroadHouse captures
                     // IsAbroad per row, so the project link keeps the source the row was loaded
                     // from.
@@ -269,7 +269,7 @@ namespace FenviVex.PageModels.NewHouse
                         ClientPhone = string.IsNullOrEmpty(model.clientPhone) ? "0" : model.clientPhone,
                         ReportStatu = string.IsNullOrEmpty(model.StatusName) ? "未知" : model.StatusName,
                         ProjectName = string.IsNullOrEmpty(model.ProjectName) ? "未知" : model.ProjectName,
-                        DateOfProtection = System.DateTime.Now.ToShortDateString(),
+                        DateOfProtection = model.protectPeriod,
                         SiteManagerPhone = model.siteManagerPhone,
                         CaseManager = string.IsNullOrEmpty(model.SiteManager) ? "未知" : model.SiteManager,
                         ReportResult = string.Format("已{0}", model.StatusName),
