@@ -116,6 +116,13 @@ namespace FenviVex.Tests
             TapRow("450万");
             Assert.IsType<SecondHandDetailPage>(App.Top);
             Assert.Contains("label \"ES3003\"", App.Text);
+
+            Run("back");
+            Tap("\"户型\"");
+            TapRow("二室");
+            Tap("\"面积\"");
+            TapRow("90-140㎡");
+            Assert.Contains("list (0 items)", App.Text);                    // no two-room house of 90-140㎡
         }
     }
 

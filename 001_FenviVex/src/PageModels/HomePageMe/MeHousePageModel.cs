@@ -3531,15 +3531,15 @@ namespace FenviVex.PageModels.HomePageMe
                         }
                     }
 
+                    if (Load != 2 && this.SecondHandHouseList != null)
+                    {
+                        this.SecondHandHouseList.Clear();
+                    }
+
                     if (house.items != null)
                     {
                         if (house.items.Count > 0)
                         {
-                            if (Load != 2 && this.SecondHandHouseList != null)
-                            {
-                                this.SecondHandHouseList.Clear();
-                            }
-
                             // Only the first item's ReturnState decides whether the page is shown.
                             // Any value other than 0 hides the list and shows the hint layout.
                             if (house.items[0].ReturnState == 0)
@@ -3663,8 +3663,7 @@ namespace FenviVex.PageModels.HomePageMe
                         else
                         {
 
-                            // An empty page ends paging with "没有更多了". Existing items are kept
-                            // because Clear runs only when items are present.
+                            // An empty page ends paging with "没有更多了".
                             this.FooterLabel = "没有更多了";
                         }
 
@@ -3722,6 +3721,11 @@ namespace FenviVex.PageModels.HomePageMe
                 var house = await _myHouseService.GetHousing(realty_Input, pageindex);
 				if (house != null)
 				{
+					if (Load != 2 && this.RentHandHouseList != null)
+					{
+                        this.RentHandHouseList.Clear();
+					}
+
 					// Both empty and null results land in the else branch, so the footer reads
 					// "没有更多了".
 					if (house != null && house.items != null && house.items.Count > 0)
@@ -3751,11 +3755,6 @@ namespace FenviVex.PageModels.HomePageMe
 
                         if (house.items != null && house.items.Count > 0)
 						{
-							if (Load != 2 && this.RentHandHouseList != null)
-							{
-                                this.RentHandHouseList.Clear();
-							}
-
                             if (house.items[0].ReturnState == 0)
 							{
                                 isHintLayout = false;
