@@ -200,6 +200,14 @@ namespace FenviVex.Tests
             Assert.Contains("image RIPcircle.png", App.Text);
             Assert.Contains("label \"新天地店\"", App.Text);
             Assert.DoesNotContain("业主确认价格可小刀", App.Text);
+
+            Run("back");                                                    // a rental house's viewings
+            Run("back");
+            Tap("出租房");
+            TapRow("8500元/月");
+            Tap("跟进记录");
+            Tap("\"带看\"");
+            Assert.Contains("label \"2026-12-07\"", App.Text);
         }
     }
 

@@ -404,6 +404,7 @@ namespace FenviVex.PageModels.HouseSource
             isAddFollowUp = false;
             dto.i = 1;
             dto.RealtyID = model.RealtyID;
+            dto.readCustomerEncounter = ReadCustomerEncounter;
             CoreMethods.PushPageModel<RecordInformationPageModel>(dto, false, Animate);
         }
 
