@@ -228,6 +228,13 @@ namespace FenviVex.Tests
                 Run("back");
                 Assert.Contains("label \"历史搜索\"", App.Text);
                 Assert.Contains("label \"王\"", App.Text);
+
+                Tap("\"求购\"");
+                Type("请输入客户姓名或电话搜索", "赵");
+                Tap("赵先生");
+                Assert.IsType<RentalDetailPage>(App.Top);
+                Assert.Contains("label \"求租-住宅\"", App.Text);
+                Assert.Contains("label \"6000-10000元/月\"", App.Text);
             }
         }
 

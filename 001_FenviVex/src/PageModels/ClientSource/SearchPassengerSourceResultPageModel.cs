@@ -797,6 +797,7 @@ namespace FenviVex.PageModels.ClientSource
             TopSearchTypeStr = SenderDataM.typeStr;
 
             TradeTypeNumber = SenderDataM.typeNum;
+            _tradeType = TradeTypeNumber;
             TopSearchBarText = SenderDataM.likeCondition;
             PostSearchParmDataM.LikeCondition = TopSearchBarText;
             PostSearchParmDataM.SortFlag = SenderDataM.sortFlag;
