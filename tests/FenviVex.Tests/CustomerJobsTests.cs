@@ -183,6 +183,16 @@ namespace FenviVex.Tests
                 Assert.Contains("label \"赵先生\"", App.Text);
                 Assert.Contains("label \"6000-10000元/月,60-100㎡,2-2居\"", App.Text);
                 Assert.Contains("label \"陈女士\"", App.Text);
+
+                Tap("更多");
+                Assert.Single(Numbers("\"50㎡以下\""));                         // the 求购 options replaced, not doubled
+                Tap("50㎡以下");
+                Tap("确认");
+                Tap("更多");
+                Tap("140㎡以上");
+                Tap("确认");
+                Assert.Contains("label \"陈女士\"", App.Text);                  // from 140㎡, the 50㎡ maximum not kept
+                Assert.DoesNotContain("赵先生", App.Text);
             }
 
             [Fact]

@@ -133,6 +133,9 @@ namespace FenviVex.Control
         private void OnCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
 
+            if (e.Action == NotifyCollectionChangedAction.Reset)
+                ItemsPanel.Children.Clear();
+
             if (e.OldItems != null)
             {
                 ItemsPanel.Children.RemoveAt(e.OldStartingIndex);

@@ -1028,9 +1028,17 @@ namespace FenviVex.PageModels.ClientSource
                             // as 50.5 throws.
                             _buyParm.MinAreaNums = int.Parse(parm.Low.ToString());
                         }
+                        else
+                        {
+                            _buyParm.MinAreaNums = null;
+                        }
                         if (parm.High.HasValue)
                         {
                             _buyParm.MaxAreaNums = int.Parse(parm.High.ToString());
+                        }
+                        else
+                        {
+                            _buyParm.MaxAreaNums = null;
                         }
                     }
                     else
@@ -1098,9 +1106,17 @@ namespace FenviVex.PageModels.ClientSource
                         {
                             _rentalParm.MinAreaNums = int.Parse(parm.Low.ToString());
                         }
+                        else
+                        {
+                            _rentalParm.MinAreaNums = null;
+                        }
                         if (parm.High.HasValue)
                         {
                             _rentalParm.MaxAreaNums = int.Parse(parm.High.ToString());
+                        }
+                        else
+                        {
+                            _rentalParm.MaxAreaNums = null;
                         }
                     }
                     else
