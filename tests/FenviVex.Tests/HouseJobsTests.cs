@@ -314,6 +314,7 @@ namespace FenviVex.Tests
             Tap("editClient.png");
             Tap("编辑房源");
             Assert.IsType<EditSecondHouseSourMsgPage>(App.Top);
+            Assert.Empty(App.Lines.Where(l => l.StartsWith("[toast]")));   // the loaded area and price pass
             Run("type " + App.Number("entry \"680\"") + " 700");
             Tap("\"保存\"");
             Assert.Contains("dialog: [alert] 温馨提示 保存成功 (确定)", App.Text);

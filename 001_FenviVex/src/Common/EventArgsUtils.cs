@@ -32,7 +32,8 @@ namespace FenviVex.Common
         }
 
         /// <summary>
-        /// 面积: a number with at most two decimals.
+        /// 面积: a number with at most two decimals; spaces around it pass (the house edit page
+        /// loads the area from the detail's " 70m²" as " 70").
         /// </summary>
         public static void AreaTextChange(BasePageModel vm, Entry entry, TextChangedEventArgs e)
         {
@@ -40,7 +41,7 @@ namespace FenviVex.Common
             if (string.IsNullOrEmpty(text))
                 return;
             var clean = StringUtils.CheckDecimalsRule(text, 2);
-            if (clean != text)
+            if (clean != text.Trim())
             {
                 entry.Text = clean;
                 vm?.ShowToastIndicator("请输入正确的数字,最多两位小数");
