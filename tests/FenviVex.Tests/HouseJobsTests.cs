@@ -116,6 +116,13 @@ namespace FenviVex.Tests
             TapRow("450万");
             Assert.IsType<SecondHandDetailPage>(App.Top);
             Assert.Contains("label \"ES3003\"", App.Text);
+
+            Run("back");
+            Tap("\"户型\"");
+            TapRow("二室");
+            Tap("\"面积\"");
+            TapRow("90-140㎡");
+            Assert.Contains("list (0 items)", App.Text);                    // no two-room house of 90-140㎡
         }
     }
 
@@ -193,6 +200,14 @@ namespace FenviVex.Tests
             Assert.Contains("image RIPcircle.png", App.Text);
             Assert.Contains("label \"新天地店\"", App.Text);
             Assert.DoesNotContain("业主确认价格可小刀", App.Text);
+
+            Run("back");                                                    // a rental house's viewings
+            Run("back");
+            Tap("出租房");
+            TapRow("8500元/月");
+            Tap("跟进记录");
+            Tap("\"带看\"");
+            Assert.Contains("label \"2026-12-07\"", App.Text);
         }
     }
 
@@ -306,6 +321,7 @@ namespace FenviVex.Tests
             Tap("editClient.png");
             Tap("编辑房源");
             Assert.IsType<EditSecondHouseSourMsgPage>(App.Top);
+            Assert.Empty(App.Lines.Where(l => l.StartsWith("[toast]")));   // the loaded area and price pass
             Run("type " + App.Number("entry \"680\"") + " 700");
             Tap("\"保存\"");
             Assert.Contains("dialog: [alert] 温馨提示 保存成功 (确定)", App.Text);
