@@ -48,7 +48,7 @@ namespace Stubs.Api
         static JsonObject ProjectDetail(Store s, JsonObject p, string uid, bool overseas)
         {
             var d = (JsonObject)p.DeepClone();
-            foreach (var k in new[] { "propertyTypeId", "priceValue", "tagIds", "saleStatusId", "yearLimitId", "floorTypeId", "decorationId", "createdTime", "closed", "hotKeywords" })
+            foreach (var k in new[] { "propertyTypeId", "priceValue", "tagIds", "saleStatusId", "yearLimitId", "floorTypeId", "decorationId", "createdTime", "hotKeywords" })
                 d.Remove(k);
             var imgs = new JsonArray();
             foreach (var i in p.A("images")?.OfType<JsonObject>() ?? Enumerable.Empty<JsonObject>())
@@ -83,13 +83,15 @@ namespace Stubs.Api
             {
                 var pr = (s.Obj("newHouseFilters").G("types")?.A("items")?.OfType<JsonObject>() ?? Enumerable.Empty<JsonObject>())
                     .SelectMany(t => t.A("priceRanges")?.OfType<JsonObject>() ?? Enumerable.Empty<JsonObject>()).FirstOrDefault(x => x.I("id") == priceRange);
-                if (pr != null) { lo = pr.D("low"); hi = pr.D("high") > 0 ? pr.D("high") : null; }
+                if (pr != null) { lo = pr.D("low"); hi = pr.D("high"); }
             }
             // The app sends a list holding a single 0 for "no choice" (its unfiltered starting state).
             List<int> Ids(string n) => f.Ints(n).Where(i => i > 0).ToList();
             var tags = Ids("tags"); var rooms = Ids("roomTypes"); var sale = Ids("saleStatus"); var areaIds = Ids("areaRanges");
             var years = Ids("yearLimits"); var floors = Ids("floorTypes"); var decos = Ids("decorationTypes");
             var areaDefs = s.Obj("newHouseFilters").G("areas")?.A("items")?.OfType<JsonObject>().ToList() ?? new List<JsonObject>();
+            // 开盘时间: days from today to the project's timeOpen, both bounds 0 for "no choice"
+            var daysLo = f.I("daysToOpenLow") ?? 0; var daysHi = f.I("daysToOpenHight") ?? 0;
             foreach (var p in list)
             {
                 if (ptype > 0 && p.I("propertyTypeId") != ptype) continue;
@@ -101,10 +103,11 @@ namespace Stubs.Api
                 if (years.Count > 0 && !years.Contains(p.I("yearLimitId") ?? -1)) continue;
                 if (floors.Count > 0 && !floors.Contains(p.I("floorTypeId") ?? -1)) continue;
                 if (decos.Count > 0 && !decos.Contains(p.I("decorationId") ?? -1)) continue;
+                if (daysHi > 0 && !(DateTime.TryParse(p.S("timeOpen"), out var open) && InRange((open.Date - DateTime.Today).Days, daysLo, daysHi))) continue;
                 if (areaIds.Count > 0)
                 {
                     var pa = p.Ints("areas");
-                    if (!areaDefs.Where(a => areaIds.Contains(a.I("id") ?? -1)).Any(a => pa.Any(x => InRange(x, a.D("low"), a.D("high") > 0 ? a.D("high") : null)))) continue;
+                    if (!areaDefs.Where(a => areaIds.Contains(a.I("id") ?? -1)).Any(a => pa.Any(x => InRange(x, a.D("low"), a.D("high"))))) continue;
                 }
                 yield return p;
             }
@@ -185,7 +188,6 @@ namespace Stubs.Api
                 {
                     var p = s.Find(projects, "id", b.I("projectId"));
                     if (p == null) return H.Text("项目不存在", 400);
-                    if (p.B("closed") == true) return H.Text("该项目已停止报备", 400);
                     var name = (b.S("clientName") ?? "").Trim();
                     var phone = (b.S("clientPhone") ?? "").Trim();
                     if (name.Length == 0) return H.Text("请填写客户姓名", 400);
@@ -226,7 +228,7 @@ namespace Stubs.Api
                         ["Items"] = H.Page(list, r.Page(), n => new JsonObject
                         {
                             ["id"] = n.I("id"), ["title"] = n.S("title"), ["categoryCode"] = n.S("categoryCode"), ["categoryName"] = n.S("categoryName"),
-                            ["imageUrl"] = s.Url(n.S("imageUrl")), ["isPublic"] = n.B("isPublic") ?? true, ["publishedTime"] = n.S("publishedTime"),
+                            ["imageUrl"] = s.Url(n.S("imageUrl")), ["isPublic"] = n.B("isPublic") ?? true, ["publishedTime"] = n.S("publishedTime")?.Replace('T', ' '),
                             ["isShareable"] = n.B("isShareable") ?? true, ["shareUrl"] = n.S("shareUrl") ?? "",
                         }),
                     });
@@ -241,7 +243,7 @@ namespace Stubs.Api
                     return H.Json(new JsonObject
                     {
                         ["ID"] = n.I("id"), ["Title"] = n.S("title"), ["Body"] = n.S("body"), ["ImageUrl"] = s.Url(n.S("imageUrl")),
-                        ["PublishedTime"] = n.S("publishedTime"), ["categoryName"] = n.S("categoryName"), ["ShareUrl"] = n.S("shareUrl") ?? "",
+                        ["PublishedTime"] = n.S("publishedTime")?.Replace('T', ' '), ["categoryName"] = n.S("categoryName"), ["ShareUrl"] = n.S("shareUrl") ?? "",
                     });
                 }
             });
@@ -304,12 +306,14 @@ namespace Stubs.Api
                 var f = await c.Request.Body() ?? new JsonObject();
                 lock (s.Gate)
                 {
-                    var circles = f.Ints("busincessId");
+                    // busincessId holds project types (1 住宅, 2 商业), propertyTypeId a realty type code (1201 住宅 …),
+                    // priceStart/priceEnd a unit price in 元/㎡
+                    var types = f.Ints("busincessId");
                     var pt = f.I("propertyTypeId") ?? 0;
                     var list = s.All("newHouses").Where(p =>
-                        (pt <= 0 || p.I("propertyTypeId") == pt)
-                        && (circles.Count == 0 || circles.Contains(p.I("BusinessCircleId") ?? -1))
-                        && (f.I("priceStart") == null && f.I("priceEnd") == null || InRange(p.D("totalPriceFrom") ?? 0, null, f.D("priceEnd")) && InRange(p.D("totalPriceTo") ?? 0, f.D("priceStart"), null))
+                        (pt <= 0 || RealtyTypeName(pt) == p.S("propertyType"))
+                        && (types.Count == 0 || types.Contains(p.I("propertyTypeId") ?? -1))
+                        && InRange(p.D("priceValue"), f.D("priceStart"), f.D("priceEnd"))
                         && (f.I("constructionAreaStart") == null && f.I("constructionAreaEnd") == null
                             || p.Ints("areas").Any(a => InRange(a, f.D("constructionAreaStart"), f.D("constructionAreaEnd"))))).ToList();
                     return H.Json(new JsonObject { ["totalCount"] = list.Count, ["items"] = H.ToArr(list.Take(H.PageSize).Select(p => (JsonNode)ProjectItem(s, p, false))) });
