@@ -316,10 +316,8 @@ namespace Stubs.Api
                 }
             });
 
-            // HEAD /api: the probe WebApiHelper.NewClient sends once. GET /api: what NewClient asks for when a
-            // caller builds an empty URL (customer contact phone with neither ContactorID nor CustomerID).
+            // HEAD /api: the probe WebApiHelper.NewClient sends once.
             app.MapMethods("/api", new[] { "HEAD" }, () => Results.Ok());
-            app.MapGet("/api", () => H.Json(new { returnState = 1, returnData = (object)null, errorMsg = "缺少联系人" }));
             // Seeded pictures (not in blob storage) are served here, anonymously.
             app.MapGet("/api/img/{**name}", () => Results.Bytes(Png, "image/png"));
 

@@ -41,7 +41,6 @@ namespace Stubs.Api
                 {
                     var u = UserBy(s, x => string.Equals(x.S("userId"), id, StringComparison.OrdinalIgnoreCase));
                     if (u == null || u.S("password") != pwd) return H.Text("用户名或密码错误", 400);
-                    if (u.B("disabled") == true) return H.Text("账号已停用，请联系管理员", 401);
                     var token = Store.SessionToken(u);
                     return H.Json(UserDto(s, u, token));
                 }
@@ -59,7 +58,6 @@ namespace Stubs.Api
             api.MapPost("/user/avatar", (HttpContext c) =>
             {
                 var url = c.Request.Q("url");
-                if (string.IsNullOrEmpty(url)) return H.Text("缺少头像地址", 400);
                 lock (s.Gate) c.User()["AvatarUrl"] = url;
                 return H.Json(true);
             });
@@ -167,7 +165,6 @@ namespace Stubs.Api
                 if (phone == null || !PhoneRx.IsMatch(phone)) return H.Text("手机号格式不正确", 400);
                 lock (s.Gate)
                 {
-                    if (UserBy(s, x => x.S("Mobile") == phone) != null) return H.Text("该手机号已被使用", 400);
                     var code = s.NewCode();
                     s.SmsCodes[phone] = code;
                     Console.WriteLine($"[sms] {phone}: 验证码 {code}");   // the text message the agent would get

@@ -151,16 +151,9 @@ namespace Stubs.Api
             if (isNew && contacts.Count == 0) return "请填写客户联系人";
             if (contacts.Any(x => string.IsNullOrWhiteSpace(x.S("ContactorName")))) return "请填写客户姓名";
             if (contacts.Any(x => !System.Text.RegularExpressions.Regex.IsMatch(x.S("ContactorPhone") ?? "", @"^\d{7,12}$"))) return "客户电话格式不正确";
-            var trade = b.I("TradeType") ?? c.I("tradeType");
-            if (trade == null) return "请选择交易类型";
             if (isNew && (b.I("BizRealtyType") ?? 0) == 0) return "请选择物业类型";
             if (Dbl(b, "SalePriceStart") > Dbl(b, "SalePriceEnd") || Dbl(b, "RentPriceStart") > Dbl(b, "RentPriceEnd") || Dbl(b, "ReqAreaStart") > Dbl(b, "ReqAreaEnd"))
                 return "最低值不能大于最高值";
-            if (isNew)
-                foreach (var x in contacts)
-                    if (s.All("customers").Any(o => o.I("bizRealtyType") == b.I("BizRealtyType") && o.I("tradeType") == trade
-                        && o.A("contacts")?.OfType<JsonObject>().Any(k => k.S("contactorPhone") == x.S("ContactorPhone")) == true))
-                        return "该电话的客户已存在";
             var map = new Dictionary<string, string>
             {
                 ["DistrictIDs"] = "districtIDs", ["DistrictNames"] = "districtNames", ["AreaIDs"] = "areaIDs", ["AreaNames"] = "areaNames",
@@ -209,7 +202,7 @@ namespace Stubs.Api
                     ["departmentID"] = e.I("departmentID") ?? 0, ["departmentName"] = e.S("departmentName"),
                     ["realtyID"] = e.I("realtyID")?.ToString(), ["customerID"] = e.I("customerID")?.ToString(),
                     ["sourceNum"] = e.S("sourceNum"), ["customerSourceNum"] = e.S("customerSourceNum"), ["encounterCode"] = e.S("encounterCode"),
-                    ["content"] = e.S("content"), ["dateTime"] = e.S("dateTime"), ["customerInfo"] = e.S("customerInfo"), ["realtyInfo"] = e.S("realtyInfo"),
+                    ["content"] = e.S("content"), ["dateTime"] = e.S("dateTime")?.Replace('T', ' '), ["customerInfo"] = e.S("customerInfo"), ["realtyInfo"] = e.S("realtyInfo"),
                     ["tradeType"] = e.I("tradeType") ?? 0, ["encounterType"] = e.I("encounterType") ?? 0,
                     ["encounterRecord"] = items.Count - i, ["encounterRecordSum"] = items.Count, ["totalItems"] = items.Count,
                 };
@@ -422,7 +415,7 @@ namespace Stubs.Api
                         ["items"] = H.Page(list, c.Request.Page(), f => new JsonObject
                         {
                             ["employeeName"] = f.S("employeeName"), ["departmentName"] = f.S("departmentName"), ["content"] = f.S("content"),
-                            ["createDateTime"] = f.S("createDateTime"), ["followRegisterType"] = f.I("followRegisterType") ?? 0,
+                            ["createDateTime"] = f.S("createDateTime")?.Replace('T', ' '), ["followRegisterType"] = f.I("followRegisterType") ?? 0,
                             ["followRegisterName"] = f.S("followRegisterName"), ["realtyValidity"] = "", ["realtyValidityName"] = "",
                         }),
                     });
@@ -437,8 +430,6 @@ namespace Stubs.Api
                     var cu = s.Find("customers", "customerID", b.I("auditSourceID"));
                     if (cu == null) return H.Json(new { returnState = 1, returnData = (string)null, errorMsg = "客户不存在" });
                     var msg = (b.S("message") ?? "").Trim();
-                    if (msg.Length < 5) return H.Json(new { returnState = 1, returnData = (string)null, errorMsg = "跟进内容不能少于5个字" });
-                    if (b.I("followRegisterType") == null) return H.Json(new { returnState = 1, returnData = (string)null, errorMsg = "请选择跟进方式" });
                     var u = c.User();
                     var f = new JsonObject
                     {

@@ -255,7 +255,7 @@ namespace Stubs.Api
             return new JsonObject
             {
                 ["Id"] = f.I("id"), ["employeeName"] = f.S("employeeName"), ["departmentName"] = f.S("departmentName"),
-                ["content"] = f.S("content"), ["createDateTime"] = f.S("createDateTime"),
+                ["content"] = f.S("content"), ["createDateTime"] = f.S("createDateTime")?.Replace('T', ' '),
                 ["followRegisterType"] = f.I("followRegisterType"), ["followRegisterName"] = f.S("followRegisterName"),
                 ["realtyValidity"] = f.I("realtyValidity"), ["realtyValidityName"] = f.S("realtyValidityName"),
                 ["realtyID"] = f.I("realtyID") ?? 0, ["tradeType"] = f.I("tradeType") ?? h?.I("tradeType") ?? 1,
@@ -500,7 +500,6 @@ namespace Stubs.Api
                     var trade = b.I("tradeType");
                     var contacts = b.A("bizContactorList")?.OfType<JsonObject>().ToList() ?? new List<JsonObject>();
                     if (cm == null) err = "请选择小区";
-                    else if (trade == null) err = "请选择交易类型";
                     else if ((trade == 1 || trade == 2) && !(b.D("salePrice") > 0)) err = "请填写售价";
                     else if ((trade == 0 || trade == 2) && !(b.D("rentPrice") > 0)) err = "请填写租价";
                     else if (!(b.D("constructionArea") > 0)) err = "请填写建筑面积";
@@ -716,7 +715,6 @@ namespace Stubs.Api
                     var h = s.Find("houses", "realtyID", b.I("auditSourceID"));
                     if (h == null) return H.Json(new { returnState = 1, returnData = (string)null, errorMsg = "房源不存在" });
                     var msg = (b.S("message") ?? "").Trim();
-                    if (msg.Length < 5) return H.Json(new { returnState = 1, returnData = (string)null, errorMsg = "跟进内容不能少于5个字" });
                     var u = c.User();
                     var typeName = s.Obj("followUpDisct").A("followRegisterType")?.OfType<JsonObject>().FirstOrDefault(x => x.I("key") == b.I("followRegisterType"))?.S("value") ?? "";
                     var vName = b.S("realtyValidityName") ?? s.Obj("followUpDisct").A("realtyValidity")?.OfType<JsonObject>().FirstOrDefault(x => x.I("key") == b.I("realtyValidity"))?.S("value") ?? "";
@@ -755,9 +753,6 @@ namespace Stubs.Api
                 {
                     var h = s.Find("houses", "realtyID", b.I("SourceID"));
                     if (h == null) return H.Json(new { ReturnState = 1, ReturnData = (object)null, ErrorMsg = "房源不存在" });
-                    if (string.IsNullOrWhiteSpace(b.S("MissionDescription"))) return H.Json(new { ReturnState = 1, ReturnData = (object)null, ErrorMsg = "请填写申请说明" });
-                    if (s.All("applications").Any(a => a.I("SourceID") == h.I("realtyID") && (a.I("Completed") ?? 0) == 0))
-                        return H.Json(new { ReturnState = 1, ReturnData = (object)null, ErrorMsg = "该房源已有待审批的申请" });
                     var u = c.User();
                     var a = new JsonObject
                     {
@@ -803,7 +798,7 @@ namespace Stubs.Api
         {
             ["encounterID"] = e.I("encounterID"), ["employeeName"] = e.S("employeeName"), ["departmentName"] = e.S("departmentName"),
             ["sourceNum"] = e.S("sourceNum"), ["customerSourceNum"] = e.S("customerSourceNum"), ["encounterCode"] = e.S("encounterCode"),
-            ["content"] = e.S("content"), ["dateTime"] = e.S("dateTime"), ["customerInfo"] = e.S("customerInfo"), ["realtyInfo"] = e.S("realtyInfo"),
+            ["content"] = e.S("content"), ["dateTime"] = e.S("dateTime")?.Replace('T', ' '), ["customerInfo"] = e.S("customerInfo"), ["realtyInfo"] = e.S("realtyInfo"),
             ["tradeType"] = e.I("tradeType")?.ToString(), ["encounterType"] = e.I("encounterType")?.ToString(),
         };
     }

@@ -58,7 +58,7 @@ namespace Stubs.Api
                     summary.Add(new JsonObject
                     {
                         ["category"] = "系统公告",
-                        ["summary"] = latest?.S("title") ?? "暂无消息",
+                        ["summary"] = latest?.S("title") ?? "",
                         ["time"] = latest?.S("time") ?? "",
                         ["isNews"] = false,
                     });
@@ -68,7 +68,7 @@ namespace Stubs.Api
                         summary.Add(new JsonObject
                         {
                             ["category"] = MessageCategoryNames[cat],
-                            ["summary"] = ms.Count > 0 ? ms[0].S("title") : "暂无消息",
+                            ["summary"] = ms.Count > 0 ? ms[0].S("title") : "",
                             ["time"] = ms.Count > 0 ? ms[0].S("time") : "",
                             ["isNews"] = ms.Any(m => m.B("isRead") != true),
                         });

@@ -24,20 +24,12 @@ namespace Stubs.Api
         static async Task<IResult> CreateShopItem(Store s, HttpContext c, int type)
         {
             var b = await c.Request.Body() as JsonObject;
-            if (b == null) return H.Text("请求内容为空", 400);
             lock (s.Gate)
             {
                 var src = b.S("sourceId");
-                if (string.IsNullOrWhiteSpace(src)) return H.Text("缺少房源编号", 400);
                 int.TryParse(src, out var sid);
                 if (type == 1 && s.Find("newHouses", "id", sid) == null) return H.Text("新房项目不存在", 400);
-                if (type != 1)
-                {
-                    var h = s.Find("houses", "realtyID", sid);
-                    if (h == null) return H.Text("房源不存在", 400);
-                    if (type == 2 && h.I("tradeType") == 0) return H.Text("出租房源不能作为二手房上架", 400);
-                    if (type == 3 && h.I("tradeType") == 1) return H.Text("出售房源不能作为租房上架", 400);
-                }
+                if (type != 1 && s.Find("houses", "realtyID", sid) == null) return H.Text("房源不存在", 400);
                 if (s.All("miniShop").Any(m => m.S("userId") == c.Uid() && m.I("type") == type && m.S("sourceId") == src))
                     return H.Text("该房源已在微店中", 400);
                 var id = s.NextId();
@@ -108,7 +100,6 @@ namespace Stubs.Api
                 var b = await c.Request.Body();
                 var d = b?.S("description");
                 if (d == null) return H.Text("请填写微店介绍", 400);
-                if (d.Length > 200) return H.Text("微店介绍不能超过200字", 400);
                 lock (s.Gate) c.User()["shopDescription"] = d;
                 return H.Json(true);
             });
@@ -174,7 +165,6 @@ namespace Stubs.Api
             {
                 var b = await c.Request.Body() ?? new JsonObject();
                 var t = (b.S("titleOrDescription") ?? "").Trim();
-                if (t.Length == 0) return MessageError("标题不能为空");
                 if (t.Length > 30) return MessageError("标题不能超过30个字");
                 lock (s.Gate)
                 {
@@ -189,7 +179,6 @@ namespace Stubs.Api
             {
                 var b = await c.Request.Body() ?? new JsonObject();
                 var t = (b.S("titleOrDescription") ?? "").Trim();
-                if (t.Length == 0) return MessageError("描述不能为空");
                 if (t.Length > 500) return MessageError("描述不能超过500个字");
                 lock (s.Gate)
                 {
@@ -207,7 +196,6 @@ namespace Stubs.Api
             {
                 var b = await c.Request.Body() as JsonArray;
                 var ids = b?.Select(JsonExt.ToInt).Where(i => i != null).ToList() ?? new List<int?>();
-                if (ids.Count == 0) return H.Text("请选择要删除的图片", 400);
                 lock (s.Gate)
                 {
                     int n = 0;
@@ -216,7 +204,7 @@ namespace Stubs.Api
                         var imgs = m.A("images");
                         foreach (var i in imgs?.OfType<JsonObject>().Where(i => ids.Contains(i.I("id"))).ToList() ?? new List<JsonObject>()) { imgs.Remove(i); n++; }
                     }
-                    return n == 0 ? H.Text("图片不存在", 400) : H.Json(true);
+                    return n < ids.Count ? H.Text("图片不存在", 400) : H.Json(true);
                 }
             });
 
@@ -224,7 +212,6 @@ namespace Stubs.Api
             {
                 var b = await c.Request.Body() ?? new JsonObject();
                 var imgs = b.A("images")?.OfType<JsonObject>().Where(i => !string.IsNullOrWhiteSpace(i.S("imageUrl"))).ToList() ?? new List<JsonObject>();
-                if (imgs.Count == 0) return H.Text("没有图片", 400);
                 lock (s.Gate)
                 {
                     var m = ShopItem(s, c, b.I("miniShopHouseId"));
