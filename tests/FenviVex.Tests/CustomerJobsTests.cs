@@ -131,6 +131,7 @@ namespace FenviVex.Tests
                 Assert.IsType<MeFollowUpPage>(App.Top);
                 Assert.Contains("label \"ES3001-翠湖天地\"", App.Text);
                 Assert.Contains("label \"有效-电话\"", App.Text);
+                Assert.Contains("label \"2026-12-01 09:30:00\"", App.Text);
                 Assert.Contains("业主确认价格可小刀", App.Text);
 
                 Tap("ES3001-翠湖天地");
@@ -152,6 +153,7 @@ namespace FenviVex.Tests
                 Assert.IsType<MeLookUpPage>(App.Top);
                 Assert.Contains("label \"淮海公寓 502\"", App.Text);
                 Assert.Contains("label \"翠湖天地 501\"", App.Text);
+                Assert.Contains("label \"2026-12-06 14:00:00\"", App.Text);
                 Assert.Contains("客户对户型满意，考虑中", App.Text);
 
                 Tap("QG4001");
@@ -319,6 +321,7 @@ namespace FenviVex.Tests
                 Assert.IsType<BuyDetailPage>(App.Top);
                 Assert.Contains("label \"QG4001\"", App.Text);
                 Assert.Contains("label \"500-800 万\"", App.Text);
+                Assert.Contains("label \"2026-12-03 11:00:00\"", App.Text);
                 Assert.Contains("客户预算可上浮到850万", App.Text);
 
                 Tap("去联系");

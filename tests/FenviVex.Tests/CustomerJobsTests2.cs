@@ -69,9 +69,9 @@ namespace FenviVex.Tests
                 Assert.Contains("[toast] 请输入跟进内容", App.Lines);
 
                 Run("pick " + App.Number("picker") + " 1");
-                WriteFollowUp("客户同意放宽租金预算");
+                WriteFollowUp("好的");
                 Assert.IsType<RentalDetailPage>(App.Top);
-                Assert.Contains("label \"客户同意放宽租金预算\"", App.Text);
+                Assert.Contains("label \"好的\"", App.Text);
             }
         }
 

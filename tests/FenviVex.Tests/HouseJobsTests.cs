@@ -116,6 +116,12 @@ namespace FenviVex.Tests
             TapRow("450万");
             Assert.IsType<SecondHandDetailPage>(App.Top);
             Assert.Contains("label \"ES3003\"", App.Text);
+
+            Run("back");
+            Tap("\"总价\"");
+            TapRow("800万以上");                                  // an open top end (High 999999999)
+            Assert.Contains("list (1 items)", App.Text);
+            Assert.Contains("label \"1500万\"", App.Text);
         }
     }
 
@@ -374,6 +380,7 @@ namespace FenviVex.Tests
             Tap("\"完成\"");
             Assert.IsType<SucessPage>(App.Top);
             Assert.Contains("label \"ES", App.Text);
+            Assert.Contains("/img/ad/ad03.png", App.Text);
             Tap("查看详情");
             Assert.IsType<SecondHandDetailPage>(App.Top);
             Assert.Contains("label \"650 万\"", App.Text);

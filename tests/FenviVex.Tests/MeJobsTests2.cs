@@ -82,6 +82,7 @@ namespace FenviVex.Tests
             Tap("了解资讯");
             Assert.IsType<NewsMainPage>(App.Top);
             Assert.Contains("label \"澳洲房产投资指南\"", App.Text);
+            Assert.Contains("label \"2026-12-10 08:00:00\"", App.Text);
             Assert.DoesNotContain("年末楼市成交回暖", App.Text);
 
             Tap("房产资讯");

@@ -99,6 +99,13 @@ namespace FenviVex.Tests
 
             H5("edithousedetail:{\"HouseID\":9301,\"HouseType\":2}");     // read back from the server
             Assert.Contains("label \"翠湖天地南北通透两房\" (tap)", App.Text);
+
+            Tap("\"标题\"");                                                 // an empty title clears it
+            Run("type " + App.Number("editor") + " ");
+            Tap("\"保存\"");
+            Tap("\"保存\"");
+            H5("edithousedetail:{\"HouseID\":9301,\"HouseType\":2}");
+            Assert.Contains("label \"请输入房源标题\" (tap)", App.Text);
         }
 
         [Fact]
@@ -144,7 +151,7 @@ namespace FenviVex.Tests
         }
     }
 
-    // Job 12: 工作台 › 新房报备: the project list, a project's detail, search and the 商圈 filter.
+    // Job 12: 工作台 › 新房报备: the project list, a project's detail and its map, search, the 商圈, 均价 and 开盘时间 filters.
     public class NewHouseBrowseTests : NewHouseJobsTest
     {
         public NewHouseBrowseTests(ApiFixture api) : base(api) { }
@@ -164,6 +171,9 @@ namespace FenviVex.Tests
             Assert.Contains("label \"98000元/㎡\"", App.Text);
             Assert.Contains("label \"70年\"", App.Text);
             Assert.Contains("label \"A户型\"", App.Text);
+            Tap("map.png");
+            Assert.Contains("web https://api.map.baidu.com/marker?location=31.2397,121.5055", App.Text);
+            Run("back");
             Run("back");
 
             Tap("请输入楼盘名称...");
@@ -189,7 +199,7 @@ namespace FenviVex.Tests
         }
 
         [Fact]
-        public void The_business_circle_filter_narrows_the_list()
+        public void The_business_circle_and_opening_time_filters_narrow_the_list()
         {
             StartSignedIn();
             Tap("新房报备");
@@ -209,6 +219,18 @@ namespace FenviVex.Tests
             Run("item " + App.Number("list (4 items)") + " 2");                // 不限, 陆家嘴, 张江, 新天地
             Assert.Contains("张江科学城花园-[张江]", App.Text);
             Assert.DoesNotContain("滨江壹号", App.Text);
+
+            Tap("\"商圈\"");
+            Run("item " + App.Number("list (4 items)") + " 0");
+            Assert.Contains("滨江壹号-[陆家嘴]", App.Text);
+            Tap("\"均价\"");
+            Assert.Contains("label \"100000元以上\"", App.Text);           // an open top end (high 999999999)
+
+            Tap("\"更多\"");
+            Tap("30天以上");
+            Tap("确认");
+            Assert.Contains("张江科学城花园-[张江]", App.Text);               // opens 2028-03-01
+            Assert.DoesNotContain("滨江壹号", App.Text);                        // opened 2026-10-01
         }
     }
 

@@ -72,6 +72,10 @@ namespace FenviVex.Tests
             Assert.IsType<AbroadHouseDetailPage>(App.Top);
             Assert.Contains("label \"¥650万起\"", App.Text);
             Assert.Contains("label \"永久\"", App.Text);
+            Tap("/img/overseas/6003-1.png");
+            Assert.IsType<PhonoBrowserPage>(App.Top);
+            Assert.Contains("label \"实景图(1)\"", App.Text);
+            Run("back");
             Run("back");
 
             Tap("请输入国家名或楼盘名称搜索");

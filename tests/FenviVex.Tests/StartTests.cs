@@ -1,4 +1,5 @@
-// Jobs 1-4 of shared/jobs.md: the first-launch guide, signing in, starting again signed in, logging out.
+// Jobs 1-4 of shared/jobs.md: the first-launch guide, signing in, starting again signed in (and forced out by a
+// stale token), logging out.
 using System.Linq;
 using FenviVex.Helpers;
 using FenviVex.Pages;
@@ -93,6 +94,18 @@ namespace FenviVex.Tests
             Assert.IsType<HomePage>(App.Top);
             Assert.Contains("tabs: *0 工作台 | 1 房源 | 2 客源 | 3 我的", App.Text);
             Assert.Contains("/img/banner/", App.Text);
+        }
+
+        [Fact]
+        public void A_start_with_a_token_the_server_no_longer_takes_returns_to_sign_in()
+        {
+            StartSignedIn();
+            Settings.Token = "stale";                              // the server answers it 401
+
+            Start();
+            Run("tab 3");                                          // 我的 asks for the message count
+            Assert.IsType<LoginPage>(App.Top);
+            Assert.False(Settings.IsSighIn);
         }
     }
 
