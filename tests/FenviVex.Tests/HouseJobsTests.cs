@@ -118,11 +118,13 @@ namespace FenviVex.Tests
             Assert.Contains("label \"ES3003\"", App.Text);
 
             Run("back");
+            Tap("\"总价\"");
+            TapRow("800万以上");                                  // an open top end (High 999999999)
+            Assert.Contains("list (1 items)", App.Text);
+            Assert.Contains("label \"1500万\"", App.Text);
             Tap("\"户型\"");
             TapRow("二室");
-            Tap("\"面积\"");
-            TapRow("90-140㎡");
-            Assert.Contains("list (0 items)", App.Text);                    // no two-room house of 90-140㎡
+            Assert.Contains("list (0 items)", App.Text);                    // no two-room house above 800万
         }
     }
 
@@ -397,6 +399,7 @@ namespace FenviVex.Tests
             Tap("\"完成\"");
             Assert.IsType<SucessPage>(App.Top);
             Assert.Contains("label \"ES", App.Text);
+            Assert.Contains("/img/ad/ad03.png", App.Text);
             Tap("查看详情");
             Assert.IsType<SecondHandDetailPage>(App.Top);
             Assert.Contains("label \"650 万\"", App.Text);
