@@ -46,7 +46,7 @@ namespace Stubs.Api
                 ["buildingName"] = b?.S("buildingName") ?? h.S("buildingName") ?? "",
                 ["roomName"] = h.S("roomName") ?? "",
                 ["address"] = c.S("Address") ?? "",
-                ["addressMapUrl"] = "",
+                ["addressMapUrl"] = c.S("addressMapUrl") ?? "",
                 ["floorNum"] = h.S("floorNum") ?? "",
                 ["floorsTotal"] = h.I("floorsTotal"),
                 ["realtyNum"] = h.S("realtyNum") ?? "",

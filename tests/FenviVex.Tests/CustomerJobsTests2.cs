@@ -130,7 +130,7 @@ namespace FenviVex.Tests
             }
         }
 
-        // Job 45: 求购 detail › 匹配二手房源.
+        // Job 45: 求购 detail › 匹配二手房源 and 匹配新房源.
         public class MatchHouses : CustomerJobTest
         {
             public MatchHouses(ApiFixture api) : base(api) { }
@@ -145,6 +145,11 @@ namespace FenviVex.Tests
                 Assert.Contains("label \"翠湖天地-1号楼\"", App.Text);
                 Assert.Contains("label \"680万\"", App.Text);
                 Assert.DoesNotContain("汤臣", App.Text);
+
+                Run("back");
+                Tap("匹配新房源");                                   // 住宅 (1201) at 元/㎡ from the buyer's budget and area
+                Assert.IsType<MatchNewHousePage>(App.Top);
+                Assert.Contains("label \"滨江壹号-[陆家嘴]\"", App.Text);
             }
         }
 

@@ -138,6 +138,9 @@ namespace FenviVex.Tests
         {
             OpenFirstHouse();
             int followUps = Records(1);
+            Run("tap " + App.Number("map.png"));
+            Assert.Contains("web https://api.map.baidu.com/marker?location=31.2183,121.4778", App.Text);   // the community's map
+            Run("back");
             Tap("去联系");
             Assert.Contains("label \"张先生\"", App.Text);
             Assert.DoesNotContain("13912343001", App.Text);

@@ -408,8 +408,8 @@ namespace FenviVex.Control.ClientSource
 
             };
 
-            SetBindings();
             View.GestureRecognizers.Add(NewHouseGesture = new TapGestureRecognizer());
+            SetBindings();
         }
         /// <summary>
         /// Every path here resolves against the cell's BindingContext, which is the list item, not
