@@ -53,7 +53,6 @@ namespace Stubs.Host
             StandIn.DataFolder = dataFolder;
             StandIn.NextPhoto = null;
             StandIn.Log = Write;
-            TopScaning.NextImage = null;
             var loop = HeadlessForms.Loop;
             loop.OnError = e => Write("[error] " + e);
             loop.AfterEach = CatchUp;
@@ -77,7 +76,6 @@ namespace Stubs.Host
             // The app also asks DependencyService for these two (MainActivity registers them in FreshIOC only).
             DependencyService.Register<FenviVex.Services.Comman.IMediaService, MediaService>();
             DependencyService.Register<IDialer, PhoneDialer>();
-            DependencyService.Register<ITopScaning, TopScaning>();
 
             Settings.ApiUrl = apiUrl;
             Settings.PingHost = new Uri(apiUrl).Host;   // the network check pings the API's machine
@@ -105,7 +103,6 @@ namespace Stubs.Host
                     case "show": break;
                     case "quit": Closed = true; return "";
                     case "photo": StandIn.NextPhoto = Path.GetFullPath(rest ?? ""); break;
-                    case "scan": TopScaning.NextImage = Path.GetFullPath(rest ?? ""); break;
                     default:
                         var message = HeadlessForms.Loop.Invoke(() => Screen.Do(App, verb, rest));
                         if (message != null)
@@ -151,8 +148,7 @@ namespace Stubs.Host
             if (App == null)
                 return;
             foreach (var page in TextScreen.AllPages(App))
-                if (!page.IsPlatformEnabled)
-                    page.IsPlatformEnabled = true;
+                Enable(page);
             var now = TextScreen.ShownPages(App);
             var before = _shown;
             _shown = now;
@@ -164,6 +160,22 @@ namespace Stubs.Host
                 if (page.Bounds.Width <= 0)   // the renderer gives a page shown for the first time the screen's size
                     page.Layout(new Rectangle(Point.Zero, Device.Info.ScaledScreenSize));
                 page.SendAppearing();
+            }
+        }
+
+        /// <summary>A renderer for the element and each view in it (Platform.SetRenderer sets IsPlatformEnabled), innermost first.</summary>
+        void Enable(Element element)
+        {
+            foreach (var child in ((IElementController)element).LogicalChildren.ToList())
+                if (!(child is Page))
+                    Enable(child);
+            if (!(element is VisualElement visual) || visual.IsPlatformEnabled)
+                return;
+            visual.IsPlatformEnabled = true;
+            if (element is FenviVex.Control.CustomWebView2 web)   // CustomWebViewRenderer_Droid2.InitializeCommands
+            {
+                web.RefreshCommand = () => Write("[reload] " + (web.Source as UrlWebViewSource)?.Url);
+                web.StopLodingCommand = () => Write("[stop loading] " + (web.Source as UrlWebViewSource)?.Url);
             }
         }
 
