@@ -397,6 +397,11 @@ namespace FenviVex.PageModels.MortgageCalculation
 					{
 						mortage_list = rootMortgage.mortageList;
 					}
+                    // Shows the rates for the tier whose range contains 30, before 基准利率 is
+                    // preselected below, so that the preselection fills the rate field from them.
+                    // With no tiers loaded the rate texts stay untouched.
+                    BusinessRateChange(30);
+                    PublicRateChange(30);
                     if (rootMortgage.discounts != null && rootMortgage.discounts.items.Count > 0)
                     {
                         for (int i = 0; i < rootMortgage.discounts.items.Count; i++)
@@ -425,10 +430,6 @@ namespace FenviVex.PageModels.MortgageCalculation
                 {
                     await CoreMethods.DisplayAlert("", rootMortgage.ErrorMessage, "确定");
                 }
-                // Shows the rates for the tier whose range contains 30. This runs even when no
-                // tiers were loaded, and then the rate texts stay untouched.
-                BusinessRateChange(30);
-                PublicRateChange(30);
             }
         }
         /// <summary>
