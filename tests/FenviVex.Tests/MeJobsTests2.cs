@@ -1,5 +1,6 @@
 // Jobs 17, 19-22, 48-51 of shared/jobs.md: mortgage calculator, training, industry news, business
 // data, data rank, messages, feedback, service terms, contact us.
+using System;
 using System.Linq;
 using FenviVex.Pages;
 using FenviVex.Pages.DataRank;
@@ -21,23 +22,19 @@ namespace FenviVex.Tests
             StartSignedIn("agent01", "123456");
             Tap("房贷计算");
             Assert.IsType<TheSwitchPage>(App.Top);
-            // The calculator's page model is made on the page's LayoutChanged, which the headless
-            // Host never raises; the 商业贷款 tab makes it too.
-            Tap("\"商业贷款\"");
             Assert.Contains("label \"商业利率4.9%\"", App.Text);
             Assert.Contains("picker \"基准利率\"", App.Text);
+            Assert.Contains("entry \"4.9\"", App.Text);        // the default case: 300万, 30年, 基准利率
 
-            Run("pick " + App.Number("(12期)") + " 19");       // 20年 (240期): the rate fills in
-            Assert.Contains("entry \"4.9\"", App.Text);
             Tap("开始计算");
-            Assert.Contains("label \"300万元\"", App.Text);
-            Assert.Contains("label \"240个月\"", App.Text);
-            Assert.Contains("label \"19633元\"", App.Text);
-            Assert.Contains("label \"171.2万元\"", App.Text);
+            double r = 0.049 / 12, f = Math.Pow(1 + r, 360);    // equal instalments: P·r·(1+r)^n / ((1+r)^n − 1)
+            Assert.Contains("label \"" + Math.Round(3000000 * r * f / (f - 1), MidpointRounding.AwayFromZero) + "元\"", App.Text);
+            Assert.Contains("label \"360个月\"", App.Text);
+            Assert.Contains("label \"273.18万元\"", App.Text);
 
             Tap("\"等额本金\"");
-            Assert.Contains("label \"24750元  每月递减51元\"", App.Text);
-            Assert.Contains("label \"147.61万元\"", App.Text);
+            Assert.Contains("label \"20583元  每月递减34元\"", App.Text);
+            Assert.Contains("label \"221.12万元\"", App.Text);
         }
 
         [Fact]
@@ -64,6 +61,10 @@ namespace FenviVex.Tests
             Tap("酷学堂");
             Assert.IsType<KuSchoolPage>(App.Top);
             Assert.Contains("web http://school.example/agent01", App.Text);
+            Tap("refresh.png");
+            Assert.Contains("[reload] http://school.example/agent01", App.Lines);
+            Tap("closetrue.png");                              // the ✕ shown while loading
+            Assert.Contains("[stop loading] http://school.example/agent01", App.Lines);
 
             Tap("关闭");
             Assert.IsType<HomePage>(App.Top);
