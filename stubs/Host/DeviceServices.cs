@@ -1,7 +1,7 @@
 // Stand in for the Android head's platform services (001_FenviVex/src/Droid/Services/*, and the
 // AndroidPlatformService and ISQLite implementation MainActivity names): plain stand-ins that print
-// what a phone would do through Stubs.StandIn.Log; images go through SkiaSharp, QR codes through
-// ZXing.Net, the local tables through a real sqlite-net file in the data folder.
+// what a phone would do through Stubs.StandIn.Log; images go through SkiaSharp, the local tables
+// through a real sqlite-net file in the data folder.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -10,7 +10,6 @@ using FenviVex.Services;
 using FenviVex.Services.Comman;
 using SkiaSharp;
 using SQLite;
-using ZXing;
 
 namespace Stubs.Host
 {
@@ -252,42 +251,5 @@ namespace Stubs.Host
         static SQLiteFile() => SQLitePCL.Batteries_V2.Init();
 
         public SQLiteConnection GetConnection() => new SQLiteConnection(Path.Combine(Out.Folder, "FenviVex.db3"));
-    }
-
-    /// <summary>Droid DoTopScanningForDroid (camera QR scanner): decodes the image named with `scan PATH`.</summary>
-    public class TopScaning : ITopScaning
-    {
-        /// <summary>The image the next scan reads (used once).</summary>
-        public static string NextImage { get; set; }
-
-        public Task<string> DOTopScaningFunc()
-        {
-            var path = NextImage;
-            NextImage = null;
-            string text = null;
-            if (string.IsNullOrEmpty(path) || !File.Exists(path))
-                Out.Line("[scan] no image named (use: scan PATH): cancelled");
-            else
-            {
-                text = Decode(path);
-                Out.Line("[scan] " + path + " → " + (text ?? "no code found"));
-            }
-            return Task.FromResult(text ?? " ");
-        }
-
-        static string Decode(string path)
-        {
-            using (var decoded = SKBitmap.Decode(path))
-            {
-                if (decoded == null)
-                    return null;
-                using (var bitmap = decoded.Copy(SKColorType.Bgra8888))
-                {
-                    var source = new RGBLuminanceSource(bitmap.Bytes, bitmap.Width, bitmap.Height, RGBLuminanceSource.BitmapFormat.BGRA32);
-                    var reader = new BarcodeReaderGeneric { Options = { TryHarder = true } };
-                    return reader.Decode(source)?.Text;
-                }
-            }
-        }
     }
 }
