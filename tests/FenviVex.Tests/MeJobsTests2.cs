@@ -43,10 +43,9 @@ namespace FenviVex.Tests
             StartSignedIn("agent01", "123456");
             Tap("房贷计算");
             Tap("\"公积金贷款\"");
-            Run("pick " + App.Number("(12期)") + " 19");
-            Assert.Contains("entry \"3.25\"", App.Text);
+            Assert.Contains("entry \"3.25\"", App.Text);       // the default case: 300万, 30年, 基准利率
             Tap("开始计算");
-            Assert.Contains("label \"17016元\"", App.Text);
+            Assert.Contains("label \"13056元\"", App.Text);
         }
     }
 

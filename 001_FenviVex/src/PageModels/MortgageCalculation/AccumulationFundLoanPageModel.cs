@@ -594,6 +594,11 @@ namespace FenviVex.PageModels.MortgageCalculation
                     {
                         mortage_list = serv.mortageList;
                     }
+                    // Shows the rates for the tier whose range contains 30, before 基准利率 is
+                    // preselected below, so that the preselection fills the rate field from them.
+                    // With no tiers loaded the rate texts stay untouched.
+                    BusinessRateChange(30);
+                    PublicRateChange(30);
                     // Diction.Add throws on a duplicate name, so the discount names from the
                     // service must be unique. Interest ends up holding only the last item's name
                     // and value.
@@ -621,10 +626,6 @@ namespace FenviVex.PageModels.MortgageCalculation
                 {
                     await CoreMethods.DisplayAlert("", serv.ErrorMessage, "确定");
                 }
-                // Both rates start from the entry whose inclusive low–high range contains 30. They
-                // are called after the list loads and run even when the service returns no list.
-                BusinessRateChange(30);
-                PublicRateChange(30);
             }
         }
 
