@@ -161,18 +161,17 @@ namespace Stubs.Host
                     page.Layout(new Rectangle(Point.Zero, Device.Info.ScaledScreenSize));
                 page.SendAppearing();
             }
-            // the carousel renderer, when it first shows items: the current item is the one at Position
-            foreach (var carousel in now.LastOrDefault()?.Descendants().OfType<Xamarin.Forms.CarouselView>().ToList() ?? new List<Xamarin.Forms.CarouselView>())
-                if (carousel.CurrentItem == null && carousel.ItemsSource?.Cast<object>().ElementAtOrDefault(carousel.Position) is object item)
-                    ((IElementController)carousel).SetValueFromRenderer(Xamarin.Forms.CarouselView.CurrentItemProperty, item);
         }
 
-        /// <summary>A renderer for the element and each view in it (Platform.SetRenderer sets IsPlatformEnabled), innermost first.</summary>
+        /// <summary>A renderer for the element and each view in it (Platform.SetRenderer sets IsPlatformEnabled), innermost first; a carousel's first current item.</summary>
         void Enable(Element element)
         {
             foreach (var child in ((IElementController)element).LogicalChildren.ToList())
                 if (!(child is Page))
                     Enable(child);
+            // the carousel renderer, when it first shows items: the current item is the one at Position
+            if (element is Xamarin.Forms.CarouselView carousel && carousel.CurrentItem == null && carousel.ItemsSource?.Cast<object>().ElementAtOrDefault(carousel.Position) is object item)
+                ((IElementController)carousel).SetValueFromRenderer(Xamarin.Forms.CarouselView.CurrentItemProperty, item);
             if (!(element is VisualElement visual) || visual.IsPlatformEnabled)
                 return;
             visual.IsPlatformEnabled = true;
