@@ -73,9 +73,6 @@ namespace Stubs.Host
             FreshIOC.Container.Register<ICheckUpdateAndDownload, CheckUpdateAndDownload>();
             FreshIOC.Container.Register<IReadSIMCardMsgServer, ReadSIMCardMsgServer>();
             DependencyService.Register<ISQLite, SQLiteFile>();
-            // The app also asks DependencyService for these two (MainActivity registers them in FreshIOC only).
-            DependencyService.Register<FenviVex.Services.Comman.IMediaService, MediaService>();
-            DependencyService.Register<IDialer, PhoneDialer>();
 
             Settings.ApiUrl = apiUrl;
             Settings.PingHost = new Uri(apiUrl).Host;   // the network check pings the API's machine

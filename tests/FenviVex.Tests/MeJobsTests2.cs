@@ -190,6 +190,9 @@ namespace FenviVex.Tests
             Tap("点击查看详情");
             Assert.IsType<FenviVex.Pages.NewHouse.ReportDetailPage>(App.Top);
             Assert.Contains("label \"7001\"", App.Text);
+            Tap("phone.png");                                        // the customer's
+            Run("answer 拨打");
+            Assert.Contains("[dial] 13600001111", App.Lines);
         }
     }
 

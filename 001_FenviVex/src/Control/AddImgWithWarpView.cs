@@ -899,7 +899,7 @@ namespace FenviVex.Control
                     imgNums = max - (SelectImageList.Count);
                 }
 
-                var mediaFiles = await DependencyService.Get<IMediaService>().OpenGallery(imgNums);
+                var mediaFiles = await FreshIOC.Container.Resolve<IMediaService>().OpenGallery(imgNums);
 
                 if (mediaFiles != null)
                 {

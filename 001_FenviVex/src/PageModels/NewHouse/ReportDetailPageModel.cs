@@ -6,6 +6,7 @@ using FenviVex.Common;
 using FenviVex.Models;
 using FenviVex.Services;
 using System.Collections.Generic;
+using FreshMvvm;
 
 namespace FenviVex.PageModels.NewHouse
 {
@@ -374,13 +375,13 @@ namespace FenviVex.PageModels.NewHouse
         /// <summary>
         /// On iOS the number is dialed at once. On other platforms the user confirms in an alert
         /// and then the call permission is checked. A refusal at either step ends the command with
-        /// no message. Nothing happens if no IDialer is registered.
+        /// no message.
         /// </summary>
         private async void DOCallingForCoustomCommandFunc()
         {
             if (Device.OS == TargetPlatform.iOS)//由于是ios不会弹出确定控制器所以在第一次弹出拨打控制器
             {
-                 var DD= DependencyService.Get<IDialer>();
+                 var DD= FreshIOC.Container.Resolve<IDialer>();
                     if (DD != null)
                     {
                         DD.Dial(CoustomTelStr);
@@ -395,7 +396,7 @@ namespace FenviVex.PageModels.NewHouse
                 bool IsOK = await CheckTelPermisson();
                 if (IsOK)
                 {
-                    var D = DependencyService.Get<IDialer>();
+                    var D = FreshIOC.Container.Resolve<IDialer>();
                     if (D != null)
                     {
                         D.Dial(CoustomTelStr);
@@ -413,7 +414,7 @@ namespace FenviVex.PageModels.NewHouse
         {
             if (Device.OS == TargetPlatform.iOS)//由于是ios不会弹出确定控制器所以在第一次弹出拨打控制器
             {
-                var DD = DependencyService.Get<IDialer>();
+                var DD = FreshIOC.Container.Resolve<IDialer>();
                 if (DD != null)
                 {
                     DD.Dial(MangerTelStr);
@@ -428,7 +429,7 @@ namespace FenviVex.PageModels.NewHouse
                 bool IsOK = await CheckTelPermisson();
                 if (IsOK)
                 {
-                    IDialer DD = DependencyService.Get<IDialer>();
+                    IDialer DD = FreshIOC.Container.Resolve<IDialer>();
                     if (DD != null)
                     {
                         DD.Dial(MangerTelStr);
