@@ -81,6 +81,11 @@ namespace FenviVex.Tests
             Assert.Contains("list (3 items)", App.Text);
             Assert.Contains("label \"920万\"", App.Text);
             Assert.DoesNotContain("汤臣一品", App.Text);
+
+            TapRow("920万");
+            Assert.IsType<SecondHandDetailPage>(App.Top);
+            Assert.Contains("label \"ES3002\"", App.Text);
+            Assert.Contains("label \"920 万\"", App.Text);
         }
 
         [Fact]
@@ -95,6 +100,15 @@ namespace FenviVex.Tests
             Assert.IsType<FenviVex.Pages.HouseSource.SearchHouseSource.SearchHouseSourceResultPage>(App.Top);
             Assert.Contains("list (1 items)", App.Text);
             Assert.Contains("label \"450万\"", App.Text);
+
+            Tap("\"户型\"");
+            TapRow("三室");
+            Assert.Contains("label \"暂无可查询房源!\"", App.Text);       // my house there has two rooms
+            Tap("\"户型\"");
+            TapRow("二室");
+            Assert.Contains("label \"450万\"", App.Text);
+            Assert.DoesNotContain("暂无可查询房源!", App.Text);
+            Assert.Contains("image sort.png", App.Text);
         }
     }
 

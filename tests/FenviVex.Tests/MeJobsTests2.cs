@@ -35,6 +35,13 @@ namespace FenviVex.Tests
             Tap("\"等额本金\"");
             Assert.Contains("label \"20583元  每月递减34元\"", App.Text);
             Assert.Contains("label \"221.12万元\"", App.Text);
+
+            Tap("\"组合贷款\"");
+            Assert.Contains("entry \"4.9\"", App.Text);        // the default case: 300万 商业 + 100万 公积金, 30年, 基准利率
+            Assert.Contains("entry \"3.25\"", App.Text);
+            Tap("开始计算");
+            double g = 0.0325 / 12, h = Math.Pow(1 + g, 360);
+            Assert.Contains("label \"" + Math.Round(3000000 * r * f / (f - 1) + 1000000 * g * h / (h - 1), MidpointRounding.AwayFromZero) + "元\"", App.Text);
         }
 
         [Fact]

@@ -467,15 +467,19 @@ namespace FenviVex.PageModels.HouseSource
         public void GoSecondDetail(Object obj)
         {
             SecondHandHouse data = obj as SecondHandHouse;
+            data.RealtyType = postModelData.realtyType;
+            HouseDetailInput input = new HouseDetailInput();
+            input.HasDetail = false;
+            input.SimpleDetail = data;
             // Rent rows open the lease detail and second-hand rows open the second-hand detail.
             // Any other trade type does nothing.
             if (_tradeType == 0)
             {
-                this.CoreMethods.PushPageModel<LeaseHouseDetailPageModel>(data);
+                this.CoreMethods.PushPageModel<LeaseHouseDetailPageModel>(input);
             }
             else if (_tradeType == 1)
             {
-                this.CoreMethods.PushPageModel<SecondHandDetailPageModel>(data);
+                this.CoreMethods.PushPageModel<SecondHandDetailPageModel>(input);
             }
 
         }

@@ -548,6 +548,11 @@ namespace FenviVex.PageModels.MortgageCalculation
 					{
 						mortage_list = result.mortageList;
 					}
+					// Shows the rates for the tier whose range contains 30, before 基准利率 is
+					// preselected below, so that the preselection fills the rate fields from them.
+					// With no tiers loaded the rate texts stay untouched.
+					BusinessRateChange(Convert.ToDouble(30));
+					PublicRateChange(Convert.ToDouble(30));
 					if (result.discounts != null)
 					{
 						if (result.discounts.items.Count > 0)
@@ -583,10 +588,6 @@ namespace FenviVex.PageModels.MortgageCalculation
                     await CoreMethods.DisplayAlert("", result.ErrorMessage, "确定");
                 }
             }
-            // Runs even when the network check fails. Then mortage_list stays as it was, and while
-            // it is null both rates stay at 0 and their texts are not set.
-            BusinessRateChange(Convert.ToDouble(30));
-            PublicRateChange(Convert.ToDouble(30));
         }
 
         /// <summary>

@@ -1466,6 +1466,7 @@ namespace FenviVex.PageModels.HouseSource.SearchHouseSource
                     // first item carries one of those adds nothing to RentalHouseList.
                     if (dataResult.items[0].ReturnState != (int)CheckFollowDataState.NeedWriteFollowUpState && dataResult.items[0].ReturnState != 3 && dataResult.items[0].ReturnState != 1)
                     {
+                        TipVisible = false;
                         foreach (var item in dataResult.items)
                         {
 
@@ -1705,6 +1706,7 @@ namespace FenviVex.PageModels.HouseSource.SearchHouseSource
                     // SecondHandHouseList as it was, cleared or not.
                     if (dataResult.items[0].ReturnState == (int)RentSaleReturnState.Normal)
                     {
+                        TipVisible = false;
 
                         foreach (var item in dataResult.items)
                         {
