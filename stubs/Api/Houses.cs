@@ -166,7 +166,7 @@ namespace Stubs.Api
         };
 
         /// <summary>The /2hand/detail answer: SecondHandHouseDetailDto.</summary>
-        static JsonObject HouseDetail(Store s, JsonObject h, string uid)
+        static JsonObject HouseDetail(Store s, JsonObject h, string uid, int? tradeType = null)
         {
             var it = HouseItem(s, h);
             var c = Community(s, h.I("communityID")) ?? new JsonObject();
@@ -192,6 +192,7 @@ namespace Stubs.Api
             field["realtyType"] = h.I("realtyType");
             field["useType"] = h.I("useType");
             field["strUseType"] = h.I("useType") == 1 ? "别墅" : "住宅";
+            field["ShopTradeName"] = H.DictValue(s, "shopTradeType", h.I("shopTradeType"));
             field["faceOrientation"] = h.I("faceOrientation")?.ToString() ?? "";
             field["decorationLevel"] = h.I("decorationLevel")?.ToString() ?? "";
             field["constructionType"] = h.I("constructionType")?.ToString() ?? "";
@@ -240,7 +241,7 @@ namespace Stubs.Api
             foreach (var t in c.A("tags")?.OfType<JsonObject>() ?? Enumerable.Empty<JsonObject>())
                 tag.Add(new JsonObject { ["communityID"] = c.I("CommunityID"), ["tagKey"] = t.I("tagKey"), ["tagText"] = t.S("tagText") });
             var shop = s.All("miniShop").FirstOrDefault(m => m.S("sourceId") == realtyId?.ToString() && m.S("userId") == uid
-                && (m.I("type") == (h.I("tradeType") == 0 ? 3 : 2)));
+                && (m.I("type") == ((tradeType ?? h.I("tradeType")) == 0 ? 3 : 2)));
             return new JsonObject
             {
                 ["returnData"] = new JsonArray(new JsonObject { ["field"] = field, ["permission"] = perm, ["record"] = record, ["tag"] = tag }),
@@ -357,7 +358,7 @@ namespace Stubs.Api
                 {
                     var h = s.Find("houses", "realtyID", c.Request.QI("RealtyID"));
                     if (h == null) return H.Text("房源不存在", 400);
-                    return H.Json(HouseDetail(s, h, c.Uid()));
+                    return H.Json(HouseDetail(s, h, c.Uid(), c.Request.QI("TradeType")));
                 }
             });
             api.MapGet("/2hand/detailNew", (HttpContext c) =>
@@ -532,7 +533,7 @@ namespace Stubs.Api
                     };
                     foreach (var k in new[] { "salePrice", "rentPrice", "constructionArea", "roomNums", "livingRoomNums", "toiletNums", "balconyNums", "floorNum", "floorsTotal",
                         "faceOrientation", "decorationLevel", "constructionType", "sourceType", "tradeStatus", "propertyType", "commissionType", "commissionNum", "payType",
-                        "propertyStartDate", "propertyEndDate", "certificationYears", "familyUnique", "memo", "keyNum", "filingNum", "unitofRentPrice", "shopType", "officeType" })
+                        "propertyStartDate", "propertyEndDate", "certificationYears", "familyUnique", "memo", "keyNum", "filingNum", "unitofRentPrice", "shopType", "shopTradeType", "officeType" })
                         if (b.G(k) != null) h[k] = b.G(k).DeepClone();
                     if (h["floorNum"] == null && room != null) h["floorNum"] = room.I("floorNum")?.ToString();
                     var cl = new JsonArray();
@@ -564,7 +565,7 @@ namespace Stubs.Api
                     if ((trade == 0 || trade == 2) && !(rent > 0)) return H.Json(Ret(1, null, "请填写租价"));
                     foreach (var k in new[] { "tradeType", "realtyStatus", "salePrice", "rentPrice", "constructionArea", "roomNums", "livingRoomNums", "toiletNums", "balconyNums",
                         "floorNum", "floorsTotal", "faceOrientation", "decorationLevel", "constructionType", "sourceType", "tradeStatus", "propertyType", "commissionType",
-                        "commissionNum", "payType", "propertyStartDate", "propertyEndDate", "certificationYears", "familyUnique", "memo", "keyNum", "filingNum", "unitofRentPrice", "useType" })
+                        "commissionNum", "payType", "propertyStartDate", "propertyEndDate", "certificationYears", "familyUnique", "memo", "keyNum", "filingNum", "unitofRentPrice", "useType", "shopTradeType" })
                         if (b.G(k) != null) h[k] = b.G(k).DeepClone();
                     h["lastUpdateDate"] = H.Now();
                     return H.Json(Ret(0, h.I("realtyID")?.ToString(), ""));

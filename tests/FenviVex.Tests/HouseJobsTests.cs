@@ -349,7 +349,7 @@ namespace FenviVex.Tests
     {
         public HouseAddTests(ApiFixture api) : base(api) { }
 
-        void ToHouseInput()
+        void ToHouseInput(string type = "住宅", string search = "张江", string community = "张江汤臣豪园")
         {
             StartSignedIn();
             Run("tab 1");
@@ -360,11 +360,11 @@ namespace FenviVex.Tests
 
             Tap("物业类型");
             Assert.Contains("label \"写字楼\"", App.Text);
-            Tap("\"住宅\"");
+            Tap("\"" + type + "\"");
             Tap("所在楼盘");
-            Type("请输入楼盘名称进行搜索", "张江");
-            Tap("\"张江汤臣豪园\"");
-            Assert.Contains("label \"张江汤臣豪园\"", App.Text);
+            Type("请输入楼盘名称进行搜索", search);
+            Tap("\"" + community + "\"");
+            Assert.Contains("label \"" + community + "\"", App.Text);
             Tap("下一步");
             Assert.IsType<HouseInputPage>(App.Top);
         }
@@ -407,6 +407,29 @@ namespace FenviVex.Tests
             Assert.IsType<SecondHandDetailPage>(App.Top);
             Assert.Contains("label \"650 万\"", App.Text);
             Assert.Contains("label \"11层,共18层\"", App.Text);
+        }
+
+        [Fact]
+        public void A_shop_is_added_with_its_trade_shown_on_the_detail()
+        {
+            ToHouseInput("商铺", "陆家", "陆家嘴商务广场");
+            Type("请输入栋座号", "A座");
+            Type("请输入房号", "105");
+            Tap("下一步");
+            Assert.IsType<ShopTradePage>(App.Top);
+            Tap("\"零售\"");
+            Tap("\"商品房\"");
+            Run("type " + App.Number("entry ()") + " 60");
+            Run("type " + App.Number("entry ()") + " 300");
+            Tap("录入业主信息");
+            Run("type " + App.Number("entry ()") + " 钱");
+            Run("pick " + App.Number("[0 业主") + " 0");
+            Run("type " + App.Number("entry ()") + " 13800005678");
+            Tap("\"完成\"");
+            Tap("查看详情");
+            Assert.IsType<SecondHandDetailPage>(App.Top);
+            Assert.Contains("label \"行业:\"", App.Text);
+            Assert.Contains("label \"零售\"", App.Text);
         }
     }
 

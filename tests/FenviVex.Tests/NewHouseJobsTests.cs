@@ -142,6 +142,20 @@ namespace FenviVex.Tests
             Run("back");
             Tap("张江科学城花园-[张江]");
             Assert.Contains("image weidian.png (tap)", App.Text);
+
+            Run("back");                                                    // a house for sale and rent, from the 出租房 list
+            Run("back");
+            Run("tab 1");
+            Tap("出租房");
+            Run("tap " + App.Number("item 0"));                             // 汤臣一品 ES3004, 28000元/月
+            Assert.Contains("label \"ES3004\"", App.Text);
+            Tap("加入微店");
+            Assert.Contains("[toast] 成功加入微店", App.Lines);
+            Run("back");
+            Run("tap " + App.Number("item 0"));
+            Assert.Contains("image Addshop.png", App.Text);
+            Tap("加入微店");
+            Assert.Contains("[toast] 取消加入微店", App.Lines);
         }
     }
 
