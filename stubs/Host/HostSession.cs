@@ -135,11 +135,19 @@ namespace Stubs.Host
             return 0;
         }
 
-        /// <summary>Waits for the app to finish reacting, then redraws the screen.</summary>
+        /// <summary>Waits for the app to finish reacting, then redraws the screen; again while rows shown for the first time come into view (a list may load its next page).</summary>
         void Settle()
         {
-            HeadlessForms.Loop.WaitIdle();
-            Text = HeadlessForms.Loop.Invoke(() => { CatchUp(); return Screen.Show(App); });
+            List<Action> appearing;
+            do
+            {
+                HeadlessForms.Loop.WaitIdle();
+                Text = HeadlessForms.Loop.Invoke(() => { CatchUp(); return Screen.Show(App); });
+                appearing = HeadlessForms.Loop.Invoke(() => Screen.Appearing.ToList());
+                foreach (var row in appearing)
+                    HeadlessForms.Loop.Post(row);
+            }
+            while (appearing.Count > 0);
         }
 
         /// <summary>What the renderers do after each change: pages on screen are live, and appear or disappear.</summary>

@@ -3,7 +3,7 @@
 // Starts the stand-in API in-process unless --api is given, starts the app with its data in DIR (a new
 // temp folder when omitted), prints the screen, then reads commands from stdin, one a line, printing
 // the screen after each: tap N, type N text, pick N i, item N i, toggle N, date N yyyy-mm-dd, tab i,
-// back, answer text, js N text, photo PATH, show, quit (N is a number on the screen).
+// back, answer text, refresh N, js N text, photo PATH, show, quit (N is a number on the screen).
 using System;
 using System.IO;
 using Stubs.Api;

@@ -1,5 +1,6 @@
 // Stands in for the Android renderers: shows the page on top as numbered lines of text and does what
-// a finger does (tap, type, pick, toggle, swipe to an item, choose a tab, press back, answer a dialog).
+// a finger does (tap, type, pick, toggle, swipe to an item, pull a list to refresh, choose a tab, press
+// back, answer a dialog); a list's rows come into view as they are first shown.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -24,12 +25,16 @@ namespace Stubs.Host
 
         readonly List<object> _elements = new List<object>();
         readonly ConditionalWeakTable<Element, Dictionary<object, View>> _itemViews = new ConditionalWeakTable<Element, Dictionary<object, View>>();
+        readonly ConditionalWeakTable<Cell, object> _appeared = new ConditionalWeakTable<Cell, object>();
         StringBuilder _text;
 
         public Dialogs Dialogs { get; } = new Dialogs();
 
         /// <summary>What each number of the last Show stands for (number N is at N-1).</summary>
         public IReadOnlyList<object> Elements => _elements;
+
+        /// <summary>The list rows the last Show showed for the first time, each coming into view (the list renderer's ItemAppearing).</summary>
+        public List<Action> Appearing { get; } = new List<Action>();
 
         /// <summary>The pages shown, outermost first: modal (or main) page, then the navigation, tab and page inside.</summary>
         public static List<Page> ShownPages(Application app)
@@ -81,6 +86,7 @@ namespace Stubs.Host
         public string Show(Application app)
         {
             _elements.Clear();
+            Appearing.Clear();
             _text = new StringBuilder();
             foreach (var dialog in Dialogs.Pending)
                 _text.AppendLine("dialog: " + dialog.Text);
@@ -144,7 +150,7 @@ namespace Stubs.Host
                 case ImageButton imageButton: return "imagebutton " + Source(imageButton.Source);
                 case Switch toggle: return "switch " + (toggle.IsToggled ? "on" : "off");
                 case CheckBox check: return "checkbox " + (check.IsChecked ? "on" : "off");
-                case Picker picker: return "picker " + Quote(picker.SelectedIndex >= 0 && picker.SelectedIndex < picker.Items.Count ? picker.Items[picker.SelectedIndex] : "") + " [" + string.Join(" | ", picker.Items.Select((s, i) => i + " " + s)) + "]";
+                case Picker picker: return "picker " + (picker.SelectedIndex >= 0 && picker.SelectedIndex < picker.Items.Count ? Quote(picker.Items[picker.SelectedIndex]) : "(" + picker.Title + ")") + " [" + string.Join(" | ", picker.Items.Select((s, i) => i + " " + s)) + "]";
                 case DatePicker date: return "date " + date.Date.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
                 case TimePicker time: return "time " + time.Time.ToString(@"hh\:mm", CultureInfo.InvariantCulture);
                 case Image image: return "image " + Source(image.Source);
@@ -235,6 +241,11 @@ namespace Stubs.Host
                 Add(item, "item " + item.Index, depth);
             else
                 _text.Append(' ', depth * 2).AppendLine("group");
+            if (item?.Owner is ListView list && !_appeared.TryGetValue(cell, out _))
+            {
+                _appeared.Add(cell, null);
+                Appearing.Add(() => list.SendCellAppearing(cell));
+            }
             switch (cell)
             {
                 case ViewCell viewCell when viewCell.View != null: Walk(viewCell.View, depth + 1); break;
@@ -307,6 +318,11 @@ namespace Stubs.Host
                 case "back": return Back(app);
                 case "answer": return Dialogs.Answer(rest ?? "");
                 case "js": return Js(Element(args), args.Length > 1 ? args[1] : "");
+                case "refresh":
+                    if (!(Element(args) is ListView pulled)) return "not a list";
+                    if (!pulled.IsPullToRefreshEnabled || !pulled.RefreshAllowed) return "that list does not refresh when pulled";
+                    pulled.SendRefreshing();   // the list renderer on a pull: IsRefreshing, Refreshing, RefreshCommand
+                    return null;
                 default: return "unknown command: " + verb;
             }
         }

@@ -296,6 +296,12 @@ namespace FenviVex.Tests
                 Assert.Contains("label \"400-600 万\"", App.Text);
                 Assert.Contains("label \"80-120㎡\"", App.Text);
                 Assert.Contains("label \"2-3 室 1 厅 1 卫\"", App.Text);
+
+                Run("back");
+                Assert.IsType<ClientSourcePage>(App.Top);
+                Assert.DoesNotContain("孙先生", App.Text);                   // the list loaded before he was added
+                Run("refresh " + App.Number("list ("));
+                Assert.Contains("label \"孙先生\"", App.Text);
             }
 
             [Fact]

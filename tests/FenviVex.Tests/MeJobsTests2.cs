@@ -167,6 +167,7 @@ namespace FenviVex.Tests
             TapItem("系统公告");
             Assert.IsType<SystemOfAnnouncementPage>(App.Top);
             Assert.Contains("本周六凌晨2点至4点系统升级，期间暂停服务。", App.Text);
+            Assert.Matches(@"item 10\s+\d+ label ""停车场维修""[\s\S]*label ""没有更多了""", App.Text);   // the tenth row loads the next page
             Run("back");
 
             TapItem("下架房源");
