@@ -135,12 +135,11 @@ namespace Stubs.Host
         /// <summary>Waits for the app to finish reacting, then redraws the screen; again while rows shown for the first time come into view (a list may load its next page).</summary>
         void Settle()
         {
-            List<Action> appearing;
+            List<Action> appearing = null;
             do
             {
                 HeadlessForms.Loop.WaitIdle();
-                Text = HeadlessForms.Loop.Invoke(() => { CatchUp(); return Screen.Show(App); });
-                appearing = HeadlessForms.Loop.Invoke(() => Screen.Appearing.ToList());
+                Text = HeadlessForms.Loop.Invoke(() => { CatchUp(); var shown = Screen.Show(App); appearing = Screen.Appearing.ToList(); return shown; });
                 foreach (var row in appearing)
                     HeadlessForms.Loop.Post(row);
             }
