@@ -109,6 +109,19 @@ namespace FenviVex.Tests
             Assert.Contains("label \"450万\"", App.Text);
             Assert.DoesNotContain("暂无可查询房源!", App.Text);
             Assert.Contains("image sort.png", App.Text);
+
+            Run("back");
+            Tap("\"二手房\"");                                             // now 出租房
+            Type("淮海", "淮海");
+            TapRow("淮海公寓");
+            Assert.Contains("label \"8500元/月\"", App.Text);
+            Tap("\"户型\"");
+            TapRow("一室");
+            Assert.Contains("label \"暂无可查询房源!\"", App.Text);       // my rental there has three rooms
+            Tap("\"户型\"");
+            TapRow("三室");
+            Assert.Contains("label \"8500元/月\"", App.Text);
+            Assert.DoesNotContain("暂无可查询房源!", App.Text);
         }
     }
 

@@ -888,7 +888,7 @@ namespace FenviVex.PageModels.ClientSource
                 new PivotItemModel() { Title = "总价", Index = 2,SelectedImage = "unselected.png" },
                 new PivotItemModel() { Title = "更多", Index = 3,SelectedImage = "unselected.png" }
             };
-            Unit = "元";
+            Unit = "万";
             TipVisible = false;
             searchSenderDataModel = new SearchSenderDataModel();
             // ClientTypeNum 1 and "求购" match the buy tab, which is shown first. RentalChoose

@@ -257,8 +257,8 @@ namespace FenviVex.PageModels.HouseSource.SearchHouseSource
         }
 
         /// <summary>
-        /// The default unit is the sale one. SecondHandChoose and RentalChoose switch it with the
-        /// trade type.
+        /// The default unit is the sale one. The rental side's first load, SecondHandChoose and
+        /// RentalChoose switch it with the trade type.
         /// </summary>
         private string _unit = "万/套";
         public string Unit
@@ -1080,6 +1080,7 @@ namespace FenviVex.PageModels.HouseSource.SearchHouseSource
             {
 
                 _IsSecond = false;
+                Unit = "元/月";
                 #region 初始化 公盘数据 租房
 
                 if (RentalHouseList != null && RentalHouseList.Count <= 0)
@@ -2500,7 +2501,7 @@ namespace FenviVex.PageModels.HouseSource.SearchHouseSource
             else
             {
 
-                switch (_rentalFilter.TradeType)
+                switch (_rentalFilter.RealtyType)
                 {
                     case (int)RealtyType.Residence:
                         _rentalFilter.HouseTypes = new List<int?> { };
@@ -2511,14 +2512,14 @@ namespace FenviVex.PageModels.HouseSource.SearchHouseSource
                         {
                             if (selectedItem.Title == "5居及以上")
                             {
-                                _secondFilter.HouseTypes.Add(5);
-                                _secondFilter.HouseTypes.Add(6);
-                                _secondFilter.HouseTypes.Add(7);
-                                _secondFilter.HouseTypes.Add(8);
-                                _secondFilter.HouseTypes.Add(9);
+                                _rentalFilter.HouseTypes.Add(5);
+                                _rentalFilter.HouseTypes.Add(6);
+                                _rentalFilter.HouseTypes.Add(7);
+                                _rentalFilter.HouseTypes.Add(8);
+                                _rentalFilter.HouseTypes.Add(9);
                                 break;
                             }
-                            _secondFilter.HouseTypes.Add(selectedItem.Id);
+                            _rentalFilter.HouseTypes.Add(selectedItem.Id);
 
                         }
                         else
@@ -2526,27 +2527,27 @@ namespace FenviVex.PageModels.HouseSource.SearchHouseSource
                             switch (selectedItem.Title)
                             {
                                 case "3-5居":
-                                    _secondFilter.HouseTypes.Add(3);
-                                    _secondFilter.HouseTypes.Add(4);
-                                    _secondFilter.HouseTypes.Add(5);
+                                    _rentalFilter.HouseTypes.Add(3);
+                                    _rentalFilter.HouseTypes.Add(4);
+                                    _rentalFilter.HouseTypes.Add(5);
                                     break;
                                 case "6-8居":
-                                    _secondFilter.HouseTypes.Add(6);
-                                    _secondFilter.HouseTypes.Add(7);
-                                    _secondFilter.HouseTypes.Add(8);
+                                    _rentalFilter.HouseTypes.Add(6);
+                                    _rentalFilter.HouseTypes.Add(7);
+                                    _rentalFilter.HouseTypes.Add(8);
                                     break;
                                 case "8居以上":
-                                    _secondFilter.HouseTypes.Add(9);
+                                    _rentalFilter.HouseTypes.Add(9);
                                     break;
                             }
                         }
 
                         break;
                     case (int)RealtyType.Store:
-                        _secondFilter.HouseTypes = new List<int?> { };
+                        _rentalFilter.HouseTypes = new List<int?> { };
                         break;
                     case (int)RealtyType.Office:
-                        _secondFilter.HouseTypes = new List<int?> { };
+                        _rentalFilter.HouseTypes = new List<int?> { };
                         break;
                 }
                 IsRefreshing_RentalHouseListV = true;
