@@ -467,11 +467,16 @@ namespace FenviVex.Tests
             Tap("\"搜索\"");
             Assert.Contains("[toast] 请选择或输入房源的房号！", App.Lines);
 
-            Type("请输入房号", "1202");
+            Type("请输入房号", "501");
+            Tap("\"搜索\"");
+            Assert.Contains("[toast] 该房源已经是流通房源了", App.Lines);
+            Assert.IsType<HouseApplyPage>(App.Top);
+
+            Type("entry \"501\"", "1202");
             Tap("\"搜索\"");
             Assert.IsType<ApplyForHousePage>(App.Top);
             Assert.Contains("label \"ES3010 - 翠湖天地\"", App.Text);
-            Assert.Contains("label \"将  已售  变更为  流通\"", App.Text);
+            Assert.Contains("label \"将  带租约暂停  变更为  流通\"", App.Text);
             Tap("发起申请");
             Assert.IsType<HouseApplySuccessPage>(App.Top);
 
