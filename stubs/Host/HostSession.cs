@@ -181,7 +181,11 @@ namespace Stubs.Host
             visual.IsPlatformEnabled = true;
             if (element is FenviVex.Control.CustomWebView2 web)   // CustomWebViewRenderer_Droid2.InitializeCommands
             {
-                web.RefreshCommand = () => Write("[reload] " + (web.Source as UrlWebViewSource)?.Url);
+                web.RefreshCommand = () =>
+                {
+                    Write("[reload] " + (web.Source as UrlWebViewSource)?.Url);
+                    web.SendNavigated(new WebNavigatedEventArgs(WebNavigationEvent.Refresh, web.Source, (web.Source as UrlWebViewSource)?.Url, WebNavigationResult.Success));   // the web client when the reloaded page finishes
+                };
                 web.StopLodingCommand = () => Write("[stop loading] " + (web.Source as UrlWebViewSource)?.Url);
             }
         }

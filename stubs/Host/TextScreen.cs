@@ -25,7 +25,7 @@ namespace Stubs.Host
 
         readonly List<object> _elements = new List<object>();
         readonly ConditionalWeakTable<Element, Dictionary<object, View>> _itemViews = new ConditionalWeakTable<Element, Dictionary<object, View>>();
-        readonly ConditionalWeakTable<Cell, object> _appeared = new ConditionalWeakTable<Cell, object>();
+        readonly ConditionalWeakTable<ListView, HashSet<object>> _appeared = new ConditionalWeakTable<ListView, HashSet<object>>();
         StringBuilder _text;
 
         public Dialogs Dialogs { get; } = new Dialogs();
@@ -241,11 +241,8 @@ namespace Stubs.Host
                 Add(item, "item " + item.Index, depth);
             else
                 _text.Append(' ', depth * 2).AppendLine("group");
-            if (item?.Owner is ListView list && !_appeared.TryGetValue(cell, out _))
-            {
-                _appeared.Add(cell, null);
+            if (item?.Owner is ListView list && _appeared.GetOrCreateValue(list).Add(item.Data))   // by item: a RecycleElement list gives new cells on each read
                 Appearing.Add(() => list.SendCellAppearing(cell));
-            }
             switch (cell)
             {
                 case ViewCell viewCell when viewCell.View != null: Walk(viewCell.View, depth + 1); break;

@@ -61,6 +61,14 @@ namespace FenviVex.Tests
             Assert.Contains("label \"920万\"", App.Text);
             Assert.Contains("label \"1500万\"", App.Text);
             Assert.DoesNotContain("label \"680万\"", App.Text);
+
+            Tap("\"总价\"");
+            TapRow("不限");
+            Tap("\"商圈\"");                                     // a RecycleElement list
+            TapRow("\"黄浦区\"");
+            TapRow("\"淮海中路\"");
+            Assert.Contains("list (1 items)", App.Text);
+            Assert.Contains("label \"450万\"", App.Text);
         }
     }
 

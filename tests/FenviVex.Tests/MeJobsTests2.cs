@@ -69,8 +69,9 @@ namespace FenviVex.Tests
             Assert.Contains("web http://school.example/agent01", App.Text);
             Tap("refresh.png");
             Assert.Contains("[reload] http://school.example/agent01", App.Lines);
-            Tap("closetrue.png");                              // the ✕ shown while loading
-            Assert.Contains("[stop loading] http://school.example/agent01", App.Lines);
+            Assert.DoesNotContain("closetrue.png", App.Text);  // the reloaded page has finished: the ✕ goes
+            Tap("refresh.png");
+            Assert.Contains("[reload] http://school.example/agent01", App.Lines);
 
             Tap("关闭");
             Assert.IsType<HomePage>(App.Top);
