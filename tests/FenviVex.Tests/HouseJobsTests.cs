@@ -130,6 +130,9 @@ namespace FenviVex.Tests
             TapRow("三室");
             Assert.Contains("label \"8500元/月\"", App.Text);
             Assert.DoesNotContain("暂无可查询房源!", App.Text);
+            Tap("\"户型\"");
+            TapRow("不限");
+            Assert.Contains("label \"8500元/月\"", App.Text);
         }
     }
 

@@ -2508,6 +2508,13 @@ namespace FenviVex.PageModels.HouseSource.SearchHouseSource
 
                         var selectedItem = RoomTypeFilterList.Where(x => x.Title == roomTypeItem.Title).FirstOrDefault();
 
+                        //不限
+                        if (selectedItem.Title == "不限")
+                        {
+                            _rentalFilter.HouseTypes = null;
+                            break;
+                        }
+
                         if (_rentalFilter.UseType == (int)UseType.Residence)
                         {
                             if (selectedItem.Title == "5居及以上")
