@@ -121,12 +121,14 @@ namespace Stubs.Api
             }
         }
 
-        static IEnumerable<JsonObject> SortCustomers(IEnumerable<JsonObject> list, string column, bool? desc)
+        static IEnumerable<JsonObject> SortCustomers(Store s, IEnumerable<JsonObject> list, string column, bool? desc)
         {
             Func<JsonObject, object> key = (column ?? "").ToLowerInvariant() switch
             {
                 "commissiondate" => c => c.S("commissionDate") ?? "",
                 "lastfollowupdatetime" => c => c.S("lastFollowupDateTime") ?? "",
+                "lastencounterdatetime" => c => s.All("encounters").Where(e => e.I("customerID") == c.I("customerID")).Max(e => e.S("dateTime")) ?? "",
+                "customerclass" => c => c.I("customerClass") ?? 0,
                 "customerid" => c => c.I("customerID") ?? 0,
                 _ => c => c.S("lastUpdateDate") ?? "",
             };
@@ -140,7 +142,7 @@ namespace Stubs.Api
             if (!mineOnly && owed != null && s.Find("customers", "customerID", int.Parse(owed)) is JsonObject oc)
                 return H.Json(new JsonObject { ["totalCount"] = 1, ["items"] = new JsonArray(CustomerItem(s, oc, 6)) });
             var src = s.All("customers").Where(x => !mineOnly || x.S("ownerUserId") == c.Uid());
-            var list = SortCustomers(FilterCustomers(s, f, src), f?.S("ColumnName"), f?.B("SortFlag")).ToList();
+            var list = SortCustomers(s, FilterCustomers(s, f, src), f?.S("ColumnName"), f?.B("SortFlag")).ToList();
             return H.Json(new JsonObject { ["totalCount"] = list.Count, ["items"] = H.Page(list, page, x => CustomerItem(s, x)) });
         }
 
@@ -187,13 +189,13 @@ namespace Stubs.Api
             return null;
         }
 
-        static JsonObject TapLookGroup(Store s, IGrouping<int?, JsonObject> g, bool forList)
+        static JsonObject TapLookGroup(Store s, IGrouping<int?, JsonObject> g, int? sort, bool forList)
         {
             var h = s.Find("houses", "realtyID", g.Key);
             var cm = h == null ? null : Community(s, h.I("communityID"));
             var list = new JsonArray();
             int i = 0;
-            var items = g.OrderByDescending(e => e.S("dateTime")).ToList();
+            var items = (sort == 1 ? g.OrderBy(e => e.S("dateTime")) : g.OrderByDescending(e => e.S("dateTime"))).ToList();
             foreach (var e in items)
             {
                 var o = new JsonObject
@@ -204,7 +206,7 @@ namespace Stubs.Api
                     ["sourceNum"] = e.S("sourceNum"), ["customerSourceNum"] = e.S("customerSourceNum"), ["encounterCode"] = e.S("encounterCode"),
                     ["content"] = e.S("content"), ["dateTime"] = e.S("dateTime")?.Replace('T', ' '), ["customerInfo"] = e.S("customerInfo"), ["realtyInfo"] = e.S("realtyInfo"),
                     ["tradeType"] = e.I("tradeType") ?? 0, ["encounterType"] = e.I("encounterType") ?? 0,
-                    ["encounterRecord"] = items.Count - i, ["encounterRecordSum"] = items.Count, ["totalItems"] = items.Count,
+                    ["encounterRecord"] = sort == 1 ? i + 1 : items.Count - i, ["encounterRecordSum"] = items.Count, ["totalItems"] = items.Count,
                 };
                 if (forList) { o["Index"] = i; o["IsVisible"] = true; }
                 list.Add(o);
@@ -452,7 +454,7 @@ namespace Stubs.Api
                     var sort = c.Request.QI("sort");
                     var groups = s.All("encounters").Where(e => e.I("customerID") == id).GroupBy(e => e.I("realtyID"));
                     groups = sort == 1 ? groups.OrderBy(g => g.Max(e => e.S("dateTime"))) : groups.OrderByDescending(g => g.Max(e => e.S("dateTime")));
-                    return H.Json(new JsonObject { ["returnState"] = 0, ["returnData"] = H.ToArr(groups.Select(g => (JsonNode)TapLookGroup(s, g, false))), ["errorMsg"] = "" });
+                    return H.Json(new JsonObject { ["returnState"] = 0, ["returnData"] = H.ToArr(groups.Select(g => (JsonNode)TapLookGroup(s, g, sort, false))), ["errorMsg"] = "" });
                 }
             });
 
@@ -464,7 +466,7 @@ namespace Stubs.Api
                     var groups = s.All("encounters").Where(e => e.S("userId") == c.Uid()).GroupBy(e => e.I("realtyID"));
                     groups = sort == 1 ? groups.OrderBy(g => g.Max(e => e.S("dateTime"))) : groups.OrderByDescending(g => g.Max(e => e.S("dateTime")));
                     var list = groups.ToList();
-                    return H.Json(new JsonObject { ["totalCount"] = list.Count, ["items"] = H.Page(list, c.Request.Page(), g => TapLookGroup(s, g, true)) });
+                    return H.Json(new JsonObject { ["totalCount"] = list.Count, ["items"] = H.Page(list, c.Request.Page(), g => TapLookGroup(s, g, sort, true)) });
                 }
             });
 

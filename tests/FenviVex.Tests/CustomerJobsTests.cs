@@ -156,6 +156,22 @@ namespace FenviVex.Tests
                 Assert.Contains("label \"2026-12-06 14:00:00\"", App.Text);
                 Assert.Contains("客户对户型满意，考虑中", App.Text);
 
+                Tap("淮海公寓 502");                                   // a second viewing there, 前天
+                Tap("录带看");
+                Run("pick " + App.Number("[0 今天") + " 2");
+                Tap("请选择");
+                Type("请输入客户姓名或电话搜索", "陈");
+                Tap("陈女士");
+                Type("请输入带看单号", "DK1212");
+                Run("type " + App.Number("editor ()") + " 客户再看一次");
+                Tap("完成");
+                Assert.IsType<LeaseHouseDetailPage>(App.Top);
+                Run("back");
+                Tap("筛选");
+                PickItem("按带看时间正序");                             // oldest first inside the house too
+                var day = "label \"" + DateTime.Today.AddDays(-2).ToString("yyyy-MM-dd") + " ";
+                Assert.InRange(App.Text.IndexOf("label \"2026-12-07 10:00:00\""), 0, App.Text.IndexOf(day));
+
                 Tap("QG4001");
                 Assert.IsType<BuyDetailPage>(App.Top);
                 Assert.Contains("label \"李女士\"", App.Text);
@@ -185,6 +201,24 @@ namespace FenviVex.Tests
                 Assert.Contains("label \"赵先生\"", App.Text);
                 Assert.Contains("label \"6000-10000元/月,60-100㎡,2-2居\"", App.Text);
                 Assert.Contains("label \"陈女士\"", App.Text);
+
+                Tap("陈女士");                                         // a viewing today puts her before 赵先生
+                Tap("录带看");
+                Tap("带看房源");
+                Tap("小区");
+                Type("请输入楼盘名称进行搜索", "汤臣");
+                Tap("汤臣一品");
+                Run("pick " + App.Number("[0 1号楼") + " 1");
+                Run("pick " + App.Number("[0 501") + " 0");
+                Tap("保存");
+                Type("请输入带看编号", "DK1214");
+                Run("type " + App.Number("editor") + " 客户看中了阳台");
+                Tap("完成");
+                Assert.Contains("[toast] 带看录入成功", App.Lines);
+                Run("back");
+                Tap("sort.png");
+                PickItem("带看时间倒序");
+                Assert.InRange(App.Text.IndexOf("label \"陈女士\""), 0, App.Text.IndexOf("label \"赵先生\""));
 
                 Tap("更多");
                 Assert.Single(Numbers("\"50㎡以下\""));                         // the 求购 options replaced, not doubled
