@@ -183,8 +183,9 @@ namespace Stubs.Host
             {
                 web.RefreshCommand = () =>
                 {
-                    Write("[reload] " + (web.Source as UrlWebViewSource)?.Url);
-                    web.SendNavigated(new WebNavigatedEventArgs(WebNavigationEvent.Refresh, web.Source, (web.Source as UrlWebViewSource)?.Url, WebNavigationResult.Success));   // the web client when the reloaded page finishes
+                    var url = (web.Source as UrlWebViewSource)?.Url;
+                    Write("[reload] " + url);
+                    web.SendNavigated(new WebNavigatedEventArgs(WebNavigationEvent.Refresh, web.Source, url, WebNavigationResult.Success));   // the web client when the reloaded page finishes
                 };
                 web.StopLodingCommand = () => Write("[stop loading] " + (web.Source as UrlWebViewSource)?.Url);
             }
