@@ -29,8 +29,8 @@ namespace FenviVex
             var tablequery = conn.Table<Search_AddHouseSourceItemsModel>().Select(mem => mem);
             foreach (var item in tablequery)
             {
-                // The copies carry only the search text, so their ID stays 0.
-                list.Add(new Search_AddHouseSourceItemsModel() { HisSearchItemSre = item.HisSearchItemSre });
+                // The copies carry the row ID and the search text.
+                list.Add(new Search_AddHouseSourceItemsModel() { ID = item.ID, HisSearchItemSre = item.HisSearchItemSre });
             }
             return list;
         }
