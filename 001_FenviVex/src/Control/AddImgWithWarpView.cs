@@ -240,7 +240,8 @@ namespace FenviVex.Control
         private static bool isCancalImg = true;
 
         /// <summary>
-        /// The old collection stops feeding updates here. A null new value only detaches it.
+        /// The old collection stops feeding updates here and its tiles are removed. A null new
+        /// value only does that.
         /// </summary>
         private static void OnItemsSourceChanged(BindableObject bindable, object oldValue, object newValue)
         {
@@ -249,10 +250,12 @@ namespace FenviVex.Control
             if (oldValue is INotifyCollectionChanged notifyOld)
                 notifyOld.CollectionChanged -= wrapLay.OnCollectionChanged;
 
+            wrapLay.ClearBoundTiles();
+
             if (newValue == null)
                 return;
 
-            // Each item becomes a 100x75 tile inserted just before the add tile and is also
+            // Each item becomes a 100x75 tile inserted after the earlier bound tiles and is also
             // appended to ImgArrListData. This places bound tiles at the front of wl in source
             // order.
             foreach (var item in (IEnumerable)newValue)
@@ -311,8 +314,9 @@ namespace FenviVex.Control
                 delImagGesTap.SetBinding(TapGestureRecognizer.CommandParameterProperty, ".");
                 absoLay.GestureRecognizers.Add(delImagGesTap);
 
-                // Count - 1 is the add tile's index, and inserting there keeps it last.
-                wrapLay.wl.Children.Insert(wrapLay.wl.Children.Count - 1, absoLay);
+                // ImgArrListData.Count is the index just after the bound tiles, ahead of picked
+                // tiles and the add tile, which stays last.
+                wrapLay.wl.Children.Insert(wrapLay.ImgArrListData.Count, absoLay);
 
                 wrapLay.ImgArrListData.Add(imgData);
                 wrapLay.CurrentAllImgNums = wrapLay.wl.Children.Count;
@@ -335,7 +339,11 @@ namespace FenviVex.Control
         private void OnCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
             // Removes one tile and one ImageData at OldStartingIndex per event. A Reset carries
-            // neither OldItems nor NewItems, so it changes no tiles.
+            // neither OldItems nor NewItems, so it clears all bound tiles and rebuilds them from
+            // the source.
+            if (e.Action == NotifyCollectionChangedAction.Reset)
+                ClearBoundTiles();
+
             if (e.OldItems != null)
             {
                 wl.Children.RemoveAt(e.OldStartingIndex);
@@ -348,11 +356,14 @@ namespace FenviVex.Control
                 this.InvalidateLayout();
             }
 
-            if (e.NewItems == null)
+            var newItems = e.Action == NotifyCollectionChangedAction.Reset ? sender as IEnumerable : e.NewItems;
+            if (newItems == null)
                 return;
 
-            // New items are appended just before the add tile whatever their NewStartingIndex.
-            foreach (var item in e.NewItems)
+            // New items go in at NewStartingIndex among the bound tiles, or after them when it is
+            // unset.
+            int insertAt = e.NewStartingIndex >= 0 && e.NewStartingIndex <= ImgArrListData.Count ? e.NewStartingIndex : ImgArrListData.Count;
+            foreach (var item in newItems)
             {
                 var imgData = item as ImageData;
                 var imageV = new TagImgV()
@@ -399,8 +410,9 @@ namespace FenviVex.Control
                 delImagGesTap.SetBinding(TapGestureRecognizer.CommandProperty, "DeleteCommand");
                 delImagGesTap.SetBinding(TapGestureRecognizer.CommandParameterProperty, ".");
                 absoLay.GestureRecognizers.Add(delImagGesTap);
-                wl.Children.Insert(wl.Children.Count - 1, absoLay);
-                ImgArrListData.Add(imgData);
+                wl.Children.Insert(insertAt, absoLay);
+                ImgArrListData.Insert(insertAt, imgData);
+                insertAt++;
 
                 CurrentAllImgNums = wl.Children.Count;
                 ListenerBackFunc();
@@ -408,6 +420,17 @@ namespace FenviVex.Control
 
             this.UpdateChildrenLayout();
             this.InvalidateLayout();
+        }
+
+        private void ClearBoundTiles()
+        {
+            if (ImgArrListData.Count == 0)
+                return;
+            for (int i = ImgArrListData.Count - 1; i >= 0; i--)
+                wl.Children.RemoveAt(i);
+            ImgArrListData.Clear();
+            CurrentAllImgNums = wl.Children.Count;
+            ListenerBackFunc();
         }
 
         public event EventHandler<ItemTappedEventArgs> AddTapped;
