@@ -95,6 +95,9 @@ namespace FenviVex.Control
 				Source.Add(new EditImage { Index = pm.Index });
 			}
 
+			view.itemsPanel.Children.Clear();
+			view.itemsPanel.ColumnDefinitions.Clear();
+			view.itemsPanel.RowDefinitions.Clear();
 			for (int i = 0; i < 3; i++)
 			{
 				view.itemsPanel.ColumnDefinitions.Add(new ColumnDefinition
@@ -166,13 +169,13 @@ namespace FenviVex.Control
 
 		private void OnCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
 		{
-			// On removal, the last panel child and the child at OldStartingIndex are removed, then
+			if (e.Action == NotifyCollectionChangedAction.Reset)
+				ItemsPanel.Children.Clear();
+			// On removal, all panel children are removed, then
 			// a cell is added for every item still in the collection.
 			if (e.OldItems != null)
 			{
-				int index = ItemsPanel.Children.IndexOf(ItemsPanel.Children.LastOrDefault());
-				ItemsPanel.Children.RemoveAt(index);
-				ItemsPanel.Children.RemoveAt(e.OldStartingIndex);
+				ItemsPanel.Children.Clear();
 				// sender is the collection that raised the event.
 				foreach (var item in (IEnumerable)sender)
 				{
