@@ -45,6 +45,9 @@ namespace FenviVex.Control
                     oldvalue.CollectionChanged -= control.OnCollectionChanged;
                 }
 
+                control.Children.Clear();
+                control.ColumnDefinitions.Clear();
+
                 if (newValue == null)
                 {
                     // A null source returns before subscribing, so no collection is watched.
@@ -125,6 +128,11 @@ namespace FenviVex.Control
 
         void OnCollectionChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
         {
+            if (e.Action == System.Collections.Specialized.NotifyCollectionChangedAction.Reset)
+            {
+                Children.Clear();
+            }
+
             if (e.OldItems != null)
             {
                 // Only the single child at OldStartingIndex is removed for each notification.
@@ -286,6 +294,9 @@ namespace FenviVex.Control
                     oldvalue.CollectionChanged -= control.OnCollectionChanged;
                 }
 
+                control.Children.Clear();
+                control.ColumnDefinitions.Clear();
+
                 if (newValue == null)
                 {
                     return;
@@ -355,6 +366,11 @@ namespace FenviVex.Control
 
         void OnCollectionChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
         {
+            if (e.Action == System.Collections.Specialized.NotifyCollectionChangedAction.Reset)
+            {
+                Children.Clear();
+            }
+
             if (e.OldItems != null)
             {
                 Children.RemoveAt(e.OldStartingIndex);
