@@ -164,9 +164,19 @@ namespace FenviVex.Control.ClientSource
         void OnCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
             //删除
+            if (e.Action == NotifyCollectionChangedAction.Reset)
+            {
+                ItemsPanel.Children.Clear();
+            }
             if (e.OldItems != null)
             {
-                ItemsPanel.Children.RemoveAt(e.OldStartingIndex);
+                foreach (var oldItem in e.OldItems)
+                {
+                    foreach (var child in ItemsPanel.Children.Where(v => object.Equals(v.BindingContext, oldItem)).ToList())
+                    {
+                        ItemsPanel.Children.Remove(child);
+                    }
+                }
                 base.UpdateChildrenLayout();
                 InvalidateLayout();
             }
@@ -176,15 +186,16 @@ namespace FenviVex.Control.ClientSource
             {
                 return;
             }
-            var TitleLab = new Label { VerticalOptions = LayoutOptions.CenterAndExpand, HorizontalOptions = LayoutOptions.Center };
+            var titleLabs = new List<Label>();
 
             BoxView space;
 
             foreach (var item in e.NewItems)
             {
                 var filterItem = item as MoreFilter;
-                // TitleLab is created once before the loop, so this context and these bindings are
-                // redone for each item.
+                // Each item gets its own TitleLab, with this context and these bindings.
+                var TitleLab = new Label { VerticalOptions = LayoutOptions.CenterAndExpand, HorizontalOptions = LayoutOptions.Center };
+                titleLabs.Add(TitleLab);
                 TitleLab.BindingContext = filterItem;
                 TitleLab.SetBinding<MoreFilter>(Label.TextProperty, m => m.Title);
                 // Colours are bound so a change to an item's selection recolours it without
@@ -230,18 +241,18 @@ namespace FenviVex.Control.ClientSource
                 {
                     if (FenviVex.Common.UIFactory.SetEquipment() == "IPHONE_SIZE_4.0")
                     {
-                        TitleLab.FontSize = 12;
+                        titleLabs.ForEach(l => l.FontSize = 12);
                     }
                     else
                     {
-                        TitleLab.FontSize = 14;
+                        titleLabs.ForEach(l => l.FontSize = 14);
                     }
                 }
 
             }
             else
             {
-                TitleLab.FontSize = 14;
+                titleLabs.ForEach(l => l.FontSize = 14);
             }
             base.UpdateChildrenLayout();
             InvalidateLayout();
