@@ -51,6 +51,9 @@ namespace FenviVex.Control.ClientSource
                 return;
             }
 
+            self.itemsPanel.Children.Clear();
+            self.itemsPanel.RowDefinitions.Clear();
+
             foreach (var item in (IEnumerable)newValue)
             {
                 // Every item must be a ListItem. Anything else makes helperObj null, and reading
