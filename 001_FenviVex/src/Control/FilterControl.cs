@@ -41,6 +41,7 @@ namespace FenviVex.Control
                 if ((newValue == null))
                     return;
                 var control = bindable as FilterControl;
+                control.itemsPanel.Children.Clear();
 
                 foreach (var item in (IEnumerable)newValue)
                 {
