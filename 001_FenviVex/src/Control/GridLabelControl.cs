@@ -83,6 +83,9 @@ namespace FenviVex.Control
                     });
                 }
 
+                collection.itemsPanel.Children.Clear();
+                collection.itemsPanel.ColumnDefinitions.Clear();
+                collection.itemsPanel.RowDefinitions.Clear();
                 // Four equal star-width columns split the width evenly.
                 for (int i = 0; i < 4; i++)
                 {
@@ -115,6 +118,9 @@ namespace FenviVex.Control
                 // go into.
                 if (newValue is INotifyCollectionChanged)
                     (newValue as INotifyCollectionChanged).CollectionChanged += collection.OnCollectionChanged;
+                foreach (object item in (IEnumerable) newValue)
+                    collection.OnCollectionChanged(newValue,
+                        new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, item));
 
                 collection.UpdateChildrenLayout();
                 collection.InvalidateLayout();
@@ -138,7 +144,8 @@ namespace FenviVex.Control
 
             if (e.OldItems != null)
             {
-                ItemsPanel.Children.RemoveAt(e.OldStartingIndex);
+                ItemsPanel.Children.RemoveAt(e.OldStartingIndex * 2);
+                ItemsPanel.Children.RemoveAt(e.OldStartingIndex * 2);
                 UpdateChildrenLayout();
                 InvalidateLayout();
             }
