@@ -295,7 +295,7 @@ namespace FenviVex.Control.HouseSourceCell
 
             Detailgesture = new TapGestureRecognizer();
             Detailgesture.SetBinding<SecondHandHouse>(TapGestureRecognizer.CommandProperty, m => m.DetailCommand);
-            Detailgesture.SetBinding(TapGestureRecognizer.CommandProperty, ".");
+            Detailgesture.SetBinding(TapGestureRecognizer.CommandParameterProperty, ".");
 
             var horline=UIFactory.CreateHorLine();
             horline.Margin = new Thickness(0, 10, 0, 0);
