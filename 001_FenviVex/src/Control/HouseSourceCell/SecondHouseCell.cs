@@ -319,7 +319,7 @@ namespace FenviVex.Control.HouseSourceCell {
 
             Detailgesture = new TapGestureRecognizer();
             Detailgesture.SetBinding (TapGestureRecognizer.CommandProperty, new Binding (nameof (SecondHandHouse.DetailCommand )));
-            Detailgesture.SetBinding (TapGestureRecognizer.CommandProperty, new Binding ("."));
+            Detailgesture.SetBinding (TapGestureRecognizer.CommandParameterProperty, new Binding ("."));
             var line = UIFactory.CreateHorLine ();
             line.Margin = new Thickness (0, 10, 0, 0);
             // The outer padding is 15 on the left and 0 on the right. The top and bottom grids
