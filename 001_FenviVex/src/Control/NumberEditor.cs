@@ -67,7 +67,7 @@ namespace FenviVex.Control
         private static void ThisEditorTextChanged(BindableObject bindable, string oldValue, string newValue)
         {
             var control = bindable as NumberEditor;
-            control.ShowTextEditor.Text = newValue.ToString();
+            control.ShowTextEditor.Text = newValue;
         }
 
 
