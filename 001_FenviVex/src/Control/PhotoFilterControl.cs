@@ -39,6 +39,13 @@ namespace FenviVex.Control
         private static void OnItemsSourceChanged(BindableObject bindable, object oldValue, object newValue)
         {
             var control = bindable as PhotoFilterControl;
+            var oldvalue = oldValue as INotifyCollectionChanged;
+            if (oldvalue != null)
+            {
+                oldvalue.CollectionChanged -= control.OnCollectionChanged;
+            }
+            control.Children.Clear();
+            control.ColumnDefinitions.Clear();
             try
             {
                 if (newValue == null)
@@ -90,8 +97,18 @@ namespace FenviVex.Control
                 // Only one child is removed per notification, at the first old item's list
                 // position. This works only while child order matches list order.
                 this.Children.RemoveAt(e.OldStartingIndex);
+                this.ColumnDefinitions.RemoveAt(this.ColumnDefinitions.Count - 1);
                 this.UpdateChildrenLayout();
                 this.InvalidateLayout();
+            }
+
+            if (e.Action == NotifyCollectionChangedAction.Reset)
+            {
+                this.Children.Clear();
+                this.ColumnDefinitions.Clear();
+                this.UpdateChildrenLayout();
+                this.InvalidateLayout();
+                return;
             }
 
             // A Replace carries both OldItems and NewItems, so it removes and then adds.
