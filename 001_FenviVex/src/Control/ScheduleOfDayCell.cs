@@ -122,6 +122,12 @@ namespace FenviVex.Control
             SetLayouts();
             View = RootStackL;
         }
+        protected override void OnParentSet()
+        {
+            base.OnParentSet();
+            if (Parent != null)
+                ((TapGestureRecognizer)DoDetailLab.GestureRecognizers[0]).SetBinding(TapGestureRecognizer.CommandProperty, new Binding("BindingContext.DoDetailLabCommand", source: Parent));
+        }
         public void InitCtrls()
         {
             // NoWrap keeps long content on a single line instead of making the row taller.
@@ -157,8 +163,8 @@ namespace FenviVex.Control
                     Text = "点击查看详情",
                     FontSize = 14
                 };
-            // Tapping the link runs DoDetailLabCommand from the binding context the label
-            // inherits; no CommandParameter is set, so the command receives null.
+            // Tapping the link runs DoDetailLabCommand from the binding context of the list that
+            // holds the row; no CommandParameter is set, so the command receives null.
             TapGestureRecognizer _tempTapG = new TapGestureRecognizer();
             _tempTapG.SetBinding<ScheduleOfDayPageModel>(TapGestureRecognizer.CommandProperty, m => m.DoDetailLabCommand);
             DoDetailLab.GestureRecognizers.Add(_tempTapG);
