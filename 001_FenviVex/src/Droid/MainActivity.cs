@@ -157,7 +157,7 @@ namespace FenviVex.Droid
             IList<Uri> paths =  PicturePickerUtils.ObtainResult (data);
             foreach (var item in paths) {
                 byte[] bytes;
-                System.IO.Stream stream = this.ContentResolver.OpenInputStream (item);
+                using (System.IO.Stream stream = this.ContentResolver.OpenInputStream (item)) {
                 int buffer_size = 1024;
                 byte[] temp = new byte[buffer_size];
                 using (var ms = new MemoryStream ()) {
@@ -170,6 +170,7 @@ namespace FenviVex.Droid
 
                     bytes = ms.ToArray ();
                     imageBytes.Add (bytes);
+                }
                 }
             }
 
