@@ -32,7 +32,7 @@ namespace FenviVex.Droid.Renderer
         {
             base.OnElementChanged(e);
             WebView webView = e.NewElement;
-            UrlWebViewSource source = webView.Source as UrlWebViewSource;
+            UrlWebViewSource source = webView?.Source as UrlWebViewSource;
             
             if (Control != null && e.NewElement != null)
             {
