@@ -12,6 +12,7 @@ namespace FenviVex.Droid.Renderer
         protected override void OnElementChanged(ElementChangedEventArgs<Label> e)
         {
             base.OnElementChanged(e);
+            if (e.NewElement == null) return;
 
             // A direct cast works because the export binds this renderer to MultiLineLabel. Lines
             // sets the native line count.
