@@ -28,6 +28,10 @@ namespace FenviVex.Droid.Services
                     sb.Append(c);
                 }
             }
+            if (sb.Length == 0)
+            {
+                return "*";
+            }
             char firstCharOfPun = sb.ToString().Substring(0, 1).ToUpper().ToCharArray()[0];
 
 
