@@ -23,6 +23,7 @@ namespace FenviVex.Models.ClientSource
         public Command InfoCommand { get; set; }
         public Command DetailCommand { get; set; }
         public string CustomerCode { get; set; }
-        public string UpdateTime { get => $"更新日期 : {UIFactory.SetDatetime(DateTime.Now.ToString())}"; }
+        private string updateTime;
+        public string UpdateTime { get => $"更新日期 : {UIFactory.SetDatetime(updateTime)}"; set => updateTime = value; }
     }
 }
