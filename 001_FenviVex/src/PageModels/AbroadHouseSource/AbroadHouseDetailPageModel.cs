@@ -651,7 +651,7 @@ namespace FenviVex.PageModels.AbroadHouseSource
 
             // Without a phone number the user gets an alert and no call is made. The analytics
             // event above is still logged.
-            if (string.IsNullOrEmpty(HouseDetailItem.SiteManagerPhone))
+            if (string.IsNullOrEmpty(HouseDetailItem?.SiteManagerPhone))
             {
                 CoreMethods.DisplayAlert("", "案场经理没有留下手机号码", "确认");
                 return;
@@ -939,12 +939,10 @@ namespace FenviVex.PageModels.AbroadHouseSource
                 houseDetailInfo.SettlementDate = string.IsNullOrEmpty(_result.timeDelivery) ? "--" : UIFactory.SetDatetime(_result.timeDelivery);
                 houseDetailInfo.OpenDate = string.IsNullOrEmpty(_result.timeOpen) ? "--" : UIFactory.SetDatetime(_result.timeOpen);
                 houseDetailInfo.addressMapUrl = _result.addressMapUrl;
-                // These .Value reads throw InvalidOperationException when the server leaves the
-                // field null. Init's catch then swallows the exception and the page stays without
-                // details.
-                houseDetailInfo.NumberOfInterestedClients = _result.numberOfInterestedClients.Value;
-                houseDetailInfo.NumberOfMyClients = _result.numberOfMyClients.Value;
-                houseDetailInfo.NumberOfVisitedClients = _result.numberOfVisitedClients.Value;
+                // A client count that the server leaves null is read as 0.
+                houseDetailInfo.NumberOfInterestedClients = _result.numberOfInterestedClients.GetValueOrDefault();
+                houseDetailInfo.NumberOfMyClients = _result.numberOfMyClients.GetValueOrDefault();
+                houseDetailInfo.NumberOfVisitedClients = _result.numberOfVisitedClients.GetValueOrDefault();
                 string grouplayout = "";
                 if (_result.roomTypes != null)
                 {
@@ -1086,10 +1084,10 @@ namespace FenviVex.PageModels.AbroadHouseSource
                 // The construction area is rounded to two decimals, for example 1234.567 becomes
                 // "1234.57m²".
                 houseDetailInfo.BulidArea = _result.constructionArea == null ? "--" : Math.Round((Double)_result.constructionArea, 2) + "m²";
-                houseDetailInfo.Total = new int?(_result.totalNumber.Value);
-                houseDetailInfo.RongJiLv = new Double?(_result.volumeRatio.Value);
-                houseDetailInfo.LvHuaLv = new Double?(_result.greenRate.Value);
-                houseDetailInfo.CheWeiShu = new int?(_result.parkingNumber.Value);
+                houseDetailInfo.Total = _result.totalNumber.HasValue ? new int?(_result.totalNumber.Value) : null;
+                houseDetailInfo.RongJiLv = _result.volumeRatio.HasValue ? new Double?(_result.volumeRatio.Value) : null;
+                houseDetailInfo.LvHuaLv = _result.greenRate.HasValue ? new Double?(_result.greenRate.Value) : null;
+                houseDetailInfo.CheWeiShu = _result.parkingNumber.HasValue ? new int?(_result.parkingNumber.Value) : null;
                 houseDetailInfo.CheWeiBi = string.IsNullOrEmpty(_result.parkingRates) ? "--" : _result.parkingRates;
                 houseDetailInfo.WuYeFei = _result.propertyManagementFee;
                 houseDetailInfo.salesAddressMapUrl = _result.salesAddressMapUrl;
