@@ -734,7 +734,11 @@ namespace FenviVex.PageModels.AbroadHouseSource
                             await ShowToactIndicator("该客户已报备!");
                         }
                         // Also covers status codes not handled above, which end silently with no
-                        // message; a null result leaves the indicator shown.
+                        // message.
+                        HideBusyIndicator();
+                    }
+                    else
+                    {
                         HideBusyIndicator();
                     }
                 }
