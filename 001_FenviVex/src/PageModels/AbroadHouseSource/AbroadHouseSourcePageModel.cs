@@ -450,10 +450,17 @@ namespace FenviVex.PageModels.AbroadHouseSource
             }
             catch (Exception)
             {
-                // Any failure, including the null access above, only clears the refresh state and
-                // busy indicator; the list and notice layout are left as they were.
+                // Any failure clears the refresh state and busy indicator; if no rows remain and no
+                // notice is already shown, the notice layout appears with a retry button.
                 IsRefresh = false;
                 HideBusyIndicator();
+                if (AbroadHouseList.Count == 0 && !isNullLayout)
+                {
+                    nullListLabelText = "加载失败,请点击重试!";
+                    nullListImageSource = "houseNull.png";
+                    isNullLayout = true;
+                    isRefreshBtn = true;
+                }
                 return;
             }
 
