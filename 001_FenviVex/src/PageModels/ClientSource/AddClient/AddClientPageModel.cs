@@ -954,7 +954,10 @@ namespace FenviVex.PageModels.ClientSource.AddClient
                 // OwnerIndex indexes Owner in the same order as the relation picker. -1 means no
                 // relation was picked, and the page does not navigate.
                 if (OwnerIndex == -1)
+                {
+                    CoreMethods.DisplayAlert("", "请选择客户的关系", "确认");
                     return;
+                }
                 // The client is always the first entry. PhoneType is always 0. Appellation falls
                 // back to _mrs whenever the man box is unchecked.
                 _clientModel.ClientSource.BizContactorList.Add(new AddClientData.BizContactor() { ContactorName = OwnerName, ContactorPhone = ownerPhoneStr, Relation = Owner[OwnerIndex].ID, PhoneType = ownerPhoneTypeId, IsMain = OwnerSetMain, Appellation = OwnerManChecked == true ? _sen : _mrs });
