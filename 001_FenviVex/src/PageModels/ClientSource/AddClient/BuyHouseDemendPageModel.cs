@@ -1034,9 +1034,10 @@ namespace FenviVex.PageModels.ClientSource.AddClient {
 
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                HideBusyIndicator();
+                CoreMethods.DisplayAlert("", ex.Message, "确认");
             }
 
         }
