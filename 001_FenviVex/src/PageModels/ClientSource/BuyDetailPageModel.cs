@@ -1039,9 +1039,9 @@ namespace FenviVex.PageModels.ClientSource
                 if (checkNet)
                 {
                     checkResult = await _clientService.CheckIsNeedFollowup();
-                    // A detail passed in through DetailInput is reused instead of fetched again.
-                    // The check and the follow-up list are always fetched.
-                    if (_input.HasDetail)
+                    // A detail passed in through DetailInput is reused on the first load instead of
+                    // fetched again. The check and the follow-up list are always fetched.
+                    if (_input.HasDetail && _isFirst)
                     {
                         result = _input.CustomerDetail;
                     }
@@ -1174,8 +1174,7 @@ namespace FenviVex.PageModels.ClientSource
         }
         /// <summary>
         /// Re-checks for an owed follow-up and collapses the contacts list. CanExecute is set back
-        /// to true only on the path that pushes the forced follow-up page. On every other path it
-        /// stays false, and later calls return at once.
+        /// to true once the check has finished, so only overlapping calls return at once.
         /// </summary>
         public async void CheckNeedFollowUp()
         {
@@ -1197,11 +1196,10 @@ namespace FenviVex.PageModels.ClientSource
                         {
                             await CoreMethods.DisplayAlert("", "存在查看业主后未写跟进的操作，请先填写客源跟进", "确定");
                             CanExecute = true;
-                            // Here the follow-up page is opened for this client's ID from _input,
-                            // not for the ID in returnData.
+                            // Here the follow-up page is opened for the customer ID in returnData.
                             BuyDetailInfo buyInfo = new BuyDetailInfo()
                             {
-                                CustomerID = _input.CustomerId,
+                                CustomerID = int.Parse(checkResult.returnData.ToString()),
                                 TradeType = _input.TradeType,
                                 strRealtyType = _input.RealtyType.ToString(),
                                 IsForce = true
@@ -1211,6 +1209,7 @@ namespace FenviVex.PageModels.ClientSource
                         }
                     }
                 }
+                CanExecute = true;
             }
         }
         /// <summary>
