@@ -371,7 +371,7 @@ namespace FenviVex.PageModels.ClientSource.CustomSearchHouse
                 {
 
                     // The room picker only opens when the building lists rooms. Otherwise the room
-                    // controls stay as they were.
+                    // is typed in by hand.
                     RoomPickerVisible = true;
                     RoomEntryVisible = false;
                     RoomLabelVisibel = false;
@@ -389,6 +389,13 @@ namespace FenviVex.PageModels.ClientSource.CustomSearchHouse
                     {
                         RoomNameList.Add(item.roomName);
                     }
+                }
+                else
+                {
+                    RoomPickerVisible = false;
+                    RoomLabelVisibel = false;
+                    RoomEntryVisible = true;
+                    RoomName = "";
                 }
             }
 
