@@ -198,7 +198,7 @@ namespace FenviVex.PageModels.ClientSource
                     //清空数据
                     HouseList.Clear();
                 }
-                if (housedto.items == null || housedto.items[0].ReturnState != 0)
+                if (housedto.items == null || (housedto.items[0].ReturnState != 0 && !(housedto.items.Count == 1 && housedto.items[0].ReturnState == 6)))
                 {
                     HideBusyIndicator();
                     TagVisible = true;
@@ -208,7 +208,7 @@ namespace FenviVex.PageModels.ClientSource
                     TagVisible = HouseList.Count > 0 ? false : true;
                     return;
                 }
-                if (housedto.totalCount == 0 && housedto.items.Count == 1 && housedto.items[0].ReturnState == 6)
+                if (housedto.items.Count == 1 && housedto.items[0].ReturnState == 6)
                 {
                     await CoreMethods.DisplayAlert("", "存在查看业主后未写跟进的操作，请先填写房源跟进", "确定");
                     IsRefresh = false;
