@@ -77,6 +77,8 @@ namespace FenviVex.PageModels.ClientSource
             if (initData != null)
             {
                 var data = initData as BuyDetailInfo;
+                if (data == null)
+                    return;
 
 
 
