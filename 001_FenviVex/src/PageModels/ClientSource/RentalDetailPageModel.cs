@@ -782,9 +782,9 @@ namespace FenviVex.PageModels.ClientSource
 				if (checkNet)
 				{
 					checkResult = await _clientSourceServices.CheckIsNeedFollowup();
-					// A detail passed in by the previous page is reused instead of fetching it
-					// again.
-					if (_input.HasDetail)
+					// A detail passed in by the previous page is reused on the first load instead
+					// of fetching it again.
+					if (_input.HasDetail && _isFirst)
 					{
 						result = _input.CustomerDetail;
 					}
@@ -799,6 +799,10 @@ namespace FenviVex.PageModels.ClientSource
 				Device.BeginInvokeOnMainThread(() =>
 				{
 					HideBusyIndicator();
+					if (second.IsFaulted)
+					{
+						ShowToactIndicator("服务器错误，请重试");
+					}
 				});
 			});
 
@@ -1095,8 +1099,7 @@ namespace FenviVex.PageModels.ClientSource
 				ReturnResult checkResult = new ReturnResult();
 				checkResult = await _clientSourceServices.CheckIsNeedFollowup();
 				ContactVisible = false;
-				// This branch pushes the forced page for the current client's ID rather than an ID
-				// taken from returnData.
+				// This branch pushes the forced page for the customer ID in returnData.
 				if (checkResult.returnState == 5)
 				{
 					if (checkResult.returnData == null)
@@ -1108,14 +1111,14 @@ namespace FenviVex.PageModels.ClientSource
 						await CoreMethods.DisplayAlert("", "存在查看业主后未写跟进的操作，请先填写客源跟进", "确定");
 						CanExecute = true;
 						var detailinfo = new BuyDetailInfo();
-						detailinfo.CustomerID = _input.CustomerId;
+						detailinfo.CustomerID = int.Parse(checkResult.returnData.ToString());
 						detailinfo.TradeType = _input.TradeType;
 						detailinfo.strRealtyType = _input.RealtyType.ToString();
 						detailinfo.IsForce = true;
 						await CoreMethods.PushPageModel<AddFollowUpPageModel>(detailinfo, false, Animate);
 					}
 				}
-
+				CanExecute = true;
 			}
 		}
 
@@ -1159,7 +1162,7 @@ namespace FenviVex.PageModels.ClientSource
 					{
 						await CoreMethods.DisplayAlert("", "存在查看业主后未写跟进的操作，请先填写客源跟进", "确定");
 						var detailinfo = new BuyDetailInfo();
-						detailinfo.CustomerID = _input.CustomerId;
+						detailinfo.CustomerID = int.Parse(checkResult.returnData.ToString());
 						detailinfo.TradeType = _input.TradeType;
 						detailinfo.strRealtyType = _input.RealtyType.ToString();
 						detailinfo.IsForce = true;;
