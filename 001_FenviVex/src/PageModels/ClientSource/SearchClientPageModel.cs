@@ -262,7 +262,7 @@ namespace FenviVex.PageModels.ClientSource
 						// for the lead data, as a brace-wrapped list of key:value pairs.
 						var uri = result.Substring(0, result.IndexOf("&"));
 						var substrUri = result.Substring(result.IndexOf("&") + 1);
-						var cR = result.Substring(0, substrUri.IndexOf("&"));
+						var cR = substrUri.IndexOf("&") >= 0 ? substrUri.Substring(0, substrUri.IndexOf("&")) : substrUri;
 
 						var substrCR = result.Substring(result.LastIndexOf("&") + 1);
 
