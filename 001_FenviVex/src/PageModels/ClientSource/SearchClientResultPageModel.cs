@@ -321,9 +321,9 @@ namespace FenviVex.PageModels.ClientSource
                             SenderModelData.customerID = item.customerID;
                         }
                     }
-                    IsRefresh = false;
-                    IsFooterShow = false;
                 }
+                IsRefresh = false;
+                IsFooterShow = false;
             }
             catch (Exception e)
             {
@@ -408,9 +408,9 @@ namespace FenviVex.PageModels.ClientSource
                             {
                                 // Only the first contact flagged as main is used. Without one the
                                 // number is cleared, so the "not set" toast shows.
-                                if (contactData.contactor.Any(x => x.isMain.Value))
+                                if (contactData.contactor.Any(x => x.isMain == true))
                                 {
-                                    var mainContact = contactData.contactor.Where(x => x.isMain.Value).FirstOrDefault();
+                                    var mainContact = contactData.contactor.Where(x => x.isMain == true).FirstOrDefault();
                                     if (mainContact.isHidePhone == false)
                                     {
                                         item.ClientPhone = mainContact.contactorPhone;
