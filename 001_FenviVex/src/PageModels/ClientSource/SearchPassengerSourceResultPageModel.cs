@@ -678,7 +678,7 @@ namespace FenviVex.PageModels.ClientSource
         /// <summary>
         /// 类型互转事件
         /// </summary>
-        void DoChaceTypeImgVGerCommandFunc()
+        async void DoChaceTypeImgVGerCommandFunc()
         {
             // isNeedsBuy is read before being flipped. When it is true, the page switches to the
             // buy view (trade type 1). When it is false, it switches to rent (trade type 0). The
@@ -689,6 +689,7 @@ namespace FenviVex.PageModels.ClientSource
                 TradeTypeNumber = 1;
                 BuyListVisible = true;
                 RentalListVisible = false;
+                _tradeType = 1;
             }
             else
             {
@@ -696,6 +697,7 @@ namespace FenviVex.PageModels.ClientSource
                 TradeTypeNumber = 0;
                 RentalListVisible = true;
                 BuyListVisible = false;
+                _tradeType = 0;
             }
 
             isNeedsBuy = !isNeedsBuy;
@@ -708,8 +710,11 @@ namespace FenviVex.PageModels.ClientSource
 
             ShowSearchAreaFunc();
             // This reloads only if the newly shown list is empty. SetThisPageInitData skips a list
-            // with Count > 0, so switching back to an already loaded list does not refetch it.
+            // with Count > 0, so switching back to an already loaded list does not refetch it;
+            // only its filter options are fetched again.
             SetThisPageInitData();
+            if (BuyListVisible ? BuyList.Count > 0 : RentalList.Count > 0)
+                await GetFilter();
         }
 
         /// <summary>
@@ -812,6 +817,7 @@ namespace FenviVex.PageModels.ClientSource
             {
                 RentalListVisible = true;
                 BuyListVisible = false;
+                isNeedsBuy = true;
             }
             else
             {
@@ -1425,7 +1431,8 @@ namespace FenviVex.PageModels.ClientSource
                     if (result == null || result.items == null || result.items.Count == 0)
                     {
                         BuyListIsRefresh = false;
-                        TipVisible = true;
+                        IsFooterShow = false;
+                        TipVisible = BuyList.Count == 0;
                         return;
                     }
 
@@ -1637,7 +1644,8 @@ namespace FenviVex.PageModels.ClientSource
                     if (result_Rental == null || result_Rental.items == null || result_Rental.items.Count == 0)
                     {
                         RentalListIsRefresh = false;
-                        TipVisible = true;
+                        IsFooterShow = false;
+                        TipVisible = RentalList.Count == 0;
                         return;
                     }
 
