@@ -488,6 +488,7 @@ namespace FenviVex.PageModels.ClientSource
             }
             catch (Exception e) {
                 HideBusyIndicator();
+                await CoreMethods.DisplayAlert("", "保存失败", "确定");
             }
         }
 
