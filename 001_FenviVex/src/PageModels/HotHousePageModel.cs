@@ -107,6 +107,8 @@ namespace FenviVex.PageModels
             // which is empty after a clearing load.
             if (data == null || !string.IsNullOrEmpty(data.ErrorMessage) || data.items == null)
             {
+                HideBusyIndicator();
+                IsFooterShow = false;
                 HotRefresh = false;
                 return;
             }
@@ -233,9 +235,13 @@ namespace FenviVex.PageModels
                     house.DetailCommand = new Command(GoDetail);
                     HotHouseList.Add(house);
                 }
-                HideBusyIndicator();
-                HotRefresh = false;
             }
+            else
+            {
+                IsFooterShow = false;
+            }
+            HideBusyIndicator();
+            HotRefresh = false;
 
         }
 
