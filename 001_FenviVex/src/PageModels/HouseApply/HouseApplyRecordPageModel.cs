@@ -186,11 +186,13 @@ namespace FenviVex.PageModels.HouseApply
         /// </summary>
         public async void FreshFuncAsync()
         {
+            try
+            {
             var IsNet = await CheckNetWork(true);
             if (IsNet)
             {
-                // IsRefreshing is reset only when the response and its list are non-null; on a
-                // null result or a thrown call the spinner stays on.
+                // IsRefreshing is reset once the request ends, whether it returns data, returns
+                // null or throws.
                 IsRefreshing = true;
                 output = new OutPutDto();
                 RecordItem = new HouseApplyRecordItem();
@@ -232,6 +234,14 @@ namespace FenviVex.PageModels.HouseApply
                         TipVisible = true;
                     }
                 }
+            }
+            }
+            catch (Exception)
+            {
+            }
+            finally
+            {
+                IsRefreshing = false;
             }
         }
 
