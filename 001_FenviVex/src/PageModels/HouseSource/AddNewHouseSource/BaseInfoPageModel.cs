@@ -1231,8 +1231,14 @@ namespace FenviVex.PageModels.HouseSource.AddNewHouseSource
                 return;
             }
             // Check only rejects empty text and the exact text "0", so "0.0" or "00" reach
-            // double.Parse and store 0. The parse uses the current culture's decimal separator.
-            _houseSource.AddHouseModel.constructionArea = double.Parse(Area);
+            // double.TryParse and store 0. The parse uses the current culture's decimal separator.
+            double area;
+            if (!double.TryParse(Area, out area))
+            {
+                await CoreMethods.DisplayAlert("", "面积请输入数字", "确认");
+                return;
+            }
+            _houseSource.AddHouseModel.constructionArea = area;
             // _delegateType is the display name passed to ChooseDelegate and is compared as
             // literal text, so these strings must match the commissionType values exactly. If
             // nothing was chosen it is null, and no number is asked for or stored.
@@ -1301,16 +1307,35 @@ namespace FenviVex.PageModels.HouseSource.AddNewHouseSource
 
             if (_houseSource.AddHouseModel.tradeType == 1)//售
             {
-                _houseSource.AddHouseModel.salePrice = double.Parse(SalePrice);
+                double salePrice;
+                if (!double.TryParse(SalePrice, out salePrice))
+                {
+                    await CoreMethods.DisplayAlert("", "价格请输入数字", "确认");
+                    return;
+                }
+                _houseSource.AddHouseModel.salePrice = salePrice;
             }
             else if (_houseSource.AddHouseModel.tradeType == 0)//租
             {
-                _houseSource.AddHouseModel.rentPrice = double.Parse(RentPrice);
+                double rentPrice;
+                if (!double.TryParse(RentPrice, out rentPrice))
+                {
+                    await CoreMethods.DisplayAlert("", "价格请输入数字", "确认");
+                    return;
+                }
+                _houseSource.AddHouseModel.rentPrice = rentPrice;
             }
             else //售租
             {
-                _houseSource.AddHouseModel.salePrice = double.Parse(SalePrice);
-                _houseSource.AddHouseModel.rentPrice = double.Parse(RentPrice);
+                double salePrice;
+                double rentPrice;
+                if (!double.TryParse(SalePrice, out salePrice) || !double.TryParse(RentPrice, out rentPrice))
+                {
+                    await CoreMethods.DisplayAlert("", "价格请输入数字", "确认");
+                    return;
+                }
+                _houseSource.AddHouseModel.salePrice = salePrice;
+                _houseSource.AddHouseModel.rentPrice = rentPrice;
             }
             if (_houseSource.AddHouseModel.realtyType == 1201)
             {
