@@ -507,9 +507,9 @@ namespace FenviVex.PageModels.HouseSource.AddNewHouseSource
 
 		async void NextPage(object obj)
 		{
-			// Runs before the typed building and room names below are copied into the model. Its
-			// result only gates navigation when the duplicate check returns "0".
-			bool checkResukt = CheckAdd();
+			// Set once the typed names and the floors are copied into the model. Its result only
+			// gates navigation when the duplicate check returns "0".
+			bool checkResukt;
 			CheckHouse parm = new CheckHouse();
 			parm.realtyType = _houseSource.AddHouseModel.realtyType;
 			int? index;
@@ -625,6 +625,7 @@ namespace FenviVex.PageModels.HouseSource.AddNewHouseSource
 					// text and floorsTotal as a number.
 					_houseSource.AddHouseModel.floorNum = CurrentFloor[CurrentSelectedIndex].ToString();
 					_houseSource.AddHouseModel.floorsTotal = int.Parse(TotalFloor[TotalSelectedIndex].ToString());
+					checkResukt = CheckAdd();
 					if (checkResukt)
 					{
 						// realtyType picks the next page. Any value other than 1201, 1202 or 1203
@@ -719,6 +720,8 @@ namespace FenviVex.PageModels.HouseSource.AddNewHouseSource
 				// room id that belongs to another building.
 				_houseSource.AddHouseModel.roomID = null;
 				_houseSource.AddHouseModel.roomName = "";
+				TotalFloorEnabled = true;
+				CurrentFloorEnabled = true;
 				RoomList.Clear();
 				Room.Clear();
 				foreach (var j in items)
@@ -760,14 +763,20 @@ namespace FenviVex.PageModels.HouseSource.AddNewHouseSource
 					_houseSource.AddHouseModel.roomName = Room[RoomIndex].roomName;
 					_houseSource.AddHouseModel.floorName = Room[RoomIndex].floorName;
 					Room room = Room[RoomIndex];
-					// A locked floor snaps both pickers to the room's values and disables them.
+					// A locked floor whose values are in the lists snaps both pickers to the room's
+					// values and disables them; otherwise the pickers are enabled.
 					// IndexOf gives -1 when a value is outside the lists, such as 0 or above 100.
-					if ((bool)room.isFloorLocked)
+					if ((bool)room.isFloorLocked && CurrentFloor.IndexOf(room.floorNum) >= 0 && TotalFloor.IndexOf(room.totalFloor) >= 0)
 					{
 						CurrentSelectedIndex = CurrentFloor.IndexOf(room.floorNum);
 						TotalSelectedIndex = TotalFloor.IndexOf(room.totalFloor);
 						TotalFloorEnabled = false;
 						CurrentFloorEnabled = false;
+					}
+					else
+					{
+						TotalFloorEnabled = true;
+						CurrentFloorEnabled = true;
 					}
 
 					// The whole Room is handed on with the model to the following pages.
