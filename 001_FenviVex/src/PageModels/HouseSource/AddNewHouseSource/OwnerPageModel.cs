@@ -779,8 +779,8 @@ namespace FenviVex.PageModels.HouseSource.AddNewHouseSource
                             });
                         // result is assigned inside the worker task and read only after the await
                         // below. The continuation runs whether AddHouse succeeds or throws, and it
-                        // completes normally, so an exception from AddHouse does not reach the
-                        // catch block. In that case result keeps the instance created above.
+                        // rethrows an exception from AddHouse, so that exception reaches the
+                        // catch block.
                         await Task.Run(async () =>
                         {
                             // The listing is always submitted with isLock false from this page.
@@ -793,6 +793,7 @@ namespace FenviVex.PageModels.HouseSource.AddNewHouseSource
                                 {
                                     HideBusyIndicator();
                                 });
+                            second.GetAwaiter().GetResult();
                         });
                         if (result != null)
                         {
@@ -851,7 +852,7 @@ namespace FenviVex.PageModels.HouseSource.AddNewHouseSource
             }
             catch (Exception)
             {
-                // Any exception thrown before or after the submit lands here. It is dropped
+                // Any exception thrown before, during or after the submit lands here. It is dropped
                 // without a message, and only the busy indicator is hidden.
                 HideBusyIndicator();
                 return;
