@@ -104,7 +104,14 @@ namespace FenviVex.PageModels.HouseSource.AddNewHouseSource
                 bool isCanAdd = false;
                 // Server-side permission check keyed by the type's Id. Nothing is recorded unless
                 // it returns true.
-                isCanAdd = await _houseServices.CheckAdd(new CheckAdd() { subBizType = propertyItem.Id });
+                try
+                {
+                    isCanAdd = await _houseServices.CheckAdd(new CheckAdd() { subBizType = propertyItem.Id });
+                }
+                catch (Exception)
+                {
+                    return;
+                }
                 if (isCanAdd)
                 {
                     _houseSource.AddHouseModel.realtyType = propertyItem.Id;
