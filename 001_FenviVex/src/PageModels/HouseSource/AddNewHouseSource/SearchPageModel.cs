@@ -657,7 +657,7 @@ namespace FenviVex.PageModels.HouseSource.AddNewHouseSource
                 }
                 else
                 {
-                    await CoreMethods.DisplayAlert("", data.ErrorMessage, "确定");
+                    await CoreMethods.DisplayAlert("", data?.ErrorMessage, "确定");
                 }
                 this.IsBusy = false;
 
