@@ -1250,7 +1250,7 @@ namespace FenviVex.PageModels.HouseSource.EditHouseSource
 
             // Only a present commissionTypeEdit flag changes isDelegateBox, and it is set to the
             // opposite of that flag. A missing flag leaves the false value set in the constructor.
-            if (model.permission.commissionTypeEdit!=null) {
+            if (model.permission != null && model.permission.commissionTypeEdit!=null) {
                 isDelegateBox = !model.permission.commissionTypeEdit;
             }
             realtyID = model.HouseDetail_Lease.realtyID.Value;
@@ -1414,6 +1414,8 @@ namespace FenviVex.PageModels.HouseSource.EditHouseSource
             // Until it returns, the picklists stay the empty collections made in the constructor
             // and every picklist index stays 0. The index lookups below depend on the lists
             // assigned here, so they must stay after this await.
+            try
+            {
             RootHouseDict_Data = await _houseServer.GetEditHousMasgDict_ChangeItemDatas();
             constructionTypeList = RootHouseDict_Data.constructionType;
             decorationLevelist = RootHouseDict_Data.decorationLevel;
@@ -1448,6 +1450,10 @@ namespace FenviVex.PageModels.HouseSource.EditHouseSource
             // Must run after showDelegateLabIndexID is set from the loaded commissionTypeList. It
             // indexes that list, and an empty list would throw.
             DelegatePKSelectingFunc();
+            }
+            catch (Exception)
+            {
+            }
         }
         /// <summary>
         /// Returns the position of the item whose value equals the given text. If several items
@@ -1529,8 +1535,8 @@ namespace FenviVex.PageModels.HouseSource.EditHouseSource
                 RootPostEditMasgM.communityName = model.HouseDetail_Lease.communityName;
                 RootPostEditMasgM.areaName = model.HouseDetail_Lease.areaName;
                 // The room and building names come from model.field, not from HouseDetail_Lease.
-                RootPostEditMasgM.roomName = model.field.roomNameModify;
-                RootPostEditMasgM.buildingName = model.field.buildingNameModify;
+                RootPostEditMasgM.roomName = model.field?.roomNameModify;
+                RootPostEditMasgM.buildingName = model.field?.buildingNameModify;
                 if (model.HouseDetail_Lease.floorsTotal != null)
                 {
                     // A listing with no floor total is sent as 0 floors.
@@ -1752,6 +1758,7 @@ namespace FenviVex.PageModels.HouseSource.EditHouseSource
                 }
                 else
                 {
+                    HideBusyIndicator();
                     ShowToactIndicator("编辑失败");
                 }
             }
