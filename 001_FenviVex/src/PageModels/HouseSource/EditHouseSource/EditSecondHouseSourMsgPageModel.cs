@@ -1106,8 +1106,8 @@ namespace FenviVex.PageModels.HouseSource.EditHouseSource
         #region data
 
         /// <summary>
-        /// Because this is async void, exceptions cannot reach the caller. The catch swallows them,
-        /// so a failure partway leaves every later field at its default.
+        /// Because this is async void, exceptions cannot reach the caller. The catch shows a toast,
+        /// and a failure partway leaves every later field at its default.
         /// </summary>
         public async override void Init(object initData)
         {
@@ -1115,7 +1115,7 @@ namespace FenviVex.PageModels.HouseSource.EditHouseSource
             try
             {
                 model=initData as DetailBase;
-                if (model.permission.commissionTypeEdit!=null)
+                if (model.permission!=null && model.permission.commissionTypeEdit!=null)
                 {
                     // When edit permission is true the box flag is false, and when it is false the
                     // flag is true. A null permission keeps the constructor default of false.
@@ -1263,7 +1263,7 @@ namespace FenviVex.PageModels.HouseSource.EditHouseSource
                 }
                 shiPickerTC=Color.FromHex("#333333");
                 // IndexOf gives -1 for "--" or for any value outside the source list. The picker
-                // shows -1 as no selection, and save later indexes the source with this value.
+                // shows -1 as no selection, and save then leaves the room count unsent.
                 shiPickerSrcIndexID=shiPickerSrc.IndexOf(model.HouseDetail_Second.shiNum);
                 if (model.HouseDetail_Second.tingNum=="--")
                 {
@@ -1321,13 +1321,14 @@ namespace FenviVex.PageModels.HouseSource.EditHouseSource
                 showtradeStatusListLabIndexID=InitIndexs(modelitem.showNowStaueLabStr,tradeStatusList);
                 showSourceLabIndexID = InitIndexs(modelitem.showSourceLabStr, sourceTypeList);
                 showshopTradeTypeLabIndexID=InitIndexs(modelitem.industryCPLabStr,shopTradeTypeList);
+                showpropertyTypeLabIndexID=InitIndexs(modelitem.propertyCPLabStr,propertyTypeList);
                 // Must run after commissionTypeList and showDelegateLabIndexID are set. An empty
                 // commission list throws here and is swallowed by the catch.
                 DelegatePKSelectingFunc();
             }
             catch (Exception)
             {
-
+                ShowToactIndicator("加载失败");
             }
         }
 
@@ -1426,7 +1427,7 @@ namespace FenviVex.PageModels.HouseSource.EditHouseSource
                 RootPostEditMasgM.floorsTotal=Convert.ToInt32(model.HouseDetail_Second.floorsTotal);
 
                 // Every selected index is used directly against its list. An index outside the
-                // list throws, and the catch then only hides the busy indicator.
+                // list throws, and the catch then hides the busy indicator and shows a toast.
                 RootPostEditMasgM.decorationLevel = decorationLevelist[showDecorationLabIndexID].key;
                 RootPostEditMasgM.faceOrientation = faceOrientationList[showoRatationLabIndexID].key;
                 RootPostEditMasgM.shopType=shopTradeTypeList[showshopTradeTypeLabIndexID].key;
@@ -1440,7 +1441,7 @@ namespace FenviVex.PageModels.HouseSource.EditHouseSource
                 if (houseAear!=null &&houseAear.Trim()!=""&& houseAear.Trim()!="0")
                 {
                     // Parses with the current culture. Text that does not parse throws, and the
-                    // catch exits without a message.
+                    // catch exits with a failure toast.
                     RootPostEditMasgM.constructionArea=Convert.ToDouble(houseAear);
                 }
                 else
@@ -1476,7 +1477,7 @@ namespace FenviVex.PageModels.HouseSource.EditHouseSource
                 // RootPostEditMasgM already held.
                 if (IsShowRoomTypeLayout==true)
                 {
-                    if (shiPickerSrc[shiPickerSrcIndexID]!=null && shiPickerSrc[shiPickerSrcIndexID].Trim()!="")
+                    if (shiPickerSrcIndexID>=0 && shiPickerSrc[shiPickerSrcIndexID]!=null && shiPickerSrc[shiPickerSrcIndexID].Trim()!="")
                     {
                         RootPostEditMasgM.roomNums=Convert.ToInt32(shiPickerSrc[shiPickerSrcIndexID]);
                     }
@@ -1614,12 +1615,14 @@ namespace FenviVex.PageModels.HouseSource.EditHouseSource
                 }
                 else
                 {
+                    this.HideBusyIndicator();
                     ShowToactIndicator("编辑失败");
                 }
             }
             catch (Exception e)
             {
                 this.HideBusyIndicator();
+                ShowToactIndicator("编辑失败");
             }
 
 
