@@ -214,7 +214,7 @@ namespace FenviVex.PageModels.HouseSource.EditHouseSource
                     Title = "户型";
                 }
                 _key = _model.Key.Value;
-                _model.AlreadyUploadImgList.Reverse();
+                _model.AlreadyUploadImgList?.Reverse();
                 if (null != _model.AlreadyUploadImgList && _model.AlreadyUploadImgList.Count != 0)
                 {
                     foreach (var item in _model.AlreadyUploadImgList)
