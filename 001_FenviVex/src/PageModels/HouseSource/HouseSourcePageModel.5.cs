@@ -381,6 +381,7 @@ namespace FenviVex.PageModels.HouseSource
                     // Same matching rule as the sale case: the entry follows the pivot's UseType,
                     // and the panel follows _rentalFilter.UseType, so the two must agree.
                     FilterItem item = typeFilter.Where(x => x.useType == housetype.UseType).FirstOrDefault();
+                    if (item == null) return;
                     //处理标签
                     if (item.tags != null)
                     {
