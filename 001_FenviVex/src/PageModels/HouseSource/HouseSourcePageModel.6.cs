@@ -308,7 +308,7 @@ namespace FenviVex.PageModels.HouseSource
                 // shows the "enter a valid number" alert.
                 Regex regex = new Regex("^[0-9]*$");
                 var match = regex.Match(HighPrice);
-                if (match.Success)
+                if (match.Success && int.TryParse(HighPrice, out _))
                 {
                     PriceFilterVisible = false;
                     FilterIsVisible = false;
@@ -338,7 +338,7 @@ namespace FenviVex.PageModels.HouseSource
 
                 Regex regex = new Regex("^[0-9]*$");
                 var match = regex.Match(LowPrice);
-                if (match.Success)
+                if (match.Success && int.TryParse(LowPrice, out _))
                 {
                     PriceFilterVisible = false;
                     FilterIsVisible = false;
@@ -370,7 +370,7 @@ namespace FenviVex.PageModels.HouseSource
                 Regex regex = new Regex("^[0-9]*$");
                 var match = regex.Match(LowPrice);
                 var match1 = regex.Match(HighPrice);
-                if (match.Success && match1.Success)
+                if (match.Success && match1.Success && int.TryParse(LowPrice, out _) && int.TryParse(HighPrice, out _))
                 {
                     PriceFilterVisible = false;
                     FilterIsVisible = false;
