@@ -263,10 +263,9 @@ namespace FenviVex.PageModels.HouseSource
 					} else if (content != null && content.Trim () != "") {
 						ShowBusyIndicator ("保存中");
 						List<HouseTapLookRequest> requestList = new List<HouseTapLookRequest> ();
-						// _model is changed in place, so each save that reaches this line prepends
-						// CustomerInfo again. A second attempt after a failed or rejected save
-						// sends the prefix twice.
-						_model.CustomerInfo = CustomerInfo + _model.CustomerInfo;
+						// _model is changed in place. CustomerInfo already holds the request's own
+						// customer text, so it replaces the model's text rather than prefixing it.
+						_model.CustomerInfo = CustomerInfo;
 						var model = _model;
 						string typeName = _model.TradeType == 0 ? "求租" : "求购";
 						// Builds "yyyy.MM.dd hh:mm:ss" from the picked date and time, and
