@@ -116,8 +116,7 @@ namespace FenviVex.PageModels.HouseSource
         FollowUpDto _dto;
         /// <summary>
         /// Static, so one flag is shared by every instance of this page model. CheckNeedFollowUp
-        /// clears it and sets it back to true only on the path that pushes the forced follow-up
-        /// page.
+        /// clears it while its check runs and sets it back to true when the check finishes.
         /// </summary>
         public static bool CanExecute = true;//当前是否在操作做中
         string _isoure;
@@ -967,6 +966,8 @@ namespace FenviVex.PageModels.HouseSource
             parm.Add("房源编号", LeaseHouseDatail.realtyID.ToString());
             UmengAnalytics.TrackEvent("房源详情-加入微店", parm);
             ShowBusyIndicator("加载中");
+            try
+            {
             if (LeaseHouseDatail != null)
             {
                 community = await _miniShopMeServer.GetCommunityInfoById(LeaseHouseDatail.communityID);
@@ -1108,7 +1109,7 @@ namespace FenviVex.PageModels.HouseSource
                         modelItem.project.propertyManagementFee = _community.returnData.managerialFee;
                         // Coordinates come from the first detail record and are set only when
                         // community info was returned.
-                        if (result.returnData.Count > 0)
+                        if (result != null && result.returnData.Count > 0)
                         {
                             modelItem.project.Longitude = result.returnData[0].field.Longitude;
                             modelItem.project.Latitude = result.returnData[0].field.Latitude;
@@ -1133,6 +1134,11 @@ namespace FenviVex.PageModels.HouseSource
                     }
 
                 }
+            }
+            }
+            finally
+            {
+                HideBusyIndicator();
             }
         }
 
@@ -1360,6 +1366,7 @@ namespace FenviVex.PageModels.HouseSource
                 var model = await this._houseSourceService.CheckIsNeedFollowup();
                 if (model == null)
                 {
+                    CanExecute = true;
                     return;
                 }
                 ContactVisible = false;
@@ -1385,6 +1392,7 @@ namespace FenviVex.PageModels.HouseSource
                     }
 
                 }
+                CanExecute = true;
             }
             else
             {
