@@ -306,7 +306,7 @@ namespace FenviVex.PageModels.HouseSource
                     // duplicating entries.
                     Followupallvalue.Clear();
 
-                    for (int i = 0; i < record_list.Count; i++)
+                    for (int i = 0; record_list != null && i < record_list.Count; i++)
                     {
                         FollowUpAllValue Fnv = new FollowUpAllValue();
 
@@ -331,6 +331,10 @@ namespace FenviVex.PageModels.HouseSource
                     HideBusyIndicator();
                     ShowToactIndicator(record.errorMsg);
                 }
+            }
+            else
+            {
+                HideBusyIndicator();
             }
         }
 
@@ -386,6 +390,10 @@ namespace FenviVex.PageModels.HouseSource
                         HideBusyIndicator();
                         ShowToactIndicator(record.errorMsg);
                     }
+                }
+                else
+                {
+                    HideBusyIndicator();
                 }
             }
             else
