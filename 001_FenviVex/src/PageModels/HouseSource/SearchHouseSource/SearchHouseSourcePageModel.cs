@@ -460,7 +460,7 @@ namespace FenviVex.PageModels.HouseSource.SearchHouseSource
                         // below shows the "cannot recognise" alert.
                         var startIndex = scanningResult.Substring(0, scanningResult.IndexOf("&"));
                         var endIndex = scanningResult.Substring(scanningResult.IndexOf("&") + 1);
-                        var secondIndex = scanningResult.Substring(0, endIndex.IndexOf("&"));
+                        var secondIndex = endIndex.IndexOf("&") >= 0 ? endIndex.Substring(0, endIndex.IndexOf("&")) : endIndex;
                         // Braces, quotes and the "Msg=" prefix are stripped, so a message like
                         // {"T":"x","I":"5"} becomes T:x,I:5 before splitting.
                         var stringStr = scanningResult.Substring(scanningResult.LastIndexOf("&") + 1);
@@ -490,7 +490,10 @@ namespace FenviVex.PageModels.HouseSource.SearchHouseSource
                             {
                                 item.RealtyID = int.Parse(measger["I"]);
                             }
-                            CoreMethods.PushPageModel<SearchHouseSourcePageModel>(item);
+                            HouseDetailInput input = new HouseDetailInput();
+                            input.HasDetail = false;
+                            input.SimpleDetail = item;
+                            await CoreMethods.PushPageModel<LeaseHouseDetailPageModel>(input);
                             return;
                         }
                         else if (measger["T"] == "租赁")
