@@ -312,7 +312,10 @@ namespace FenviVex.PageModels.HouseSource
 					// lands in the catch.
 					hsData.RealtyID = Int32.Parse(disQrCodeStr ["I"]);
 				}
-				CoreMethods.PushPageModel<SearchHouseSourcePageModel>(hsData,false,true);
+				HouseDetailInput input = new HouseDetailInput ();
+				input.HasDetail = false;
+				input.SimpleDetail = hsData;
+				CoreMethods.PushPageModel<LeaseHouseDetailPageModel>(input,false,true);
 			} 
 			else if (disQrCodeStr ["T"] == "租赁") {
 				SecondHandHouse hsData = new SecondHandHouse ();
