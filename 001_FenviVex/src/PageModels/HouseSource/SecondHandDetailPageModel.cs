@@ -1798,7 +1798,7 @@ namespace FenviVex.PageModels.HouseSource
 
                             if (Detail.ProjectArea != null && Detail.ProjectArea != "")
                             {
-                                if (Detail.ProjectArea.Replace("m²", "") == "")
+                                if (Detail.ProjectArea.Replace("m²", "") == "" || Detail.ProjectArea == "--")
                                 {
                                     model.totalArea = 0;
                                 }
@@ -2049,9 +2049,9 @@ namespace FenviVex.PageModels.HouseSource
                         FollowUpDto dto = new FollowUpDto();
                         dto.tradeType = (int)Detail.tradeType;
                         dto.businessType = (int)Detail.realtyType;
-                        // Unlike LoadData and SeeContact, this uses the shown listing's ID, not
-                        // the ID returned by the check.
-                        dto.auditSourceID = (int)Detail.realtyID;
+                        // Like LoadData, this uses the ID returned by the check, not the shown
+                        // listing's ID.
+                        dto.auditSourceID = StringUtils.String2Int(checkResult.returnData.ToString());
                         dto.IsForce = true;
                         await CoreMethods.PushPageModel<WriteFollowUpPageModel>(dto, false, Animate);
                     }
