@@ -314,7 +314,7 @@ namespace FenviVex.PageModels.HouseSource
 
                             // URLs on the configured blob account are downloaded as bytes. Any
                             // other URL is handed to the image loader directly.
-                            if (item.ImageUrl.Contains(_postInfoResult.AzureBlobAccount))
+                            if (_postInfoResult != null && item.ImageUrl.Contains(_postInfoResult.AzureBlobAccount))
                             {
                                 //从sis下载图片，显示到手机端
                                 var sislist = await SIS_DownlowdBlob(new List<string>() { item.ImageUrl }, _postInfoResult);
@@ -424,7 +424,7 @@ namespace FenviVex.PageModels.HouseSource
                             {
                                 await CoreMethods.DisplayAlert("", "保存成功", "确定");
                             }
-                            else if (result.returnState == 5)
+                            else if (result != null && result.returnState == 5)
                             {
                                 await CoreMethods.DisplayAlert("", "无上传实勘权限", "确定");
                             }
@@ -449,7 +449,7 @@ namespace FenviVex.PageModels.HouseSource
                             {
                                 await CoreMethods.DisplayAlert("", "保存成功", "确定");
                             }
-                            else if (result.returnState == 5)
+                            else if (result != null && result.returnState == 5)
                             {
                                 await CoreMethods.DisplayAlert("", "无上传实勘权限", "确定");
                             }
@@ -474,7 +474,7 @@ namespace FenviVex.PageModels.HouseSource
                             {
                                 await CoreMethods.DisplayAlert("", "保存成功", "确定");
                             }
-                            else if (deleteResult.returnState == 1)
+                            else
                             {
                                 await CoreMethods.DisplayAlert("", "保存失败", "确定");
                             }
@@ -483,6 +483,11 @@ namespace FenviVex.PageModels.HouseSource
                         });
                     }
 
+                }
+                else
+                {
+                    HideBusyIndicator();
+                    await CoreMethods.DisplayAlert("", "保存失败", "确定");
                 }
 
             }
@@ -502,6 +507,7 @@ namespace FenviVex.PageModels.HouseSource
         private async Task<ReturnResult> UploadImage(CloudBlobContainer container,
             ReturnResult result, CloudBlobContainer suoLveContainer)
         {
+            bool uploadFailed = false;
             for (int i = 0; i < SelectImageList.Count; i++)
             {
                 try
@@ -551,9 +557,10 @@ namespace FenviVex.PageModels.HouseSource
                 }
                 catch (Exception e)
                 {
-                    // A failure here is only logged and the loop moves on. That photo gets no
+                    // A failure here is logged and flagged, and the loop moves on. That photo gets no
                     // CloudImageList entry, so AddHouseImage does not register it, and the user is
                     // not told which photo failed.
+                    uploadFailed = true;
                     System.Console.WriteLine(string.Format("上传崩溃{0}", e.Message));
                 }
 
@@ -564,6 +571,8 @@ namespace FenviVex.PageModels.HouseSource
                 // Registration runs once, after every upload has been tried, with whatever is in
                 // CloudImageList. If it throws, the caller's result object is returned unchanged.
                 result = await AddHouseImage();
+                if (uploadFailed && result != null && result.returnState == 0)
+                    result = null;
             }
             catch (Exception e)
             {
