@@ -600,6 +600,7 @@ namespace FenviVex.PageModels.HouseSource
                         OutDoorList.Add(new UpLoadImageModel { ImageCount = 0, Title = item.value, Index = i, Key = item.key, AlreadyUploadImgList = new List<UpLoadImageListItem>() });
                     }
                     OutDoorHeight = OutDoorList.Count * 46;
+                    IsFirst = false;
                 }
             }
         }
