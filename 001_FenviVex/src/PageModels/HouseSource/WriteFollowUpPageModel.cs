@@ -580,7 +580,7 @@ namespace FenviVex.PageModels.HouseSource
                     }
                     else
                     {
-                        await CoreMethods.DisplayAlert("", isreturn.errorMsg, "确定");
+                        Device.BeginInvokeOnMainThread(async () => await CoreMethods.DisplayAlert("", isreturn.errorMsg, "确定"));
                         return;
                     }
                 }).ContinueWith(second =>
@@ -589,6 +589,17 @@ namespace FenviVex.PageModels.HouseSource
                     // thread because it shows indicators and navigates.
                     Device.BeginInvokeOnMainThread(async () =>
                     {
+                        if (second.IsFaulted)
+                        {
+                            HideBusyIndicator();
+                            await CoreMethods.DisplayAlert("", second.Exception.GetBaseException().Message, "确定");
+                            return;
+                        }
+                        if (isreturn.returnState != 0 || !String.IsNullOrEmpty(isreturn.errorMsg))
+                        {
+                            HideBusyIndicator();
+                            return;
+                        }
                         Dictionary<string, string> dic = new Dictionary<string, string>();
                         dic.Add("message", update.message);
                         dic.Add("房源编号", update.auditSourceID.ToString());
