@@ -138,13 +138,10 @@ namespace FenviVex.PageModels.Me
             if (model != null && model.releaseVersion != null && model.releaseLink != null)
             {
                 UpdateModel = model;
-                // Dots are stripped and the remaining digits are compared as one integer. For
-                // example, local "1.2.9" gives 129 and server "1.2.10" gives 1210, so an update is
-                // offered. int.Parse throws if anything besides digits remains.
-                int localVs = int.Parse(_platFormService.GetVersion().Replace(".", ""));
-                int serverVs = int.Parse(UpdateModel.releaseVersion.Replace(".", ""));
-
-                if (serverVs > localVs)
+                // Versions are split at the dots and compared segment by segment as integers, with
+                // missing segments counted as 0. For example, local "1.2.9" is older than server
+                // "1.2.10", so an update is offered. int.Parse throws if a segment is not digits.
+                if (CompareVersions(UpdateModel.releaseVersion, _platFormService.GetVersion()) > 0)
                 {
                     IsNoUpdate = false;
                     IsShouldUpdate = true;
@@ -155,6 +152,23 @@ namespace FenviVex.PageModels.Me
                     IsShouldUpdate = false;
                 }
             }
+        }
+
+        internal static int CompareVersions(string a, string b)
+        {
+            string[] pa = a.Split('.');
+            string[] pb = b.Split('.');
+            int n = Math.Max(pa.Length, pb.Length);
+            for (int i = 0; i < n; i++)
+            {
+                int x = i < pa.Length ? int.Parse(pa[i]) : 0;
+                int y = i < pb.Length ? int.Parse(pb[i]) : 0;
+                if (x != y)
+                {
+                    return x.CompareTo(y);
+                }
+            }
+            return 0;
         }
         #endregion
     }
