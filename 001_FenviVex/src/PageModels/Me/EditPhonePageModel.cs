@@ -424,6 +424,7 @@ namespace FenviVex.PageModels.Me
                 {
 
                     await ShowToactIndicator("获取验证频繁，请60秒后重试");
+                    LimitTimer?.Stop();
                     LimitTimer = new System.Timers.Timer(1000);
                     LimitTimer.Elapsed += Limit;
                     LimitTimer.AutoReset = true;
