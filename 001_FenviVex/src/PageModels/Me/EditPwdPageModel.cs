@@ -388,7 +388,7 @@ namespace FenviVex.PageModels.Me
                 {
                     if (OldPassword.Trim().Length > 5 && OldPassword.Trim().Length < 12)
                     {
-                        if (Verify(NewPassword) || Verify(OldPassword))
+                        if (Verify(NewPassword) && Verify(OldPassword))
                         {
                             // Reuse is checked after trimming and is case sensitive: "abc123 "
                             // matches "abc123", but "Abc123" does not.
