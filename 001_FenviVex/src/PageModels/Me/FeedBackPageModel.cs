@@ -263,6 +263,7 @@ namespace FenviVex.PageModels.Me
                     else
                     {
                          
+                        HideBusyIndicator();
                         return;
                     }
                 }
