@@ -571,6 +571,7 @@ namespace FenviVex.PageModels.Me
                 {
                     await ShowToactIndicator("获取验证频繁，请60秒后重试");
 
+                    LimitTimer?.Dispose();
                     LimitTimer = new System.Timers.Timer(1000);
                     LimitTimer.Elapsed += Limit;
                     LimitTimer.AutoReset = true;
@@ -641,6 +642,9 @@ namespace FenviVex.PageModels.Me
 
         public void theout(object source, System.Timers.ElapsedEventArgs e)
         {
+            Device.BeginInvokeOnMainThread(() =>
+            {
+            if (!ValidationTimer.Enabled) return;
             seconds--;
             VerificationBtnText = seconds.ToString() + "s";
             if (seconds == 0)
@@ -653,6 +657,7 @@ namespace FenviVex.PageModels.Me
                 MongoliaIsVisible = false;
 
             }
+            });
         }
 
         public async void NextPhone()
