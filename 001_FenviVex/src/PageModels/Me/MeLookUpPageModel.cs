@@ -313,8 +313,8 @@ namespace FenviVex.PageModels.Me
                 {
                     custom.HasDetail = true;
                     custom.CustomerDetail = customerResult;
-                    // BizRealtyType is read with .Value, so a null value throws here.
-                    custom.RealtyType = customerResult.returnData.BizRealtyType.Value;
+                    // BizRealtyType is read only when it has a value; otherwise RealtyType keeps its default.
+                    if (customerResult.returnData.BizRealtyType.HasValue) custom.RealtyType = customerResult.returnData.BizRealtyType.Value;
                     custom.CustomerId = customerResult.returnData.customerID;
                     custom.UseType = customerResult.returnData.useType;
                     custom.TradeType = item.tradeType;
