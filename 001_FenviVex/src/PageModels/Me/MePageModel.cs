@@ -445,9 +445,12 @@ namespace FenviVex.PageModels.Me
                         catch (Exception)
                         {
 							HideBusyIndicator();
+							await CoreMethods.DisplayAlert("", "头像上传失败,请重试", "确定");
                         }
                         #endregion
 			
+                        if (!string.IsNullOrEmpty(url))
+                        {
                         var result = await _meService.ChangeHead(url);
 
 						if (result.IsOK && result.ErrorMessage == null)
@@ -461,6 +464,7 @@ namespace FenviVex.PageModels.Me
 							HideBusyIndicator();
 							await CoreMethods.DisplayAlert("", result.ErrorMessage, "确定");
 						}
+                        }
                     }
                 }
 
