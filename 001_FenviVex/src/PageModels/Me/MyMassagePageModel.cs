@@ -209,15 +209,17 @@ namespace FenviVex.PageModels.Me
 
         public async void MasageLisVFreshingFunc()
         {
-            // Refresh is skipped for a null or empty list, so IsRefresh is not cleared on this
-            // path.
+            // A null or empty list is loaded without clearing, and IsRefresh is cleared on this
+            // path too.
             if (MassageList == null || MassageList.Count == 0)
             {
+                await LoadMessageData();
+                IsRefresh = false;
                 return;
             }
 
             // Cleared before loading, so an offline refresh leaves the list empty and later pulls
-            // return at the check above.
+            // load at the check above.
             MassageList.Clear();
             await LoadMessageData();
 
