@@ -171,6 +171,8 @@ namespace FenviVex.PageModels.Me
             if (IsRefresh)
             {
                 SysOfAnouncementListDatas.Clear();
+                Group = new SystemOfAnnouncementModelGroup();
+                obs_Group.Clear();
             }
 
             // The footer is hidden and its text reset at the start of every load.
