@@ -206,8 +206,12 @@ namespace FenviVex.PageModels.MiniShop
                 // A shop with an empty sharableUrl gets no page source and no title.
                 if (minishop != null && minishop.sharableUrl != "")
                 {
-                    MiniShopHSource = minishop.sharableUrl;
-                    TitleNameText = "我的微店";
+                    var sharableUrl = minishop.sharableUrl;
+                    Device.BeginInvokeOnMainThread(() =>
+                    {
+                        MiniShopHSource = sharableUrl;
+                        TitleNameText = "我的微店";
+                    });
                  
                 }
             });
