@@ -1060,6 +1060,8 @@ namespace FenviVex.PageModels.MiniShop
         /// </summary>
         private MediaFile postImgMedFile = null;
 
+        private bool imageUploadFailed;
+
         private MiniShopDetailsInfo _minishop_detail;
         /// <summary>
         /// new 小店详情
@@ -1540,8 +1542,8 @@ namespace FenviVex.PageModels.MiniShop
                 CanExecute = false;
 
                 // Copied from the displayed text, which holds the placeholder when there is no
-                // title or description.
-                title.titleOrDescription = this.EditTitleNameText;
+                // title or description. A title placeholder is copied as an empty string.
+                title.titleOrDescription = this.EditTitleNameText != null && this.EditTitleNameText.Trim() == "请输入房源标题" ? "" : this.EditTitleNameText;
                 title.id = minishop.id;
 
                 describe.titleOrDescription = this.EditDescribeNameText;
@@ -1596,6 +1598,7 @@ namespace FenviVex.PageModels.MiniShop
                             }
 
                             //保存图片
+                            imageUploadFailed = false;
                             if (this.HouseTypeImgListIOS != null && HouseTypeImgListIOS.Count > 0)
                             {
                                 // Uploads run per photo type in a fixed order. Each call appends
@@ -1620,14 +1623,17 @@ namespace FenviVex.PageModels.MiniShop
                             }
 
 
-                            // ImgIdList holds the ids of every loaded photo removed since the page
-                            // opened. It is sent after the additions, even when empty.
+                            // ImgIdList holds the ids of every loaded photo removed since the last
+                            // save. It is sent after the additions, even when empty.
                             if (ImgIdList != null)
                             {
                                 await _miniShopMeService.PostDeleteImg(ImgIdList);
                             }
 
-                            if (this.miniHouseImg != null && (this.addimg.isAddImg || this.deleteimg.isdelete))
+                            miniHouseImg.images.Clear();
+                            ImgIdList?.Clear();
+
+                            if (this.miniHouseImg != null && !imageUploadFailed && (this.addimg.isAddImg || this.deleteimg.isdelete))
                             {
                                 ShowSucessIndicator("编辑成功");
                             }
@@ -1729,9 +1735,9 @@ namespace FenviVex.PageModels.MiniShop
 
                 try
                 {
-                    // Any storage error from here on is swallowed. Photos uploaded before the
+                    // Any storage error from here on is caught. Photos uploaded before the
                     // failure stay in miniHouseImg.images and are still posted; later ones are
-                    // dropped without notice.
+                    // dropped and a message is shown.
                     CloudStorageAccount storageAccount = CloudStorageAccount.Parse(storageConnectionString);
                     CloudBlobClient blobClient = storageAccount.CreateCloudBlobClient();
                     CloudBlobContainer container = blobClient.GetContainerReference(containerNameStr);//容器名称
@@ -1770,6 +1776,8 @@ namespace FenviVex.PageModels.MiniShop
                 }
                 catch (Exception)
                 {
+                    imageUploadFailed = true;
+                    ShowToactIndicator("图片上传失败");
                 }
             }
         }
