@@ -657,6 +657,10 @@ namespace FenviVex.PageModels.MiniShop
             {
                 CanExecute = false;
                 title.titleOrDescription = TitleNameText;
+                if (title.titleOrDescription != null && title.titleOrDescription.Trim() == "请输入房源标题")
+                {
+                    title.titleOrDescription = "";
+                }
                 title.id = minishop.id;
                 describe.titleOrDescription = DescribeNameText;
                 describe.id = minishop.id;
