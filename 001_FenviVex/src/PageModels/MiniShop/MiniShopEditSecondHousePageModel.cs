@@ -651,7 +651,7 @@ namespace FenviVex.PageModels.MiniShop
                 }
             }
 
-            if (minishop != null)
+            if (minishop != null && minishop.minishopdetails != null)
             {
                 //title
                 Residential_BuyingSellingText = minishop._logo;
@@ -883,7 +883,7 @@ namespace FenviVex.PageModels.MiniShop
                 id_context.id = minishop.id;
                 // Matches MiniShopInfo: a title identical to the building name is sent to the
                 // editor as empty text.
-                if (minishop.minishopdetails.name != null && minishop.minishopdetails.title != null && minishop.minishopdetails.title.Trim() == minishop.minishopdetails.name.Trim())
+                if (minishop.minishopdetails != null && minishop.minishopdetails.name != null && minishop.minishopdetails.title != null && minishop.minishopdetails.title.Trim() == minishop.minishopdetails.name.Trim())
                 {
                     id_context.context = "";
                 }
@@ -919,10 +919,10 @@ namespace FenviVex.PageModels.MiniShop
             {
                 CanExecute = false;
 
-                title.titleOrDescription = TitleNameText;
+                title.titleOrDescription = TitleNameText != null && TitleNameText.Trim() == "请输入房源标题" ? "" : TitleNameText;
                 title.id = minishop.id;
 
-                describe.titleOrDescription = DescribeNameText;
+                describe.titleOrDescription = DescribeNameText != null && DescribeNameText.Trim() == "请输入房源描述" ? "" : DescribeNameText;
                 describe.id = minishop.id;
                 //黑名单过滤
                 bool Istitle = await BlackListTitle();
@@ -1020,6 +1020,7 @@ namespace FenviVex.PageModels.MiniShop
                     // the network branch.
                     HideBusyIndicator();
                 }
+                CanExecute = true;
             }
         }
         #endregion 
