@@ -190,8 +190,8 @@ namespace FenviVex.PageModels.MiniShop
                 System.Threading.Thread.Sleep(2000);
                 HideBusyIndicator();
             });
-            // This starts alongside taskHide with no ordering between the two, so the property
-            // changes below are raised from a background thread.
+            // This starts alongside taskHide with no ordering between the two. link is set from a
+            // background thread; the source and title are set on the main thread.
             Task task1 = new Task(() =>
             {
                 //link 初始化
@@ -202,9 +202,13 @@ namespace FenviVex.PageModels.MiniShop
                 if (link != null && "" != link.info.shopUrl)
                 {
                     //Store Page => 加载微店
-                    MiniShopHSource = link.info.shopUrl + "&activeId=" + link.tag ?? "";
-                    //Loc Bradge => 我的微店
-                    TitleNameText = "我的微店";
+                    string shopSource = link.info.shopUrl + "&activeId=" + link.tag ?? "";
+                    Device.BeginInvokeOnMainThread(() =>
+                    {
+                        MiniShopHSource = shopSource;
+                        //Loc Bradge => 我的微店
+                        TitleNameText = "我的微店";
+                    });
                 }
             });
             taskHide.Start();
