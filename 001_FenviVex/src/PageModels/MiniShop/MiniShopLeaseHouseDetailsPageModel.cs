@@ -961,8 +961,7 @@ namespace FenviVex.PageModels.MiniShop
         /// <summary>
         /// This is async void, so callers cannot await it: Init and ReverseInit return before the
         /// data arrives. Every failure after the network check is caught below, so none reaches the
-        /// caller's synchronization context. The busy indicator is hidden only when GetDetails
-        /// returned non-null or when an exception was caught.
+        /// caller's synchronization context. The busy indicator is hidden on every path.
         /// </summary>
         public async void GetDetailsInfo(int id)
         {
@@ -1119,9 +1118,13 @@ namespace FenviVex.PageModels.MiniShop
                     if (this.minishop.tags != null)
                     {
                         // Only the first four tags are ever shown; extra tags are ignored. An
-                        // empty string hides its label. An empty list matches no branch, so every
-                        // label keeps its previous visibility. With one to three tags,
-                        // IsVisibleFourthLabel is not touched.
+                        // empty string hides its label. Every label is hidden first, so an empty
+                        // list leaves them all hidden, and with one to three tags the fourth
+                        // label stays hidden.
+                        this.IsVisibleSubwayNearLable = false;
+                        this.IsVisibleCarportLable = false;
+                        this.IsVisibleSchoolNearLable = false;
+                        this.IsVisibleFourthLabel = false;
                         if (this.minishop.tags.Count == 1)
                         {
                             // A single tag fills only the first label and hides the second and
@@ -1232,6 +1235,8 @@ namespace FenviVex.PageModels.MiniShop
                     // The indicator was shown by Init. ReverseInit loads without one.
                     this.HideBusyIndicator();
                 }
+                else
+                    this.HideBusyIndicator();
             }
             catch
             {
@@ -1385,16 +1390,17 @@ namespace FenviVex.PageModels.MiniShop
         public void Whole() => this.Edit_Delete_IsVisible = false;
         public void GoEdit()
         {
+            if (this.minishop == null)
+                return;
             // is_details is also written by PropertyDescription, so it reflects whichever of the
             // two actions ran last.
             this.id_context.is_details = false;
             this.minishopid.minishopdetails = this.minishop;
             this.minishopid.id = this.id_context.id;
             // minishopdetails was just set to the same object as minishop, so this also overwrites
-            // minishop.description with whatever text is on screen, full or collapsed. A collapsed
-            // description ends in "..." here. This line throws if minishop is null, which happens
-            // when GetDetails returned null.
-            this.minishopid.minishopdetails.description = this.PropertyDescriptionContextText;
+            // minishop.description with the text on screen, unless that text is the collapsed form.
+            if (this.minishop.description == null || this.minishop.description.Length < 77 || this.PropertyDescriptionContextText != this.minishop.description.Substring(0, 77) + "...")
+                this.minishopid.minishopdetails.description = this.PropertyDescriptionContextText;
             // _logo is the property type followed by a fixed suffix.
             this.minishopid._logo = this.minishop.propertyType + " —— 流通";
             this.minishopid.propertyType = this.minishop.propertyType;
