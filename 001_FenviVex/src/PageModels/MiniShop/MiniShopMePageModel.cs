@@ -1385,7 +1385,7 @@ namespace FenviVex.PageModels.MiniShop
 
                                     if (list_rent.HouseType.Trim() == "商铺")
                                     {
-                                        list_rent.AreaDescription = totalArea + "m²," + info.floor.Replace("层,共", "/");
+                                        list_rent.AreaDescription = totalArea + "m²," + info.floor?.Replace("层,共", "/");
                                         list_rent.UnitPrice = totalPrice + "元/月";
                                         if (info.roomType != null)
                                         {
@@ -1396,7 +1396,7 @@ namespace FenviVex.PageModels.MiniShop
                                     if (list_rent.HouseType.Trim() == "写字楼")
                                     {
                                         list_rent.UnitPrice = totalPrice + "元/月";
-                                        list_rent.AreaDescription = totalArea + "m²," + info.floor.Replace("层,共", "/");
+                                        list_rent.AreaDescription = totalArea + "m²," + info.floor?.Replace("层,共", "/");
                                         if (info.roomType != null)
                                         {
                                             list_rent.TotalPrice = info.roomType;
@@ -1406,7 +1406,7 @@ namespace FenviVex.PageModels.MiniShop
                                     if (list_rent.HouseType.Trim() == "住宅")
                                     {
                                         list_rent.UnitPrice = "";
-                                        list_rent.AreaDescription = info.roomType + "," + totalArea + "m²," + info.floor.Replace("层,共", "/");
+                                        list_rent.AreaDescription = info.roomType + "," + totalArea + "m²," + info.floor?.Replace("层,共", "/");
                                         list_rent.TotalPrice = totalPrice + "元/月";
                                     }
 
@@ -1922,6 +1922,10 @@ namespace FenviVex.PageModels.MiniShop
                         minishop = await _miniShopMeServer.GetDetails(Int32.Parse(item.Id));
 
                         MiniShopImageList list = await _miniShopMeServer.GetImages(Int32.Parse(item.Id));
+                        if (minishop == null)
+                        {
+                            return;
+                        }
                         if (list != null)
                         {
                             minishop.images = list.imageinfo;
@@ -1992,6 +1996,10 @@ namespace FenviVex.PageModels.MiniShop
                         minishop = await _miniShopMeServer.GetDetails(Int32.Parse(item.Id));
 
                         MiniShopImageList list = await _miniShopMeServer.GetImages(Int32.Parse(item.Id));
+                        if (minishop == null)
+                        {
+                            return;
+                        }
                         if (list != null)
                         {
                             minishop.images = list.imageinfo;
@@ -2062,6 +2070,10 @@ namespace FenviVex.PageModels.MiniShop
                         minishop = await _miniShopMeServer.GetDetails(Int32.Parse(item.Id));
 
                         MiniShopImageList list = await _miniShopMeServer.GetImages(Int32.Parse(item.Id));
+                        if (minishop == null)
+                        {
+                            return;
+                        }
                         if (list != null)
                         {
                             minishop.images = list.imageinfo;
@@ -2093,7 +2105,7 @@ namespace FenviVex.PageModels.MiniShop
                 {
                     if (shareBool.IsShareBool)
                     {
-                        if (info.totalSecondHand != 0 || info.totalRental != 0 || info.toalFirstHand != 0)
+                        if (info != null && (info.totalSecondHand != 0 || info.totalRental != 0 || info.toalFirstHand != 0))
                         {
                             isAshesShadow = true;
                             isBouncedLayout = true;
@@ -2154,7 +2166,7 @@ namespace FenviVex.PageModels.MiniShop
                 {
                     if (shareBool.IsShareBool)
                     {
-                        if (info.totalSecondHand != 0 || info.totalRental != 0 || info.toalFirstHand != 0)
+                        if (info != null && (info.totalSecondHand != 0 || info.totalRental != 0 || info.toalFirstHand != 0))
                         {
                             if (info != null)
                             {
