@@ -1486,11 +1486,11 @@ namespace FenviVex.PageModels.MiniShop
             });
             taskout.Start();
             //具体执行
-            Task task = new Task(async () =>
+            Func<Task> task = async () =>
             {
-                // The work runs in an async lambda started as a plain Task. This method returns as
-                // soon as both tasks are started, so awaiting it does not wait for the data to
-                // arrive. Any exception below, such as from a bad URL or date, lands in the catch
+                // The work runs in an async lambda that this method awaits on the caller's
+                // context, so awaiting it waits for the data to arrive. Any exception below,
+                // such as from a bad URL or date, lands in the catch
                 // at the end. That stops the rest of the mapping, and fields set before the
                 // failure keep their new values.
                 try
@@ -1617,6 +1617,8 @@ namespace FenviVex.PageModels.MiniShop
                             }
                             #endregion
                             #region 户型大图
+                            PreviewExpandSource_a.Clear();
+                            PreviewExpandSource_b.Clear();
                             if (minishop.roomTypes != null && minishop.roomTypes.Count > 0)
                             {
                                 if (minishop.roomTypes[0].imageUrls.Count > 0)
@@ -1624,8 +1626,8 @@ namespace FenviVex.PageModels.MiniShop
 
                                     #region A户型预览图片
                                     // This appends. The A and B collections are created only in
-                                    // the constructor, and nothing here empties them before
-                                    // adding, so each load adds to what is already there.
+                                    // the constructor and are emptied above before each load
+                                    // adds to them.
                                     foreach (var villageAjpgAssets in minishop.roomTypes[0].imageUrls)
                                     {
                                         PreviewExpandSource_a.Add(
@@ -1659,9 +1661,9 @@ namespace FenviVex.PageModels.MiniShop
                                         }
                                         #endregion
                                     }
-                                    Image_bSoure = new Uri(string.IsNullOrEmpty(minishop.roomTypes[1].imageUrls[0]) ? " " : minishop.roomTypes[1].imageUrls[0]);
+                                    Image_bSoure = minishop.roomTypes[1].imageUrls.Count > 0 && !string.IsNullOrEmpty(minishop.roomTypes[1].imageUrls[0]) ? new Uri(minishop.roomTypes[1].imageUrls[0]) : null;
                                 }
-                                Image_aSoure = new Uri(string.IsNullOrEmpty(minishop.roomTypes[0].imageUrls[0]) ? " " : minishop.roomTypes[0].imageUrls[0]);//第一张户型图
+                                Image_aSoure = minishop.roomTypes[0].imageUrls.Count > 0 && !string.IsNullOrEmpty(minishop.roomTypes[0].imageUrls[0]) ? new Uri(minishop.roomTypes[0].imageUrls[0]) : null;//第一张户型图
                                 // A null roomName still yields "户型", since null concatenates as
                                 // empty.
                                 DorrMode_AText = minishop.roomTypes[0].roomName + "户型";//户型A名称
@@ -1760,11 +1762,15 @@ namespace FenviVex.PageModels.MiniShop
                             }
                             #region 标签区
                             // Tags fill up to four fixed slots in order. A slot whose tag is the
-                            // empty string is hidden. An empty list matches none of the branches
-                            // and leaves every slot flag unchanged. A null element is not equal to
+                            // empty string is hidden. Every slot is hidden first, so an empty
+                            // list leaves them all hidden. A null element is not equal to
                             // "", so its slot is shown with null text.
                             if (minishop.tags != null)
                             {
+                                IsVisibleSubwayNearLable = false;
+                                IsVisibleCarportLable = false;
+                                IsVisibleSchoolNearLable = false;
+                                IsVisibleFourthLabel = false;
                                 if (minishop.tags.Count == 1)
                                 {
                                     if (minishop.tags[0] != "")
@@ -1780,9 +1786,9 @@ namespace FenviVex.PageModels.MiniShop
                                     IsVisibleSchoolNearLable = false;
                                 }
 
-                                // The fourth slot is touched only when there are four or more tags
-                                // or no list at all. With one to three tags it keeps its earlier
-                                // visibility and text.
+                                // The fourth slot is shown only when there are four or more tags.
+                                // With one to three tags it stays hidden and keeps its earlier
+                                // text.
                                 if (minishop.tags.Count == 2)
                                 {
                                     if (minishop.tags[0] != "")
@@ -1915,11 +1921,13 @@ namespace FenviVex.PageModels.MiniShop
                             if (minishop.traffic != null && minishop.traffic.Trim() != "")
                             {
                                 PositionContentText = minishop.traffic;
+                                isPosition = true;
+                                isPositionContent = true;
                             }
                             else
                             {
-                                // These start true in the constructor and are only cleared here. A
-                                // reload that later finds traffic text does not set them back. The
+                                // These start true in the constructor and are cleared here. A
+                                // reload that later finds traffic text sets them back. The
                                 // fittings pair below works the same way.
                                 isPosition = false;
                                 isPositionContent = false;
@@ -1927,6 +1935,8 @@ namespace FenviVex.PageModels.MiniShop
                             if (minishop.around != null && minishop.around.Trim() != "")
                             {
                                 FittingsContentText = minishop.around;
+                                isFittings = true;
+                                isFittingsContent = true;
                             }
                             else
                             {
@@ -1943,8 +1953,8 @@ namespace FenviVex.PageModels.MiniShop
                     // failure the indicator is already gone.
                     HideBusyIndicator();
                 }
-            });
-            task.Start(); //调用发送reques
+            };
+            await task(); //调用发送reques
         }
         #region 物业简介
         private void GoProjectIntroduction()
@@ -2107,6 +2117,7 @@ namespace FenviVex.PageModels.MiniShop
         /// </summary>
         public void GoEdit()
         {
+            if (minishop == null) return;
             // id_context is one shared object. is_details is false for the edit path and true for
             // PropertyDescription, so it must be set before each push.
             id_context.is_details = false;
