@@ -839,10 +839,11 @@ namespace FenviVex.PageModels.MiniShop
                 if (await CheckNetWork())
                 {
                     //获取详情列表信息
-                    this.minishop = await _MiniShopMeService.GetDetails(id);
+                    var details = await _MiniShopMeService.GetDetails(id);
+                    if (details != null) this.minishop = details;
                     ConcurrentBag<Banner> troundPlayer = new ConcurrentBag<Banner>();
 
-                    if (this.minishop != null)
+                    if (details != null)
                     {
 
 
@@ -1038,7 +1039,7 @@ namespace FenviVex.PageModels.MiniShop
 
                         // Each tag position maps to a fixed label: 0 to SubwayNearLable, 1 to
                         // CarportLable, 2 to SchoolNearLable and 3 to FourthLabel.
-                        if (minishop.tags != null)
+                        if (minishop.tags != null && minishop.tags.Count > 0)
                         {
                             if (minishop.tags.Count == 1)
                             {
@@ -1053,6 +1054,7 @@ namespace FenviVex.PageModels.MiniShop
                                 }
                                 IsVisibleCarportLable = false;
                                 IsVisibleSchoolNearLable = false;
+                                IsVisibleFourthLabel = false;
 
                             }
 
@@ -1077,6 +1079,7 @@ namespace FenviVex.PageModels.MiniShop
                                     IsVisibleCarportLable = false;
                                 }
                                 IsVisibleSchoolNearLable = false;
+                                IsVisibleFourthLabel = false;
 
                             }
 
@@ -1112,6 +1115,7 @@ namespace FenviVex.PageModels.MiniShop
                                 }
                               
 
+                                IsVisibleFourthLabel = false;
                             }
                             // Only the first four tags are shown, one per label slot. An empty
                             // string hides its slot.
@@ -1185,11 +1189,14 @@ namespace FenviVex.PageModels.MiniShop
                             PALayoutIsVisible = false;
                             PropertyDescriptionContextText = "";
                         }
-                        // The busy indicator is hidden here only on the success path. The outer
-                        // catch hides it when any step above throws.
+                        // The busy indicator is hidden here on the success path and by the else
+                        // below when no listing came back. The outer catch hides it when any step
+                        // above throws.
                         this.HideBusyIndicator();
 
                     }
+                    else
+                        this.HideBusyIndicator();
                 }
 
 
@@ -1330,8 +1337,8 @@ namespace FenviVex.PageModels.MiniShop
             //设置 选中的是 买 还是 租 类型
             minishopid._logo = minishop.propertyType + " —— 买卖";
             minishopid.propertyType = minishop.propertyType;
-            // The description sent is the text currently on screen, not minishop.description.
-            minishopid.minishopdetails.description = this.PropertyDescriptionContextText;
+            // The description sent is the full stored text, not the possibly shortened text on screen.
+            minishopid.minishopdetails.description = this.minishop.description ?? "";
             Dictionary<string, string> umengKey = new Dictionary<string, string>();
             umengKey.Add("房源编号ID", minishopid.id.ToString());
             UmengAnalytics.TrackEvent("我的微店-详情页编辑", umengKey);
