@@ -23,7 +23,9 @@ namespace FenviVex.PageModels.MiniShop
         protected override void ViewIsAppearing(object sender, EventArgs e)
         {
             base.ViewIsAppearing(sender, e);
+            MessagingCenter.Unsubscribe<string>(this, "WebTestButton");
             MessagingCenter.Subscribe<string>(this, "WebTestButton", (str) => {
+                GetData(str);
                 show(str);
             });
         }
