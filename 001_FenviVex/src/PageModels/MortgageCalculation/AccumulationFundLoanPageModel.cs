@@ -624,7 +624,7 @@ namespace FenviVex.PageModels.MortgageCalculation
                 }
                 else
                 {
-                    await CoreMethods.DisplayAlert("", serv.ErrorMessage, "确定");
+                    await CoreMethods.DisplayAlert("", "获取房贷利率数据失败", "确定");
                 }
             }
         }
@@ -866,6 +866,10 @@ namespace FenviVex.PageModels.MortgageCalculation
                     // 6.0226 / 5.0226 ≈ 5,995.5 per month. The formula runs only when the rate is
                     // above zero, so its denominator is never zero.
                     sMountPayment = sAmount * sRate * Math.Pow(1 + sRate, term) / (Math.Pow(1 + sRate, term) - 1);
+                }
+                else
+                {
+                    sMountPayment = sAmount / term;
                 }
                 double gMountPayment = 0;
                 if (gRate > 0)
