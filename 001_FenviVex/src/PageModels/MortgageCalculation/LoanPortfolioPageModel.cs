@@ -585,7 +585,7 @@ namespace FenviVex.PageModels.MortgageCalculation
 				}
                 else
                 {
-                    await CoreMethods.DisplayAlert("", result.ErrorMessage, "确定");
+                    await CoreMethods.DisplayAlert("", result?.ErrorMessage, "确定");
                 }
             }
         }
