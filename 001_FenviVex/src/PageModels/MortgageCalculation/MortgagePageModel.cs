@@ -428,7 +428,7 @@ namespace FenviVex.PageModels.MortgageCalculation
                 }
                 else
                 {
-                    await CoreMethods.DisplayAlert("", rootMortgage.ErrorMessage, "确定");
+                    await CoreMethods.DisplayAlert("", "获取数据失败", "确定");
                 }
             }
         }
@@ -673,9 +673,8 @@ namespace FenviVex.PageModels.MortgageCalculation
                 double Gamount = pd.gAmount;
                 int term = pd.term;
                 double pay_every_month = 0;
-                // At a zero monthly rate the formula would divide by zero, so the instalment stays
-                // 0. Every period then repays no principal, and the last period repays the whole
-                // balance.
+                // At a zero monthly rate the formula would divide by zero, so the instalment is
+                // then the principal split evenly over the term.
                 if (sRate > 0)
                 {
                     // Standard annuity instalment P·r·(1+r)^n / ((1+r)^n − 1). Example: P =
@@ -683,6 +682,10 @@ namespace FenviVex.PageModels.MortgageCalculation
                     // month. It is left unrounded here, and every per-period figure below is
                     // rounded to whole yuan.
                     pay_every_month = Samount * sRate * Math.Pow(1 + sRate, term) / (Math.Pow(1 + sRate, term) - 1);
+                }
+                else
+                {
+                    pay_every_month = Samount / term;
                 }
                 double pay_gjj_every_month = 0;
                 // The provident-fund part is added only when gRate is positive; otherwise its
