@@ -99,7 +99,11 @@ namespace FenviVex.PageModels.NewHouse
         {
             IsFooterShow = true;
             FooterLabel = "加载中...";
+            int loadVersion = _loadVersion;
             RootHistory result = await _newHouseReport.GetReportHistory(_StatusCode,pageIndex);
+            // A page requested before the status tab changed belongs to the old filter.
+            if (loadVersion != _loadVersion)
+                return;
             RefreshListDate(result, pageIndex);
 		}
 
@@ -269,12 +273,14 @@ namespace FenviVex.PageModels.NewHouse
             // The list is cleared before the filter changes, so items from the old status never
             // stay above page 0 of the new one.
             HistoryList.Clear ();
+			_loadVersion++;
 			_StatusCode = item.Id.Value;
             LoadAllHistory(0);
         }
 
 		protected INewHouseService _newHouseReport;
 		protected int _StatusCode;
+		protected int _loadVersion;
 
 		#region 声明
 		/// <summary>
