@@ -491,10 +491,12 @@ namespace FenviVex.PageModels.NewHouse {
                 event_params.Add("楼盘名称", HouseItem.HouseName);
                 event_params.Add("新房id", HouseItem.HouseId.ToString());
                 UmengAnalytics.TrackEvent("新房详情-报备客户", event_params);
-                // Mutates the shared HouseItem name before pushing it. Each tap appends again, so
-                // "A" with circle "B" becomes "A-[B]", then "A-[B]-[B]". The analytics event above
-                // records the name before this change.
-                HouseItem.HouseName = string.Format("{0}-[{1}]", HouseItem.HouseName, HouseItem.BusinessCircleName);
+                // Mutates the shared HouseItem name before pushing it. A name that already ends with
+                // the suffix is kept, so "A" with circle "B" becomes "A-[B]" on every tap. The
+                // analytics event above records the name before this change.
+                string circleSuffix = string.Format("-[{0}]", HouseItem.BusinessCircleName);
+                if (HouseItem.HouseName == null || !HouseItem.HouseName.EndsWith(circleSuffix, StringComparison.Ordinal))
+                    HouseItem.HouseName = string.Format("{0}-[{1}]", HouseItem.HouseName, HouseItem.BusinessCircleName);
                 CoreMethods.PushPageModel<NewHouseReportPageModel>(HouseItem, false, Animate);
             } catch (Exception) {
                 CoreMethods.DisplayAlert("", "发生异常", "OK");
@@ -532,16 +534,22 @@ namespace FenviVex.PageModels.NewHouse {
                 ShowBusyIndicator("加载中");
             });
            // The continuation runs whether LoadDetail finishes or throws, and awaiting it never
-           // rethrows. If the load fails, the busy indicator is still hidden, and result stays the
-           // empty HouseDetail created above, so the code below fills the page from empty fields.
+           // rethrows. If the load fails, the busy indicator is still hidden, an alert is shown
+           // and the page is not filled.
+           bool loadFailed = false;
            await Task.Run(async () => {
                 result = await LoadDetail(_houseId);
                 return;
             }).ContinueWith(second => {
+                loadFailed = second.IsFaulted;
                 Device.BeginInvokeOnMainThread(() => {
                     HideBusyIndicator();
                 });
             });
+            if (loadFailed) {
+                await CoreMethods.DisplayAlert("", "发生异常", "OK");
+                return;
+            }
             try {
                 HouseDetailItem = result;
                 if (result != null) {
@@ -688,11 +696,10 @@ namespace FenviVex.PageModels.NewHouse {
                 result.SettlementDate = string.IsNullOrEmpty(_result.timeDelivery) ? "--" : FenviVex.Common.UIFactory.SetDatetime(_result.timeDelivery);
                 result.OpenDate = string.IsNullOrEmpty(_result.timeOpen) ? "--" : FenviVex.Common.UIFactory.SetDatetime(_result.timeOpen);
                 result.addressMapUrl = _result.addressMapUrl;
-                // Value throws when the server leaves these counts null. Inside Init, that ends
-                // the load, and the page keeps the empty detail.
-                result.NumberOfInterestedClients = _result.numberOfInterestedClients.Value;
-                result.NumberOfMyClients = _result.numberOfMyClients.Value;
-                result.NumberOfVisitedClients = _result.numberOfVisitedClients.Value;
+                // A count the server leaves null is shown as 0.
+                result.NumberOfInterestedClients = _result.numberOfInterestedClients.GetValueOrDefault();
+                result.NumberOfMyClients = _result.numberOfMyClients.GetValueOrDefault();
+                result.NumberOfVisitedClients = _result.numberOfVisitedClients.GetValueOrDefault();
                 string layout_type = "";
                 if (_result.roomTypes != null && _result.roomTypes.Count > 0) {
                     result.LayoutCount = _result.roomTypes.Count;
@@ -809,10 +816,10 @@ namespace FenviVex.PageModels.NewHouse {
                 result.WuYeCompany = string.IsNullOrEmpty(_result.propertyCompany) ? "--" : _result.propertyCompany;
                 // Rounded to two decimals, so 12345.678 gives "12345.68㎡".
                 result.BulidArea = _result.constructionArea.HasValue ? Math.Round(_result.constructionArea.Value,2) +"㎡":"--";
-                result.Total = _result.totalNumber.Value;
-                result.RongJiLv = _result.volumeRatio.Value;
-                result.LvHuaLv = _result.greenRate.Value;
-                result.CheWeiShu = _result.parkingNumber.Value;
+                result.Total = _result.totalNumber.GetValueOrDefault();
+                result.RongJiLv = _result.volumeRatio.GetValueOrDefault();
+                result.LvHuaLv = _result.greenRate.GetValueOrDefault();
+                result.CheWeiShu = _result.parkingNumber.GetValueOrDefault();
                 result.CheWeiBi = string.IsNullOrEmpty(_result.parkingRates) ? "--" : _result.parkingRates;
                 result.WuYeFei = _result.propertyManagementFee;
                 result.salesAddressMapUrl = _result.salesAddressMapUrl;
@@ -879,11 +886,12 @@ namespace FenviVex.PageModels.NewHouse {
                     minishop_data.tags = new List<string>();
                     if (_result != null)
                     {
-                        if (_result.limitYears != null && _result.limitYears != "--")
+                        int parsedYearLimit;
+                        if (_result.limitYears != null && _result.limitYears != "--" && Int32.TryParse(_result.limitYears, out parsedYearLimit))
                         {
                             // Parses the raw server value, not HouseDetailItem.Property, which
-                            // carries the "年" suffix. A non-numeric value throws here.
-                            minishop_data.yearLimit = Int32.Parse(_result.limitYears);
+                            // carries the "年" suffix. A non-numeric value is skipped.
+                            minishop_data.yearLimit = parsedYearLimit;
                         }
                         minishop_data.saleStatus = _result.status;
                         minishop_data.images = new List<FenviVex.Models.ImagesUrlType>();
@@ -896,6 +904,7 @@ namespace FenviVex.PageModels.NewHouse {
                                     minishop_data.images.Add(new FenviVex.Models.ImagesUrlType() { imageUrl = item.imageUrl, type = item.type });
                                 }
                             }
+                            if (_result.tags != null)
                             foreach (string str in _result.tags)
                             {
                                 minishop_data.tags.Add(str);
@@ -950,14 +959,14 @@ namespace FenviVex.PageModels.NewHouse {
             }
             else
             {
-                // The icon is reset before the delete request, whatever its result. The id used
+                // The icon is reset only after a successful delete. The id used
                 // for deletion is the one just fetched, not the one from page load.
-                miniShopImageSoure = "weidian.png";
                 var delete = await _miniShopMeServer.DeleteList(_miniShopHouseId);
                 if (delete != null)
                 {
                     if (delete.isSuccessfulDelete)
                     {
+                        miniShopImageSoure = "weidian.png";
                         HideBusyIndicator();
                         await ShowToactIndicator("取消加入微店");
                     }
@@ -966,6 +975,10 @@ namespace FenviVex.PageModels.NewHouse {
                         HideBusyIndicator();
                         await CoreMethods.DisplayAlert("", delete.ErrorMessage, "确定");
                     }
+                }
+                else
+                {
+                    HideBusyIndicator();
                 }
             }
 
