@@ -1122,6 +1122,7 @@ namespace FenviVex.PageModels.NewHouse
         /// </summary>
         public async Task LoadNewHouseData(int pageIndex, bool clear, bool IsFirst)
         {
+            bool offline = false;
             try
             {
                 isNullLayout = false;
@@ -1263,6 +1264,7 @@ namespace FenviVex.PageModels.NewHouse
                 {
                     // This is the only path that shows the retry button, which runs Refresh.
                     isNewHouseList = false;
+                    offline = true;
                     nullListLabelText = "网络未连接,请检查网络设置!";
                     nullListImageSource = "nonetwork.png";
 
@@ -1278,9 +1280,9 @@ namespace FenviVex.PageModels.NewHouse
             // Runs after both a normal finish and a swallowed exception, so the refresh indicator
             // never stays on.
             NewHouseRefreash = false;
-            // Whenever the list ends up empty, this replaces the texts set above. The no-network
-            // message therefore stays only while earlier rows remain in the list.
-            if (NewHouseList.Count == 0)
+            // Whenever the list ends up empty, this replaces the texts set above, except after a
+            // failed network check, whose no-network message stays.
+            if (NewHouseList.Count == 0 && !offline)
             {
                 isNewHouseList = false;
                 nullListLabelText = "暂无新房信息!";
@@ -1649,14 +1651,15 @@ namespace FenviVex.PageModels.NewHouse
 
                 var matchLow = regex.Match(LowPrice);
 
-                if (matchLow.Success)
+                int lowValue;
+                if (matchLow.Success && int.TryParse(LowPrice, out lowValue))
                 {
                     PriceFilterVisible = false;
                     FilterIsVisible = false;
                     // priceRangeId goes back to 0 so that the custom bounds alone define the price
                     // filter.
                     DefaultFilter.priceRangeId = 0;
-                    DefaultFilter.customPriceLow = int.Parse(LowPrice);
+                    DefaultFilter.customPriceLow = lowValue;
                     DefaultFilter.customPriceHigh = 999999999;
 
                     await LoadNewHouseData(0, true, false);
@@ -1673,14 +1676,15 @@ namespace FenviVex.PageModels.NewHouse
                 var regex = new System.Text.RegularExpressions.Regex("^[0-9]*$");
 
                 var matchHigh = regex.Match(HighPrice);
-                if (matchHigh.Success)
+                int highValue;
+                if (matchHigh.Success && int.TryParse(HighPrice, out highValue))
                 {
 
                     PriceFilterVisible = false;
                     FilterIsVisible = false;
                     DefaultFilter.priceRangeId = 0;
                     DefaultFilter.customPriceLow = 0;
-                    DefaultFilter.customPriceHigh = int.Parse(HighPrice);
+                    DefaultFilter.customPriceHigh = highValue;
                     await LoadNewHouseData(0, true, false);
                 }
                 else
@@ -1694,9 +1698,10 @@ namespace FenviVex.PageModels.NewHouse
                 var regex = new System.Text.RegularExpressions.Regex("^[0-9]*$");
                 var matchLow = regex.Match(LowPrice);
                 var matchHigh = regex.Match(HighPrice);
-                if (matchLow.Success && matchHigh.Success)
+                int lowValue, highValue;
+                if (matchLow.Success && matchHigh.Success && int.TryParse(LowPrice, out lowValue) && int.TryParse(HighPrice, out highValue))
                 {
-                    if (int.Parse(LowPrice) >= int.Parse(HighPrice))
+                    if (lowValue >= highValue)
                     {
                         CoreMethods.DisplayAlert("", "最小值必须小于最大值", "确认");
                         return;
@@ -1704,8 +1709,8 @@ namespace FenviVex.PageModels.NewHouse
                     PriceFilterVisible = false;
                     FilterIsVisible = false;
                     DefaultFilter.priceRangeId = 0;
-                    DefaultFilter.customPriceLow = int.Parse(LowPrice);
-                    DefaultFilter.customPriceHigh = int.Parse(HighPrice);
+                    DefaultFilter.customPriceLow = lowValue;
+                    DefaultFilter.customPriceHigh = highValue;
                     await LoadNewHouseData(0, true, false);
                 }
                 else
