@@ -708,8 +708,14 @@ namespace FenviVex.PageModels.NewHouse
 			{
 				// The date is normalised to yyyy-MM-dd before Check runs, because Check parses
 				// SeeHouseTimeStr again and the server receives this string as appointmentTime.
-				// Text that DateTime.Parse cannot read throws here instead of showing an alert.
-				SeeHouseTimeStr = DateTime.Parse(SeeHouseTimeStr).ToString("yyyy-MM-dd");
+				// Text that cannot be read as a date shows an alert and stops the submission.
+				DateTime seeHouseTime;
+				if (!DateTime.TryParse(SeeHouseTimeStr, out seeHouseTime))
+				{
+					await CoreMethods.DisplayAlert("", "您输入的看房日期无效，请重新输入", "确认");
+					return;
+				}
+				SeeHouseTimeStr = seeHouseTime.ToString("yyyy-MM-dd");
 			}
 
 			//1-客户名字检测
@@ -764,6 +770,16 @@ namespace FenviVex.PageModels.NewHouse
 							HideBusyIndicator();
 							await ShowToactIndicator("该客户已报备!");
 						}
+						else
+						{
+							HideBusyIndicator();
+							await ShowToactIndicator("提交失败，请稍后重试");
+						}
+					}
+					else
+					{
+						HideBusyIndicator();
+						await ShowToactIndicator("提交失败，请稍后重试");
 					}
 				}
 			}
