@@ -431,7 +431,14 @@ namespace FenviVex.PageModels.NewHouse
                         }
                         else
                         {
-                            imgBytes = await webClient.DownloadDataTaskAsync(CurrentImgUrl);
+                            try
+                            {
+                                imgBytes = await webClient.DownloadDataTaskAsync(CurrentImgUrl);
+                            }
+                            catch (WebException)
+                            {
+                                imgBytes = null;
+                            }
                         }
                         if (Device.RuntimePlatform == Device.iOS)
                         {
