@@ -364,7 +364,7 @@ namespace FenviVex.PageModels.NewHouse
 					DoNameLabStr = item.@operator
 				});
 			}
-			ShowPPLisVData.Reverse();
+			ShowPPLisVData = new ObservableCollection<ReportRroessCellModel>(ShowPPLisVData.Reverse());
 		}
 
         protected override void ViewIsAppearing(object sender, EventArgs e)
