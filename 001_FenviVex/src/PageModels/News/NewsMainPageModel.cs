@@ -243,8 +243,13 @@ namespace FenviVex.PageModels.News
                 FooterLabel = "加载中...";
                 // A new collection is bound for every load, so a later page replaces the shown
                 // items rather than appending to them.
-                NewsData = new ObservableCollection<NewsItem>();
+                var data = new ObservableCollection<NewsItem>();
+                NewsData = data;
                 output = await _newsService.GetNews(category, pageindex);
+                if (!ReferenceEquals(NewsData, data))
+                {
+                    return;
+                }
                 // A null output, null Items or zero items all show the empty-state image and label
                 // and hide the list.
                 if (output != null && output.Items != null && output.Items.Count > 0)
