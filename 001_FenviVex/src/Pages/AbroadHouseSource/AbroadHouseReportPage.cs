@@ -976,7 +976,6 @@ namespace FenviVex.Pages.AbroadHouseSource
             StackLayout stackLayout = new StackLayout
             {
                 Children = {
-                        rootOutLay,
                         line_4,
                         layout_1
                 },
