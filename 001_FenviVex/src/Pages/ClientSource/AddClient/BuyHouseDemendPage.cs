@@ -820,7 +820,6 @@ namespace FenviVex.Pages.ClientSource.AddClient
 			_OtherInformationLayout.Children.Add(this._payTypePicker, 2, height);
 			_OtherInformationLayout.Children.Add(UIFactory.CreateNextImage(), 3, height);
 
-			this._pageGrid.Children.Add(_OtherInformationLayout, 0, 4);
 			height++;
 
 			_OtherInformationLayout.Children.Add(UIFactory.CreateHorLineLeftSpace(), 0, 5, height, height + 1);
@@ -837,7 +836,6 @@ namespace FenviVex.Pages.ClientSource.AddClient
 			};
 			_OtherInformationLayout.Children.Add(this._useTypePicker, 2, height);
 			_OtherInformationLayout.Children.Add(UIFactory.CreateNextImage(), 3, height);
-			this._pageGrid.Children.Add(_OtherInformationLayout, 0, 4);
 			height++;
 
 			_OtherInformationLayout.Children.Add(UIFactory.CreateHorLineLeftSpace(), 0, 5, height, height + 1);
