@@ -145,10 +145,14 @@ namespace FenviVex.Pages.ClientSource
             {
                 model.IsSelected = false;
                 // Only right items below the new left Id are greyed here. Items at or above it
-                // keep whatever colour they already had.
+                // go back to black.
                 if (model.Id < item.Id)
                 {
                     model.SelectedColor = UIFactory.COLOR_GRAY_FONTSIZE;
+                }
+                else
+                {
+                    model.SelectedColor = UIFactory.COLOR_BLACK_FONTSIZE;
                 }
             }
         }
