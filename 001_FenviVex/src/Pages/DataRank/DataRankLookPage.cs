@@ -1834,6 +1834,7 @@ namespace FenviVex.Pages.DataRank
             BtnGrid.Children.Add(UnderstandLayout, 0, 1);
             BtnGrid.Children.Add(FocusOnLayout, 1, 1);
             BtnGrid.Children.Add(ShareLayout, 2, 1);
+            BtnGrid.Children.Add(FollowUpLayout, 3, 1);
 
             // The 30 units of bottom padding keep the shortcut row off the bottom edge of the
             // page.
