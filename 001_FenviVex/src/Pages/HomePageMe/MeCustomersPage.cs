@@ -1136,7 +1136,7 @@ namespace FenviVex.Pages.HomePageMe
                 if (e.NewTextValue.Contains("."))
                 {
                     str = e.NewTextValue.Replace(".", "");
-                    // Input made only of dots clears the field rather than reaching int.Parse with
+                    // Input made only of dots clears the field rather than reaching int.TryParse with
                     // nothing to parse.
                     if (str.Trim() == "")
                     {
@@ -1150,14 +1150,13 @@ namespace FenviVex.Pages.HomePageMe
                 }
 
                 // Nine digits at most keeps the value inside int range (999,999,999 is below
-                // int.MaxValue), so int.Parse does not overflow.
+                // int.MaxValue), so int.TryParse does not overflow.
                 if (str.Length <= 9)
                 {
                     // Writing the parsed value back drops leading zeros ("007" becomes "7") and
                     // raises TextChanged again, which then finds the text already normalised.
-                    // int.Parse still throws on any character other than a digit, e.g. a minus
-                    // sign.
-                    LowPrice.Text = int.Parse(str).ToString();
+                    // Text that does not parse as a number reverts to the previous value.
+                    LowPrice.Text = int.TryParse(str, out int lowValue) ? lowValue.ToString() : (e.OldTextValue ?? "");
                 }
                 else if (str.Length > 9)
                 {
@@ -1189,7 +1188,7 @@ namespace FenviVex.Pages.HomePageMe
 
                 if (str.Length <= 9)
                 {
-                    HighPrice.Text = int.Parse(str).ToString();
+                    HighPrice.Text = int.TryParse(str, out int highValue) ? highValue.ToString() : (e.OldTextValue ?? "");
                 }
                 else if (str.Length > 9)
                 {
