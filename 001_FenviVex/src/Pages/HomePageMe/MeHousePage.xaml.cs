@@ -1323,7 +1323,15 @@ namespace FenviVex.Pages.HomePageMe
                     // Parsing and writing the text back drops leading zeros, so "007" becomes "7".
                     // Setting Text raises TextChanged again; that second pass finds the text
                     // already normalised and writes the same value.
-                    this.LowPrice.Text = Int32.Parse(newTstPrice).ToString();
+                    int lowValue;
+                    if (Int32.TryParse(newTstPrice, out lowValue))
+                    {
+                        this.LowPrice.Text = lowValue.ToString();
+                    }
+                    else
+                    {
+                        this.LowPrice.Text = e.OldTextValue;
+                    }
                 }
                 else if (newTstPrice.Length > 9)
                 {
@@ -1362,7 +1370,15 @@ namespace FenviVex.Pages.HomePageMe
 
                 if (newTstPrice.Length <= 9)
                 {
-                    this.HighPrice.Text = Int32.Parse(newTstPrice).ToString();
+                    int highValue;
+                    if (Int32.TryParse(newTstPrice, out highValue))
+                    {
+                        this.HighPrice.Text = highValue.ToString();
+                    }
+                    else
+                    {
+                        this.HighPrice.Text = e.OldTextValue;
+                    }
                 }
                 else if (newTstPrice.Length > 9)
                 {
