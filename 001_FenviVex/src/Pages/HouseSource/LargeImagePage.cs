@@ -128,6 +128,7 @@ namespace FenviVex.Pages.HouseSource
                 Children =
                 {
                     baseLayout,
+                    _imageList,
                     grid,
                 }
             };
