@@ -586,6 +586,7 @@ Padding=new Thickness (45,110,45,0),
 			var loginADView = GetLoginADViewFunc();
 			AbsoluteLayout.SetLayoutBounds(loginADView, new Rectangle(0, 0, 1, 1.1));
 			AbsoluteLayout.SetLayoutFlags(loginADView, AbsoluteLayoutFlags.All);
+			MainBgAbsoluteLayout.Children.Add(loginADView);
 		}
 		/// <summary>
 		/// Builds the advert overlay: a full-size image with a countdown label and a skip link in
