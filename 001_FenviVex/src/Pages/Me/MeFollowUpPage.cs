@@ -142,9 +142,9 @@ namespace FenviVex.Pages.Me
                 if (viewModel.MeFollowData.Count > 0 && viewModel.MeFollowData.Count % 20 == 0)
                 {
                     // Runs only when the list holds a positive multiple of 20 rows, read as the
-                    // last page having come back full. The page argument is Count / 10, so 20 rows
-                    // request 2, 40 request 4 and 60 request 6.
-                    await viewModel.SysOfAnouncementListData(viewModel.sort, false, viewModel.MeFollowData.Count / 10);
+                    // last page having come back full. The page argument is Count / 20, so 20 rows
+                    // request 1, 40 request 2 and 60 request 3.
+                    await viewModel.SysOfAnouncementListData(viewModel.sort, false, viewModel.MeFollowData.Count / 20);
                 }
                 else
                 {
