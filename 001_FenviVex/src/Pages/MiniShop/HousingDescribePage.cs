@@ -69,8 +69,9 @@ namespace FenviVex.Pages.MiniShop
         private void HousingDescribePage_LayoutChanged(object sender, EventArgs e)
         {
             // ViewModel is null until BindingContext holds a HousingDescribePageModel. This runs
-            // on every layout change and copies strValue into the editor each time.
+            // on the first layout change and copies strValue into the editor once.
             editor.ContentTextStr = ViewModel.strValue;
+            this.LayoutChanged -= HousingDescribePage_LayoutChanged;
         }
         void Item_Clicked(object sender, EventArgs e)
         {
