@@ -545,7 +545,7 @@ namespace FenviVex.Pages.MiniShop
 
             // Labels with tap recognizers act as the dialog buttons. The button row needs
             // 150+10+10+150 = 320 units plus 15+15 padding = 350. Changing these widths or margins
-            // changes whether the row fits inside the dialog width of ScreenW - 40.
+            // changes the smallest dialog width, which is the larger of this row and ScreenW - 40.
             ConfirmBtn = new Label()
             {
                 HorizontalOptions = LayoutOptions.Start,
@@ -697,14 +697,17 @@ namespace FenviVex.Pages.MiniShop
                 }
             };
 
-            // Centered with ScreenW - 40, which leaves 20 units on each side. For example, ScreenW
-            // 375 gives a dialog 335 wide.
+            // Centered with ScreenW - 40, which leaves 20 units on each side, but never narrower than
+            // the button row. For example, ScreenW 375 gives a dialog 335 wide.
             BouncedLayout = new StackLayout()
             {
                 HorizontalOptions = LayoutOptions.Center,
                 VerticalOptions = LayoutOptions.Center,
                 BackgroundColor = Color.FromHex("#ffffff"),
-                WidthRequest = ScreenW - 40,
+                WidthRequest = Math.Max(ScreenW - 40,
+                    ConfirmBtn.WidthRequest + ConfirmBtn.Margin.HorizontalThickness
+                    + CancelBtn.WidthRequest + CancelBtn.Margin.HorizontalThickness
+                    + BtnLayout.Padding.HorizontalThickness),
             };
             // The add order sets the vertical order in the dialog: title bar, the three messages,
             // then the buttons.
