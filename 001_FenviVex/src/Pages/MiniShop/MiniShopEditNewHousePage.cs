@@ -1692,7 +1692,7 @@ namespace FenviVex.Pages.MiniShop
 			}
 
 			rootRel = new RelativeLayout();
-			// The three children split the parent's height exactly: 64 for the bar, the remainder
+			// The three children split the parent's height exactly: topMargin for the bar, the remainder
 			// for the scroll view, and 49 plus bottomMargin for the save bar. For example, with a
 			// height of 640 and bottomMargin 0, the scroll view spans 64 to 591 (527 tall) and the
 			// save bar spans 591 to 640.
@@ -1700,15 +1700,15 @@ namespace FenviVex.Pages.MiniShop
 					xConstraint: Constraint.RelativeToParent(layoutView => 0),
 					yConstraint: Constraint.RelativeToParent(layoutView => 0),
 					widthConstraint: Constraint.RelativeToParent(layoutView => layoutView.Width),
-					heightConstraint: Constraint.RelativeToParent(layoutView => 64));
+					heightConstraint: Constraint.RelativeToParent(layoutView => topMargin));
 
 			// This height and the save bar's y below both subtract 49 + bottomMargin. Change them
 			// together, or the scroll area will overlap the save bar or leave a gap.
 			rootRel.Children.Add(scrollView,
 					xConstraint: Constraint.RelativeToParent(layoutView => 0),
-					yConstraint: Constraint.RelativeToParent(layoutView => 64),
+					yConstraint: Constraint.RelativeToParent(layoutView => topMargin),
 					widthConstraint: Constraint.RelativeToParent(layoutView => layoutView.Width),
-					heightConstraint: Constraint.RelativeToParent(layoutView => layoutView.Height - 64 - 49 - bottomMargin));
+					heightConstraint: Constraint.RelativeToParent(layoutView => layoutView.Height - topMargin - 49 - bottomMargin));
 
 			// The lambdas read bottomMargin at each layout pass. It is never changed after
 			// SetLayouts returns, so the value set above is the one in effect.
