@@ -660,7 +660,7 @@ namespace FenviVex.Pages.MiniShop
                     Save
                 }
             };
-            // The bar is placed in a 64-high slot whatever its HeightRequest. This padding decides
+            // The bar is placed in a topMargin-high slot whatever its HeightRequest. This padding decides
             // where its contents sit within that slot: 20 from the top on iOS, 5 from the bottom
             // elsewhere.
             if (Device.RuntimePlatform == Device.iOS)
@@ -1139,26 +1139,26 @@ namespace FenviVex.Pages.MiniShop
                 return layoutView.Width;
             }), Constraint.RelativeToParent((layoutView) =>
             {
-                // The bar's height comes from this constraint (64), not from its HeightRequest of
-                // 44. The scroll area's Y of 64 must match this value so the two don't overlap.
-                return 64;
+                // The bar's height comes from this constraint (topMargin), not from its HeightRequest of
+                // 44. The scroll area's Y of topMargin must match this value so the two don't overlap.
+                return topMargin;
             }));
             rootRel.Children.Add(ScorllWholeLayout, Constraint.RelativeToParent((layoutView) =>
             {
                 return 0;
             }), Constraint.RelativeToParent((layoutView) =>
             {
-                // The scroll area starts at 64, directly below the bar.
-                return 64;
+                // The scroll area starts at topMargin, directly below the bar.
+                return topMargin;
             }), Constraint.RelativeToParent((layoutView) =>
             {
                 return layoutView.Width;
             }), Constraint.RelativeToParent((layoutView) =>
             {
-                // The scroll area fills what is left between the 64-high bar and the 49-high save
-                // button. For example, with a parent height of 812 and bottomMargin 34, it gets
-                // 812 - 64 - 49 - 34 = 665.
-                return layoutView.Height - 64 - 49 - bottomMargin;
+                // The scroll area fills what is left between the topMargin-high bar and the 49-high save
+                // button. For example, with a parent height of 812, topMargin 84 and bottomMargin 34, it gets
+                // 812 - 84 - 49 - 34 = 645.
+                return layoutView.Height - topMargin - 49 - bottomMargin;
             }));
             rootRel.Children.Add(SaveEditLayout, Constraint.RelativeToParent((layoutView) =>
             {
@@ -1167,7 +1167,7 @@ namespace FenviVex.Pages.MiniShop
             {
                 // The save button sits directly above the reserved bottom strip. With the same
                 // numbers, its top is 812 - 49 - 34 = 729, which ends exactly where the scroll
-                // area ends (64 + 665).
+                // area ends (84 + 645).
                 return layoutView.Height - 49 - bottomMargin;
             }), Constraint.RelativeToParent((layoutView) =>
             {
