@@ -1360,7 +1360,8 @@ namespace FenviVex.Pages.MiniShop
                 {
                    SubwayNearLableLine,
                    CarportLableLine,
-                   SchoolNearLableLine
+                   SchoolNearLableLine,
+                   FourthLabelLine
                 }
             };
             //第三块第二行
@@ -1445,15 +1446,18 @@ namespace FenviVex.Pages.MiniShop
                 }
             };
             // The dialog width comes from the screen width read in the constructor. ScreenW must
-            // therefore be set before SetLayouts runs. For example, a 360-wide screen gives a
-            // 320-wide dialog, centred with 20 on each side. The width is fixed once built; later
-            // size changes do not update it.
+            // therefore be set before SetLayouts runs. For example, a 375-wide screen gives a
+            // 335-wide dialog, centred with 20 on each side; it is never narrower than the 350-wide
+            // button row. The width is fixed once built; later size changes do not update it.
             BouncedLayout = new StackLayout
             {
                 HorizontalOptions = LayoutOptions.Center,
                 VerticalOptions=LayoutOptions.Center,
                 BackgroundColor = Color.FromHex("#ffffff"),
-                WidthRequest = ScreenW - 40,
+                WidthRequest = Math.Max(ScreenW - 40,
+                    ConfirmBtn.WidthRequest + ConfirmBtn.Margin.HorizontalThickness
+                    + CancelBtn.WidthRequest + CancelBtn.Margin.HorizontalThickness
+                    + BtnLayout.Padding.HorizontalThickness),
                 Children =
                 {
                     BouncedTitleLayout,
