@@ -274,7 +274,7 @@ namespace FenviVex.Pages.MiniShop
             // The 0.5 padding lets this colour show only as a thin border around
             // ResidentialLableLine. The hex value is only the starting colour; the
             // ResidentialLableTextColor binding replaces it.
-            VisualElement ResidentialLableTextColorView = new StackLayout
+            StackLayout ResidentialLableTextColorView = new StackLayout
             {
                 Padding = new Thickness(0.5, 0.5, 0.5, 0.5),
                 Spacing = 0,
@@ -306,7 +306,7 @@ namespace FenviVex.Pages.MiniShop
                 Children =
                 {
                     TitleName_Area,
-                    ResidentialLable,
+                    ResidentialLableTextColorView,
                     AveragePrice,AveragePriceNumber
                 }
             };
@@ -908,14 +908,17 @@ namespace FenviVex.Pages.MiniShop
             };
             #endregion
             #region BouncedLayout
-            // The width leaves 20 on each side of the screen; with ScreenW 360 the dialog is 320
-            // wide.
+            // The width leaves 20 on each side of the screen, but is never narrower than the
+            // 350-wide button row; with ScreenW 375 the dialog is 335 wide.
             BouncedLayout = new StackLayout
             {
                 HorizontalOptions = LayoutOptions.Center,
                 VerticalOptions = LayoutOptions.Center,
                 BackgroundColor = Color.FromHex("#ffffff"),
-                WidthRequest = ScreenW - 40,
+                WidthRequest = System.Math.Max(ScreenW - 40,
+                    ConfirmBtn.WidthRequest + ConfirmBtn.Margin.HorizontalThickness
+                    + CancelBtn.WidthRequest + CancelBtn.Margin.HorizontalThickness
+                    + BtnLayout.Padding.HorizontalThickness),
                 Children=
                 {
                     BouncedTitleLayout,
