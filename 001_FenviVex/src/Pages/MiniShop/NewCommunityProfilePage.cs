@@ -995,6 +995,7 @@ namespace FenviVex.Pages.MiniShop
 				},
 			};
 			this.RoomTypeLayout = RoomType;
+			WholeLayout.Children.Add (this.RoomTypeLayout);
 
 			StackLayout BuildType = new StackLayout {
 				Padding = new Thickness (15,15,15,0),
@@ -1009,6 +1010,7 @@ namespace FenviVex.Pages.MiniShop
 			};
 
 			this.BuildTypeLayout = BuildType;
+			WholeLayout.Children.Add (this.BuildTypeLayout);
 
 			StackLayout Decorate = new StackLayout {
 				Padding = new Thickness (15,15,15,0),
