@@ -493,6 +493,7 @@ namespace FenviVex.Pages.MiniShop {
             stackLayout3.VerticalOptions = global::Xamarin.Forms.LayoutOptions.StartAndExpand;
             stackLayout3.Orientation = global::Xamarin.Forms.StackOrientation.Horizontal;
             stackLayout3.Children.Add(this.AreaDescription);
+            stackLayout3.Children.Add(this.UnitPrice);
             this.AreaDescriptionAndUnitPrice = stackLayout3;
             global::Xamarin.Forms.StackLayout stackLayout4 = new global::Xamarin.Forms.StackLayout();
             stackLayout4.Padding = new global::Xamarin.Forms.Thickness(3, 0, 3, 0);
