@@ -1829,8 +1829,14 @@ namespace FenviVex.Pages.MortgageCalculation
                 NewTextValue = e.NewTextValue.Substring(0, (e.NewTextValue.Length - 1));
                 RateNumber.Text = NewTextValue;
             }
-            // A lone "." is skipped because it cannot be converted to a number yet.
-            if (NewTextValue != "" && NewTextValue != null && NewTextValue != ".")
+            // A lone "." is skipped because it cannot be converted to a number yet. Other text that
+            // cannot be converted, such as a lone "-", clears the field.
+            double parsedRate;
+            if (NewTextValue != "" && NewTextValue != null && NewTextValue != "." && !double.TryParse(NewTextValue, out parsedRate))
+            {
+                RateNumber.Text = "";
+            }
+            else if (NewTextValue != "" && NewTextValue != null && NewTextValue != ".")
             {
                 if (Convert.ToDouble(NewTextValue) > 99.99)
                 {
