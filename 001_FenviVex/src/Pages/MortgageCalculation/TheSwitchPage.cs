@@ -261,13 +261,15 @@ namespace FenviVex.Pages.MortgageCalculation
             this.LayoutChanged += TheSwitchPage_LayoutChanged;
         }
         /// <summary>
-        /// Runs on every layout pass, not once, so the commercial tab gets a brand-new model, and
-        /// loses its inputs, each time layout changes, even while another tab is showing. The model
+        /// Runs on every layout pass, but only gives the commercial tab a model the first time;
+        /// later passes keep the existing model and its inputs. The model
         /// is built here rather than in the constructor because PageModel is only available once a
         /// BindingContext has been set.
         /// </summary>
         private void TheSwitchPage_LayoutChanged(object sender, EventArgs e)
         {
+            if (mortgage.BindingContext is FenviVex.PageModels.MortgageCalculation.MortgagePageModel)
+                return;
             mortgage.BindingContext =
                 new FenviVex.PageModels.MortgageCalculation.MortgagePageModel(_servic) { CoreMethods = this.PageModel.CoreMethods };
         }
