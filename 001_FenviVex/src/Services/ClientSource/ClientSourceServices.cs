@@ -52,13 +52,14 @@ namespace FenviVex.Services.ClientSource
                     sourceDto.ErrorMessage = "服务器内部错误，请稍后重试或联系我们报告这个错误。";
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                sourceDto.Error = ex;
+                sourceDto.ErrorMessage = "服务器连接失败，请稍后重试。";
             }
 
-            // The empty catch above swallows every exception, including timeouts and malformed
-            // JSON. A failed call returns the empty DTO with ErrorMessage unset, indistinguishable
-            // from an empty list.
+            // The catch above handles every exception, including timeouts and malformed JSON. A
+            // failed call returns the DTO with ErrorMessage and Error set.
             return sourceDto;
         }
 
@@ -90,12 +91,14 @@ namespace FenviVex.Services.ClientSource
                     sourceDto.ErrorMessage = "服务器内部错误，请稍后重试或联系我们报告这个错误。";
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                sourceDto.Error = ex;
+                sourceDto.ErrorMessage = "服务器连接失败，请稍后重试。";
             }
 
-            // The empty catch above means a thrown exception returns an empty ReturnResult with no
-            // ErrorMessage.
+            // The catch above means a thrown exception returns a ReturnResult with ErrorMessage
+            // and Error set.
             return sourceDto;
         }
 
@@ -126,10 +129,11 @@ namespace FenviVex.Services.ClientSource
             }
             catch (Exception)
             {
+                output.ErrorMessage = "服务器连接失败，请稍后重试。";
             }
 
-            // The empty catch above means a thrown exception returns an empty dictionary with no
-            // ErrorMessage.
+            // The catch above means a thrown exception returns an empty dictionary with
+            // ErrorMessage set.
             return output;
         }
 
