@@ -26,15 +26,15 @@ namespace FenviVex.Services.DataRank
             {
 
                 var httpClient = WebApiHelper.Client;
-                httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Settings.Token);
-
-                httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
 
 
                 // The methods differ only in this path and the result type they deserialize into.
                 var url = string.Format("{0}/rank/1hand", WebApiHelper.BaseUrl);
 
-                var response = await httpClient.GetAsync(url);
+                var request = new HttpRequestMessage(HttpMethod.Get, url);
+                request.Headers.Authorization = new AuthenticationHeaderValue("Bearer", Settings.Token);
+                request.Headers.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+                var response = await httpClient.SendAsync(request);
 
                 if ((int)response.StatusCode == 200)
                 {
@@ -72,14 +72,14 @@ namespace FenviVex.Services.DataRank
             {
 
                 var httpClient = WebApiHelper.Client;
-                httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Settings.Token);
-
-                httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
 
 
                 var url = string.Format("{0}/health/encounter", WebApiHelper.BaseUrl);
 
-                var response = await httpClient.GetAsync(url);
+                var request = new HttpRequestMessage(HttpMethod.Get, url);
+                request.Headers.Authorization = new AuthenticationHeaderValue("Bearer", Settings.Token);
+                request.Headers.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+                var response = await httpClient.SendAsync(request);
 
                 if ((int)response.StatusCode == 200)
                 {
@@ -115,14 +115,14 @@ namespace FenviVex.Services.DataRank
             {
 
                 var httpClient = WebApiHelper.Client;
-                httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Settings.Token);
-
-                httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
 
 
                 var url = string.Format("{0}/rank/steps", WebApiHelper.BaseUrl);
 
-                var response = await httpClient.GetAsync(url);
+                var request = new HttpRequestMessage(HttpMethod.Get, url);
+                request.Headers.Authorization = new AuthenticationHeaderValue("Bearer", Settings.Token);
+                request.Headers.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+                var response = await httpClient.SendAsync(request);
 
                 if ((int)response.StatusCode == 200)
                 {
