@@ -194,8 +194,8 @@ namespace FenviVex.Services
         /// 添加房源
         public async Task<AddResultDto> AddHouse(AddHouse parm)
         {
-            // Only a 200 fills this. Any other status, including 500, or any exception returns it
-            // as constructed with no message set.
+            // Only a 200 fills this. A 500 or any exception sets a message; any other status
+            // returns it as constructed with no message set.
             var resultDto = new AddResultDto();
             var results = "";
             try
@@ -211,9 +211,15 @@ namespace FenviVex.Services
                     results = result;
                     resultDto = JsonConvert.DeserializeObject<AddResultDto>(results);
                 }
+                else if (response.StatusCode == System.Net.HttpStatusCode.InternalServerError)
+                {
+                    resultDto.ErrorMessage = "服务器内部错误，请稍后重试或联系我们报告这个错误。";
+                }
             }
             catch (Exception ex)
             {
+                resultDto.Error = ex;
+                resultDto.ErrorMessage = "服务器连接失败，请稍后重试。";
             }
             return resultDto;
         }
