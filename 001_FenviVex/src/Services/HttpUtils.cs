@@ -39,9 +39,8 @@ namespace FenviVex.Services
                     sbMethod.Append("?");
                     foreach (var i in dicParam)
                     {
-                        // Keys and values are appended as given, without URL encoding, so a value
-                        // holding '&', '=' or spaces changes the query.
-                        sbMethod.Append(i.Key).Append("=").Append(i.Value).Append("&");
+                        // Values are URL-encoded; keys are appended as given.
+                        sbMethod.Append(i.Key).Append("=").Append(Uri.EscapeDataString(i.Value ?? string.Empty)).Append("&");
                     }
                 }
                 // Drops only the trailing separator; with an empty dictionary the URL ends in a
@@ -103,7 +102,7 @@ namespace FenviVex.Services
                     sbMethod.Append("?");
                     foreach (var i in dicParam)
                     {
-                        sbMethod.Append(i.Key).Append("=").Append(i.Value).Append("&");
+                        sbMethod.Append(i.Key).Append("=").Append(Uri.EscapeDataString(i.Value ?? string.Empty)).Append("&");
                     }
                 }
                 var url = sbMethod.ToString().TrimEnd('&');
