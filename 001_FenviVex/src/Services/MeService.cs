@@ -390,6 +390,7 @@ namespace FenviVex.Services
                 if (response.StatusCode == System.Net.HttpStatusCode.OK)
                 {
                     result = await response.Content.ReadAsStringAsync();
+                    feedBack_parm = JsonConvert.DeserializeObject<FeedBack>(result);
                 }
             }
             catch (Exception ex)
