@@ -20,6 +20,18 @@ namespace FenviVex.Services.MiniShop
     /// </summary>
     public class MiniShopMeService : IMiniShopMeService
     {
+        private static readonly object acceptLock = new object();
+
+        private static void AddJsonAccept(HttpClient httpClient)
+        {
+            var json = new MediaTypeWithQualityHeaderValue("application/json");
+            lock (acceptLock)
+            {
+                if (!httpClient.DefaultRequestHeaders.Accept.Contains(json))
+                    httpClient.DefaultRequestHeaders.Accept.Add(json);
+            }
+        }
+
         //select mini hose information
         public async Task<Info> GetInfo()
         {
@@ -35,7 +47,7 @@ namespace FenviVex.Services.MiniShop
                 // changes between calls is used by the next request.
                 httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Settings.Token);
 
-                httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+                AddJsonAccept(httpClient);
 
 
                 var url = string.Format("{0}/minishop/info", WebApiHelper.BaseUrl);
@@ -93,7 +105,7 @@ namespace FenviVex.Services.MiniShop
                 var httpClient = WebApiHelper.Client;
                 httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Settings.Token);
 
-                httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+                AddJsonAccept(httpClient);
 
 
                 var url = string.Format("{0}/minishop/updateinfo", WebApiHelper.BaseUrl);
@@ -149,7 +161,7 @@ namespace FenviVex.Services.MiniShop
 
                 var httpClient = WebApiHelper.NewClient;
 
-                httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+                AddJsonAccept(httpClient);
 
 
                 // The id is the last path segment, so 12 gives {BaseUrl}/minishop/delete/12. A
@@ -202,7 +214,7 @@ namespace FenviVex.Services.MiniShop
                 var httpClient = WebApiHelper.Client;
                 httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Settings.Token);
 
-                httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+                AddJsonAccept(httpClient);
 
 
                 // Both values are appended as-is. For example, id 2 and pageIndex 1 give
@@ -251,7 +263,7 @@ namespace FenviVex.Services.MiniShop
                 var httpClient = WebApiHelper.Client;
                 httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Settings.Token);
 
-                httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+                AddJsonAccept(httpClient);
 
 
                 // The id is appended as a path segment. For example, 5 gives {BaseUrl}/minishop/5.
@@ -299,7 +311,7 @@ namespace FenviVex.Services.MiniShop
                 var httpClient = WebApiHelper.Client;
                 httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Settings.Token);
 
-                httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+                AddJsonAccept(httpClient);
 
 
                 var url = string.Format("{0}/minishop/updatetitle", WebApiHelper.BaseUrl);
@@ -371,7 +383,7 @@ namespace FenviVex.Services.MiniShop
                 var httpClient = WebApiHelper.Client;
                 httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Settings.Token);
 
-                httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+                AddJsonAccept(httpClient);
 
 
                 var url = string.Format("{0}/minishop/updatedesc", WebApiHelper.BaseUrl);
@@ -437,7 +449,7 @@ namespace FenviVex.Services.MiniShop
                 var httpClient = WebApiHelper.Client;
                 httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Settings.Token);
 
-                httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+                AddJsonAccept(httpClient);
 
 
                 // pageindex goes straight into the query. For example, 3 gives
@@ -487,7 +499,7 @@ namespace FenviVex.Services.MiniShop
                 var httpClient = WebApiHelper.Client;
                 httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Settings.Token);
 
-                httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+                AddJsonAccept(httpClient);
 
 
                 // This is the same paging as GetDetailsTimeSort, on the visit statistics path.
@@ -537,7 +549,7 @@ namespace FenviVex.Services.MiniShop
                 httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Settings.Token);
 
 
-                httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+                AddJsonAccept(httpClient);
 
 
                 // A null communityID concatenates as empty, leaving the parameter with no value:
@@ -586,7 +598,7 @@ namespace FenviVex.Services.MiniShop
                 var httpClient = WebApiHelper.Client;
                 httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Settings.Token);
 
-                httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+                AddJsonAccept(httpClient);
 
 
                 var url = string.Format("{0}/minishop/deleteImage", WebApiHelper.BaseUrl);
@@ -642,7 +654,7 @@ namespace FenviVex.Services.MiniShop
                 var httpClient = WebApiHelper.Client;
                 httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Settings.Token);
 
-                httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+                AddJsonAccept(httpClient);
 
 
                 var url = string.Format("{0}/minishop/AddImage", WebApiHelper.BaseUrl);
@@ -698,7 +710,7 @@ namespace FenviVex.Services.MiniShop
 
                 var httpClient = WebApiHelper.Client;
                 httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Settings.Token);
-                httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+                AddJsonAccept(httpClient);
 
 
                 var url = string.Format("{0}/minishop/GetImages?MiniHouseId=", WebApiHelper.BaseUrl) + minihuoseid;
@@ -754,7 +766,7 @@ namespace FenviVex.Services.MiniShop
 
                 var httpClient = WebApiHelper.Client;
                 httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Settings.Token);
-                httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+                AddJsonAccept(httpClient);
 
 
                 var url = string.Format("{0}/minishop/CommonBool", WebApiHelper.BaseUrl);
