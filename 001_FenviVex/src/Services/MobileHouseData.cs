@@ -20,10 +20,15 @@ namespace FenviVex.Services
     public class EncounterTypeResult
     {
         /// <summary>
-        /// A private field with no property gets no value from default Newtonsoft deserialization,
-        /// so this list stays null.
+        /// A private field is filled by default Newtonsoft deserialization through the public property below.
         /// </summary>
         private List<EncounterType> result;
+
+        public List<EncounterType> Result
+        {
+            get { return result; }
+            set { result = value; }
+        }
     }
 
     /// <summary>
@@ -32,8 +37,14 @@ namespace FenviVex.Services
     public class HouseDetailNewResult
     {
         /// <summary>
-        /// Same as above: the private field is never filled by default deserialization.
+        /// Same as above: the private field is filled by default deserialization through the public property.
         /// </summary>
         private List<EncounterType> result;
+
+        public List<EncounterType> Result
+        {
+            get { return result; }
+            set { result = value; }
+        }
     }
 }
