@@ -190,7 +190,7 @@ namespace FenviVex.Services
             {
                 HttpClient client = WebApiHelper.NewClient;
                 client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
-                var uri = WebApiHelper.NewApiUrl + "/resetpwd?mobile=" + phone + "&newPassword="+ newPassword;
+                var uri = WebApiHelper.NewApiUrl + "/resetpwd?mobile=" + phone + "&newPassword="+ Uri.EscapeDataString(newPassword ?? "");
                 HttpResponseMessage response = await client.PostAsync(uri,null);
                 Console.WriteLine(response);
                 if (response.StatusCode == System.Net.HttpStatusCode.OK)
