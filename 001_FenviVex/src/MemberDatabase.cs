@@ -25,7 +25,7 @@ namespace FenviVex
 			return "success";
 		}
 		/// <summary>
-		/// Copies carry only the search text; every other property, ID included, keeps its default.
+		/// Copies carry the row ID and the search text.
 		/// </summary>
 		public ObservableCollection<SearchItemsModel> GetMembers()
 		{
@@ -34,6 +34,7 @@ namespace FenviVex
 			foreach(var mem in expr)
 			{
 				collection.Add(new SearchItemsModel() {
+					ID = mem.ID,
 					HisSearchItemSre = mem.HisSearchItemSre
 				});
 			}
