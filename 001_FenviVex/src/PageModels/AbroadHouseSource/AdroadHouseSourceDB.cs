@@ -26,8 +26,7 @@ namespace FenviVex.PageModels.AbroadHouseSource
         }
 
         /// <summary>
-        /// Returns copies that carry only HisSearchItemSre; other columns, such as the key, are not
-        /// copied.
+        /// Returns copies that carry the key and HisSearchItemSre.
         /// </summary>
         public ObservableCollection<Abroad_SearchItemsModel> GetMembers()
         {
@@ -35,7 +34,7 @@ namespace FenviVex.PageModels.AbroadHouseSource
             var his = SQLConn.Table<Abroad_SearchItemsModel>().Select(mem => mem);
             foreach (var h in his)
             {
-                result.Add(new Abroad_SearchItemsModel() {HisSearchItemSre = h.HisSearchItemSre});
+                result.Add(new Abroad_SearchItemsModel() {ID = h.ID, HisSearchItemSre = h.HisSearchItemSre});
             }
             return result;
         }
