@@ -31,10 +31,11 @@ namespace FenviVex.PageModels.ClientSource.CustomSearchHouse
             foreach (var item in query)
             {
                 {
-                    // Copies only the search text, so the returned items carry ID 0 and cannot be
-                    // passed back to DeleteMemberAt.
+                    // Copies the row ID and the search text, so an item can be passed back to
+                    // DeleteMemberAt.
                     myCollection.Add(new CustomSearchHouseItemsModel
                     {
+                        ID = item.ID,
                         HisSearchItemSre = item.HisSearchItemSre
                     });
                 }
