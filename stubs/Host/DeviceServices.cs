@@ -201,6 +201,8 @@ namespace Stubs.Host
 
         public string GetFirstPinYin(string str)
         {
+            if (str.Length == 0)
+                return "*";
             var c = char.ToUpperInvariant(str[0]);
             if (c >= 'A' && c <= 'Z')
                 return c.ToString();
