@@ -397,6 +397,24 @@ namespace FenviVex.Tests
                 Assert.IsType<BuyDetailPage>(App.Top);
                 Assert.Contains("label \"客户接听，约周末面谈\"", App.Text);
             }
+
+            [Fact]
+            public void Closing_the_contacts_after_a_later_call_still_forces_a_follow_up()
+            {
+                ToCustomerTab();
+                Tap("李女士");
+                Tap("去联系");
+                Run("tap " + Numbers("tap-area").Last(n => n < Numbers("list (").Last()));   // closed without a call
+                Assert.DoesNotContain("dialog:", App.Text);
+
+                Tap("去联系");
+                Run("tap " + App.Number("phone.png"));
+                Run("answer 拨打");
+                Run("tap " + Numbers("tap-area").Last(n => n < Numbers("list (").Last()));
+                Assert.Contains("dialog: [alert] 存在查看业主后未写跟进的操作，请先填写客源跟进 (确定)", App.Text);
+                Run("answer 确定");
+                WriteFollowUp("客户接听，下周再联系");
+            }
         }
     }
 }
