@@ -50,6 +50,26 @@ namespace FenviVex.Tests
                 Assert.Contains("[toast] 面积最小值不能大于最大值!", App.Lines);
                 Assert.IsType<EditRentalDetailPage>(App.Top);
             }
+
+            [Fact]
+            public void Edit_of_a_buyer_opened_from_my_viewings_shows_on_return()
+            {
+                StartSignedIn();
+                Tap("我的带看");
+                Tap("QG4001");
+                Assert.IsType<BuyDetailPage>(App.Top);
+                Assert.DoesNotContain("豪装", App.Text);
+                Tap("editClient.png");
+                Run("pick " + App.Number("[0 毛坯") + " 3");
+                Tap("请选择");                                        // 厅 and 卫, which the seed leaves unset
+                PickRange(1, 1);
+                Tap("请选择");
+                PickRange(1, 1);
+                Tap("完成");
+
+                Assert.IsType<BuyDetailPage>(App.Top);
+                Assert.Contains("label \"豪装\"", App.Text);
+            }
         }
 
         // Job 43: customer detail › 写跟进 (the forced one after a call is in ViewCustomer).
