@@ -171,6 +171,28 @@ namespace FenviVex.Tests
                 Assert.IsType<MatchNewHousePage>(App.Top);
                 Assert.Contains("label \"滨江壹号-[陆家嘴]\"", App.Text);
             }
+
+            [Fact]
+            public void Matching_rentals_after_calling_an_owner_forces_the_house_follow_up()
+            {
+                StartSignedIn();
+                Run("tab 1");
+                PickItem("2室1厅1卫,70m²,5/18层,");
+                Tap("去联系");
+                Run("tap " + (App.Number("label \"业主\"") + 1));        // the owner's phone icon
+                Run("answer 拨打");
+                Run("back");
+
+                Run("tab 2");
+                Tap("求租");
+                Tap("赵先生");
+                Tap("匹配出租房");
+                Assert.Contains("dialog: [alert] 存在查看业主后未写跟进的操作，请先填写房源跟进 (确定)", App.Text);
+                Run("answer 确定");
+                Assert.IsType<FenviVex.Pages.HouseSource.WriteFollowUpPage>(App.Top);
+                Run("type " + App.Number("editor ()") + " 业主说下周可以看房");
+                Tap("\"提交\"");
+            }
         }
 
         // Job 53: 通讯录 on the add-customer form.
