@@ -205,10 +205,10 @@ namespace FenviVex.PageModels.ClientSource
 
             if (result != null)
             {
-                // The server marks an overdue owner follow-up by returning totalCount 0 with
-                // exactly one item whose ReturnState is 6. The agent is alerted and sent to write
-                // the follow-up before any listing is shown.
-                if (result.totalCount == 0 && result.items.Count==1)
+                // The server marks an overdue owner follow-up by returning exactly one item whose
+                // ReturnState is 6. The agent is alerted and sent to write the follow-up before any
+                // listing is shown.
+                if (result.items.Count==1)
                 {
                     if (result.items[0].ReturnState==6)
                     {
