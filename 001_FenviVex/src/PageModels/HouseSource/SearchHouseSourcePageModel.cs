@@ -284,12 +284,12 @@ namespace FenviVex.PageModels.HouseSource
 				return;
 			}
 
-			// The scanned text must hold at least two '&'. Only the part after the last '&' is
+			// The scanned text must hold at least one '&'. Only the part after the last '&' is
 			// read as data. With braces, quotes and "Msg=" stripped, it splits on ',' into
 			// key:value pairs; e.g. "a&b&{T:租赁,I:12}" gives T=租赁 and I=12.
 			var firstNum = str.Substring (0, str.IndexOf ("&"));
 			var secSubStr = str.Substring (str.IndexOf ("&") + 1);
-			var thrNum = secSubStr.Substring (0, secSubStr.IndexOf ("&"));
+			var thrNum = secSubStr.IndexOf ("&") >= 0 ? secSubStr.Substring (0, secSubStr.IndexOf ("&")) : secSubStr;
 			var laststr = str.Substring (str.LastIndexOf ("&") + 1);
 			var qrCodestr = laststr.Replace ("{", "").Replace ("}", "").Replace ("\"", "").Replace ("Msg=", "");
 			var qrCodeStrArry = qrCodestr.Split (new char[] { ',' });
@@ -322,13 +322,19 @@ namespace FenviVex.PageModels.HouseSource
 				if (disQrCodeStr ["I"] != null && disQrCodeStr ["I"] != "") {
 					hsData.RealtyID = Int32.Parse(disQrCodeStr ["I"]);
 				}
-				CoreMethods.PushPageModel<LeaseHouseDetailPageModel>(hsData,false,true);
+				HouseDetailInput input = new HouseDetailInput ();
+				input.HasDetail = false;
+				input.SimpleDetail = hsData;
+				CoreMethods.PushPageModel<LeaseHouseDetailPageModel>(input,false,true);
 			} else if (disQrCodeStr ["T"] == "买卖") {
 				SecondHandHouse hsData = new SecondHandHouse ();
 				if (disQrCodeStr ["I"] != null && disQrCodeStr ["I"] != "") {
 					hsData.RealtyID = Int32.Parse(disQrCodeStr ["I"]);
 				}
-				CoreMethods.PushPageModel<LeaseHouseDetailPageModel>(hsData,false,true);
+				HouseDetailInput input = new HouseDetailInput ();
+				input.HasDetail = false;
+				input.SimpleDetail = hsData;
+				CoreMethods.PushPageModel<LeaseHouseDetailPageModel>(input,false,true);
 			} else {
 				//提示
 				CoreMethods.DisplayAlert ("", "无效二维码!", "确定");
