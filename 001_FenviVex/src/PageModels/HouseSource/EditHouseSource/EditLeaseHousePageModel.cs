@@ -1632,9 +1632,10 @@ namespace FenviVex.PageModels.HouseSource.EditHouseSource
                 {
                     // The counts are sent only when realtyType is 1201, and they are taken from
                     // the picker lists by the current indexes. Init sets an index to -1 when the
-                    // listing's count is not in its list. That index throws
-                    // ArgumentOutOfRangeException here, which the catch block swallows.
-                    if (shiPickerSrc[shiPickerSrcIndexID] != null && shiPickerSrc[shiPickerSrcIndexID].Trim() != "")
+                    // listing's count is not in its list. A -1 room index leaves the room count
+                    // unsent; a -1 living or toilet index throws ArgumentOutOfRangeException
+                    // here, which the catch block swallows.
+                    if (shiPickerSrcIndexID >= 0 && shiPickerSrc[shiPickerSrcIndexID] != null && shiPickerSrc[shiPickerSrcIndexID].Trim() != "")
                     {
                         RootPostEditMasgM.roomNums = Convert.ToInt32(shiPickerSrc[shiPickerSrcIndexID]);
                     }
