@@ -1418,9 +1418,9 @@ namespace FenviVex.PageModels.HouseSource.EditHouseSource
                 RootPostEditMasgM.communityName = model.HouseDetail_Second.communityName;
                 RootPostEditMasgM.areaName = model.HouseDetail_Second.areaName;
                 // Room and building names come from model.field rather than HouseDetail_Second. A
-                // null field throws, which ends up in the catch.
-                RootPostEditMasgM.roomName = model.field.roomNameModify;
-                RootPostEditMasgM.buildingName = model.field.buildingNameModify;
+                // null field leaves them null.
+                RootPostEditMasgM.roomName = model.field?.roomNameModify;
+                RootPostEditMasgM.buildingName = model.field?.buildingNameModify;
 
                 // Convert.ToInt32 turns a null string into 0. A non-numeric string throws a
                 // FormatException.
