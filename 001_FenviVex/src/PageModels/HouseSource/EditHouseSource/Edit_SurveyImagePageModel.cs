@@ -233,7 +233,7 @@ namespace FenviVex.PageModels.HouseSource.EditHouseSource
 
                             // URLs in the configured blob account are fetched as bytes through
                             // SIS_DownlowdBlob. All other URLs are loaded directly from their URI.
-                            if (item.ImageUrl.Contains(_postInfoResult.AzureBlobAccount))
+                            if (_postInfoResult != null && item.ImageUrl.Contains(_postInfoResult.AzureBlobAccount))
                             {
                                 var sislist = await SIS_DownlowdBlob(
                                    new List<string>
