@@ -624,7 +624,7 @@ namespace FenviVex.PageModels.HouseSource
                             FollowUpDto dto = new FollowUpDto();
                             dto.tradeType = model.tradeType;
                             dto.businessType = model.RealtyType;
-                            dto.auditSourceID = model.RealtyID;
+                            dto.auditSourceID = StringUtils.String2Int(checkResult.returnData.ToString());
                             dto.IsForce = true;
                             await CoreMethods.PushPageModel<WriteFollowUpPageModel>(dto, false, Animate);
                         }
@@ -1386,7 +1386,7 @@ namespace FenviVex.PageModels.HouseSource
                         FollowUpDto dt = new FollowUpDto();
                         dt.tradeType = LeaseHouseDatail.tradeType;
                         dt.businessType = LeaseHouseDatail.realtyType;
-                        dt.auditSourceID = LeaseHouseDatail.realtyID.Value;
+                        dt.auditSourceID = StringUtils.String2Int(model.returnData.ToString());
                         dt.IsForce = true;
                         await CoreMethods.PushPageModel<WriteFollowUpPageModel>(dt, false, Animate);
                     }
