@@ -2715,7 +2715,7 @@ namespace FenviVex.PageModels.HouseSource.SearchHouseSource
                 // 检测  最高价 是不是 数字  确认 后 再调用 接口
                 Regex r = new Regex("^[0-9]*$");
                 Match ml = r.Match(HighPrice);
-                if (ml.Success)// 只能输入 数字
+                if (ml.Success && int.TryParse(HighPrice, out _))// 只能输入 数字
                 {
                     PriceFilterVisible = false;
                     FilterIsVisible = false;
@@ -2745,7 +2745,7 @@ namespace FenviVex.PageModels.HouseSource.SearchHouseSource
             {
                 Regex r = new Regex("^[0-9]*$");
                 Match ml = r.Match(LowPrice);
-                if (ml.Success)// 只能输入 数字
+                if (ml.Success && int.TryParse(LowPrice, out _))// 只能输入 数字
                 {
                     PriceFilterVisible = false;
                     FilterIsVisible = false;
@@ -2777,7 +2777,7 @@ namespace FenviVex.PageModels.HouseSource.SearchHouseSource
                 Regex r = new Regex("^[0-9]*$");
                 Match ml = r.Match(LowPrice);
                 Match mh = r.Match(HighPrice);
-                if (ml.Success && mh.Success)// 只能输入 数字
+                if (ml.Success && mh.Success && int.TryParse(LowPrice, out _) && int.TryParse(HighPrice, out _))// 只能输入 数字
                 {
                     PriceFilterVisible = false;
                     FilterIsVisible = false;
