@@ -2069,14 +2069,17 @@ namespace FenviVex.Pages.MiniShop
                 Orientation = StackOrientation.Horizontal,
                 Children = { ConfirmBtn, CancelBtn }
             };
-            // ScreenW - 40 leaves 20 on each side. For example, a width of 360 gives a dialog 320
-            // wide.
+            // ScreenW - 40 leaves 20 on each side, but the dialog is never narrower than the
+            // 350-wide button row. For example, a width of 375 gives a dialog 335 wide.
             BouncedLayout = new StackLayout
             {
                 HorizontalOptions = LayoutOptions.Center,
                 VerticalOptions = LayoutOptions.Center,
                 BackgroundColor = Color.FromHex("#ffffff"),
-                WidthRequest = ScreenW - 40,
+                WidthRequest = Math.Max(ScreenW - 40,
+                    ConfirmBtn.WidthRequest + ConfirmBtn.Margin.HorizontalThickness
+                    + CancelBtn.WidthRequest + CancelBtn.Margin.HorizontalThickness
+                    + BtnLayout.Padding.HorizontalThickness),
                 Children = { BouncedTitleLayout, MessageOne, MessageTwo, MessageThree, BtnLayout }
             };
             BouncedLayout.SetBinding(StackLayout.IsVisibleProperty, "isBouncedLayout");
