@@ -2896,9 +2896,10 @@ namespace FenviVex.Pages.MiniShop
             BtnLayout.Children.Add(ConfirmBtn);
             BtnLayout.Children.Add(CancelBtn);
 
-            // The width leaves 20 on each side of the screen. Example: ScreenW 360 gives 320.
+            // The width leaves 20 on each side of the screen, but never less than the 350-wide
+            // button row. Example: ScreenW 375 gives 335, ScreenW 360 gives 350.
             // Because ScreenW is read once, the dialog keeps this width after the page is resized.
-            BouncedLayout = new StackLayout { HorizontalOptions = LayoutOptions.Center, VerticalOptions = LayoutOptions.Center, BackgroundColor = Color.FromHex("#ffffff"), WidthRequest = ScreenW - 40 };
+            BouncedLayout = new StackLayout { HorizontalOptions = LayoutOptions.Center, VerticalOptions = LayoutOptions.Center, BackgroundColor = Color.FromHex("#ffffff"), WidthRequest = Math.Max(ScreenW - 40, ConfirmBtn.WidthRequest + ConfirmBtn.Margin.HorizontalThickness + CancelBtn.WidthRequest + CancelBtn.Margin.HorizontalThickness + BtnLayout.Padding.HorizontalThickness) };
             BouncedLayout.Children.Add(BouncedTitleLayout);
             BouncedLayout.Children.Add(MessageOne);
             BouncedLayout.Children.Add(MessageTwo);
