@@ -68,9 +68,10 @@ namespace FenviVex.Pages.MiniShop
         }
         private void HousingDescribePage_LayoutChanged(object sender, EventArgs e)
         {
-            // ViewModel stays null until BindingContext holds a HousingTitlePageModel. Every
-            // layout change refills the editor from strValue.
+            // ViewModel stays null until BindingContext holds a HousingTitlePageModel. The first
+            // layout change fills the editor from strValue once.
             editor.ContentTextStr = ViewModel.strValue;
+            this.LayoutChanged -= HousingDescribePage_LayoutChanged;
         }
         public void InitCtrls()
         {
