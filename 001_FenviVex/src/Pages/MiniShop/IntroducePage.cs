@@ -67,9 +67,10 @@ namespace FenviVex.Pages.MiniShop
         }
         private void IntroducePage_LayoutChanged(object sender, EventArgs e)
         {
-            // ViewModel is null until BindingContext holds an IntroducePageModel. Each layout
-            // change copies strValue back into the editor.
+            // ViewModel is null until BindingContext holds an IntroducePageModel. The first layout
+            // change copies strValue into the editor once.
             editor.ContentTextStr = ViewModel.strValue;
+            this.LayoutChanged -= IntroducePage_LayoutChanged;
         }
         void Item_Clicked(object sender, EventArgs e)
         {
