@@ -26,8 +26,9 @@ namespace FenviVex.Services
 				var api = string.Format("{0}/{1}", Constants.WebApi, "auth");
 				var client = WebApiHelper.Client;
 
-				client.DefaultRequestHeaders.Accept.Add(
-					new MediaTypeWithQualityHeaderValue("application/json"));
+				if (!client.DefaultRequestHeaders.Accept.Contains(new MediaTypeWithQualityHeaderValue("application/json")))
+					client.DefaultRequestHeaders.Accept.Add(
+						new MediaTypeWithQualityHeaderValue("application/json"));
 			
 				var acc = new Auth();
 				acc.userId = account;
