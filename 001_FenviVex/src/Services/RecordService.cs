@@ -32,7 +32,8 @@ namespace FenviVex.Services
 			{
 				string returnRecord = "";
 				var httpClient = WebApiHelper.NewClient;
-				httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));//ACCEPT HEADER
+				if (!httpClient.DefaultRequestHeaders.Accept.Contains(new MediaTypeWithQualityHeaderValue("application/json")))
+					httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));//ACCEPT HEADER
 				var url = string.Format("{0}/2hand/followUp?SourceID= {1}", WebApiHelper.Api("https://api.propertyapp.example/api"), SourceID);
 
 				var response = await httpClient.GetAsync(url);
@@ -71,7 +72,8 @@ namespace FenviVex.Services
 			{
 				string returnRecord = "";
 				var httpClient = WebApiHelper.NewClient;
-				httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));//ACCEPT HEADER
+				if (!httpClient.DefaultRequestHeaders.Accept.Contains(new MediaTypeWithQualityHeaderValue("application/json")))
+					httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));//ACCEPT HEADER
 				// RealtyID is concatenated into the format string before string.Format runs. An
 				// int contributes no braces, so the format stays valid and only {0} is replaced.
 				var url = string.Format("{0}/2hand/encounter?RealtyID=" + RealtyID, WebApiHelper.Api("https://api.propertyapp.example/api"));
@@ -109,7 +111,8 @@ namespace FenviVex.Services
 			PickerData record = new PickerData();
 			string returnData = "";
 			var httpClient = WebApiHelper.NewClient;
-			httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));//ACCEPT HEADER
+			if (!httpClient.DefaultRequestHeaders.Accept.Contains(new MediaTypeWithQualityHeaderValue("application/json")))
+				httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));//ACCEPT HEADER
 			var url = string.Format("{0}/2hand/followUpDisct", WebApiHelper.Api("https://api.propertyapp.example/api"));
 
 			var response = await httpClient.GetAsync(url);
@@ -135,7 +138,8 @@ namespace FenviVex.Services
 		{
 			SetFollowUp follow_up = new SetFollowUp();
 			var httpClient = WebApiHelper.NewClient;
-			httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));//ACCEPT HEADER
+			if (!httpClient.DefaultRequestHeaders.Accept.Contains(new MediaTypeWithQualityHeaderValue("application/json")))
+				httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));//ACCEPT HEADER
 			var url = string.Format("{0}/2hand/AddRealtyFollowUp", WebApiHelper.Api("https://api.propertyapp.example/api"));
 			string postData = JsonConvert.SerializeObject(update);
 			var content = new StringContent(postData, Encoding.UTF8, "application/json");
