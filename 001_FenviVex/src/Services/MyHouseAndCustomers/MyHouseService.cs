@@ -32,7 +32,8 @@ namespace FenviVex.Services.MyHouseAndCustomers
                 // The client is shared through WebApiHelper, so this token stays on it and goes
                 // out with every later request on that client, not just this one.
                 client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Token);
-                client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+                if (!client.DefaultRequestHeaders.Accept.Contains(new MediaTypeWithQualityHeaderValue("application/json")))
+                    client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
 
                 string _Url_GET = string.Format("{0}/2hand/mySecondFilters", WebApiHelper.API_Url);
                 HttpResponseMessage response = await client.GetAsync(_Url_GET);
@@ -76,7 +77,8 @@ namespace FenviVex.Services.MyHouseAndCustomers
             {
                 var Token = Settings.Token;
                 client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Token);
-                client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+                if (!client.DefaultRequestHeaders.Accept.Contains(new MediaTypeWithQualityHeaderValue("application/json")))
+                    client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
 
                 string _Url_GET = string.Format("{0}/2hand/myRentalFilters", WebApiHelper.API_Url);
                 HttpResponseMessage response = await client.GetAsync(_Url_GET);
@@ -119,7 +121,8 @@ namespace FenviVex.Services.MyHouseAndCustomers
             {
                 var Token = Settings.Token;
                 client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Token);
-                client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+                if (!client.DefaultRequestHeaders.Accept.Contains(new MediaTypeWithQualityHeaderValue("application/json")))
+                    client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
 
                 // The page number is appended after the formatted base, so for a pageIndex of 2
                 // the address ends in "/2hand/myAll?PageIndex=2". The filter conditions travel in
