@@ -33,7 +33,8 @@ namespace FenviVex.Services.MyHouseAndCustomers
 				// The token is read on every call, so a token refreshed in Settings takes effect
 				// on the next request.
 				client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Settings.Token);
-				client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+				if (!client.DefaultRequestHeaders.Accept.Contains(new MediaTypeWithQualityHeaderValue("application/json")))
+					client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
 
 				var url = string.Format("{0}/customer/getMyBuyFilter", Endpoint);
 				var response = await client.GetAsync(url);
@@ -74,7 +75,8 @@ namespace FenviVex.Services.MyHouseAndCustomers
 			{
 				var client = WebApiHelper.Client;
 				client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Settings.Token);
-				client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+				if (!client.DefaultRequestHeaders.Accept.Contains(new MediaTypeWithQualityHeaderValue("application/json")))
+					client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
 
 				// Same flow as GetPurchaseScreening, against the rental filter endpoint.
 				var url = string.Format("{0}/customer/getMyRentalFilter", Endpoint);
@@ -112,7 +114,8 @@ namespace FenviVex.Services.MyHouseAndCustomers
 			{
 				var client = WebApiHelper.Client;
 				client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Settings.Token);
-				client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+				if (!client.DefaultRequestHeaders.Accept.Contains(new MediaTypeWithQualityHeaderValue("application/json")))
+					client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
 				// The page number goes in the query string and the conditions in the body. For
 				// example, pageIndex 2 gives ".../customer/myAll?PageIndex=2".
 				var url = string.Format("{0}/customer/myAll?PageIndex=", Endpoint) + pageIndex;
@@ -160,7 +163,8 @@ namespace FenviVex.Services.MyHouseAndCustomers
 			{
 				var client = WebApiHelper.Client;
 				client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Settings.Token);
-				client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+				if (!client.DefaultRequestHeaders.Accept.Contains(new MediaTypeWithQualityHeaderValue("application/json")))
+					client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
 				// pageIndex is appended as is, so its base (0 or 1) must match what the server
 				// expects.
 				var url = string.Format("{0}/customer/mySearch?PageIndex=", Endpoint) + pageIndex;
