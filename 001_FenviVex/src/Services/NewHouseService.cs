@@ -545,7 +545,8 @@ namespace FenviVex.Services
 			mini_shop_data.isAdd = false;
 
 			var httpClient = WebApiHelper.NewClient;
-			httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));//ACCEPT HEADER
+			if (!httpClient.DefaultRequestHeaders.Accept.Contains(new MediaTypeWithQualityHeaderValue("application/json")))
+				httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));//ACCEPT HEADER
 			var url = string.Format("{0}/minishop/1hand/create", WebApiHelper.Api("https://api.propertyapp.example/api"));
 			//创建POST请求的传输内容
 			string postData = JsonConvert.SerializeObject(miniShopData);
