@@ -23,8 +23,9 @@ namespace FenviVex.Services
             {
                 var client = WebApiHelper.NewClient;
 
-                client.DefaultRequestHeaders.Accept.Add(
-                    new MediaTypeWithQualityHeaderValue("application/json"));
+                if (!client.DefaultRequestHeaders.Accept.Contains(new MediaTypeWithQualityHeaderValue("application/json")))
+                    client.DefaultRequestHeaders.Accept.Add(
+                        new MediaTypeWithQualityHeaderValue("application/json"));
 
                 // The path is a fixed literal appended to Constants.WebApi. A different parameter
                 // set on the server needs this literal changed.
