@@ -24,7 +24,8 @@ namespace FenviVex.Services
             try
             {
                 HttpClient client = WebApiHelper.NewClient;
-                client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+                if (!client.DefaultRequestHeaders.Accept.Contains(new MediaTypeWithQualityHeaderValue("application/json")))
+                    client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
                 var uri = WebApiHelper.NewApiUrl + "/user/password?oldPassword=" + oldPassword+"&newPassword="+ newPassword;
 
                 HttpResponseMessage response = await client.PostAsync(uri, null);
@@ -66,7 +67,8 @@ namespace FenviVex.Services
             try
             {
                 HttpClient client = WebApiHelper.NewClient;
-                client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+                if (!client.DefaultRequestHeaders.Accept.Contains(new MediaTypeWithQualityHeaderValue("application/json")))
+                    client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
                 var uri = WebApiHelper.NewApiUrl + "/user/phone_20171019?phone=" + phone + "&smsCode=" + Code + "&oldPassword=" + old_password;
 
                 HttpResponseMessage response = await client.PostAsync(uri, null);
@@ -106,7 +108,8 @@ namespace FenviVex.Services
                 try
                 {
                     HttpClient client = WebApiHelper.NewClient;
-                    client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+                    if (!client.DefaultRequestHeaders.Accept.Contains(new MediaTypeWithQualityHeaderValue("application/json")))
+                        client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
                     var uri = WebApiHelper.NewApiUrl+ "/user/SendphoneCode?sendPhone=" + phone ?? "";
 
                     HttpResponseMessage response = await client.GetAsync(uri);
@@ -145,7 +148,8 @@ namespace FenviVex.Services
             try
             {
                 HttpClient client = WebApiHelper.NewClient;
-                client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+                if (!client.DefaultRequestHeaders.Accept.Contains(new MediaTypeWithQualityHeaderValue("application/json")))
+                    client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
                 var uri = WebApiHelper.NewApiUrl + "/sms?mobile=" + phone ?? "";
                 Console.WriteLine(uri);
                  HttpResponseMessage response = await client.GetAsync(uri);
@@ -189,7 +193,8 @@ namespace FenviVex.Services
             try
             {
                 HttpClient client = WebApiHelper.NewClient;
-                client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+                if (!client.DefaultRequestHeaders.Accept.Contains(new MediaTypeWithQualityHeaderValue("application/json")))
+                    client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
                 var uri = WebApiHelper.NewApiUrl + "/resetpwd?mobile=" + phone + "&newPassword="+ Uri.EscapeDataString(newPassword ?? "");
                 HttpResponseMessage response = await client.PostAsync(uri,null);
                 Console.WriteLine(response);
@@ -227,7 +232,8 @@ namespace FenviVex.Services
             try
             {
                 HttpClient client = WebApiHelper.NewClient;
-                client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+                if (!client.DefaultRequestHeaders.Accept.Contains(new MediaTypeWithQualityHeaderValue("application/json")))
+                    client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
                 var uri = WebApiHelper.NewApiUrl + "/user/verifyOldPassword?oldPassword=" + password;
 
                 HttpResponseMessage response = await client.PostAsync(uri, null);
