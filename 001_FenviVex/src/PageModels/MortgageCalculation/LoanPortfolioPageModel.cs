@@ -1085,11 +1085,14 @@ namespace FenviVex.PageModels.MortgageCalculation
                 totalMonth = 0;
                 // Annuity payment M = P·r·(1+r)^n / ((1+r)^n − 1). For example, P = 1,000,000, r =
                 // 0.004 and n = 360 give (1.004)^360 ≈ 4.209 and M ≈ 5,246.5 yuan a month. With r
-                // = 0 this stays 0, so no principal is repaid until the last period takes the
-                // whole balance.
+                // = 0 the principal is split evenly over the term.
                 if (sRate > 0)
                 {
                     totalMonth = sAmount * sRate * Math.Pow(1 + sRate, term) / (Math.Pow(1 + sRate, term) - 1);
+                }
+                else
+                {
+                    totalMonth = sAmount / term;
                 }
                 double ptotalMonth;//月还款总额
                 ptotalMonth = 0;
@@ -1097,6 +1100,10 @@ namespace FenviVex.PageModels.MortgageCalculation
                 {
                     ptotalMonth = GetDouble0(gAmount * gRate * Math.Pow(1 + gRate, term) / (Math.Pow(1 + gRate, term) - 1));
 
+                }
+                else
+                {
+                    ptotalMonth = GetDouble0(gAmount / term);
                 }
                 double currentPrincipal;//月还款本金
                 currentPrincipal = 0;
