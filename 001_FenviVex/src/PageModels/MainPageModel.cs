@@ -1191,16 +1191,13 @@ namespace FenviVex.PageModels
                         {
                             return;
                         }
-                        // Versions are compared by removing the dots and parsing the digits, e.g.
-                        // "2.1.3" becomes 213 and "2.2.0" becomes 220. Any character other than
-                        // digits and dots makes Int32.Parse throw. This method is async void, so
-                        // the caller never observes that exception.
-                        int OldVersion = Int32.Parse(_platformService.GetVersion().Replace(".", ""));
-                        int NewVersion = Int32.Parse(UpdateModel.releaseVersion.Replace(".", ""));
+                        // Versions are compared segment by segment as integers, e.g. "2.1.10" is
+                        // newer than "2.1.9". A segment other than digits makes int.Parse throw.
+                        // This method is async void, so the caller never observes that exception.
                         bool forceUpdateNeeded = UpdateModel.forceUpdateNeeded;
                         // The prompt appears only when the server flags a forced update and the
-                        // parsed release number is greater than the installed one.
-                        if (forceUpdateNeeded == true && NewVersion > OldVersion)
+                        // release version is newer than the installed one.
+                        if (forceUpdateNeeded == true && AboutMePageModel.CompareVersions(UpdateModel.releaseVersion, _platformService.GetVersion()) > 0)
                         {
                             // The alert offers a single button, so the download always starts once
                             // the alert is dismissed.
