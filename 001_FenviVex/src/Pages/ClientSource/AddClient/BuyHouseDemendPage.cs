@@ -223,14 +223,18 @@ namespace FenviVex.Pages.ClientSource.AddClient
 					t.IsSelected = false;
 				}
 			}
-			// Right values below the new left value are greyed. Right values at or above it keep
-			// their current colour.
+			// Right values below the new left value are greyed. Right values at or above it go
+			// back to black.
 			foreach (var t in ViewModel.RightList)
 			{
 				t.IsSelected = false;
 				if (t.Id < m.Id)
 				{
 					t.SelectedColor = UIFactory.COLOR_GRAY_FONTSIZE;
+				}
+				else
+				{
+					t.SelectedColor = UIFactory.COLOR_BLACK_FONTSIZE;
 				}
 			}
 		}
