@@ -1739,8 +1739,14 @@ namespace FenviVex.Pages.MortgageCalculation
             }
 
             // A lone "." is let through so a rate can be typed starting with the period. Empty and
-            // null text are left as they are.
-            if (old != "" && old != null && old != ".")
+            // null text are left as they are. Other text that cannot be converted, such as a lone
+            // "-", clears the field.
+            double parsedRate;
+            if (old != "" && old != null && old != "." && !double.TryParse(old, out parsedRate))
+            {
+                RateNumber.Text = "";
+            }
+            else if (old != "" && old != null && old != ".")
             {
                 // Values above 99.99 are replaced by 99.99 and the alert is shown each time this
                 // happens. The return skips the two-decimal cut, which "99.99" does not need.
