@@ -2310,7 +2310,13 @@ namespace FenviVex.Pages.MortgageCalculation
             }
             // A lone "." is skipped because it does not parse as a number. Parsing uses the
             // current culture, so the "." handling here expects "." to be the decimal separator.
-            if (rateChangeStr != "" && rateChangeStr != null && rateChangeStr != ".")
+            // Other text that does not parse, such as a lone "-", clears the field.
+            double parsedRate;
+            if (rateChangeStr != "" && rateChangeStr != null && rateChangeStr != "." && !double.TryParse(rateChangeStr, out parsedRate))
+            {
+                RateNumber.Text = "";
+            }
+            else if (rateChangeStr != "" && rateChangeStr != null && rateChangeStr != ".")
             {
               // Anything above 99.99 is replaced by "99.99" and the user is told the maximum. The
               // alert is not awaited, so the handler carries on while it shows.
@@ -2367,7 +2373,12 @@ namespace FenviVex.Pages.MortgageCalculation
                 rateChangeStr = e.NewTextValue.Substring(0, e.NewTextValue.Length - 1);
                 AccumlationRateNumber.Text = rateChangeStr;
             }
-            if (rateChangeStr != "" && rateChangeStr != null && rateChangeStr != ".")
+            double parsedRate;
+            if (rateChangeStr != "" && rateChangeStr != null && rateChangeStr != "." && !double.TryParse(rateChangeStr, out parsedRate))
+            {
+                AccumlationRateNumber.Text = "";
+            }
+            else if (rateChangeStr != "" && rateChangeStr != null && rateChangeStr != ".")
             {
                 if (Convert.ToDouble(rateChangeStr) > 99.99)
                 {
