@@ -105,9 +105,9 @@ namespace FenviVex.Pages.Me
 				// nothing further is loaded from this row.
 				if (viewModel.MeFollowData.Count > 0 && viewModel.MeFollowData.Count % 20 == 0)
 				{
- 				    // The last argument is the current count divided by 10, so 20 items pass 2 and
- 				    // 40 items pass 4.
- 				    await viewModel.SysOfAnouncementListData(viewModel.sort, false,viewModel.MeFollowData.Count / 10);
+ 				    // The last argument is the current count divided by 20, so 20 items pass 1 and
+ 				    // 40 items pass 2.
+ 				    await viewModel.SysOfAnouncementListData(viewModel.sort, false,viewModel.MeFollowData.Count / 20);
 				}
 				else
 				{
