@@ -92,6 +92,16 @@ namespace FenviVex.Tests
         }
 
         [Fact]
+        public void New_password_with_other_characters_is_refused_before_asking_the_server()
+        {
+            StartSignedIn("agent03", "333333");
+            ChangePassword("333333", "abc#1234");
+            Assert.Contains("dialog: [alert] 密码由6-10位数字/英文组成 (确定)", App.Text);
+            Run("answer 确定");
+            Assert.IsType<EditPwdPage>(App.Top);
+        }
+
+        [Fact]
         public void Wrong_old_password_shows_the_servers_message_and_stays()
         {
             StartSignedIn("agent01", "123456");
