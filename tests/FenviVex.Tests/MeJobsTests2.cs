@@ -54,6 +54,16 @@ namespace FenviVex.Tests
             Tap("开始计算");
             Assert.Contains("label \"13056元\"", App.Text);
         }
+
+        [Fact]
+        public void An_empty_rate_spreads_the_loan_evenly_over_the_months()
+        {
+            StartSignedIn("agent01", "123456");
+            Tap("房贷计算");
+            Run("type " + App.Number("entry \"4.9\"") + " 0");   // a zero rate empties the field
+            Tap("开始计算");
+            Assert.Contains("label \"8333元\"", App.Text);        // 3,000,000 / 360
+        }
     }
 
     public class MeJobTrainingTests : MeJobTest
@@ -152,6 +162,15 @@ namespace FenviVex.Tests
             Tap("\"报备\"");
             Tap("关注房源");
             Assert.IsType<FenviVex.Pages.NewHouse.NewHousePage>(App.Top);
+        }
+
+        [Fact]
+        public void Rank_offers_the_follow_up_shortcut()
+        {
+            StartSignedIn("agent01", "123456");
+            Tap("数据排行");
+            Tap("跟进客户");
+            Assert.IsType<FenviVex.Pages.ClientSource.ClientSourcePage>(App.Top);
         }
     }
 
