@@ -269,6 +269,21 @@ namespace FenviVex.Tests
         }
 
         [Fact]
+        public void Reporting_from_the_detail_again_keeps_the_project_name()
+        {
+            StartSignedIn("agent02", "654321");
+            Tap("新房报备");
+            Tap("滨江壹号-[陆家嘴]");
+            Tap("报备客户");
+            Assert.Contains("label \"滨江壹号-[陆家嘴]\"", App.Text);
+            Run("back");
+            Tap("报备客户");
+            Assert.IsType<NewHouseReportPage>(App.Top);
+            Assert.Contains("label \"滨江壹号-[陆家嘴]\"", App.Text);
+            Assert.DoesNotContain("-[陆家嘴]-[陆家嘴]", App.Text);
+        }
+
+        [Fact]
         public void An_empty_name_is_refused_and_another_agents_customer_is_turned_down()
         {
             StartSignedIn("agent02", "654321");
