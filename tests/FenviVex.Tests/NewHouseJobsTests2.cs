@@ -40,6 +40,17 @@ namespace FenviVex.Tests
         }
 
         [Fact]
+        public void A_reports_progress_shows_the_latest_step_first()
+        {
+            StartSignedIn();
+            Tap("新房报备");
+            Tap("历史报备");
+            Tap("已到访");
+            var progress = App.Text.Substring(App.Text.IndexOf("报备进度"));
+            Assert.True(progress.IndexOf("已到访") < progress.IndexOf("已报备"), App.Text);
+        }
+
+        [Fact]
         public void Searching_the_history_by_customer_finds_the_report()
         {
             StartSignedIn();
