@@ -47,7 +47,11 @@ namespace FenviVex.PageModels.AbroadHouseSource
             FooterLabel = "加载中...";
             // _StatusCode is the filter from the base page, so paging follows the currently
             // selected status.
+            int loadVersion = _loadVersion;
             var history = await _newHouseReport.GetAbroadReportHistory(_StatusCode, pageIndex);
+            // A page requested before the status tab changed belongs to the old filter.
+            if (loadVersion != _loadVersion)
+                return;
             RefreshListDate(history, pageIndex);
         }
 
