@@ -2027,9 +2027,8 @@ namespace FenviVex.PageModels.HouseSource
         /// <returns></returns>
         public async void CheckNeedFollowUp()
         {
-            // CanExecute blocks re-entry while the check runs. It is set back to true only on the
-            // forced follow-up path, so after any other outcome later calls just hide the contact
-            // list.
+            // CanExecute blocks re-entry while the check runs and is set back to true once it has
+            // finished, so only overlapping calls just hide the contact list.
             if (CanExecute == true)
             {
                 CanExecute = false;
@@ -2056,6 +2055,7 @@ namespace FenviVex.PageModels.HouseSource
                         await CoreMethods.PushPageModel<WriteFollowUpPageModel>(dto, false, Animate);
                     }
                 }
+                CanExecute = true;
             }
             else
             {
