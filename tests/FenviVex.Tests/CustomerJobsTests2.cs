@@ -50,6 +50,26 @@ namespace FenviVex.Tests
                 Assert.Contains("[toast] 面积最小值不能大于最大值!", App.Lines);
                 Assert.IsType<EditRentalDetailPage>(App.Top);
             }
+
+            [Fact]
+            public void Edit_of_a_buyer_opened_from_my_viewings_shows_on_return()
+            {
+                StartSignedIn();
+                Tap("我的带看");
+                Tap("QG4001");
+                Assert.IsType<BuyDetailPage>(App.Top);
+                Assert.DoesNotContain("豪装", App.Text);
+                Tap("editClient.png");
+                Run("pick " + App.Number("[0 毛坯") + " 3");
+                Tap("请选择");                                        // 厅 and 卫, which the seed leaves unset
+                PickRange(1, 1);
+                Tap("请选择");
+                PickRange(1, 1);
+                Tap("完成");
+
+                Assert.IsType<BuyDetailPage>(App.Top);
+                Assert.Contains("label \"豪装\"", App.Text);
+            }
         }
 
         // Job 43: customer detail › 写跟进 (the forced one after a call is in ViewCustomer).
@@ -150,6 +170,28 @@ namespace FenviVex.Tests
                 Tap("匹配新房源");                                   // 住宅 (1201) at 元/㎡ from the buyer's budget and area
                 Assert.IsType<MatchNewHousePage>(App.Top);
                 Assert.Contains("label \"滨江壹号-[陆家嘴]\"", App.Text);
+            }
+
+            [Fact]
+            public void Matching_rentals_after_calling_an_owner_forces_the_house_follow_up()
+            {
+                StartSignedIn();
+                Run("tab 1");
+                PickItem("2室1厅1卫,70m²,5/18层,");
+                Tap("去联系");
+                Run("tap " + (App.Number("label \"业主\"") + 1));        // the owner's phone icon
+                Run("answer 拨打");
+                Run("back");
+
+                Run("tab 2");
+                Tap("求租");
+                Tap("赵先生");
+                Tap("匹配出租房");
+                Assert.Contains("dialog: [alert] 存在查看业主后未写跟进的操作，请先填写房源跟进 (确定)", App.Text);
+                Run("answer 确定");
+                Assert.IsType<FenviVex.Pages.HouseSource.WriteFollowUpPage>(App.Top);
+                Run("type " + App.Number("editor ()") + " 业主说下周可以看房");
+                Tap("\"提交\"");
             }
         }
 

@@ -390,6 +390,7 @@ namespace FenviVex.Services
                 if (response.StatusCode == System.Net.HttpStatusCode.OK)
                 {
                     result = await response.Content.ReadAsStringAsync();
+                    feedBack_parm = JsonConvert.DeserializeObject<FeedBack>(result);
                 }
             }
             catch (Exception ex)
@@ -616,8 +617,9 @@ namespace FenviVex.Services
                 // since sign-in is used.
                 client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Settings.Token);
 
-                client.DefaultRequestHeaders.Accept.Add(
-                new MediaTypeWithQualityHeaderValue("application/json"));
+                if (!client.DefaultRequestHeaders.Accept.Contains(new MediaTypeWithQualityHeaderValue("application/json")))
+                    client.DefaultRequestHeaders.Accept.Add(
+                    new MediaTypeWithQualityHeaderValue("application/json"));
 
                 var datas_api = string.Format("{0}/{1}", Constants.WebApi, "user/GetCertificates");
 
@@ -665,8 +667,9 @@ namespace FenviVex.Services
 
                 client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Settings.Token);
 
-                client.DefaultRequestHeaders.Accept.Add(
-                new MediaTypeWithQualityHeaderValue("application/json"));
+                if (!client.DefaultRequestHeaders.Accept.Contains(new MediaTypeWithQualityHeaderValue("application/json")))
+                    client.DefaultRequestHeaders.Accept.Add(
+                    new MediaTypeWithQualityHeaderValue("application/json"));
 
                 // Both picture values are appended to the query without escaping. They must
                 // already be URL-safe strings, for example plain file or blob names.
@@ -718,8 +721,9 @@ namespace FenviVex.Services
 
                 client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Settings.Token);
 
-                client.DefaultRequestHeaders.Accept.Add(
-                new MediaTypeWithQualityHeaderValue("application/json"));
+                if (!client.DefaultRequestHeaders.Accept.Contains(new MediaTypeWithQualityHeaderValue("application/json")))
+                    client.DefaultRequestHeaders.Accept.Add(
+                    new MediaTypeWithQualityHeaderValue("application/json"));
 
                 var datas_api = string.Format("{0}/{1}", Constants.WebApi, "user/authUploadSettings");
 

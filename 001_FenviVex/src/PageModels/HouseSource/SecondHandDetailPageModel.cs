@@ -1798,7 +1798,7 @@ namespace FenviVex.PageModels.HouseSource
 
                             if (Detail.ProjectArea != null && Detail.ProjectArea != "")
                             {
-                                if (Detail.ProjectArea.Replace("m²", "") == "")
+                                if (Detail.ProjectArea.Replace("m²", "") == "" || Detail.ProjectArea == "--")
                                 {
                                     model.totalArea = 0;
                                 }
@@ -2027,9 +2027,8 @@ namespace FenviVex.PageModels.HouseSource
         /// <returns></returns>
         public async void CheckNeedFollowUp()
         {
-            // CanExecute blocks re-entry while the check runs. It is set back to true only on the
-            // forced follow-up path, so after any other outcome later calls just hide the contact
-            // list.
+            // CanExecute blocks re-entry while the check runs and is set back to true once it has
+            // finished, so only overlapping calls just hide the contact list.
             if (CanExecute == true)
             {
                 CanExecute = false;
@@ -2049,13 +2048,14 @@ namespace FenviVex.PageModels.HouseSource
                         FollowUpDto dto = new FollowUpDto();
                         dto.tradeType = (int)Detail.tradeType;
                         dto.businessType = (int)Detail.realtyType;
-                        // Unlike LoadData and SeeContact, this uses the shown listing's ID, not
-                        // the ID returned by the check.
-                        dto.auditSourceID = (int)Detail.realtyID;
+                        // Like LoadData, this uses the ID returned by the check, not the shown
+                        // listing's ID.
+                        dto.auditSourceID = StringUtils.String2Int(checkResult.returnData.ToString());
                         dto.IsForce = true;
                         await CoreMethods.PushPageModel<WriteFollowUpPageModel>(dto, false, Animate);
                     }
                 }
+                CanExecute = true;
             }
             else
             {

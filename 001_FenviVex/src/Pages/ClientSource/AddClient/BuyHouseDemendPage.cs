@@ -223,14 +223,18 @@ namespace FenviVex.Pages.ClientSource.AddClient
 					t.IsSelected = false;
 				}
 			}
-			// Right values below the new left value are greyed. Right values at or above it keep
-			// their current colour.
+			// Right values below the new left value are greyed. Right values at or above it go
+			// back to black.
 			foreach (var t in ViewModel.RightList)
 			{
 				t.IsSelected = false;
 				if (t.Id < m.Id)
 				{
 					t.SelectedColor = UIFactory.COLOR_GRAY_FONTSIZE;
+				}
+				else
+				{
+					t.SelectedColor = UIFactory.COLOR_BLACK_FONTSIZE;
 				}
 			}
 		}
@@ -820,7 +824,6 @@ namespace FenviVex.Pages.ClientSource.AddClient
 			_OtherInformationLayout.Children.Add(this._payTypePicker, 2, height);
 			_OtherInformationLayout.Children.Add(UIFactory.CreateNextImage(), 3, height);
 
-			this._pageGrid.Children.Add(_OtherInformationLayout, 0, 4);
 			height++;
 
 			_OtherInformationLayout.Children.Add(UIFactory.CreateHorLineLeftSpace(), 0, 5, height, height + 1);
@@ -837,7 +840,6 @@ namespace FenviVex.Pages.ClientSource.AddClient
 			};
 			_OtherInformationLayout.Children.Add(this._useTypePicker, 2, height);
 			_OtherInformationLayout.Children.Add(UIFactory.CreateNextImage(), 3, height);
-			this._pageGrid.Children.Add(_OtherInformationLayout, 0, 4);
 			height++;
 
 			_OtherInformationLayout.Children.Add(UIFactory.CreateHorLineLeftSpace(), 0, 5, height, height + 1);
