@@ -1,5 +1,5 @@
-// Jobs 24-26 and 38-41 of shared/jobs.md: my customers, my follow-ups, my viewings, the 客源 tab,
-// searching, adding and viewing a customer (jobs 42-45 and 53 are in CustomerJobsTests2.cs).
+// My customers, my follow-ups, my viewings, the 客源 tab,
+// searching, adding and viewing a customer (the rest is in CustomerJobsTests2.cs).
 using System;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -79,7 +79,7 @@ namespace FenviVex.Tests
 
     public class CustomerJobsTests
     {
-        // Job 24: 工作台 › 我的客源.
+        // 工作台 › 我的客源.
         public class MyCustomers : CustomerJobTest
         {
             public MyCustomers(ApiFixture api) : base(api) { }
@@ -118,7 +118,7 @@ namespace FenviVex.Tests
             }
         }
 
-        // Job 25: 工作台 › 我的跟进.
+        // 工作台 › 我的跟进.
         public class MyFollowUps : CustomerJobTest
         {
             public MyFollowUps(ApiFixture api) : base(api) { }
@@ -140,7 +140,7 @@ namespace FenviVex.Tests
             }
         }
 
-        // Job 26: 工作台 › 我的带看.
+        // 工作台 › 我的带看.
         public class MyViewings : CustomerJobTest
         {
             public MyViewings(ApiFixture api) : base(api) { }
@@ -178,7 +178,7 @@ namespace FenviVex.Tests
             }
         }
 
-        // Job 38: the 客源 tab.
+        // The 客源 tab.
         public class BrowseCustomers : CustomerJobTest
         {
             public BrowseCustomers(ApiFixture api) : base(api) { }
@@ -252,7 +252,7 @@ namespace FenviVex.Tests
             }
         }
 
-        // Job 39: 客源 search bar.
+        // 客源 search bar.
         public class SearchCustomers : CustomerJobTest
         {
             public SearchCustomers(ApiFixture api) : base(api) { }
@@ -284,7 +284,7 @@ namespace FenviVex.Tests
             }
         }
 
-        // Job 40: 客源 “+”.
+        // 客源 “+”.
         public class AddCustomer : CustomerJobTest
         {
             public AddCustomer(ApiFixture api) : base(api) { }
@@ -356,7 +356,7 @@ namespace FenviVex.Tests
             }
         }
 
-        // Job 41: a customer row.
+        // A customer row.
         public class ViewCustomer : CustomerJobTest
         {
             public ViewCustomer(ApiFixture api) : base(api) { }

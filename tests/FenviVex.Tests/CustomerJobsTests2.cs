@@ -1,4 +1,4 @@
-// Jobs 42-45 and 53 of shared/jobs.md: editing a customer, customer follow-ups, viewings,
+// Editing a customer, customer follow-ups, viewings,
 // matching houses and picking a phone contact (helpers in CustomerJobsTests.cs).
 using System.IO;
 using FenviVex.Pages;
@@ -11,7 +11,7 @@ namespace FenviVex.Tests
 {
     public class CustomerJobsTests2
     {
-        // Job 42: customer detail › edit.
+        // Customer detail › edit.
         public class EditCustomer : CustomerJobTest
         {
             public EditCustomer(ApiFixture api) : base(api) { }
@@ -72,7 +72,7 @@ namespace FenviVex.Tests
             }
         }
 
-        // Job 43: customer detail › 写跟进 (the forced one after a call is in ViewCustomer).
+        // Customer detail › 写跟进 (the forced one after a call is in ViewCustomer).
         public class CustomerFollowUp : CustomerJobTest
         {
             public CustomerFollowUp(ApiFixture api) : base(api) { }
@@ -95,7 +95,7 @@ namespace FenviVex.Tests
             }
         }
 
-        // Job 44: customer detail › 录带看 / 带看记录.
+        // Customer detail › 录带看 / 带看记录.
         public class CustomerViewings : CustomerJobTest
         {
             public CustomerViewings(ApiFixture api) : base(api) { }
@@ -150,7 +150,7 @@ namespace FenviVex.Tests
             }
         }
 
-        // Job 45: 求购 detail › 匹配二手房源 and 匹配新房源.
+        // 求购 detail › 匹配二手房源 and 匹配新房源.
         public class MatchHouses : CustomerJobTest
         {
             public MatchHouses(ApiFixture api) : base(api) { }
@@ -195,7 +195,7 @@ namespace FenviVex.Tests
             }
         }
 
-        // Job 53: 通讯录 on the add-customer form.
+        // 通讯录 on the add-customer form.
         public class PickContact : CustomerJobTest
         {
             public PickContact(ApiFixture api) : base(api) { }

@@ -1,4 +1,4 @@
-// Jobs 18, 23, 27-37 of shared/jobs.md: house sources (browse, search, detail and owner contact, photos,
+// House sources (browse, search, detail and owner contact, photos,
 // add, edit, survey photos, follow-ups, viewings), my listings and house status applications.
 using System;
 using System.IO;
@@ -42,7 +42,6 @@ namespace FenviVex.Tests
         }
     }
 
-    // Job 27
     public class HouseBrowseTests : HouseTest
     {
         public HouseBrowseTests(ApiFixture api) : base(api) { }
@@ -72,7 +71,6 @@ namespace FenviVex.Tests
         }
     }
 
-    // Job 28
     public class HouseSearchTests : HouseTest
     {
         public HouseSearchTests(ApiFixture api) : base(api) { }
@@ -136,7 +134,6 @@ namespace FenviVex.Tests
         }
     }
 
-    // Job 23
     public class MyListingsTests : HouseTest
     {
         public MyListingsTests(ApiFixture api) : base(api) { }
@@ -166,7 +163,7 @@ namespace FenviVex.Tests
         }
     }
 
-    // Jobs 29 and 35 (the forced follow-up after reading an owner's number)
+    // Also covers the forced follow-up after reading an owner's number.
     public class HouseContactTests : HouseTest
     {
         public HouseContactTests(ApiFixture api) : base(api) { }
@@ -201,7 +198,6 @@ namespace FenviVex.Tests
         }
     }
 
-    // Job 35
     public class HouseFollowUpTests : HouseTest
     {
         public HouseFollowUpTests(ApiFixture api) : base(api) { }
@@ -225,7 +221,6 @@ namespace FenviVex.Tests
         }
     }
 
-    // Job 36
     public class HouseRecordsTests : HouseTest
     {
         public HouseRecordsTests(ApiFixture api) : base(api) { }
@@ -254,7 +249,6 @@ namespace FenviVex.Tests
         }
     }
 
-    // Job 37
     public class HouseViewingTests : HouseTest
     {
         public HouseViewingTests(ApiFixture api) : base(api) { }
@@ -284,7 +278,6 @@ namespace FenviVex.Tests
         }
     }
 
-    // Job 30
     public class HousePhotoTests : HouseTest
     {
         public HousePhotoTests(ApiFixture api) : base(api) { }
@@ -313,7 +306,6 @@ namespace FenviVex.Tests
         }
     }
 
-    // Job 32
     public class HouseSurveyPhotoTests : HouseTest
     {
         public HouseSurveyPhotoTests(ApiFixture api) : base(api) { }
@@ -352,7 +344,6 @@ namespace FenviVex.Tests
         }
     }
 
-    // Job 33
     public class HouseEditTests : HouseTest
     {
         public HouseEditTests(ApiFixture api) : base(api) { }
@@ -382,7 +373,6 @@ namespace FenviVex.Tests
         }
     }
 
-    // Job 31
     public class HouseAddTests : HouseTest
     {
         public HouseAddTests(ApiFixture api) : base(api) { }
@@ -471,7 +461,6 @@ namespace FenviVex.Tests
         }
     }
 
-    // Job 18
     public class HouseApplyTests : HouseTest
     {
         public HouseApplyTests(ApiFixture api) : base(api) { }

@@ -1,4 +1,4 @@
-// Jobs 5-9, 46, 47 of shared/jobs.md: password, phone number, app settings, about/update, promoted
+// Password, phone number, app settings, about/update, promoted
 // content, avatar, real-name authentication. Tests that change an account use agent03 (333333), the
 // seed's account for that, so agent01 stays as the other tests expect it.
 using System;
@@ -15,7 +15,7 @@ using Xunit;
 
 namespace FenviVex.Tests
 {
-    /// <summary>What the tests of the 我的 jobs share: signing in as a given agent and the 我的 tab.</summary>
+    /// <summary>What the 我的 tests share: signing in as a given agent and the 我的 tab.</summary>
     public abstract class MeJobTest : AppTest
     {
         protected MeJobTest(ApiFixture api) : base(api) { }

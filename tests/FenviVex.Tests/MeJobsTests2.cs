@@ -1,4 +1,4 @@
-// Jobs 17, 19-22, 48-51 of shared/jobs.md: mortgage calculator, training, industry news, business
+// Mortgage calculator, training, industry news, business
 // data, data rank, messages, feedback, service terms, contact us.
 using System;
 using System.Linq;

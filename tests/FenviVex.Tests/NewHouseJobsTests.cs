@@ -1,6 +1,6 @@
-// Jobs 10-13 of shared/jobs.md: the mini shop (H5 page and its native edit pages), adding a project to the
+// The mini shop (H5 page and its native edit pages), adding a project to the
 // mini shop, browsing and searching new-house projects, reporting a customer to a project.
-// Jobs 14-16 are in NewHouseJobsTests2.cs.
+// Report history and overseas projects are in NewHouseJobsTests2.cs.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -13,7 +13,7 @@ using Xunit;
 namespace FenviVex.Tests
 {
     /// <summary>
-    /// What the tests of jobs 10-16 share: finding things by the text near them. The tests that send reports
+    /// What the new-house, mini-shop and overseas tests share: finding things by the text near them. The tests that send reports
     /// sign in as agent02, so agent01's seeded reports and report messages stay as the other tests expect them.
     /// </summary>
     public abstract class NewHouseJobsTest : AppTest
@@ -51,7 +51,7 @@ namespace FenviVex.Tests
         }
     }
 
-    // Job 10: 工作台 › 我的微店 opens the H5 shop; its 编辑 messages open the native edit pages.
+    // 工作台 › 我的微店 opens the H5 shop; its 编辑 messages open the native edit pages.
     public class MiniShopTests : NewHouseJobsTest
     {
         public MiniShopTests(ApiFixture api) : base(api) { }
@@ -117,7 +117,7 @@ namespace FenviVex.Tests
         }
     }
 
-    // Job 11: the 加入微店 button on a new-house project adds it to the mini shop and takes it out again.
+    // The 加入微店 button on a new-house project adds it to the mini shop and takes it out again.
     public class MiniShopListingTests : NewHouseJobsTest
     {
         public MiniShopListingTests(ApiFixture api) : base(api) { }
@@ -159,7 +159,7 @@ namespace FenviVex.Tests
         }
     }
 
-    // Job 12: 工作台 › 新房报备: the project list, a project's detail and its map, search, the 商圈, 均价 and 开盘时间 filters.
+    // 工作台 › 新房报备: the project list, a project's detail and its map, search, the 商圈, 均价 and 开盘时间 filters.
     public class NewHouseBrowseTests : NewHouseJobsTest
     {
         public NewHouseBrowseTests(ApiFixture api) : base(api) { }
@@ -242,7 +242,7 @@ namespace FenviVex.Tests
         }
     }
 
-    // Job 13: 报备 on a new-house project: the form, the receipt page and what the server stored.
+    // 报备 on a new-house project: the form, the receipt page and what the server stored.
     public class NewHouseReportTests : NewHouseJobsTest
     {
         public NewHouseReportTests(ApiFixture api) : base(api) { }

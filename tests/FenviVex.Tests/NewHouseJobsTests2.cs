@@ -1,4 +1,4 @@
-// Jobs 14-16 of shared/jobs.md: new-house report history and detail, overseas projects, reporting a customer
+// New-house report history and detail, overseas projects, reporting a customer
 // to an overseas project and the overseas report history. Helpers: NewHouseJobsTest in NewHouseJobsTests.cs.
 using FenviVex.Pages.AbroadHouseSource;
 using FenviVex.Pages.AbroadHouseSource.Report;
@@ -7,8 +7,8 @@ using Xunit;
 
 namespace FenviVex.Tests
 {
-    // Job 14: 新房报备 › 历史报备: the state tabs, a report's detail, the history search. (我的消息 › 报备进度 › detail
-    // is tested with job 48 in MeJobsTests2.cs.)
+    // 新房报备 › 历史报备: the state tabs, a report's detail, the history search. (我的消息 › 报备进度 › detail
+    // is tested with the messages in MeJobsTests2.cs.)
     public class ReportHistoryTests : NewHouseJobsTest
     {
         public ReportHistoryTests(ApiFixture api) : base(api) { }
@@ -67,7 +67,7 @@ namespace FenviVex.Tests
         }
     }
 
-    // Job 15: 工作台 › 海外房源: the overseas list, a project's detail, search; the hot rows on 工作台.
+    // 工作台 › 海外房源: the overseas list, a project's detail, search; the hot rows on 工作台.
     public class OverseasBrowseTests : NewHouseJobsTest
     {
         public OverseasBrowseTests(ApiFixture api) : base(api) { }
@@ -107,7 +107,7 @@ namespace FenviVex.Tests
         }
     }
 
-    // Job 16: 报备 on an overseas project, the receipt and the overseas report history.
+    // 报备 on an overseas project, the receipt and the overseas report history.
     public class OverseasReportTests : NewHouseJobsTest
     {
         public OverseasReportTests(ApiFixture api) : base(api) { }

@@ -1,4 +1,4 @@
-// Jobs 1-4 of shared/jobs.md: the first-launch guide, signing in, starting again signed in (and forced out by a
+// The first-launch guide, signing in, starting again signed in (and forced out by a
 // stale token), logging out.
 using System.Linq;
 using FenviVex.Helpers;
