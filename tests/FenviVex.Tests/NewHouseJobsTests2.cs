@@ -8,7 +8,7 @@ using Xunit;
 namespace FenviVex.Tests
 {
     // 新房报备 › 历史报备: the state tabs, a report's detail, the history search. (我的消息 › 报备进度 › detail
-    // is tested with the messages in MeJobsTests2.cs.)
+    // is tested with the messages in MeToolsAndMessagesTests.cs.)
     public class ReportHistoryTests : NewHouseJobsTest
     {
         public ReportHistoryTests(ApiFixture api) : base(api) { }

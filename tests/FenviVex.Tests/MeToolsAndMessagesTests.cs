@@ -12,9 +12,9 @@ using Xunit;
 
 namespace FenviVex.Tests
 {
-    public class MeJobMortgageCalculatorTests : MeJobTest
+    public class MeMortgageCalculatorTests : MeTest
     {
-        public MeJobMortgageCalculatorTests(ApiFixture api) : base(api) { }
+        public MeMortgageCalculatorTests(ApiFixture api) : base(api) { }
 
         [Fact]
         public void Commercial_loan_gives_the_monthly_payment_for_both_ways_of_paying_back()
@@ -66,9 +66,9 @@ namespace FenviVex.Tests
         }
     }
 
-    public class MeJobTrainingTests : MeJobTest
+    public class MeTrainingTests : MeTest
     {
-        public MeJobTrainingTests(ApiFixture api) : base(api) { }
+        public MeTrainingTests(ApiFixture api) : base(api) { }
 
         [Fact]
         public void Training_opens_the_agents_school_page_and_closes_back_home()
@@ -88,9 +88,9 @@ namespace FenviVex.Tests
         }
     }
 
-    public class MeJobIndustryNewsTests : MeJobTest
+    public class MeIndustryNewsTests : MeTest
     {
-        public MeJobIndustryNewsTests(ApiFixture api) : base(api) { }
+        public MeIndustryNewsTests(ApiFixture api) : base(api) { }
 
         [Fact]
         public void News_list_switches_category_and_opens_the_article()
@@ -124,9 +124,9 @@ namespace FenviVex.Tests
         }
     }
 
-    public class MeJobBusinessDataTests : MeJobTest
+    public class MeBusinessDataTests : MeTest
     {
-        public MeJobBusinessDataTests(ApiFixture api) : base(api) { }
+        public MeBusinessDataTests(ApiFixture api) : base(api) { }
 
         [Fact]
         public void Business_data_tile_only_says_it_is_coming()
@@ -138,9 +138,9 @@ namespace FenviVex.Tests
         }
     }
 
-    public class MeJobDataRankTests : MeJobTest
+    public class MeDataRankTests : MeTest
     {
-        public MeJobDataRankTests(ApiFixture api) : base(api) { }
+        public MeDataRankTests(ApiFixture api) : base(api) { }
 
         [Fact]
         public void Rank_lists_reports_and_viewings_and_leads_to_new_houses()
@@ -174,9 +174,9 @@ namespace FenviVex.Tests
         }
     }
 
-    public class MeJobMessagesTests : MeJobTest
+    public class MeMessagesTests : MeTest
     {
-        public MeJobMessagesTests(ApiFixture api) : base(api) { }
+        public MeMessagesTests(ApiFixture api) : base(api) { }
 
         int Badge() => int.Parse(App.Text.Split('\n').SkipWhile(l => !l.Contains("\"我的消息\"")).Skip(1).First().Split('"')[1]);
 
@@ -224,9 +224,9 @@ namespace FenviVex.Tests
         }
     }
 
-    public class MeJobFeedbackTests : MeJobTest
+    public class MeFeedbackTests : MeTest
     {
-        public MeJobFeedbackTests(ApiFixture api) : base(api) { }
+        public MeFeedbackTests(ApiFixture api) : base(api) { }
 
         [Fact]
         public void Feedback_with_a_screenshot_is_sent_and_thanked()
@@ -241,7 +241,7 @@ namespace FenviVex.Tests
 
             Run("type " + App.Number("editor") + " 列表页加载太慢");
             Assert.Contains("label \"7/500\"", App.Text);
-            Run("photo " + MeJobFiles.Png());
+            Run("photo " + MeTestFiles.Png());
             Tap("addImage.png");
             Run("answer 拍照");
             Assert.Contains("image (stream)", App.Text);
@@ -254,9 +254,9 @@ namespace FenviVex.Tests
         }
     }
 
-    public class MeJobServiceTermsTests : MeJobTest
+    public class MeServiceTermsTests : MeTest
     {
-        public MeJobServiceTermsTests(ApiFixture api) : base(api) { }
+        public MeServiceTermsTests(ApiFixture api) : base(api) { }
 
         [Fact]
         public void Service_terms_page_shows_its_text()
@@ -271,9 +271,9 @@ namespace FenviVex.Tests
         }
     }
 
-    public class MeJobContactUsTests : MeJobTest
+    public class MeContactUsTests : MeTest
     {
-        public MeJobContactUsTests(ApiFixture api) : base(api) { }
+        public MeContactUsTests(ApiFixture api) : base(api) { }
 
         [Fact]
         public void Contact_us_calls_the_hotline_after_asking()

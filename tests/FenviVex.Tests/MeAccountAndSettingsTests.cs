@@ -16,9 +16,9 @@ using Xunit;
 namespace FenviVex.Tests
 {
     /// <summary>What the 我的 tests share: signing in as a given agent and the 我的 tab.</summary>
-    public abstract class MeJobTest : AppTest
+    public abstract class MeTest : AppTest
     {
-        protected MeJobTest(ApiFixture api) : base(api) { }
+        protected MeTest(ApiFixture api) : base(api) { }
 
         /// <summary>First launch, past the guide, signed in as user: the home tab shows.</summary>
         /// <summary>Signs in on a sign-in page that remembers the last agent (its fields filled).</summary>
@@ -55,9 +55,9 @@ namespace FenviVex.Tests
         }
     }
 
-    public class MeJobChangePasswordTests : MeJobTest
+    public class MeChangePasswordTests : MeTest
     {
-        public MeJobChangePasswordTests(ApiFixture api) : base(api) { }
+        public MeChangePasswordTests(ApiFixture api) : base(api) { }
 
         void ChangePassword(string oldPassword, string newPassword)
         {
@@ -114,9 +114,9 @@ namespace FenviVex.Tests
         }
     }
 
-    public class MeJobChangePhoneTests : MeJobTest
+    public class MeChangePhoneTests : MeTest
     {
-        public MeJobChangePhoneTests(ApiFixture api) : base(api) { }
+        public MeChangePhoneTests(ApiFixture api) : base(api) { }
 
         void ToEditPhone(string password)
         {
@@ -166,9 +166,9 @@ namespace FenviVex.Tests
         }
     }
 
-    public class MeJobAppSettingsTests : MeJobTest
+    public class MeAppSettingsTests : MeTest
     {
-        public MeJobAppSettingsTests(ApiFixture api) : base(api) { }
+        public MeAppSettingsTests(ApiFixture api) : base(api) { }
 
         [Fact]
         public void Settings_page_offers_password_phone_and_log_out_and_keeps_the_alert_choices()
@@ -191,9 +191,9 @@ namespace FenviVex.Tests
         }
     }
 
-    public class MeJobAboutTests : MeJobTest
+    public class MeAboutTests : MeTest
     {
-        public MeJobAboutTests(ApiFixture api) : base(api) { }
+        public MeAboutTests(ApiFixture api) : base(api) { }
 
         [Fact]
         public void About_shows_the_version_and_opens_the_newer_release()
@@ -210,9 +210,9 @@ namespace FenviVex.Tests
         }
     }
 
-    public class MeJobPromotedContentTests : MeJobTest
+    public class MePromotedContentTests : MeTest
     {
-        public MeJobPromotedContentTests(ApiFixture api) : base(api) { }
+        public MePromotedContentTests(ApiFixture api) : base(api) { }
 
         [Fact]
         public void Me_ad_opens_its_external_link()
@@ -244,16 +244,16 @@ namespace FenviVex.Tests
         }
     }
 
-    public class MeJobAvatarTests : MeJobTest
+    public class MeAvatarTests : MeTest
     {
-        public MeJobAvatarTests(ApiFixture api) : base(api) { }
+        public MeAvatarTests(ApiFixture api) : base(api) { }
 
         [Fact]
         public void Picked_photo_becomes_the_avatar_kept_by_the_server()
         {
             StartSignedIn("agent03", "333333");
             ToMe();
-            Run("photo " + MeJobFiles.Png());
+            Run("photo " + MeTestFiles.Png());
             Tap("/img/avatar/agent03.png");
             Run("answer 相册");
             Assert.Contains("dialog: [alert] 成功上传头像 (确定)", App.Text);
@@ -270,9 +270,9 @@ namespace FenviVex.Tests
         }
     }
 
-    public class MeJobRealNameAuthenticationTests : MeJobTest
+    public class MeRealNameAuthenticationTests : MeTest
     {
-        public MeJobRealNameAuthenticationTests(ApiFixture api) : base(api) { }
+        public MeRealNameAuthenticationTests(ApiFixture api) : base(api) { }
 
         [Fact]
         public void Failed_agent_sends_both_photos_and_then_waits_for_review()
@@ -286,9 +286,9 @@ namespace FenviVex.Tests
             Tap("提交认证申请");
             Assert.Contains("[toast] 请上传手持证件照片", App.Lines);
 
-            Run("photo " + MeJobFiles.Png());
+            Run("photo " + MeTestFiles.Png());
             Run("tap " + App.Number("camera.png"));
-            Run("photo " + MeJobFiles.Png());
+            Run("photo " + MeTestFiles.Png());
             Run("tap " + App.Number("camera.png"));
             Assert.DoesNotContain("camera.png", App.Text);
             Tap("提交认证申请");
@@ -304,7 +304,7 @@ namespace FenviVex.Tests
         }
     }
 
-    static class MeJobFiles
+    static class MeTestFiles
     {
         /// <summary>A small PNG in the temp folder (what the camera or gallery stand-in returns).</summary>
         public static string Png()
