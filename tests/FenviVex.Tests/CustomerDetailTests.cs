@@ -1,5 +1,5 @@
 // Editing a customer, customer follow-ups, viewings,
-// matching houses and picking a phone contact (helpers in CustomerJobsTests.cs).
+// matching houses and picking a phone contact (helpers in CustomerTests.cs).
 using System.IO;
 using FenviVex.Pages;
 using FenviVex.Pages.ClientSource;
@@ -9,10 +9,10 @@ using Xunit;
 
 namespace FenviVex.Tests
 {
-    public class CustomerJobsTests2
+    public class CustomerDetailTests
     {
         // Customer detail › edit.
-        public class EditCustomer : CustomerJobTest
+        public class EditCustomer : CustomerTest
         {
             public EditCustomer(ApiFixture api) : base(api) { }
 
@@ -73,7 +73,7 @@ namespace FenviVex.Tests
         }
 
         // Customer detail › 写跟进 (the forced one after a call is in ViewCustomer).
-        public class CustomerFollowUp : CustomerJobTest
+        public class CustomerFollowUp : CustomerTest
         {
             public CustomerFollowUp(ApiFixture api) : base(api) { }
 
@@ -96,7 +96,7 @@ namespace FenviVex.Tests
         }
 
         // Customer detail › 录带看 / 带看记录.
-        public class CustomerViewings : CustomerJobTest
+        public class CustomerViewings : CustomerTest
         {
             public CustomerViewings(ApiFixture api) : base(api) { }
 
@@ -151,7 +151,7 @@ namespace FenviVex.Tests
         }
 
         // 求购 detail › 匹配二手房源 and 匹配新房源.
-        public class MatchHouses : CustomerJobTest
+        public class MatchHouses : CustomerTest
         {
             public MatchHouses(ApiFixture api) : base(api) { }
 
@@ -196,7 +196,7 @@ namespace FenviVex.Tests
         }
 
         // 通讯录 on the add-customer form.
-        public class PickContact : CustomerJobTest
+        public class PickContact : CustomerTest
         {
             public PickContact(ApiFixture api) : base(api) { }
 

@@ -1,5 +1,5 @@
 // My customers, my follow-ups, my viewings, the 客源 tab,
-// searching, adding and viewing a customer (the rest is in CustomerJobsTests2.cs).
+// searching, adding and viewing a customer (the rest is in CustomerDetailTests.cs).
 using System;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -13,9 +13,9 @@ using Xunit;
 namespace FenviVex.Tests
 {
     /// <summary>What the customer tests share: ways to reach lines of the numbered screen.</summary>
-    public abstract class CustomerJobTest : AppTest
+    public abstract class CustomerTest : AppTest
     {
-        protected CustomerJobTest(ApiFixture api) : base(api) { }
+        protected CustomerTest(ApiFixture api) : base(api) { }
 
         protected string[] Screen => App.Text.Split('\n').Select(l => l.TrimEnd('\r')).ToArray();
 
@@ -77,10 +77,10 @@ namespace FenviVex.Tests
         }
     }
 
-    public class CustomerJobsTests
+    public class CustomerTests
     {
         // 工作台 › 我的客源.
-        public class MyCustomers : CustomerJobTest
+        public class MyCustomers : CustomerTest
         {
             public MyCustomers(ApiFixture api) : base(api) { }
 
@@ -119,7 +119,7 @@ namespace FenviVex.Tests
         }
 
         // 工作台 › 我的跟进.
-        public class MyFollowUps : CustomerJobTest
+        public class MyFollowUps : CustomerTest
         {
             public MyFollowUps(ApiFixture api) : base(api) { }
 
@@ -141,7 +141,7 @@ namespace FenviVex.Tests
         }
 
         // 工作台 › 我的带看.
-        public class MyViewings : CustomerJobTest
+        public class MyViewings : CustomerTest
         {
             public MyViewings(ApiFixture api) : base(api) { }
 
@@ -179,7 +179,7 @@ namespace FenviVex.Tests
         }
 
         // The 客源 tab.
-        public class BrowseCustomers : CustomerJobTest
+        public class BrowseCustomers : CustomerTest
         {
             public BrowseCustomers(ApiFixture api) : base(api) { }
 
@@ -253,7 +253,7 @@ namespace FenviVex.Tests
         }
 
         // 客源 search bar.
-        public class SearchCustomers : CustomerJobTest
+        public class SearchCustomers : CustomerTest
         {
             public SearchCustomers(ApiFixture api) : base(api) { }
 
@@ -285,7 +285,7 @@ namespace FenviVex.Tests
         }
 
         // 客源 “+”.
-        public class AddCustomer : CustomerJobTest
+        public class AddCustomer : CustomerTest
         {
             public AddCustomer(ApiFixture api) : base(api) { }
 
@@ -357,7 +357,7 @@ namespace FenviVex.Tests
         }
 
         // A customer row.
-        public class ViewCustomer : CustomerJobTest
+        public class ViewCustomer : CustomerTest
         {
             public ViewCustomer(ApiFixture api) : base(api) { }
 
