@@ -1,5 +1,5 @@
 // New-house report history and detail, overseas projects, reporting a customer
-// to an overseas project and the overseas report history. Helpers: NewHouseJobsTest in NewHouseJobsTests.cs.
+// to an overseas project and the overseas report history. Helpers: NewHouseTest in MiniShopAndNewHouseTests.cs.
 using FenviVex.Pages.AbroadHouseSource;
 using FenviVex.Pages.AbroadHouseSource.Report;
 using FenviVex.Pages.NewHouse;
@@ -9,7 +9,7 @@ namespace FenviVex.Tests
 {
     // 新房报备 › 历史报备: the state tabs, a report's detail, the history search. (我的消息 › 报备进度 › detail
     // is tested with the messages in MeToolsAndMessagesTests.cs.)
-    public class ReportHistoryTests : NewHouseJobsTest
+    public class ReportHistoryTests : NewHouseTest
     {
         public ReportHistoryTests(ApiFixture api) : base(api) { }
 
@@ -68,7 +68,7 @@ namespace FenviVex.Tests
     }
 
     // 工作台 › 海外房源: the overseas list, a project's detail, search; the hot rows on 工作台.
-    public class OverseasBrowseTests : NewHouseJobsTest
+    public class OverseasBrowseTests : NewHouseTest
     {
         public OverseasBrowseTests(ApiFixture api) : base(api) { }
 
@@ -108,7 +108,7 @@ namespace FenviVex.Tests
     }
 
     // 报备 on an overseas project, the receipt and the overseas report history.
-    public class OverseasReportTests : NewHouseJobsTest
+    public class OverseasReportTests : NewHouseTest
     {
         public OverseasReportTests(ApiFixture api) : base(api) { }
 

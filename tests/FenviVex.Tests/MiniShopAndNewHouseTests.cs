@@ -1,6 +1,6 @@
 // The mini shop (H5 page and its native edit pages), adding a project to the
 // mini shop, browsing and searching new-house projects, reporting a customer to a project.
-// Report history and overseas projects are in NewHouseJobsTests2.cs.
+// Report history and overseas projects are in ReportHistoryAndOverseasTests.cs.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -16,9 +16,9 @@ namespace FenviVex.Tests
     /// What the new-house, mini-shop and overseas tests share: finding things by the text near them. The tests that send reports
     /// sign in as agent02, so agent01's seeded reports and report messages stay as the other tests expect them.
     /// </summary>
-    public abstract class NewHouseJobsTest : AppTest
+    public abstract class NewHouseTest : AppTest
     {
-        protected NewHouseJobsTest(ApiFixture api) : base(api) { }
+        protected NewHouseTest(ApiFixture api) : base(api) { }
 
         List<string> ScreenLines() => App.Text.Split('\n').Select(l => l.TrimEnd('\r')).ToList();
         static bool Numbered(string line) => int.TryParse(line.Trim().Split(' ')[0], out _);
@@ -52,7 +52,7 @@ namespace FenviVex.Tests
     }
 
     // 工作台 › 我的微店 opens the H5 shop; its 编辑 messages open the native edit pages.
-    public class MiniShopTests : NewHouseJobsTest
+    public class MiniShopTests : NewHouseTest
     {
         public MiniShopTests(ApiFixture api) : base(api) { }
 
@@ -118,7 +118,7 @@ namespace FenviVex.Tests
     }
 
     // The 加入微店 button on a new-house project adds it to the mini shop and takes it out again.
-    public class MiniShopListingTests : NewHouseJobsTest
+    public class MiniShopListingTests : NewHouseTest
     {
         public MiniShopListingTests(ApiFixture api) : base(api) { }
 
@@ -160,7 +160,7 @@ namespace FenviVex.Tests
     }
 
     // 工作台 › 新房报备: the project list, a project's detail and its map, search, the 商圈, 均价 and 开盘时间 filters.
-    public class NewHouseBrowseTests : NewHouseJobsTest
+    public class NewHouseBrowseTests : NewHouseTest
     {
         public NewHouseBrowseTests(ApiFixture api) : base(api) { }
 
@@ -243,7 +243,7 @@ namespace FenviVex.Tests
     }
 
     // 报备 on a new-house project: the form, the receipt page and what the server stored.
-    public class NewHouseReportTests : NewHouseJobsTest
+    public class NewHouseReportTests : NewHouseTest
     {
         public NewHouseReportTests(ApiFixture api) : base(api) { }
 
