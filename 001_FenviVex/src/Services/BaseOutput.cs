@@ -1,22 +1,24 @@
 namespace FenviVex.Services
 {
     /// <summary>
-    /// 基础输出返回实体
+    /// Non-generic form used by the POST method, which keeps the response as raw JSON text instead
+    /// of a typed result.
     /// </summary>
-    /// <typeparam name="T"></typeparam>
-    public class BaseOutput<T>
+    public class BaseOutput
     {
         /// <summary>
         /// http状态码
         /// </summary>
         public int Code { get; set; }
+
         /// <summary>
         /// http错误信息
         /// </summary>
         public string Msg { get; set; }
+
         /// <summary>
-        /// 返回的数据
+        /// Json字符串
         /// </summary>
-        public T Result { set; get; }
+        public string Json { get; set; }
     }
 }

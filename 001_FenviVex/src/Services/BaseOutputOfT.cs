@@ -1,24 +1,22 @@
 namespace FenviVex.Services
 {
     /// <summary>
-    /// Non-generic form used by the POST method, which keeps the response as raw JSON text instead
-    /// of a typed result.
+    /// 基础输出返回实体
     /// </summary>
-    public class BaseOutput
+    /// <typeparam name="T"></typeparam>
+    public class BaseOutput<T>
     {
         /// <summary>
         /// http状态码
         /// </summary>
         public int Code { get; set; }
-
         /// <summary>
         /// http错误信息
         /// </summary>
         public string Msg { get; set; }
-
         /// <summary>
-        /// Json字符串
+        /// 返回的数据
         /// </summary>
-        public string Json { get; set; }
+        public T Result { set; get; }
     }
 }

@@ -1,5 +1,5 @@
-// Jobs 42-45 and 53 of shared/jobs.md: editing a customer, customer follow-ups, viewings,
-// matching houses and picking a phone contact (helpers in CustomerJobsTests.cs).
+// Editing a customer, customer follow-ups, viewings,
+// matching houses and picking a phone contact (helpers in CustomerTests.cs).
 using System.IO;
 using FenviVex.Pages;
 using FenviVex.Pages.ClientSource;
@@ -9,10 +9,10 @@ using Xunit;
 
 namespace FenviVex.Tests
 {
-    public class CustomerJobsTests2
+    public class CustomerDetailTests
     {
-        // Job 42: customer detail › edit.
-        public class EditCustomer : CustomerJobTest
+        // Customer detail › edit.
+        public class EditCustomer : CustomerTest
         {
             public EditCustomer(ApiFixture api) : base(api) { }
 
@@ -72,8 +72,8 @@ namespace FenviVex.Tests
             }
         }
 
-        // Job 43: customer detail › 写跟进 (the forced one after a call is in ViewCustomer).
-        public class CustomerFollowUp : CustomerJobTest
+        // Customer detail › 写跟进 (the forced one after a call is in ViewCustomer).
+        public class CustomerFollowUp : CustomerTest
         {
             public CustomerFollowUp(ApiFixture api) : base(api) { }
 
@@ -95,8 +95,8 @@ namespace FenviVex.Tests
             }
         }
 
-        // Job 44: customer detail › 录带看 / 带看记录.
-        public class CustomerViewings : CustomerJobTest
+        // Customer detail › 录带看 / 带看记录.
+        public class CustomerViewings : CustomerTest
         {
             public CustomerViewings(ApiFixture api) : base(api) { }
 
@@ -150,8 +150,8 @@ namespace FenviVex.Tests
             }
         }
 
-        // Job 45: 求购 detail › 匹配二手房源 and 匹配新房源.
-        public class MatchHouses : CustomerJobTest
+        // 求购 detail › 匹配二手房源 and 匹配新房源.
+        public class MatchHouses : CustomerTest
         {
             public MatchHouses(ApiFixture api) : base(api) { }
 
@@ -195,8 +195,8 @@ namespace FenviVex.Tests
             }
         }
 
-        // Job 53: 通讯录 on the add-customer form.
-        public class PickContact : CustomerJobTest
+        // 通讯录 on the add-customer form.
+        public class PickContact : CustomerTest
         {
             public PickContact(ApiFixture api) : base(api) { }
 

@@ -1,5 +1,5 @@
-// Jobs 24-26 and 38-41 of shared/jobs.md: my customers, my follow-ups, my viewings, the 客源 tab,
-// searching, adding and viewing a customer (jobs 42-45 and 53 are in CustomerJobsTests2.cs).
+// My customers, my follow-ups, my viewings, the 客源 tab,
+// searching, adding and viewing a customer (the rest is in CustomerDetailTests.cs).
 using System;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -13,9 +13,9 @@ using Xunit;
 namespace FenviVex.Tests
 {
     /// <summary>What the customer tests share: ways to reach lines of the numbered screen.</summary>
-    public abstract class CustomerJobTest : AppTest
+    public abstract class CustomerTest : AppTest
     {
-        protected CustomerJobTest(ApiFixture api) : base(api) { }
+        protected CustomerTest(ApiFixture api) : base(api) { }
 
         protected string[] Screen => App.Text.Split('\n').Select(l => l.TrimEnd('\r')).ToArray();
 
@@ -77,10 +77,10 @@ namespace FenviVex.Tests
         }
     }
 
-    public class CustomerJobsTests
+    public class CustomerTests
     {
-        // Job 24: 工作台 › 我的客源.
-        public class MyCustomers : CustomerJobTest
+        // 工作台 › 我的客源.
+        public class MyCustomers : CustomerTest
         {
             public MyCustomers(ApiFixture api) : base(api) { }
 
@@ -118,8 +118,8 @@ namespace FenviVex.Tests
             }
         }
 
-        // Job 25: 工作台 › 我的跟进.
-        public class MyFollowUps : CustomerJobTest
+        // 工作台 › 我的跟进.
+        public class MyFollowUps : CustomerTest
         {
             public MyFollowUps(ApiFixture api) : base(api) { }
 
@@ -140,8 +140,8 @@ namespace FenviVex.Tests
             }
         }
 
-        // Job 26: 工作台 › 我的带看.
-        public class MyViewings : CustomerJobTest
+        // 工作台 › 我的带看.
+        public class MyViewings : CustomerTest
         {
             public MyViewings(ApiFixture api) : base(api) { }
 
@@ -178,8 +178,8 @@ namespace FenviVex.Tests
             }
         }
 
-        // Job 38: the 客源 tab.
-        public class BrowseCustomers : CustomerJobTest
+        // The 客源 tab.
+        public class BrowseCustomers : CustomerTest
         {
             public BrowseCustomers(ApiFixture api) : base(api) { }
 
@@ -252,8 +252,8 @@ namespace FenviVex.Tests
             }
         }
 
-        // Job 39: 客源 search bar.
-        public class SearchCustomers : CustomerJobTest
+        // 客源 search bar.
+        public class SearchCustomers : CustomerTest
         {
             public SearchCustomers(ApiFixture api) : base(api) { }
 
@@ -284,8 +284,8 @@ namespace FenviVex.Tests
             }
         }
 
-        // Job 40: 客源 “+”.
-        public class AddCustomer : CustomerJobTest
+        // 客源 “+”.
+        public class AddCustomer : CustomerTest
         {
             public AddCustomer(ApiFixture api) : base(api) { }
 
@@ -356,8 +356,8 @@ namespace FenviVex.Tests
             }
         }
 
-        // Job 41: a customer row.
-        public class ViewCustomer : CustomerJobTest
+        // A customer row.
+        public class ViewCustomer : CustomerTest
         {
             public ViewCustomer(ApiFixture api) : base(api) { }
 
