@@ -18,16 +18,16 @@ namespace FenviVex.Pages.MiniShop
         /// </summary>
         public Label ShareLabel
         {
-            get { return dct; }
+            get { return _shareLabel; }
             set
             {
                 // Assigning the instance already held returns early without a notification. For
                 // views, which do not override Equals, this is a reference comparison.
-                if (object.Equals(dct, value))
+                if (object.Equals(_shareLabel, value))
                     return;
                 // Swapping a view through this setter only stores it and notifies. It does not add
                 // the new view to a layout or remove the old one.
-                dct = value;
+                _shareLabel = value;
                 // The notification name is a literal string and must match the property name
                 // exactly. Renaming the property without changing the string breaks any binding to
                 // it.
@@ -40,12 +40,12 @@ namespace FenviVex.Pages.MiniShop
         /// </summary>
         public StackLayout ShareLabelLayout
         {
-            get { return dcu; }
+            get { return _shareLabelLayout; }
             set
             {
-                if (object.Equals(dcu, value))
+                if (object.Equals(_shareLabelLayout, value))
                     return;
-                dcu = value;
+                _shareLabelLayout = value;
                 OnPropertyChanged("ShareLabelLayout");
             }
         }
@@ -56,15 +56,15 @@ namespace FenviVex.Pages.MiniShop
         {
             get
             {
-                return dcv;
+                return _sImageAndLabelLayout;
             }
             set
             {
-                if (object.Equals(dcv, value))
+                if (object.Equals(_sImageAndLabelLayout, value))
                 {
                     return;
                 }
-                dcv = value;
+                _sImageAndLabelLayout = value;
                 OnPropertyChanged("SImageAndLabelLayout");
             }
         }
@@ -78,15 +78,15 @@ namespace FenviVex.Pages.MiniShop
         {
             get
             {
-                return dcw;
+                return _preview;
             }
             set
             {
-                if (object.Equals(dcw, value))
+                if (object.Equals(_preview, value))
                 {
                     return;
                 }
-                dcw = value;
+                _preview = value;
                 OnPropertyChanged("Preview");
             }
         }
@@ -97,15 +97,15 @@ namespace FenviVex.Pages.MiniShop
         {
             get
             {
-                return dcx;
+                return _previewLayout;
             }
             set
             {
-                if (object.Equals(dcx, value))
+                if (object.Equals(_previewLayout, value))
                 {
                     return;
                 }
-                dcx = value;
+                _previewLayout = value;
                 OnPropertyChanged("PreviewLayout");
             }
         }
@@ -116,15 +116,15 @@ namespace FenviVex.Pages.MiniShop
         {
             get
             {
-                return dcy;
+                return _previewLabel;
             }
             set
             {
-                if (object.Equals(dcy, value))
+                if (object.Equals(_previewLabel, value))
                 {
                     return;
                 }
-                dcy = value;
+                _previewLabel = value;
                 OnPropertyChanged("PreviewLabel");
             }
         }
@@ -135,15 +135,15 @@ namespace FenviVex.Pages.MiniShop
         {
             get
             {
-                return dcz;
+                return _previewLabelLayout;
             }
             set
             {
-                if (object.Equals(dcz, value))
+                if (object.Equals(_previewLabelLayout, value))
                 {
                     return;
                 }
-                dcz = value;
+                _previewLabelLayout = value;
                 OnPropertyChanged("PreviewLabelLayout");
             }
         }
@@ -154,15 +154,15 @@ namespace FenviVex.Pages.MiniShop
         {
             get
             {
-                return dda;
+                return _pImageAndLabelLayout;
             }
             set
             {
-                if (object.Equals(dda, value))
+                if (object.Equals(_pImageAndLabelLayout, value))
                 {
                     return;
                 }
-                dda = value;
+                _pImageAndLabelLayout = value;
                 OnPropertyChanged("PImageAndLabelLayout");
             }
         }
@@ -177,17 +177,17 @@ namespace FenviVex.Pages.MiniShop
         {
             get
             {
-                return ddb;
+                return _housingDetailsAndShareAndPreview;
             }
             set
             {
-                if (object.Equals(ddb, value))
+                if (object.Equals(_housingDetailsAndShareAndPreview, value))
                 {
                     return;
                 }
                 // This grid groups the share, preview and details entries. Replacing it does not
                 // move the three BoxViews or their layouts into the new grid.
-                ddb = value;
+                _housingDetailsAndShareAndPreview = value;
                 OnPropertyChanged("HousingDetailsAndShareAndPreview");
             }
         }
@@ -198,15 +198,15 @@ namespace FenviVex.Pages.MiniShop
         {
             get
             {
-                return ddc;
+                return _shareBox;
             }
             set
             {
-                if (object.Equals(ddc, value))
+                if (object.Equals(_shareBox, value))
                 {
                     return;
                 }
-                ddc = value;
+                _shareBox = value;
                 OnPropertyChanged("ShareBox");
             }
         }
@@ -217,15 +217,15 @@ namespace FenviVex.Pages.MiniShop
         {
             get
             {
-                return ddd;
+                return _previewBox;
             }
             set
             {
-                if (object.Equals(ddd, value))
+                if (object.Equals(_previewBox, value))
                 {
                     return;
                 }
-                ddd = value;
+                _previewBox = value;
                 OnPropertyChanged("PreviewBox");
             }
         }
@@ -236,15 +236,15 @@ namespace FenviVex.Pages.MiniShop
         {
             get
             {
-                return dde;
+                return _detailsBox;
             }
             set
             {
-                if (object.Equals(dde, value))
+                if (object.Equals(_detailsBox, value))
                 {
                     return;
                 }
-                dde = value;
+                _detailsBox = value;
                 OnPropertyChanged("DetailsBox");
             }
         }
@@ -255,15 +255,15 @@ namespace FenviVex.Pages.MiniShop
         {
             get
             {
-                return ddf;
+                return _share_Preview_Details;
             }
             set
             {
-                if (object.Equals(ddf, value))
+                if (object.Equals(_share_Preview_Details, value))
                 {
                     return;
                 }
-                ddf = value;
+                _share_Preview_Details = value;
                 OnPropertyChanged("Share_Preview_Details");
             }
         }
@@ -277,15 +277,15 @@ namespace FenviVex.Pages.MiniShop
         {
             get
             {
-                return ddg;
+                return _firstBlock;
             }
             set
             {
-                if (object.Equals(ddg, value))
+                if (object.Equals(_firstBlock, value))
                 {
                     return;
                 }
-                ddg = value;
+                _firstBlock = value;
                 OnPropertyChanged("FirstBlock");
             }
         }
@@ -296,15 +296,15 @@ namespace FenviVex.Pages.MiniShop
         {
             get
             {
-                return ddh;
+                return _secondBlock;
             }
             set
             {
-                if (object.Equals(ddh, value))
+                if (object.Equals(_secondBlock, value))
                 {
                     return;
                 }
-                ddh = value;
+                _secondBlock = value;
                 OnPropertyChanged("SecondBlock");
             }
         }
@@ -315,15 +315,15 @@ namespace FenviVex.Pages.MiniShop
         {
             get
             {
-                return ddi;
+                return _thirdBlock;
             }
             set
             {
-                if (object.Equals(ddi, value))
+                if (object.Equals(_thirdBlock, value))
                 {
                     return;
                 }
-                ddi = value;
+                _thirdBlock = value;
                 OnPropertyChanged("ThirdBlock");
             }
         }
@@ -334,15 +334,15 @@ namespace FenviVex.Pages.MiniShop
         {
             get
             {
-                return ddj;
+                return _fourthBlock;
             }
             set
             {
-                if (object.Equals(ddj, value))
+                if (object.Equals(_fourthBlock, value))
                 {
                     return;
                 }
-                ddj = value;
+                _fourthBlock = value;
                 OnPropertyChanged("FourthBlock");
             }
         }
@@ -353,15 +353,15 @@ namespace FenviVex.Pages.MiniShop
         {
             get
             {
-                return ddk;
+                return _fifthBlock;
             }
             set
             {
-                if (object.Equals(ddk, value))
+                if (object.Equals(_fifthBlock, value))
                 {
                     return;
                 }
-                ddk = value;
+                _fifthBlock = value;
                 OnPropertyChanged("FifthBlock");
             }
         }
@@ -372,15 +372,15 @@ namespace FenviVex.Pages.MiniShop
         {
             get
             {
-                return ddl;
+                return _wholeLayout;
             }
             set
             {
-                if (object.Equals(ddl, value))
+                if (object.Equals(_wholeLayout, value))
                 {
                     return;
                 }
-                ddl = value;
+                _wholeLayout = value;
                 OnPropertyChanged("WholeLayout");
             }
         }
@@ -391,15 +391,15 @@ namespace FenviVex.Pages.MiniShop
         {
             get
             {
-                return ddm;
+                return _wholeGrid;
             }
             set
             {
-                if (object.Equals(ddm, value))
+                if (object.Equals(_wholeGrid, value))
                 {
                     return;
                 }
-                ddm = value;
+                _wholeGrid = value;
                 OnPropertyChanged("WholeGrid");
             }
         }
@@ -410,18 +410,18 @@ namespace FenviVex.Pages.MiniShop
         {
             get
             {
-                return ddn;
+                return _cover;
             }
             set
             {
-                if (object.Equals(ddn, value))
+                if (object.Equals(_cover, value))
                 {
                     return;
                 }
                 // Cover is just another layout as far as this setter is concerned. Whether it
                 // actually masks anything depends on where it sits in WholeGrid and its order
                 // among the grid's children.
-                ddn = value;
+                _cover = value;
                 OnPropertyChanged("Cover");
             }
         }
@@ -432,15 +432,15 @@ namespace FenviVex.Pages.MiniShop
         {
             get
             {
-                return ddo;
+                return _previewLayoutExpandLine;
             }
             set
             {
-                if (object.Equals(ddo, value))
+                if (object.Equals(_previewLayoutExpandLine, value))
                 {
                     return;
                 }
-                ddo = value;
+                _previewLayoutExpandLine = value;
                 OnPropertyChanged("PreviewLayoutExpandLine");
             }
         }
@@ -451,15 +451,15 @@ namespace FenviVex.Pages.MiniShop
         {
             get
             {
-                return ddp;
+                return _previewLayoutExpand;
             }
             set
             {
-                if (object.Equals(ddp, value))
+                if (object.Equals(_previewLayoutExpand, value))
                 {
                     return;
                 }
-                ddp = value;
+                _previewLayoutExpand = value;
                 OnPropertyChanged("PreviewLayoutExpand");
             }
         }
@@ -470,15 +470,15 @@ namespace FenviVex.Pages.MiniShop
         {
             get
             {
-                return ddq;
+                return _shutDown;
             }
             set
             {
-                if (object.Equals(ddq, value))
+                if (object.Equals(_shutDown, value))
                 {
                     return;
                 }
-                ddq = value;
+                _shutDown = value;
                 OnPropertyChanged("ShutDown");
             }
         }
@@ -489,17 +489,17 @@ namespace FenviVex.Pages.MiniShop
         {
             get
             {
-                return ddr;
+                return _previewExpandImage;
             }
             set
             {
-                if (object.Equals(ddr, value))
+                if (object.Equals(_previewExpandImage, value))
                 {
                     return;
                 }
                 // Replacing the carousel instance here does not carry over its items or current
                 // position. The new control starts from whatever it was built with.
-                ddr = value;
+                _previewExpandImage = value;
                 OnPropertyChanged("PreviewExpandImage");
             }
         }
@@ -510,15 +510,15 @@ namespace FenviVex.Pages.MiniShop
         {
             get
             {
-                return dds;
+                return _doorModelTextLabel;
             }
             set
             {
-                if (object.Equals(dds, value))
+                if (object.Equals(_doorModelTextLabel, value))
                 {
                     return;
                 }
-                dds = value;
+                _doorModelTextLabel = value;
                 OnPropertyChanged("_DoorModel");
             }
         }
@@ -529,15 +529,15 @@ namespace FenviVex.Pages.MiniShop
         {
             get
             {
-                return ddt;
+                return _houseDescribe;
             }
             set
             {
-                if (object.Equals(ddt, value))
+                if (object.Equals(_houseDescribe, value))
                 {
                     return;
                 }
-                ddt = value;
+                _houseDescribe = value;
                 OnPropertyChanged("HouseDescribe");
             }
         }
@@ -548,15 +548,15 @@ namespace FenviVex.Pages.MiniShop
         {
             get
             {
-                return ddu;
+                return _doorModelHouseDescribeLayout;
             }
             set
             {
-                if (object.Equals(ddu, value))
+                if (object.Equals(_doorModelHouseDescribeLayout, value))
                 {
                     return;
                 }
-                ddu = value;
+                _doorModelHouseDescribeLayout = value;
                 OnPropertyChanged("_DoorModel_HouseDescribeLayout");
             }
         }
@@ -567,15 +567,15 @@ namespace FenviVex.Pages.MiniShop
         {
             get
             {
-                return ddv;
+                return _state;
             }
             set
             {
-                if (object.Equals(ddv, value))
+                if (object.Equals(_state, value))
                 {
                     return;
                 }
-                ddv = value;
+                _state = value;
                 OnPropertyChanged("State");
             }
         }
@@ -586,15 +586,15 @@ namespace FenviVex.Pages.MiniShop
         {
             get
             {
-                return ddw;
+                return _toward;
             }
             set
             {
-                if (object.Equals(ddw, value))
+                if (object.Equals(_toward, value))
                 {
                     return;
                 }
-                ddw = value;
+                _toward = value;
                 OnPropertyChanged("Toward");
             }
         }
@@ -605,15 +605,15 @@ namespace FenviVex.Pages.MiniShop
         {
             get
             {
-                return ddx;
+                return _state_TowardLayout;
             }
             set
             {
-                if (object.Equals(ddx, value))
+                if (object.Equals(_state_TowardLayout, value))
                 {
                     return;
                 }
-                ddx = value;
+                _state_TowardLayout = value;
                 OnPropertyChanged("State_TowardLayout");
             }
         }
@@ -624,15 +624,15 @@ namespace FenviVex.Pages.MiniShop
         {
             get
             {
-                return ddy;
+                return _state_DoorModel_Laoyout;
             }
             set
             {
-                if (object.Equals(ddy, value))
+                if (object.Equals(_state_DoorModel_Laoyout, value))
                 {
                     return;
                 }
-                ddy = value;
+                _state_DoorModel_Laoyout = value;
                 OnPropertyChanged("State_DoorModel_Laoyout");
             }
         }
@@ -645,17 +645,17 @@ namespace FenviVex.Pages.MiniShop
         {
             get
             {
-                return ddz;
+                return _screenH;
             }
             set
             {
                 // Doubles are compared with ==. Because NaN never equals itself, assigning NaN
                 // raises the notification on every set, even when the value has not changed.
-                if (ddz == value)
+                if (_screenH == value)
                 {
                     return;
                 }
-                ddz = value;
+                _screenH = value;
                 OnPropertyChanged("ScreenH");
             }
         }
@@ -666,17 +666,17 @@ namespace FenviVex.Pages.MiniShop
         {
             get
             {
-                return dea;
+                return _screenW;
             }
             set
             {
                 // An exact comparison is used here. A width that differs only by a tiny rounding
                 // amount still counts as a change and raises the notification.
-                if (dea == value)
+                if (_screenW == value)
                 {
                     return;
                 }
-                dea = value;
+                _screenW = value;
                 OnPropertyChanged("ScreenW");
             }
         }
@@ -687,17 +687,17 @@ namespace FenviVex.Pages.MiniShop
         {
             get
             {
-                return deb;
+                return _usableScreenHeight;
             }
             set
             {
                 // _screeh is stored independently of ScreenH. Setting ScreenH later does not
                 // recompute it, so the two can drift apart unless both are assigned.
-                if (deb == value)
+                if (_usableScreenHeight == value)
                 {
                     return;
                 }
-                deb = value;
+                _usableScreenHeight = value;
                 OnPropertyChanged("_screeh");
             }
         }
@@ -708,17 +708,17 @@ namespace FenviVex.Pages.MiniShop
         {
             get
             {
-                return dec;
+                return _usableScreenWidth;
             }
             set
             {
                 // _screew is stored independently of ScreenW. Setting ScreenW later does not
                 // recompute it, so the two can drift apart unless both are assigned.
-                if (dec == value)
+                if (_usableScreenWidth == value)
                 {
                     return;
                 }
-                dec = value;
+                _usableScreenWidth = value;
                 OnPropertyChanged("_screew");
             }
         }
@@ -729,17 +729,17 @@ namespace FenviVex.Pages.MiniShop
         {
             get
             {
-                return ded;
+                return _scorllWholeLayout;
             }
             set
             {
-                if (object.Equals(ded, value))
+                if (object.Equals(_scorllWholeLayout, value))
                 {
                     return;
                 }
                 // The scroll view is held separately from WholeLayout. Replacing either one does
                 // not rewire the other as the scroll view's content.
-                ded = value;
+                _scorllWholeLayout = value;
                 OnPropertyChanged("ScorllWholeLayout");
             }
         }

@@ -6,14 +6,14 @@ namespace FenviVex.Pages.MiniShop
 {
 	public partial class MiniShopNewsHousePage : FenviVex.Common.BaseContentPage
 	{
-        private StackLayout czt, czy, dad, daf, dag, dai, daj, dal, dam, dao, dap, daq, dau, daz, dbc, dbd, dbg, dbj, dbk, dbn, dbq, dbr, dbv, dby, dcb, dcd, dcj, dck, dcl, dcn, dcp, dcq, dcs, dcu, dcv, dcx, dcz, dda, ddf, ddg, ddh, ddi, ddj, ddk, ddl, ddn, ddo, ddp, ddu, ddx, ddy;
-        private Label czu, czv, czw, czx, czz, daa, dab, dac, dae, dah, dak, dan, dar, das, dax, day, dbe, dbf, dbh, dbi, dbl, dbm, dbo, dbp, dbs, dbt, dbw, dbz, dcc, dce, dcf, dcg, dch, dci, dco, dct, dcy, ddq, dds, ddt, ddv, ddw;
-        private Image dat, dav, dba, dbu, dbx, dca, dcm, dcr, dcw;
-        private Grid daw, dbb, ddb, ddm;
-        private BoxView ddc, ddd, dde;
-        private CarouselView.FormsPlugin.Abstractions.CarouselViewControl ddr;
-        private double ddz, dea, deb, dec;
-        private ScrollView ded;
+        private StackLayout _doorModelLayout, _propertyNatureLayout, _rewardRewardOutLayout, _subwayNearLableLayout, _subwayNearLableLine, _carportLableLayout, _carportLableLine, _schoolNearLableLayout, _schoolNearLableLine, _fourthLabelLayout, _fourthLabelLine, _lableLayout, _dorrModeLayout, _image_a_Layout, _image_b_Layout, _imageLayout, _dorrModeLayout_A, _dorrModeLayout_B, _dorrMode_A_BLayout, _dorrMode_ANLayout, _dorrMode_BNLayout, _dorrMode_A_BNameLayout, _propertyDescriptionLayout, _communityProfileLayout, _projectIntroductionLayout, _bouncedTitleLayout, _btnLayout, _bouncedLayout, _ashesShadow, _housingDetailsLayout, _housingDetailsLabelLayout, _hImageAndLabelLayout, _shareLayout, _shareLabelLayout, _sImageAndLabelLayout, _previewLayout, _previewLabelLayout, _pImageAndLabelLayout, _share_Preview_Details, _firstBlock, _secondBlock, _thirdBlock, _fourthBlock, _fifthBlock, _wholeLayout, _cover, _previewLayoutExpandLine, _previewLayoutExpand, _doorModelHouseDescribeLayout, _state_TowardLayout, _state_DoorModel_Laoyout;
+        private Label _propertyRights, _propertyRightsName, _architectureType, _architectureTypeName, _reward, _rewardName, _rewardOutTime, _rewardOutTimeName, _subwayNearLable, _carportLable, _schoolNearLable, _fourthLabel, _doorModelNumber, _all, _aLable, _bLable, _dorrMode_A, _dorrMode_AState, _dorrMode_B, _dorrMode_BState, _dorrMode_AName, _dorrMode_ANumber, _dorrMode_BName, _dorrMode_BNumber, _propertyDescription, _propertyDescriptionContext, _communityProfile, _projectIntroduction, _bouncedTitle, _messageOne, _messageTwo, _messageThree, _confirmBtn, _cancelBtn, _housingDetailsLabel, _shareLabel, _previewLabel, _shutDown, _doorModelTextLabel, _houseDescribe, _state, _toward;
+        private Image _dorrModeImage, _image_a, _image_b, _allContext, _goCommunityProfile, _goProjectIntroduction, _housingDetails, _share, _preview;
+        private Grid _image_aGrid, _image_bGrid, _housingDetailsAndShareAndPreview, _wholeGrid;
+        private BoxView _shareBox, _previewBox, _detailsBox;
+        private CarouselView.FormsPlugin.Abstractions.CarouselViewControl _previewExpandImage;
+        private double _screenH, _screenW, _usableScreenHeight, _usableScreenWidth;
+        private ScrollView _scorllWholeLayout;
         /// <summary>
         /// Every property below follows one pattern: compare with the stored element, store the new
         /// one, then notify. This note and the next three apply to all of them. Later notes only
@@ -22,7 +22,7 @@ namespace FenviVex.Pages.MiniShop
         /// </summary>
         public StackLayout DoorModelLayout
         {
-            get { return czt; }
+            get { return _doorModelLayout; }
             set
             {
                 // The static object.Equals is used, so a null on either side never throws. Null
@@ -30,11 +30,11 @@ namespace FenviVex.Pages.MiniShop
                 // or an element by null, counts as a change. A value that is equal by the
                 // element's own Equals also returns here, so assigning the same element again
                 // raises no notification.
-                if (object.Equals(czt, value))
+                if (object.Equals(_doorModelLayout, value))
                     return;
                 // The field is stored before notifying. A listener that reads DoorModelLayout
                 // inside its handler therefore gets the new element, not the one it replaced.
-                czt = value;
+                _doorModelLayout = value;
                 // The notified name is a string literal and must match the property name letter
                 // for letter. If the property is renamed and this string is not, a listener or
                 // binding that filters on "DoorModelLayout" stops reacting.
@@ -45,24 +45,24 @@ namespace FenviVex.Pages.MiniShop
 
         public Label PropertyRights
         {
-            get { return czu; }
+            get { return _propertyRights; }
             set
             {
-                if (object.Equals(czu, value))
+                if (object.Equals(_propertyRights, value))
                     return;
-                czu = value;
+                _propertyRights = value;
                 OnPropertyChanged("PropertyRights");
             }
 
         }
         public Label PropertyRightsName
         {
-            get { return czv; }
+            get { return _propertyRightsName; }
             set
             {
-                if (object.Equals(czv, value))
+                if (object.Equals(_propertyRightsName, value))
                     return;
-                czv = value;
+                _propertyRightsName = value;
                 OnPropertyChanged("PropertyRightsName");
             }
 
@@ -70,36 +70,36 @@ namespace FenviVex.Pages.MiniShop
 
         public Label ArchitectureType
         {
-            get { return czw; }
+            get { return _architectureType; }
             set
             {
-                if (object.Equals(czw, value))
+                if (object.Equals(_architectureType, value))
                     return;
-                czw = value;
+                _architectureType = value;
                 OnPropertyChanged("ArchitectureType");
             }
 
         }
         public Label ArchitectureTypeName
         {
-            get { return czx; }
+            get { return _architectureTypeName; }
             set
             {
-                if (object.Equals(czx, value))
+                if (object.Equals(_architectureTypeName, value))
                     return;
-                czx = value;
+                _architectureTypeName = value;
                 OnPropertyChanged("ArchitectureTypeName");
             }
 
         }
         public StackLayout PropertyNatureLayout
         {
-            get { return czy; }
+            get { return _propertyNatureLayout; }
             set
             {
-                if (object.Equals(czy, value))
+                if (object.Equals(_propertyNatureLayout, value))
                     return;
-                czy = value;
+                _propertyNatureLayout = value;
                 OnPropertyChanged("PropertyNatureLayout");
             }
 
@@ -107,12 +107,12 @@ namespace FenviVex.Pages.MiniShop
 
         public Label Reward
         {
-            get { return czz; }
+            get { return _reward; }
             set
             {
-                if (object.Equals(czz, value))
+                if (object.Equals(_reward, value))
                     return;
-                czz = value;
+                _reward = value;
                 OnPropertyChanged("Reward");
             }
 
@@ -120,12 +120,12 @@ namespace FenviVex.Pages.MiniShop
 
         public Label RewardName
         {
-            get { return daa; }
+            get { return _rewardName; }
             set
             {
-                if (object.Equals(daa, value))
+                if (object.Equals(_rewardName, value))
                     return;
-                daa = value;
+                _rewardName = value;
                 OnPropertyChanged("RewardName");
             }
 
@@ -133,24 +133,24 @@ namespace FenviVex.Pages.MiniShop
 
         public Label RewardOutTime
         {
-            get { return dab; }
+            get { return _rewardOutTime; }
             set
             {
-                if (object.Equals(dab, value))
+                if (object.Equals(_rewardOutTime, value))
                     return;
-                dab = value;
+                _rewardOutTime = value;
                 OnPropertyChanged("RewardOutTime");
             }
 
         }
         public Label RewardOutTimeName
         {
-            get { return dac; }
+            get { return _rewardOutTimeName; }
             set
             {
-                if (object.Equals(dac, value))
+                if (object.Equals(_rewardOutTimeName, value))
                     return;
-                dac = value;
+                _rewardOutTimeName = value;
                 OnPropertyChanged("RewardOutTimeName");
             }
 
@@ -158,12 +158,12 @@ namespace FenviVex.Pages.MiniShop
 
         public StackLayout RewardRewardOutLayout
         {
-            get { return dad; }
+            get { return _rewardRewardOutLayout; }
             set
             {
-                if (object.Equals(dad, value))
+                if (object.Equals(_rewardRewardOutLayout, value))
                     return;
-                dad = value;
+                _rewardRewardOutLayout = value;
                 OnPropertyChanged("RewardRewardOutLayout");
             }
 
@@ -176,12 +176,12 @@ namespace FenviVex.Pages.MiniShop
         /// </summary>
         public Label SubwayNearLable
         {
-            get { return dae; }
+            get { return _subwayNearLable; }
             set
             {
-                if (object.Equals(dae, value))
+                if (object.Equals(_subwayNearLable, value))
                     return;
-                dae = value;
+                _subwayNearLable = value;
                 OnPropertyChanged("SubwayNearLable");
             }
 
@@ -194,12 +194,12 @@ namespace FenviVex.Pages.MiniShop
         /// </summary>
         public StackLayout SubwayNearLableLayout
         {
-            get { return daf; }
+            get { return _subwayNearLableLayout; }
             set
             {
-                if (object.Equals(daf, value))
+                if (object.Equals(_subwayNearLableLayout, value))
                     return;
-                daf = value;
+                _subwayNearLableLayout = value;
                 OnPropertyChanged("SubwayNearLableLayout");
             }
 
@@ -207,12 +207,12 @@ namespace FenviVex.Pages.MiniShop
 
         public StackLayout SubwayNearLableLine
         {
-            get { return dag; }
+            get { return _subwayNearLableLine; }
             set
             {
-                if (object.Equals(dag, value))
+                if (object.Equals(_subwayNearLableLine, value))
                     return;
-                dag = value;
+                _subwayNearLableLine = value;
                 OnPropertyChanged("SubwayNearLableLine");
             }
 
@@ -220,24 +220,24 @@ namespace FenviVex.Pages.MiniShop
 
         public Label CarportLable
         {
-            get { return dah; }
+            get { return _carportLable; }
             set
             {
-                if (object.Equals(dah, value))
+                if (object.Equals(_carportLable, value))
                     return;
-                dah = value;
+                _carportLable = value;
                 OnPropertyChanged("CarportLable");
             }
 
         }
         public StackLayout CarportLableLayout
         {
-            get { return dai; }
+            get { return _carportLableLayout; }
             set
             {
-                if (object.Equals(dai, value))
+                if (object.Equals(_carportLableLayout, value))
                     return;
-                dai = value;
+                _carportLableLayout = value;
                 OnPropertyChanged("CarportLableLayout");
             }
 
@@ -245,12 +245,12 @@ namespace FenviVex.Pages.MiniShop
 
         public StackLayout CarportLableLine
         {
-            get { return daj; }
+            get { return _carportLableLine; }
             set
             {
-                if (object.Equals(daj, value))
+                if (object.Equals(_carportLableLine, value))
                     return;
-                daj = value;
+                _carportLableLine = value;
                 OnPropertyChanged("CarportLableLine");
             }
 
@@ -259,12 +259,12 @@ namespace FenviVex.Pages.MiniShop
 
         public Label SchoolNearLable
         {
-            get { return dak; }
+            get { return _schoolNearLable; }
             set
             {
-                if (object.Equals(dak, value))
+                if (object.Equals(_schoolNearLable, value))
                     return;
-                dak = value;
+                _schoolNearLable = value;
                 OnPropertyChanged("SchoolNearLable");
             }
 
@@ -272,12 +272,12 @@ namespace FenviVex.Pages.MiniShop
 
         public StackLayout SchoolNearLableLayout
         {
-            get { return dal; }
+            get { return _schoolNearLableLayout; }
             set
             {
-                if (object.Equals(dal, value))
+                if (object.Equals(_schoolNearLableLayout, value))
                     return;
-                dal = value;
+                _schoolNearLableLayout = value;
                 OnPropertyChanged("SchoolNearLableLayout");
             }
 
@@ -285,24 +285,24 @@ namespace FenviVex.Pages.MiniShop
 
         public StackLayout SchoolNearLableLine
         {
-            get { return dam; }
+            get { return _schoolNearLableLine; }
             set
             {
-                if (object.Equals(dam, value))
+                if (object.Equals(_schoolNearLableLine, value))
                     return;
-                dam = value;
+                _schoolNearLableLine = value;
                 OnPropertyChanged("SchoolNearLableLine");
             }
 
         }
         public Label FourthLabel
         {
-            get { return dan; }
+            get { return _fourthLabel; }
             set
             {
-                if (object.Equals(dan, value))
+                if (object.Equals(_fourthLabel, value))
                     return;
-                dan = value;
+                _fourthLabel = value;
                 OnPropertyChanged("FourthLabel");
             }
 
@@ -310,12 +310,12 @@ namespace FenviVex.Pages.MiniShop
 
         public StackLayout FourthLabelLayout
         {
-            get { return dao; }
+            get { return _fourthLabelLayout; }
             set
             {
-                if (object.Equals(dao, value))
+                if (object.Equals(_fourthLabelLayout, value))
                     return;
-                dao = value;
+                _fourthLabelLayout = value;
                 OnPropertyChanged("FourthLabelLayout");
             }
 
@@ -324,12 +324,12 @@ namespace FenviVex.Pages.MiniShop
 
         public StackLayout FourthLabelLine
         {
-            get { return dap; }
+            get { return _fourthLabelLine; }
             set
             {
-                if (object.Equals(dap, value))
+                if (object.Equals(_fourthLabelLine, value))
                     return;
-                dap = value;
+                _fourthLabelLine = value;
                 OnPropertyChanged("FourthLabelLine");
             }
 
@@ -338,12 +338,12 @@ namespace FenviVex.Pages.MiniShop
 
         public StackLayout LableLayout
         {
-            get { return daq; }
+            get { return _lableLayout; }
             set
             {
-                if (object.Equals(daq, value))
+                if (object.Equals(_lableLayout, value))
                     return;
-                daq = value;
+                _lableLayout = value;
                 OnPropertyChanged("LableLayout");
             }
 
@@ -351,12 +351,12 @@ namespace FenviVex.Pages.MiniShop
 
         public Label DoorModelNumber
         {
-            get { return dar; }
+            get { return _doorModelNumber; }
             set
             {
-                if (object.Equals(dar, value))
+                if (object.Equals(_doorModelNumber, value))
                     return;
-                dar = value;
+                _doorModelNumber = value;
                 OnPropertyChanged("DoorModelNumber");
             }
 
@@ -370,12 +370,12 @@ namespace FenviVex.Pages.MiniShop
         /// </summary>
         public Label All
         {
-            get { return das; }
+            get { return _all; }
             set
             {
-                if (object.Equals(das, value))
+                if (object.Equals(_all, value))
                     return;
-                das = value;
+                _all = value;
                 OnPropertyChanged("All");
             }
 
@@ -388,12 +388,12 @@ namespace FenviVex.Pages.MiniShop
         /// </summary>
         public Image DorrModeImage
         {
-            get { return dat; }
+            get { return _dorrModeImage; }
             set
             {
-                if (object.Equals(dat, value))
+                if (object.Equals(_dorrModeImage, value))
                     return;
-                dat = value;
+                _dorrModeImage = value;
                 OnPropertyChanged("DorrModeImage");
             }
 
@@ -401,12 +401,12 @@ namespace FenviVex.Pages.MiniShop
 
         public StackLayout DorrModeLayout
         {
-            get { return dau; }
+            get { return _dorrModeLayout; }
             set
             {
-                if (object.Equals(dau, value))
+                if (object.Equals(_dorrModeLayout, value))
                     return;
-                dau = value;
+                _dorrModeLayout = value;
                 OnPropertyChanged("DorrModeLayout");
             }
 
@@ -419,24 +419,24 @@ namespace FenviVex.Pages.MiniShop
         /// </summary>
         public Image Image_a
         {
-            get { return dav; }
+            get { return _image_a; }
             set
             {
-                if (object.Equals(dav, value))
+                if (object.Equals(_image_a, value))
                     return;
-                dav = value;
+                _image_a = value;
                 OnPropertyChanged("Image_a");
             }
 
         }
         public Grid Image_aGrid
         {
-            get { return daw; }
+            get { return _image_aGrid; }
             set
             {
-                if (object.Equals(daw, value))
+                if (object.Equals(_image_aGrid, value))
                     return;
-                daw = value;
+                _image_aGrid = value;
                 OnPropertyChanged("Image_aGrid");
             }
 
@@ -444,12 +444,12 @@ namespace FenviVex.Pages.MiniShop
 
         public Label aLable
         {
-            get { return dax; }
+            get { return _aLable; }
             set
             {
-                if (object.Equals(dax, value))
+                if (object.Equals(_aLable, value))
                     return;
-                dax = value;
+                _aLable = value;
                 OnPropertyChanged("aLable");
             }
 
@@ -458,12 +458,12 @@ namespace FenviVex.Pages.MiniShop
 
         public Label bLable
         {
-            get { return day; }
+            get { return _bLable; }
             set
             {
-                if (object.Equals(day, value))
+                if (object.Equals(_bLable, value))
                     return;
-                day = value;
+                _bLable = value;
                 OnPropertyChanged("bLable");
             }
 
@@ -472,48 +472,48 @@ namespace FenviVex.Pages.MiniShop
 
         public StackLayout Image_a_Layout
         {
-            get { return daz; }
+            get { return _image_a_Layout; }
             set
             {
-                if (object.Equals(daz, value))
+                if (object.Equals(_image_a_Layout, value))
                     return;
-                daz = value;
+                _image_a_Layout = value;
                 OnPropertyChanged("Image_a_Layout");
             }
 
         }
         public Image Image_b
         {
-            get { return dba; }
+            get { return _image_b; }
             set
             {
-                if (object.Equals(dba, value))
+                if (object.Equals(_image_b, value))
                     return;
-                dba = value;
+                _image_b = value;
                 OnPropertyChanged("Image_b");
             }
 
         }
         public Grid Image_bGrid
         {
-            get { return dbb; }
+            get { return _image_bGrid; }
             set
             {
-                if (object.Equals(dbb, value))
+                if (object.Equals(_image_bGrid, value))
                     return;
-                dbb = value;
+                _image_bGrid = value;
                 OnPropertyChanged("Image_bGrid");
             }
 
         }
         public StackLayout Image_b_Layout
         {
-            get { return dbc; }
+            get { return _image_b_Layout; }
             set
             {
-                if (object.Equals(dbc, value))
+                if (object.Equals(_image_b_Layout, value))
                     return;
-                dbc = value;
+                _image_b_Layout = value;
                 OnPropertyChanged("Image_b_Layout");
             }
 
@@ -521,12 +521,12 @@ namespace FenviVex.Pages.MiniShop
 
         public StackLayout ImageLayout
         {
-            get { return dbd; }
+            get { return _imageLayout; }
             set
             {
-                if (object.Equals(dbd, value))
+                if (object.Equals(_imageLayout, value))
                     return;
-                dbd = value;
+                _imageLayout = value;
                 OnPropertyChanged("ImageLayout");
             }
 
@@ -541,36 +541,36 @@ namespace FenviVex.Pages.MiniShop
         /// </summary>
         public Label DorrMode_A
         {
-            get { return dbe; }
+            get { return _dorrMode_A; }
             set
             {
-                if (object.Equals(dbe, value))
+                if (object.Equals(_dorrMode_A, value))
                     return;
-                dbe = value;
+                _dorrMode_A = value;
                 OnPropertyChanged("DorrMode_A");
             }
 
         }
         public Label DorrMode_AState
         {
-            get { return dbf; }
+            get { return _dorrMode_AState; }
             set
             {
-                if (object.Equals(dbf, value))
+                if (object.Equals(_dorrMode_AState, value))
                     return;
-                dbf = value;
+                _dorrMode_AState = value;
                 OnPropertyChanged("DorrMode_AState");
             }
 
         }
         public StackLayout DorrModeLayout_A
         {
-            get { return dbg; }
+            get { return _dorrModeLayout_A; }
             set
             {
-                if (object.Equals(dbg, value))
+                if (object.Equals(_dorrModeLayout_A, value))
                     return;
-                dbg = value;
+                _dorrModeLayout_A = value;
                 OnPropertyChanged("DorrModeLayout_A");
             }
 
@@ -578,36 +578,36 @@ namespace FenviVex.Pages.MiniShop
 
         public Label DorrMode_B
         {
-            get { return dbh; }
+            get { return _dorrMode_B; }
             set
             {
-                if (object.Equals(dbh, value))
+                if (object.Equals(_dorrMode_B, value))
                     return;
-                dbh = value;
+                _dorrMode_B = value;
                 OnPropertyChanged("DorrMode_B");
             }
 
         }
         public Label DorrMode_BState
         {
-            get { return dbi; }
+            get { return _dorrMode_BState; }
             set
             {
-                if (object.Equals(dbi, value))
+                if (object.Equals(_dorrMode_BState, value))
                     return;
-                dbi = value;
+                _dorrMode_BState = value;
                 OnPropertyChanged("DorrMode_BState");
             }
 
         }
         public StackLayout DorrModeLayout_B
         {
-            get { return dbj; }
+            get { return _dorrModeLayout_B; }
             set
             {
-                if (object.Equals(dbj, value))
+                if (object.Equals(_dorrModeLayout_B, value))
                     return;
-                dbj = value;
+                _dorrModeLayout_B = value;
                 OnPropertyChanged("DorrModeLayout_B");
             }
 
@@ -619,12 +619,12 @@ namespace FenviVex.Pages.MiniShop
         /// </summary>
         public StackLayout DorrMode_A_BLayout
         {
-            get { return dbk; }
+            get { return _dorrMode_A_BLayout; }
             set
             {
-                if (object.Equals(dbk, value))
+                if (object.Equals(_dorrMode_A_BLayout, value))
                     return;
-                dbk = value;
+                _dorrMode_A_BLayout = value;
                 OnPropertyChanged("DorrMode_A_BLayout");
             }
 
@@ -632,12 +632,12 @@ namespace FenviVex.Pages.MiniShop
 
         public Label DorrMode_AName
         {
-            get { return dbl; }
+            get { return _dorrMode_AName; }
             set
             {
-                if (object.Equals(dbl, value))
+                if (object.Equals(_dorrMode_AName, value))
                     return;
-                dbl = value;
+                _dorrMode_AName = value;
                 OnPropertyChanged("DorrMode_AName");
             }
 
@@ -645,12 +645,12 @@ namespace FenviVex.Pages.MiniShop
 
         public Label DorrMode_ANumber
         {
-            get { return dbm; }
+            get { return _dorrMode_ANumber; }
             set
             {
-                if (object.Equals(dbm, value))
+                if (object.Equals(_dorrMode_ANumber, value))
                     return;
-                dbm = value;
+                _dorrMode_ANumber = value;
                 OnPropertyChanged("DorrMode_ANumber");
             }
 
@@ -658,24 +658,24 @@ namespace FenviVex.Pages.MiniShop
 
         public StackLayout DorrMode_ANLayout
         {
-            get { return dbn; }
+            get { return _dorrMode_ANLayout; }
             set
             {
-                if (object.Equals(dbn, value))
+                if (object.Equals(_dorrMode_ANLayout, value))
                     return;
-                dbn = value;
+                _dorrMode_ANLayout = value;
                 OnPropertyChanged("DorrMode_ANLayout");
             }
 
         }
         public Label DorrMode_BName
         {
-            get { return dbo; }
+            get { return _dorrMode_BName; }
             set
             {
-                if (object.Equals(dbo, value))
+                if (object.Equals(_dorrMode_BName, value))
                     return;
-                dbo = value;
+                _dorrMode_BName = value;
                 OnPropertyChanged("DorrMode_BName");
             }
 
@@ -683,12 +683,12 @@ namespace FenviVex.Pages.MiniShop
 
         public Label DorrMode_BNumber
         {
-            get { return dbp; }
+            get { return _dorrMode_BNumber; }
             set
             {
-                if (object.Equals(dbp, value))
+                if (object.Equals(_dorrMode_BNumber, value))
                     return;
-                dbp = value;
+                _dorrMode_BNumber = value;
                 OnPropertyChanged("DorrMode_BNumber");
             }
 
@@ -696,12 +696,12 @@ namespace FenviVex.Pages.MiniShop
 
         public StackLayout DorrMode_BNLayout
         {
-            get { return dbq; }
+            get { return _dorrMode_BNLayout; }
             set
             {
-                if (object.Equals(dbq, value))
+                if (object.Equals(_dorrMode_BNLayout, value))
                     return;
-                dbq = value;
+                _dorrMode_BNLayout = value;
                 OnPropertyChanged("DorrMode_BNLayout");
             }
 
@@ -709,12 +709,12 @@ namespace FenviVex.Pages.MiniShop
 
         public StackLayout DorrMode_A_BNameLayout
         {
-            get { return dbr; }
+            get { return _dorrMode_A_BNameLayout; }
             set
             {
-                if (object.Equals(dbr, value))
+                if (object.Equals(_dorrMode_A_BNameLayout, value))
                     return;
-                dbr = value;
+                _dorrMode_A_BNameLayout = value;
                 OnPropertyChanged("DorrMode_A_BNameLayout");
             }
 
@@ -722,12 +722,12 @@ namespace FenviVex.Pages.MiniShop
 
         public Label PropertyDescription
         {
-            get { return dbs; }
+            get { return _propertyDescription; }
             set
             {
-                if (object.Equals(dbs, value))
+                if (object.Equals(_propertyDescription, value))
                     return;
-                dbs = value;
+                _propertyDescription = value;
                 OnPropertyChanged("PropertyDescription");
             }
 
@@ -735,12 +735,12 @@ namespace FenviVex.Pages.MiniShop
 
         public Label PropertyDescriptionContext
         {
-            get { return dbt; }
+            get { return _propertyDescriptionContext; }
             set
             {
-                if (object.Equals(dbt, value))
+                if (object.Equals(_propertyDescriptionContext, value))
                     return;
-                dbt = value;
+                _propertyDescriptionContext = value;
                 OnPropertyChanged("PropertyDescriptionContext");
             }
 
@@ -752,24 +752,24 @@ namespace FenviVex.Pages.MiniShop
         /// </summary>
         public Image AllContext
         {
-            get { return dbu; }
+            get { return _allContext; }
             set
             {
-                if (object.Equals(dbu, value))
+                if (object.Equals(_allContext, value))
                     return;
-                dbu = value;
+                _allContext = value;
                 OnPropertyChanged("AllContext");
             }
 
         }
         public StackLayout PropertyDescriptionLayout
         {
-            get { return dbv; }
+            get { return _propertyDescriptionLayout; }
             set
             {
-                if (object.Equals(dbv, value))
+                if (object.Equals(_propertyDescriptionLayout, value))
                     return;
-                dbv = value;
+                _propertyDescriptionLayout = value;
                 OnPropertyChanged("PropertyDescriptionLayout");
             }
 
@@ -777,12 +777,12 @@ namespace FenviVex.Pages.MiniShop
 
         public Label CommunityProfile
         {
-            get { return dbw; }
+            get { return _communityProfile; }
             set
             {
-                if (object.Equals(dbw, value))
+                if (object.Equals(_communityProfile, value))
                     return;
-                dbw = value;
+                _communityProfile = value;
                 OnPropertyChanged("CommunityProfile");
             }
 
@@ -795,12 +795,12 @@ namespace FenviVex.Pages.MiniShop
         /// </summary>
         public Image GoCommunityProfile
         {
-            get { return dbx; }
+            get { return _goCommunityProfile; }
             set
             {
-                if (object.Equals(dbx, value))
+                if (object.Equals(_goCommunityProfile, value))
                     return;
-                dbx = value;
+                _goCommunityProfile = value;
                 OnPropertyChanged("GoCommunityProfile");
             }
 
@@ -808,12 +808,12 @@ namespace FenviVex.Pages.MiniShop
 
         public StackLayout CommunityProfileLayout
         {
-            get { return dby; }
+            get { return _communityProfileLayout; }
             set
             {
-                if (object.Equals(dby, value))
+                if (object.Equals(_communityProfileLayout, value))
                     return;
-                dby = value;
+                _communityProfileLayout = value;
                 OnPropertyChanged("CommunityProfileLayout");
             }
 
@@ -821,36 +821,36 @@ namespace FenviVex.Pages.MiniShop
 
         public Label ProjectIntroduction
         {
-            get { return dbz; }
+            get { return _projectIntroduction; }
             set
             {
-                if (object.Equals(dbz, value))
+                if (object.Equals(_projectIntroduction, value))
                     return;
-                dbz = value;
+                _projectIntroduction = value;
                 OnPropertyChanged("ProjectIntroduction");
             }
 
         }
         public Image GoProjectIntroduction
         {
-            get { return dca; }
+            get { return _goProjectIntroduction; }
             set
             {
-                if (object.Equals(dca, value))
+                if (object.Equals(_goProjectIntroduction, value))
                     return;
-                dca = value;
+                _goProjectIntroduction = value;
                 OnPropertyChanged("GoProjectIntroduction");
             }
 
         }
         public StackLayout ProjectIntroductionLayout
         {
-            get { return dcb; }
+            get { return _projectIntroductionLayout; }
             set
             {
-                if (object.Equals(dcb, value))
+                if (object.Equals(_projectIntroductionLayout, value))
                     return;
-                dcb = value;
+                _projectIntroductionLayout = value;
                 OnPropertyChanged("ProjectIntroductionLayout");
             }
 
@@ -858,12 +858,12 @@ namespace FenviVex.Pages.MiniShop
 
         public Label BouncedTitle
         {
-            get { return dcc; }
+            get { return _bouncedTitle; }
             set
             {
-                if (object.Equals(dcc, value))
+                if (object.Equals(_bouncedTitle, value))
                     return;
-                dcc = value;
+                _bouncedTitle = value;
                 OnPropertyChanged("BouncedTitle");
             }
 
@@ -871,12 +871,12 @@ namespace FenviVex.Pages.MiniShop
 
         public StackLayout BouncedTitleLayout
         {
-            get { return dcd; }
+            get { return _bouncedTitleLayout; }
             set
             {
-                if (object.Equals(dcd, value))
+                if (object.Equals(_bouncedTitleLayout, value))
                     return;
-                dcd = value;
+                _bouncedTitleLayout = value;
                 OnPropertyChanged("BouncedTitleLayout");
             }
 
@@ -884,12 +884,12 @@ namespace FenviVex.Pages.MiniShop
 
         public Label MessageOne
         {
-            get { return dce; }
+            get { return _messageOne; }
             set
             {
-                if (object.Equals(dce, value))
+                if (object.Equals(_messageOne, value))
                     return;
-                dce = value;
+                _messageOne = value;
                 OnPropertyChanged("MessageOne");
             }
 
@@ -897,12 +897,12 @@ namespace FenviVex.Pages.MiniShop
 
         public Label MessageTwo
         {
-            get { return dcf; }
+            get { return _messageTwo; }
             set
             {
-                if (object.Equals(dcf, value))
+                if (object.Equals(_messageTwo, value))
                     return;
-                dcf = value;
+                _messageTwo = value;
                 OnPropertyChanged("MessageTwo");
             }
 
@@ -910,12 +910,12 @@ namespace FenviVex.Pages.MiniShop
         
         public Label MessageThree
         {
-            get { return dcg; }
+            get { return _messageThree; }
             set
             {
-                if (object.Equals(dcg, value))
+                if (object.Equals(_messageThree, value))
                     return;
-                dcg = value;
+                _messageThree = value;
                 OnPropertyChanged("MessageThree");
             }
 
@@ -927,12 +927,12 @@ namespace FenviVex.Pages.MiniShop
         /// </summary>
         public Label ConfirmBtn
         {
-            get { return dch; }
+            get { return _confirmBtn; }
             set
             {
-                if (object.Equals(dch, value))
+                if (object.Equals(_confirmBtn, value))
                     return;
-                dch = value;
+                _confirmBtn = value;
                 OnPropertyChanged("ConfirmBtn");
             }
 
@@ -940,12 +940,12 @@ namespace FenviVex.Pages.MiniShop
 
         public Label CancelBtn
         {
-            get { return dci; }
+            get { return _cancelBtn; }
             set
             {
-                if (object.Equals(dci, value))
+                if (object.Equals(_cancelBtn, value))
                     return;
-                dci = value;
+                _cancelBtn = value;
                 OnPropertyChanged("CancelBtn");
             }
 
@@ -953,12 +953,12 @@ namespace FenviVex.Pages.MiniShop
 
         public StackLayout BtnLayout
         {
-            get { return dcj; }
+            get { return _btnLayout; }
             set
             {
-                if (object.Equals(dcj, value))
+                if (object.Equals(_btnLayout, value))
                     return;
-                dcj = value;
+                _btnLayout = value;
                 OnPropertyChanged("BtnLayout");
             }
 
@@ -970,12 +970,12 @@ namespace FenviVex.Pages.MiniShop
         /// </summary>
         public StackLayout BouncedLayout
         {
-            get { return dck; }
+            get { return _bouncedLayout; }
             set
             {
-                if (object.Equals(dck, value))
+                if (object.Equals(_bouncedLayout, value))
                     return;
-                dck = value;
+                _bouncedLayout = value;
                 OnPropertyChanged("BouncedLayout");
             }
 
@@ -983,12 +983,12 @@ namespace FenviVex.Pages.MiniShop
 
         public StackLayout AshesShadow
         {
-            get { return dcl; }
+            get { return _ashesShadow; }
             set
             {
-                if (object.Equals(dcl, value))
+                if (object.Equals(_ashesShadow, value))
                     return;
-                dcl = value;
+                _ashesShadow = value;
                 OnPropertyChanged("AshesShadow");
             }
 
@@ -1001,24 +1001,24 @@ namespace FenviVex.Pages.MiniShop
         /// </summary>
         public Image HousingDetails
         {
-            get { return dcm; }
+            get { return _housingDetails; }
             set
             {
-                if (object.Equals(dcm, value))
+                if (object.Equals(_housingDetails, value))
                     return;
-                dcm = value;
+                _housingDetails = value;
                 OnPropertyChanged("HousingDetails");
             }
 
         }
         public StackLayout HousingDetailsLayout
         {
-            get { return dcn; }
+            get { return _housingDetailsLayout; }
             set
             {
-                if (object.Equals(dcn, value))
+                if (object.Equals(_housingDetailsLayout, value))
                     return;
-                dcn = value;
+                _housingDetailsLayout = value;
                 OnPropertyChanged("HousingDetailsLayout");
             }
 
@@ -1026,24 +1026,24 @@ namespace FenviVex.Pages.MiniShop
 
         public Label HousingDetailsLabel
         {
-            get { return dco; }
+            get { return _housingDetailsLabel; }
             set
             {
-                if (object.Equals(dco, value))
+                if (object.Equals(_housingDetailsLabel, value))
                     return;
-                dco = value;
+                _housingDetailsLabel = value;
                 OnPropertyChanged("HousingDetailsLabel");
             }
 
         }
         public StackLayout HousingDetailsLabelLayout
         {
-            get { return dcp; }
+            get { return _housingDetailsLabelLayout; }
             set
             {
-                if (object.Equals(dcp, value))
+                if (object.Equals(_housingDetailsLabelLayout, value))
                     return;
-                dcp = value;
+                _housingDetailsLabelLayout = value;
                 OnPropertyChanged("HousingDetailsLabelLayout");
             }
 
@@ -1051,12 +1051,12 @@ namespace FenviVex.Pages.MiniShop
 
         public StackLayout HImageAndLabelLayout
         {
-            get { return dcq; }
+            get { return _hImageAndLabelLayout; }
             set
             {
-                if (object.Equals(dcq, value))
+                if (object.Equals(_hImageAndLabelLayout, value))
                     return;
-                dcq = value;
+                _hImageAndLabelLayout = value;
                 OnPropertyChanged("HImageAndLabelLayout");
             }
 
@@ -1067,12 +1067,12 @@ namespace FenviVex.Pages.MiniShop
         /// </summary>
         public Image Share
         {
-            get { return dcr; }
+            get { return _share; }
             set
             {
-                if (object.Equals(dcr, value))
+                if (object.Equals(_share, value))
                     return;
-                dcr = value;
+                _share = value;
                 OnPropertyChanged("Share");
             }
 
@@ -1080,12 +1080,12 @@ namespace FenviVex.Pages.MiniShop
 
         public StackLayout ShareLayout
         {
-            get { return dcs; }
+            get { return _shareLayout; }
             set
             {
-                if (object.Equals(dcs, value))
+                if (object.Equals(_shareLayout, value))
                     return;
-                dcs = value;
+                _shareLayout = value;
                 OnPropertyChanged("ShareLayout");
             }
 
