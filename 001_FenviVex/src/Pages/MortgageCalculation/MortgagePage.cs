@@ -14,790 +14,790 @@ namespace FenviVex.Pages.MortgageCalculation
     /// </summary>
     public class MortgagePage : BaseContentPage
     {
-        Label tpg;
+        Label _totalPaymentGoods;
         /// <summary>
         /// Each setter skips the notification when the same instance is assigned again. These
         /// properties are set once while the page is built.
         /// </summary>
         public Label TotalPaymentGoods
         {
-            get { return tpg; }
+            get { return _totalPaymentGoods; }
             set
             {
-                if (Equals(tpg, value))
+                if (Equals(_totalPaymentGoods, value))
                     return;
 
-                tpg = value;
+                _totalPaymentGoods = value;
                 OnPropertyChanged("TotalPaymentGoods");
             }
         }
 
-        NoBottomLineEntry tgn;
+        NoBottomLineEntry _totalPaymentGoodsNumber;
         public NoBottomLineEntry TotalPaymentGoodsNumber
         {
-            get { return tgn; }
+            get { return _totalPaymentGoodsNumber; }
             set
             {
-                if (Equals(tgn, value))
+                if (Equals(_totalPaymentGoodsNumber, value))
                     return;
 
-                tgn = value;
+                _totalPaymentGoodsNumber = value;
                 OnPropertyChanged("TotalPaymentGoodsNumber");
             }
         }
 
-        Label tug;
+        Label _totalPaymentGoodsUnit;
         public Label TotalPaymentGoodsUnit
         {
-            get { return tug; }
+            get { return _totalPaymentGoodsUnit; }
             set
             {
-                if (Equals(tug, value))
+                if (Equals(_totalPaymentGoodsUnit, value))
                     return;
 
-                tug = value;
+                _totalPaymentGoodsUnit = value;
                 OnPropertyChanged("TotalPaymentGoodsUnit");
             }
         }
 
-        Label mg;
+        Label _mortgage;
         public Label Mortgage
         {
-            get { return mg; }
+            get { return _mortgage; }
             set
             {
-                if (Equals(mg, value))
+                if (Equals(_mortgage, value))
                     return;
 
-                mg = value;
+                _mortgage = value;
                 OnPropertyChanged("Mortgage");
             }
         }
 
-        Label rt;
+        Label _rateType;
         public Label RateType
         {
-            get { return rt; }
+            get { return _rateType; }
             set
             {
-                if (Equals(rt, value))
+                if (Equals(_rateType, value))
                     return;
 
-                rt = value;
+                _rateType = value;
                 OnPropertyChanged("RateType");
             }
         }
 
-        Label rate;
+        Label _rate;
         public Label Rate
         {
-            get { return rate; }
+            get { return _rate; }
             set
             {
-                if (Equals(rate, value))
+                if (Equals(_rate, value))
                     return;
 
-                rate = value;
+                _rate = value;
                 OnPropertyChanged("Rate");
             }
         }
 
-        Label rnp;
+        Label _rateNumberPercentage;
         public Label RateNumberPercentage
         {
-            get { return rnp; }
+            get { return _rateNumberPercentage; }
             set
             {
-                if (Equals(rnp, value))
+                if (Equals(_rateNumberPercentage, value))
                     return;
 
-                rnp = value;
+                _rateNumberPercentage = value;
                 OnPropertyChanged("RateNumberPercentage");
             }
         }
 
-        NoBottomLineEntry rn;
+        NoBottomLineEntry _rateNumber;
         public NoBottomLineEntry RateNumber
         {
-            get { return rn; }
+            get { return _rateNumber; }
             set
             {
-                if (Equals(rn, value))
+                if (Equals(_rateNumber, value))
                     return;
 
-                rn = value;
+                _rateNumber = value;
                 OnPropertyChanged("RateNumber");
             }
         }
 
-        Label cb;
+        Label _calculateBtn;
         public Label CalculateBtn
         {
-            get { return cb; }
+            get { return _calculateBtn; }
             set
             {
-                if (Equals(cb, value))
+                if (Equals(_calculateBtn, value))
                     return;
 
-                cb = value;
+                _calculateBtn = value;
                 OnPropertyChanged("CalculateBtn");
             }
         }
 
-        Label bi;
+        Label _benchmarkInterest;
         public Label BenchmarkInterest
         {
-            get { return bi; }
+            get { return _benchmarkInterest; }
             set
             {
-                if (Equals(bi, value))
+                if (Equals(_benchmarkInterest, value))
                     return;
 
-                bi = value;
+                _benchmarkInterest = value;
                 OnPropertyChanged("BenchmarkInterest");
             }
         }
 
-        Label ci;
+        Label _commercialInterest;
         public Label CommercialInterest
         {
-            get { return ci; }
+            get { return _commercialInterest; }
             set
             {
-                if (Equals(ci, value))
+                if (Equals(_commercialInterest, value))
                     return;
 
-                ci = value;
+                _commercialInterest = value;
                 OnPropertyChanged("CommercialInterest");
             }
         }
 
-        Label pfi;
+        Label _providentFundInterest;
         public Label ProvidentFundInterest
         {
-            get { return pfi; }
+            get { return _providentFundInterest; }
             set
             {
-                if (Equals(pfi, value))
+                if (Equals(_providentFundInterest, value))
                     return;
 
-                pfi = value;
+                _providentFundInterest = value;
                 OnPropertyChanged("ProvidentFundInterest");
             }
         }
 
-        Image prb;
+        Image _principalRadioBtn;
         public Image PrincipalRadioBtn
         {
-            get { return prb; }
+            get { return _principalRadioBtn; }
             set
             {
-                if (Equals(prb, value))
+                if (Equals(_principalRadioBtn, value))
                     return;
 
-                prb = value;
+                _principalRadioBtn = value;
                 OnPropertyChanged("PrincipalRadioBtn");
             }
         }
 
-        Label ep;
+        Label _equalPrincipal;
         public Label EqualPrincipal
         {
-            get { return ep; }
+            get { return _equalPrincipal; }
             set
             {
-                if (Equals(ep, value))
+                if (Equals(_equalPrincipal, value))
                     return;
 
-                ep = value;
+                _equalPrincipal = value;
                 OnPropertyChanged("EqualPrincipal");
             }
         }
 
-        Image irb;
+        Image _interestRadioBtn;
         public Image InterestRadioBtn
         {
-            get { return irb; }
+            get { return _interestRadioBtn; }
             set
             {
-                if (Equals(irb, value))
+                if (Equals(_interestRadioBtn, value))
                     return;
 
-                irb = value;
+                _interestRadioBtn = value;
                 OnPropertyChanged("InterestRadioBtn");
             }
         }
 
-        Label ei;
+        Label _equalInterest;
         public Label EqualInterest
         {
-            get { return ei; }
+            get { return _equalInterest; }
             set
             {
-                if (Equals(ei, value))
+                if (Equals(_equalInterest, value))
                     return;
 
-                ei = value;
+                _equalInterest = value;
                 OnPropertyChanged("EqualInterest");
             }
         }
 
-        Label re;
+        Label _results;
         public Label Results
         {
-            get { return re; }
+            get { return _results; }
             set
             {
-                if (Equals(re, value))
+                if (Equals(_results, value))
                     return;
 
-                re = value;
+                _results = value;
                 OnPropertyChanged("Results");
             }
         }
 
-        Label d;
+        Label _details;
         public Label Details
         {
-            get { return d; }
+            get { return _details; }
             set
             {
-                if (Equals(d, value))
+                if (Equals(_details, value))
                     return;
 
-                d = value;
+                _details = value;
                 OnPropertyChanged("Details");
             }
         }
 
-        Label lt;
+        Label _loanTotal;
         public Label LoanTotal
         {
-            get { return lt; }
+            get { return _loanTotal; }
             set
             {
-                if (Equals(lt, value))
+                if (Equals(_loanTotal, value))
                     return;
 
-                lt = value;
+                _loanTotal = value;
                 OnPropertyChanged("LoanTotal");
             }
         }
 
-        Label ltn;
+        Label _loanTotalNumber;
         public Label LoanTotalNumber
         {
-            get { return ltn; }
+            get { return _loanTotalNumber; }
             set
             {
-                if (Equals(ltn, value))
+                if (Equals(_loanTotalNumber, value))
                     return;
 
-                ltn = value;
+                _loanTotalNumber = value;
                 OnPropertyChanged("LoanTotalNumber");
             }
         }
 
-        Label rt1;
+        Label _reimbursementTotal;
         public Label ReimbursementTotal
         {
-            get { return rt1; }
+            get { return _reimbursementTotal; }
             set
             {
-                if (Equals(rt1, value))
+                if (Equals(_reimbursementTotal, value))
                     return;
 
-                rt1 = value;
+                _reimbursementTotal = value;
                 OnPropertyChanged("ReimbursementTotal");
             }
         }
 
-        Label rtn;
+        Label _reimbursementTotalNumber;
         public Label ReimbursementTotalNumber
         {
-            get { return rtn; }
+            get { return _reimbursementTotalNumber; }
             set
             {
-                if (Equals(rtn, value))
+                if (Equals(_reimbursementTotalNumber, value))
                     return;
 
-                rtn = value;
+                _reimbursementTotalNumber = value;
                 OnPropertyChanged("ReimbursementTotalNumber");
             }
         }
 
-        Label it;
+        Label _interestTotal;
         public Label InterestTotal
         {
-            get { return it; }
+            get { return _interestTotal; }
             set
             {
-                if (Equals(it, value))
+                if (Equals(_interestTotal, value))
                     return;
 
-                it = value;
+                _interestTotal = value;
                 OnPropertyChanged("InterestTotal");
             }
         }
 
-        Label itn;
+        Label _interestTotalNumber;
         public Label InterestTotalNumber
         {
-            get { return itn; }
+            get { return _interestTotalNumber; }
             set
             {
-                if (Equals(itn, value))
+                if (Equals(_interestTotalNumber, value))
                     return;
 
-                itn = value;
+                _interestTotalNumber = value;
                 OnPropertyChanged("InterestTotalNumber");
             }
         }
 
-        Label rm;
+        Label _reimbursementMonths;
         public Label ReimbursementMonths
         {
-            get { return rm; }
+            get { return _reimbursementMonths; }
             set
             {
-                if (Equals(rm, value))
+                if (Equals(_reimbursementMonths, value))
                     return;
 
-                rm = value;
+                _reimbursementMonths = value;
                 OnPropertyChanged("ReimbursementMonths");
             }
         }
 
-        Label rmn;
+        Label _reimbursementMonthsNumber;
         public Label ReimbursementMonthsNumber
         {
-            get { return rmn; }
+            get { return _reimbursementMonthsNumber; }
             set
             {
-                if (Equals(rmn, value))
+                if (Equals(_reimbursementMonthsNumber, value))
                     return;
 
-                rmn = value;
+                _reimbursementMonthsNumber = value;
                 OnPropertyChanged("ReimbursementMonthsNumber");
             }
         }
 
-        Label amr;
+        Label _averageMonthlyReimbursement;
         public Label AverageMonthlyReimbursement
         {
-            get { return amr; }
+            get { return _averageMonthlyReimbursement; }
             set
             {
-                if (Equals(amr, value))
+                if (Equals(_averageMonthlyReimbursement, value))
                     return;
 
-                amr = value;
+                _averageMonthlyReimbursement = value;
                 OnPropertyChanged("AverageMonthlyReimbursement");
             }
         }
 
-        Label amrn;
+        Label _averageMonthlyReimbursementNumber;
         public Label AverageMonthlyReimbursementNumber
         {
-            get { return amrn; }
+            get { return _averageMonthlyReimbursementNumber; }
             set
             {
-                if (Equals(amrn, value))
+                if (Equals(_averageMonthlyReimbursementNumber, value))
                     return;
 
-                amrn = value;
+                _averageMonthlyReimbursementNumber = value;
                 OnPropertyChanged("AverageMonthlyReimbursementNumber");
             }
         }
 
-        Label p;
+        Label _prompt;
         public Label Prompt
         {
-            get { return p; }
+            get { return _prompt; }
             set
             {
-                if (Equals(p, value))
+                if (Equals(_prompt, value))
                     return;
 
-                p = value;
+                _prompt = value;
                 OnPropertyChanged("Prompt");
             }
         }
 
-        StackLayout wl;
+        StackLayout _wholeLayout;
         public StackLayout WholeLayout
         {
-            get { return wl; }
+            get { return _wholeLayout; }
             set
             {
-                if (Equals(wl, value))
+                if (Equals(_wholeLayout, value))
                     return;
 
-                wl = value;
+                _wholeLayout = value;
                 OnPropertyChanged("WholeLayout");
             }
         }
 
-        StackLayout tpgnl;
+        StackLayout _totalPaymentGoodsNumberAndUnitLayout;
         public StackLayout TotalPaymentGoodsNumberAndUnitLayout
         {
-            get { return tpgnl; }
+            get { return _totalPaymentGoodsNumberAndUnitLayout; }
             set
             {
-                if (Equals(tpgnl, value))
+                if (Equals(_totalPaymentGoodsNumberAndUnitLayout, value))
                     return;
 
-                tpgnl = value;
+                _totalPaymentGoodsNumberAndUnitLayout = value;
                 OnPropertyChanged("TotalPaymentGoodsNumberAndUnitLayout");
             }
         }
 
-        StackLayout fr;
+        StackLayout _firstRow;
         public StackLayout FirstRow
         {
-            get { return fr; }
+            get { return _firstRow; }
             set
             {
-                if (Equals(fr, value))
+                if (Equals(_firstRow, value))
                     return;
 
-                fr = value;
+                _firstRow = value;
                 OnPropertyChanged("FirstRow");
             }
         }
 
-        StackLayout mnb;
+        StackLayout _mortgageNumberAndBtn;
         public StackLayout MortgageNumberAndBtn
         {
-            get { return mnb; }
+            get { return _mortgageNumberAndBtn; }
             set
             {
-                if (Equals(mnb, value))
+                if (Equals(_mortgageNumberAndBtn, value))
                     return;
 
-                mnb = value;
+                _mortgageNumberAndBtn = value;
                 OnPropertyChanged("MortgageNumberAndBtn");
             }
         }
 
-        StackLayout sr;
+        StackLayout _secondRow;
         public StackLayout SecondRow
         {
-            get { return sr; }
+            get { return _secondRow; }
             set
             {
-                if (Equals(sr, value))
+                if (Equals(_secondRow, value))
                     return;
 
-                sr = value;
+                _secondRow = value;
                 OnPropertyChanged("SecondRow");
             }
         }
 
-        StackLayout rtnb;
+        StackLayout _rateTypeNumberAndBtn;
         public StackLayout RateTypeNumberAndBtn
         {
-            get { return rtnb; }
+            get { return _rateTypeNumberAndBtn; }
             set
             {
-                if (Equals(rtnb, value))
+                if (Equals(_rateTypeNumberAndBtn, value))
                     return;
 
-                rtnb = value;
+                _rateTypeNumberAndBtn = value;
                 OnPropertyChanged("RateTypeNumberAndBtn");
             }
         }
 
-        StackLayout tr;
+        StackLayout _thirdRow;
         public StackLayout ThirdRow
         {
-            get { return tr; }
+            get { return _thirdRow; }
             set
             {
-                if (Equals(tr, value))
+                if (Equals(_thirdRow, value))
                     return;
 
-                tr = value;
+                _thirdRow = value;
                 OnPropertyChanged("ThirdRow");
             }
         }
 
-        StackLayout rl;
+        StackLayout _rateNumberLayout;
         public StackLayout RateNumberLayout
         {
-            get { return rl; }
+            get { return _rateNumberLayout; }
             set
             {
-                if (Equals(rl, value))
+                if (Equals(_rateNumberLayout, value))
                     return;
 
-                rl = value;
+                _rateNumberLayout = value;
                 OnPropertyChanged("RateNumberLayout");
             }
         }
 
-        StackLayout fr1;
+        StackLayout _fourthRow;
         public StackLayout FourthRow
         {
-            get { return fr1; }
+            get { return _fourthRow; }
             set
             {
-                if (Equals(fr1, value))
+                if (Equals(_fourthRow, value))
                     return;
 
-                fr1 = value;
+                _fourthRow = value;
                 OnPropertyChanged("FourthRow");
             }
         }
 
-        StackLayout pl;
+        StackLayout _principalLayout;
         public StackLayout PrincipalLayout
         {
-            get { return pl; }
+            get { return _principalLayout; }
             set
             {
-                if (Equals(pl, value))
+                if (Equals(_principalLayout, value))
                     return;
 
-                pl = value;
+                _principalLayout = value;
                 OnPropertyChanged("PrincipalLayout");
             }
         }
 
-        StackLayout il;
+        StackLayout _interestLayout;
         public StackLayout InterestLayout
         {
-            get { return il; }
+            get { return _interestLayout; }
             set
             {
-                if (Equals(il, value))
+                if (Equals(_interestLayout, value))
                     return;
 
-                il = value;
+                _interestLayout = value;
                 OnPropertyChanged("InterestLayout");
             }
         }
 
-        StackLayout bacapfl;
+        StackLayout _benchmarkAndCommercialAndProvidentFund;
         public StackLayout BenchmarkAndCommercialAndProvidentFund
         {
-            get { return bacapfl; }
+            get { return _benchmarkAndCommercialAndProvidentFund; }
             set
             {
-                if (Equals(bacapfl, value))
+                if (Equals(_benchmarkAndCommercialAndProvidentFund, value))
                     return;
 
-                bacapfl = value;
+                _benchmarkAndCommercialAndProvidentFund = value;
                 OnPropertyChanged("BenchmarkAndCommercialAndProvidentFund");
             }
         }
 
-        StackLayout cbl;
+        StackLayout _calculateBtnLayout;
         public StackLayout CalculateBtnLayout
         {
-            get { return cbl; }
+            get { return _calculateBtnLayout; }
             set
             {
-                if (Equals(cbl, value))
+                if (Equals(_calculateBtnLayout, value))
                     return;
 
-                cbl = value;
+                _calculateBtnLayout = value;
                 OnPropertyChanged("CalculateBtnLayout");
             }
         }
 
-        StackLayout bl;
+        StackLayout _btnLayout;
         public StackLayout BtnLayout
         {
-            get { return bl; }
+            get { return _btnLayout; }
             set
             {
-                if (Equals(bl, value))
+                if (Equals(_btnLayout, value))
                     return;
 
-                bl = value;
+                _btnLayout = value;
                 OnPropertyChanged("BtnLayout");
             }
         }
 
-        StackLayout cr;
+        StackLayout _calculationrResults;
         public StackLayout CalculationrResults
         {
-            get { return cr; }
+            get { return _calculationrResults; }
             set
             {
-                if (Equals(cr, value))
+                if (Equals(_calculationrResults, value))
                     return;
 
-                cr = value;
+                _calculationrResults = value;
                 OnPropertyChanged("CalculationrResults");
             }
         }
 
-        StackLayout rfr;
+        StackLayout _resultsFirstRow;
         public StackLayout ResultsFirstRow
         {
-            get { return rfr; }
+            get { return _resultsFirstRow; }
             set
             {
-                if (Equals(rfr, value))
+                if (Equals(_resultsFirstRow, value))
                     return;
 
-                rfr = value;
+                _resultsFirstRow = value;
                 OnPropertyChanged("ResultsFirstRow");
             }
         }
 
-        StackLayout dl;
+        StackLayout _detailsLayout;
         public StackLayout DetailsLayout
         {
-            get { return dl; }
+            get { return _detailsLayout; }
             set
             {
-                if (Equals(dl, value))
+                if (Equals(_detailsLayout, value))
                     return;
 
-                dl = value;
+                _detailsLayout = value;
                 OnPropertyChanged("DetailsLayout");
             }
         }
 
-        StackLayout pl1;
+        StackLayout _promptLayout;
         public StackLayout PromptLayout
         {
-            get { return pl1; }
+            get { return _promptLayout; }
             set
             {
-                if (Equals(pl1, value))
+                if (Equals(_promptLayout, value))
                     return;
 
-                pl1 = value;
+                _promptLayout = value;
                 OnPropertyChanged("PromptLayout");
             }
         }
 
-        StackLayout rsr;
+        StackLayout _resultsSecondRow;
         public StackLayout ResultsSecondRow
         {
-            get { return rsr; }
+            get { return _resultsSecondRow; }
             set
             {
-                if (Equals(rsr, value))
+                if (Equals(_resultsSecondRow, value))
                     return;
 
-                rsr = value;
+                _resultsSecondRow = value;
                 OnPropertyChanged("ResultsSecondRow");
             }
         }
 
-        StackLayout rsr1;
+        StackLayout _resultsThirdRow;
         public StackLayout ResultsThirdRow
         {
-            get { return rsr1; }
+            get { return _resultsThirdRow; }
             set
             {
-                if (Equals(rsr1, value))
+                if (Equals(_resultsThirdRow, value))
                     return;
 
-                rsr1 = value;
+                _resultsThirdRow = value;
                 OnPropertyChanged("ResultsThirdRow");
             }
         }
 
-        StackLayout rsr2;
+        StackLayout _resultsFourthRow;
         public StackLayout ResultsFourthRow
         {
-            get { return rsr2; }
+            get { return _resultsFourthRow; }
             set
             {
-                if (Equals(rsr2, value))
+                if (Equals(_resultsFourthRow, value))
                     return;
 
-                rsr2 = value;
+                _resultsFourthRow = value;
                 OnPropertyChanged("ResultsFourthRow");
             }
         }
 
-        StackLayout rsr3;
+        StackLayout _resultsFifthRow;
         public StackLayout ResultsFifthRow
         {
-            get { return rsr3; }
+            get { return _resultsFifthRow; }
             set
             {
-                if (Equals(rsr3, value))
+                if (Equals(_resultsFifthRow, value))
                     return;
 
-                rsr3 = value;
+                _resultsFifthRow = value;
                 OnPropertyChanged("ResultsFifthRow");
             }
         }
 
-        StackLayout rsr4;
+        StackLayout _resultsSixthRow;
         public StackLayout ResultsSixthRow
         {
-            get { return rsr4; }
+            get { return _resultsSixthRow; }
             set
             {
-                if (Equals(rsr4, value))
+                if (Equals(_resultsSixthRow, value))
                     return;
 
-                rsr4 = value;
+                _resultsSixthRow = value;
                 OnPropertyChanged("ResultsSixthRow");
             }
         }
 
-        StackLayout rsr5;
+        StackLayout _resultsSeventhRow;
         public StackLayout ResultsSeventhRow
         {
-            get { return rsr5; }
+            get { return _resultsSeventhRow; }
             set
             {
-                if (Equals(rsr5, value))
+                if (Equals(_resultsSeventhRow, value))
                     return;
 
-                rsr5 = value;
+                _resultsSeventhRow = value;
                 OnPropertyChanged("ResultsSeventhRow");
             }
         }
 
-        ScrollView sp;
+        ScrollView _showPage;
         public ScrollView ShowPage
         {
-            get { return sp; }
+            get { return _showPage; }
             set
             {
-                if (Equals(sp, value))
+                if (Equals(_showPage, value))
                     return;
 
-                sp = value;
+                _showPage = value;
                 OnPropertyChanged("ShowPage");
             }
         }
 
-        Picker py;
+        Picker _pickerYear;
         public Picker pickerYear
         {
-            get { return py; }
+            get { return _pickerYear; }
             set
             {
-                if (Equals(py, value))
+                if (Equals(_pickerYear, value))
                     return;
 
-                py = value;
+                _pickerYear = value;
                 OnPropertyChanged("pickerYear");
             }
         }
 
-        Picker pyy;
+        Picker _pickerRate;
         public Picker pickerRate
         {
-            get { return pyy; }
+            get { return _pickerRate; }
             set
             {
-                if (Equals(pyy, value))
+                if (Equals(_pickerRate, value))
                     return;
 
-                pyy = value;
+                _pickerRate = value;
                 OnPropertyChanged("pickerRate");
             }
         }
@@ -806,16 +806,16 @@ namespace FenviVex.Pages.MortgageCalculation
         /// Index into pickerRate.Items of the last rate type chosen. It is 0 until
         /// PickerRate_SelectedIndexChanged runs.
         /// </summary>
-        int brd;
+        int _br_rate_discount;
         public int br_rate_discount
         {
-            get { return brd; }
+            get { return _br_rate_discount; }
             set
             {
-                if (brd == value)
+                if (_br_rate_discount == value)
                     return;
 
-                brd = value;
+                _br_rate_discount = value;
                 OnPropertyChanged("br_rate_discount");
             }
         }
