@@ -27,19 +27,19 @@ namespace FenviVex.Pages.NewHouse
 		/// </summary>
 		public CarouselViewControl _banner
 		{
-			get{ return bnr;}
+			get{ return banner;}
 			set {
 				// Static object.Equals accepts null on either side, so assigning null to an unset
 				// control raises no notification; only a change of value reaches listeners.
-				if (Equals (bnr, value))
+				if (Equals (banner, value))
 					return;
-				bnr = value;
+				banner = value;
 				// This string must match the property name exactly; renaming the property without
 				// it leaves bound listeners unnotified.
 				OnPropertyChanged ("_banner");
 			}
 		}
-		private CarouselViewControl bnr;
+		private CarouselViewControl banner;
 		private CarouselViewControl _flip;
 		private CarouselViewControl _flip2;
 		private Grid _bannerGrid;
@@ -64,26 +64,26 @@ namespace FenviVex.Pages.NewHouse
 		/// property name.
 		/// </summary>
 		public Image MapImageV {
-			get{ return bns;}
+			get{ return _mapImageV;}
 			set {
-				if (Equals (bns, value))
+				if (Equals (_mapImageV, value))
 					return;
-				bns = value;
+				_mapImageV = value;
 				OnPropertyChanged ("MapImageV");
 			}
 		}
-		private Image bns;
+		private Image _mapImageV;
 
 		public Image MapSalesImageV {
-			get{ return bnt;}
+			get{ return _mapSalesImageV;}
 			set {
-				if (Equals (bnt, value))
+				if (Equals (_mapSalesImageV, value))
 					return;
-				bnt = value;
+				_mapSalesImageV = value;
 				OnPropertyChanged ("MapSalesImageV");
 			}
 		}
-		private Image bnt;
+		private Image _mapSalesImageV;
 		private StackLayout _clientLayout;
 		private Grid _clientGrid;
 		private Label _clientOfIntention;
@@ -111,25 +111,25 @@ namespace FenviVex.Pages.NewHouse
 		public Label _firstHXDetail;
 		public Label _firstHXArea;
 		public Grid _firstHXGrid {
-			get{ return bnu;}
+			get{ return firstHXGrid;}
 			set {
-				if (Equals (bnu, value))
+				if (Equals (firstHXGrid, value))
 					return;
-				bnu = value;
+				firstHXGrid = value;
 				OnPropertyChanged ("_firstHXGrid");
 			}
 		}
-		private Grid bnu;
+		private Grid firstHXGrid;
 		public Label _firstHXLable {
-			get{ return bnv;}
+			get{ return firstHXLable;}
 			set {
-				if (Equals (bnv, value))
+				if (Equals (firstHXLable, value))
 					return;
-				bnv = value;
+				firstHXLable = value;
 				OnPropertyChanged ("_firstHXLable");
 			}
 		}
-		private Label bnv;
+		private Label firstHXLable;
 
 		public Image _secondHX;
 		public Label _secondHXName;
@@ -137,25 +137,25 @@ namespace FenviVex.Pages.NewHouse
 		public Label _secondHXDetail;
 		public Label _secondHXArea;
 		public Grid _secondGrid {
-			get{ return bnw;}
+			get{ return secondGrid;}
 			set {
-				if (Equals (bnw, value))
+				if (Equals (secondGrid, value))
 					return;
-				bnw = value;
+				secondGrid = value;
 				OnPropertyChanged ("_secondGrid");
 			}
 		}
-		private Grid bnw;
+		private Grid secondGrid;
 		public Label _secondHXLable {
-			get{ return bnx;}
+			get{ return secondHXLable;}
 			set {
-				if (Equals (bnx, value))
+				if (Equals (secondHXLable, value))
 					return;
-				bnx = value;
+				secondHXLable = value;
 				OnPropertyChanged ("_secondHXLable");
 			}
 		}
-		private Label bnx;
+		private Label secondHXLable;
 		private Grid _hxGrid;
 		public Label _saleadAddress;
 		public Label _huXingArea;
