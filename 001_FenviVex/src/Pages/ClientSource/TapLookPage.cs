@@ -7,7 +7,7 @@ namespace FenviVex.Pages.ClientSource
     public class TapLookPage : BaseContentPage
     {
         private FenviVex.Control.NumberEditor _note;
-        private Entry enk;
+        private Entry _tapLook;
         /// <summary>
         /// Null whenever BindingContext is not a TapLookPageModel.
         /// </summary>
@@ -15,13 +15,13 @@ namespace FenviVex.Pages.ClientSource
 
         public Entry tapLook
         {
-            get { return enk; }
+            get { return _tapLook; }
             set
             {
                 // Change is raised only when a different Entry instance is assigned.
-                if (object.Equals(enk, value))
+                if (object.Equals(_tapLook, value))
                     return;
-                enk = value;
+                _tapLook = value;
                 OnPropertyChanged("tapLook");
             }
         }
