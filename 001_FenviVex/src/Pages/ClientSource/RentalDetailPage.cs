@@ -17,18 +17,18 @@ namespace FenviVex.Pages.ClientSource
 	/// </summary>
 	public class RentalDetailPage:BaseContentPage
 	{
-		RelativeLayout ely;
+		RelativeLayout _popRootRel;
 		RelativeLayout PopRootRel
 		{
-			get { return ely; }
+			get { return _popRootRel; }
 			set
 			{
 				// The static object.Equals accepts null on either side, so the first assignment
 				// from null still raises the change notification. Setting the same instance again
 				// raises nothing.
-				if (Equals(ely, value))
+				if (Equals(_popRootRel, value))
 					return;
-				ely = value;
+				_popRootRel = value;
 				OnPropertyChanged("PopRootRel");
 			}
 		}
