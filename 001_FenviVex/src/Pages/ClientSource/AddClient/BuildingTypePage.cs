@@ -11,19 +11,19 @@ namespace FenviVex.Pages.ClientSource.AddClient
 {
     public class BuildingTypePage : BaseContentPage
     {
-        private BuildingTypePageModel ent;
+        private BuildingTypePageModel _viewModel;
         public BuildingTypePageModel ViewModel
         {
-            get => ent;
+            get => _viewModel;
             // Raises the change only when a different instance is assigned. Setting this does not
             // change BindingContext, so the List and IsBusy bindings below do not read it.
             set
             {
-                if (Equals(ent, value))
+                if (Equals(_viewModel, value))
                 {
                     return;
                 }
-                ent = value;
+                _viewModel = value;
                 OnPropertyChanged(nameof(ViewModel));
             }
         }
