@@ -71,22 +71,22 @@ namespace FenviVex.Common
             }
         }
 
-        private IAnalyticsService ocm;
+        private IAnalyticsService _analyticsService;
         public IAnalyticsService AnalyticsService
         {
             get
             {
-                return ocm;
+                return _analyticsService;
             }
 
             set
             {
-                if (Equals(ocm, value))
+                if (Equals(_analyticsService, value))
                 {
                     return;
                 }
 
-                ocm = value;
+                _analyticsService = value;
                 OnPropertyChanged();
             }
         }
