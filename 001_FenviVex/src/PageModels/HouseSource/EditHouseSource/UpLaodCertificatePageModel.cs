@@ -7,13 +7,13 @@ namespace FenviVex.PageModels.HouseSource.EditHouseSource
 {
     public class UpLaodCertificatePageModel: BasePageModel
     {  
-        ObservableCollection<UpLoadImageModel> jdx;
+        ObservableCollection<UpLoadImageModel> _list;
         public ObservableCollection<UpLoadImageModel> List {
-			get { return jdx; }
+			get { return _list; }
 			set {
 				// Assigning the same collection instance raises no PropertyChanged.
-				if (Equals(jdx, value)) return;
-				jdx = value;
+				if (Equals(_list, value)) return;
+				_list = value;
 				RaisePropertyChanged();
 			}
 		}
