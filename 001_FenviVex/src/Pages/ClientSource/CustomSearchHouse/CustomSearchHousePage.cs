@@ -62,15 +62,15 @@ namespace FenviVex.Pages.ClientSource.CustomSearchHouse
 
 
         //取消按钮
-        Image canceli;
+        Image _cancelImgV;
         public Image cancelImgV
         {
-            get { return canceli; }
+            get { return _cancelImgV; }
             set
             {
-                if (object.Equals(this.canceli, value))
+                if (object.Equals(this._cancelImgV, value))
                 { return; }
-                canceli = value;
+                _cancelImgV = value;
                 OnPropertyChanged("cancelImgV");
             }
         }
