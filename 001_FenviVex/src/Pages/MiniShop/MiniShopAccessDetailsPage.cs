@@ -9,7 +9,7 @@ namespace FenviVex.Pages.MiniShop
 {
 	public class MiniShopAccessDetailsPage : ContentPage
 	{
-		Image return_, sortImage;
+		Image returnImage, sortImage;
 		Label accessDetails, sorting, timeSort, visitSort;
 		StackLayout navigationBar, timeSortLayout, visitSortLayout, timeSort_visitSort_Layout;
 		BoxView transparentBoxViewTop;
@@ -20,14 +20,14 @@ namespace FenviVex.Pages.MiniShop
 
 		public Image Return 
 		{
-			get { return return_; }
+			get { return returnImage; }
 			// Every wrapper property returns early when given the same instance, so the change
 			// event fires only on a real change.
 			set 
 			{
-				if(Object.Equals(return_,value))
+				if(Object.Equals(returnImage,value))
 					return;
-				return_ = value;
+				returnImage = value;
 				OnPropertyChanged("Return");
 			} 
 		}
