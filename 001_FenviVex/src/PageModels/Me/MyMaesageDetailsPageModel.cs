@@ -93,7 +93,7 @@ namespace FenviVex.PageModels.Me
                 return;
             }
             // The as cast yields null instead of throwing when initData is not a MessagesItem.
-            MessagesItem aa = initData as MessagesItem;
+            MessagesItem messageItem = initData as MessagesItem;
         }
     }
 }
