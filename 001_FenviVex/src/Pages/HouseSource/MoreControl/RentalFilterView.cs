@@ -136,8 +136,8 @@ namespace FenviVex.Pages.HouseSource.MoreControl
         /// </summary>
         private static void ChangeStatu(ItemTappedEventArgs e)
         {
-            var sss = e.Item as MoreFilter;
-            sss.IsSelected = !sss.IsSelected;
+            var tappedFilter = e.Item as MoreFilter;
+            tappedFilter.IsSelected = !tappedFilter.IsSelected;
         }
 
         private static void TagList_ItemTapped(object sender, ItemTappedEventArgs e)
