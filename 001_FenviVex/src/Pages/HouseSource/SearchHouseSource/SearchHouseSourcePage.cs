@@ -199,7 +199,7 @@ namespace FenviVex.Pages.HouseSource.SearchHouseSource
             };
             // The white rounded search box is built from these parts: the type selector, a
             // divider, the search icon, the entry and the clear icon, in that order.
-            var xxxx = new StackLayout()
+            var searchBox = new StackLayout()
             {
                 Orientation = StackOrientation.Horizontal,
                 HorizontalOptions = Xamarin.Forms.LayoutOptions.FillAndExpand,//水平方向
@@ -215,11 +215,11 @@ namespace FenviVex.Pages.HouseSource.SearchHouseSource
             // 10 to 2 so the row fits the narrower screen.
             if (Device.RuntimePlatform == Device.iOS)
             {
-                xxxx.Spacing = UIFactory.SetOppositeValue(10d);
+                searchBox.Spacing = UIFactory.SetOppositeValue(10d);
                 var deviceServer = FreshIOC.Container.Resolve<IDeviceTypServer>();
                 var deviceTypeStr = deviceServer.GetDeviceTypeStrFunc();
                 if (deviceTypeStr == "IPHONE_SIZE_4.0")
-                    xxxx.Padding = new Thickness(2, 5, 2, 5);
+                    searchBox.Padding = new Thickness(2, 5, 2, 5);
             }
             _DoCancelLab = new Label()
             {
@@ -243,7 +243,7 @@ namespace FenviVex.Pages.HouseSource.SearchHouseSource
                 VerticalOptions = Xamarin.Forms.LayoutOptions.FillAndExpand,//垂直方向
                 Orientation = StackOrientation.Horizontal,
                 Spacing = 0,
-                Children = { deleteImage, xxxx, rightImg }
+                Children = { deleteImage, searchBox, rightImg }
             };
          // This is the top padding of the bar. It defaults to 21, and on iOS it becomes 44 only
          // when the device service reports "IPHONE_SIZE_5.8". Every other device keeps 21.
