@@ -261,7 +261,7 @@ namespace FenviVex.Pages.HouseSource.SearchHouseSource
             {
             }.SetBinding(TapGestureRecognizer.CommandProperty, nameof(_selfViewModel.DoChaceTypeImgVGerCommand));
 
-            var liseafelb = new Label
+            var searchTypeLabel = new Label
             {
                 HorizontalOptions = LayoutOptions.Start,
                 VerticalTextAlignment = TextAlignment.Center,
@@ -270,7 +270,7 @@ namespace FenviVex.Pages.HouseSource.SearchHouseSource
 
             }.SetBinding(Label.TextProperty, nameof(_selfViewModel.TopSearchTypeStr));
 
-            liseafelb.GestureRecognizers.Add(tap);
+            searchTypeLabel.GestureRecognizers.Add(tap);
 
             var right1 = new Image { Source = "pullImgV", WidthRequest = 15, HeightRequest = 15, Aspect = Aspect.AspectFit }.SetBinding(RotationProperty, nameof(_selfViewModel.ImgVRotation));
 
@@ -297,7 +297,7 @@ namespace FenviVex.Pages.HouseSource.SearchHouseSource
             rightt.GestureRecognizers.Add(new TapGestureRecognizer()
             {
             }.SetBinding(TapGestureRecognizer.CommandProperty, nameof(_selfViewModel.CleanImgVGerCommand)));
-            var layout1 = new StackLayout { Spacing = 3, Orientation = StackOrientation.Horizontal, Children = { liseafelb, right1 } };
+            var layout1 = new StackLayout { Spacing = 3, Orientation = StackOrientation.Horizontal, Children = { searchTypeLabel, right1 } };
 
             var layout = new StackLayout { Orientation = StackOrientation.Horizontal, HorizontalOptions = LayoutOptions.FillAndExpand, VerticalOptions = LayoutOptions.FillAndExpand, Spacing = 10, Padding = new Thickness(10, 5, 10, 5), Children = { layout1,line, right2, filterText2, rightt }, BackgroundColor = Color.White, HeightRequest = 30 };
 
