@@ -281,10 +281,10 @@ namespace FenviVex.Pages.HouseSource
 
             // The menu shares cell (0,0) with the whole page and is added after it. It therefore
             // floats over the content at the top right, below the margin set above.
-            var great = new Grid();
-            great.Children.Add(gridf, 0, 0);
-            great.Children.Add(menuGrid, 0, 0);
-            Content = great;
+            var rootGrid = new Grid();
+            rootGrid.Children.Add(gridf, 0, 0);
+            rootGrid.Children.Add(menuGrid, 0, 0);
+            Content = rootGrid;
 
         }
 
@@ -716,9 +716,9 @@ namespace FenviVex.Pages.HouseSource
                 Source = "phone.png",
                 HorizontalOptions = LayoutOptions.EndAndExpand
             };
-            var caPh = new TapGestureRecognizer();
-            caPh.SetBinding<SecondHandDetailPageModel>(TapGestureRecognizer.CommandProperty, vm => vm.CallTelPhoneImgVGerComm);
-            _phoneImage.GestureRecognizers.Add(caPh);
+            var phoneTap = new TapGestureRecognizer();
+            phoneTap.SetBinding<SecondHandDetailPageModel>(TapGestureRecognizer.CommandProperty, vm => vm.CallTelPhoneImgVGerComm);
+            _phoneImage.GestureRecognizers.Add(phoneTap);
             _userLayout.Children.Add(_profile);
             // The name and info text sit side by side on one line, with the role on a second line
             // beneath them.
@@ -1002,9 +1002,9 @@ namespace FenviVex.Pages.HouseSource
                 HorizontalOptions = LayoutOptions.EndAndExpand,
                 VerticalOptions = LayoutOptions.End
             };
-            var oweMgV = new TapGestureRecognizer();
-            oweMgV.SetBinding<SecondHandDetailPageModel>(TapGestureRecognizer.CommandProperty, vm => vm.OwnerMessageImgVGerComm);
-            _ownerMessageImgV.GestureRecognizers.Add(oweMgV);
+            var ownerMessageTap = new TapGestureRecognizer();
+            ownerMessageTap.SetBinding<SecondHandDetailPageModel>(TapGestureRecognizer.CommandProperty, vm => vm.OwnerMessageImgVGerComm);
+            _ownerMessageImgV.GestureRecognizers.Add(ownerMessageTap);
 
             _ownerPhoneImgV = new Image
             {
@@ -1014,9 +1014,9 @@ namespace FenviVex.Pages.HouseSource
                 HorizontalOptions = LayoutOptions.End,
                 VerticalOptions = LayoutOptions.End
             };
-            var oweMhV = new TapGestureRecognizer();
-            oweMhV.SetBinding<SecondHandDetailPageModel>(TapGestureRecognizer.CommandProperty, vm => vm.OwnerPhoneImgVGerComm);
-            _ownerPhoneImgV.GestureRecognizers.Add(oweMhV);
+            var ownerPhoneTap = new TapGestureRecognizer();
+            ownerPhoneTap.SetBinding<SecondHandDetailPageModel>(TapGestureRecognizer.CommandProperty, vm => vm.OwnerPhoneImgVGerComm);
+            _ownerPhoneImgV.GestureRecognizers.Add(ownerPhoneTap);
 
 
             _gryStackL = new StackLayout
