@@ -2527,11 +2527,11 @@ namespace FenviVex.Pages.MiniShop
             };
             // A single auto-height row makes the grid's height follow the stacked content, and the
             // outer ScrollView handles any overflow.
-            var gridABK = new Grid();
-            gridABK.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
-            gridABK.Children.Add(allImageViewStackLayoutV, 0, 0);
+            var imagesGrid = new Grid();
+            imagesGrid.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
+            imagesGrid.Children.Add(allImageViewStackLayoutV, 0, 0);
 
-            return gridABK;
+            return imagesGrid;
         }
 
         /// <summary>
