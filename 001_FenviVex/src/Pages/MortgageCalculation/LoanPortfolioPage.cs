@@ -1676,7 +1676,7 @@ namespace FenviVex.Pages.MortgageCalculation
             this.WholeLayout.Children.Add(widthPhoneStackLayout);
 
 
-            StackLayout StackXinba = new StackLayout
+            StackLayout businessLoanTotalLayout = new StackLayout
             {
                 VerticalOptions = LayoutOptions.CenterAndExpand,
                 
@@ -1693,7 +1693,7 @@ namespace FenviVex.Pages.MortgageCalculation
 
             };
 
-            TotalPaymentGoodsNumberAndUnitLayout = StackXinba;
+            TotalPaymentGoodsNumberAndUnitLayout = businessLoanTotalLayout;
             this.WholeLayout.Children.Add(TotalPaymentGoodsNumberAndUnitLayout);
             this.WholeLayout.Children.Add(CreateLine());
             // EndAndExpand pushes the term picker to the right end of its row, opposite its label.
