@@ -156,8 +156,8 @@ namespace FenviVex.Pages.NewHouse
                 BackgroundColor = Color.White,
                 HeightRequest = 30
             };
-            TapGestureRecognizer ss = new TapGestureRecognizer();
-            ss.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("SearchBarStackLGerCommand"));
+            TapGestureRecognizer searchBarTap = new TapGestureRecognizer();
+            searchBarTap.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("SearchBarStackLGerCommand"));
             StackLayout s = new StackLayout() { HeightRequest = 30, HorizontalOptions = LayoutOptions.FillAndExpand, VerticalOptions = LayoutOptions.FillAndExpand, Orientation = StackOrientation.Horizontal, Spacing = 0, Children = { img2, s1, img } };
 
             Image img1 = new Image() { Source = "returnPreviou.png" };
@@ -172,7 +172,7 @@ namespace FenviVex.Pages.NewHouse
             grid.Children.Add(box, 0, 0);
             // Tapping the bar runs SearchBarStackLGerCommand through this box. The entry itself is
             // disabled, so it never gets focus or opens the keyboard.
-            box.GestureRecognizers.Add(ss);
+            box.GestureRecognizers.Add(searchBarTap);
             // The top padding also clears the status bar. It is 21 by default and 45 on iOS when
             // the device type string is "IPHONE_SIZE_5.8".
             int topWithStatusBar = 21;
