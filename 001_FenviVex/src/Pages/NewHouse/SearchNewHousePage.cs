@@ -321,7 +321,7 @@ namespace FenviVex.Pages.NewHouse
             var corustomNavbar = SetCoustomNavBar();
 
             var bl = UIFactory.CreateHorLine();
-            var llll = new Label
+            var historyTitleLabel = new Label
             {
                 Text = "历史搜索",
                 TextColor = Color.FromHex("#333333"),
@@ -331,7 +331,7 @@ namespace FenviVex.Pages.NewHouse
             // nameof only supplies the property name. The bound object is a
             // SearchNewHousePageModel, so it needs a property with this same name for the label's
             // visibility to follow it.
-            llll.SetBinding(VisualElement.IsVisibleProperty, new Binding($"{ nameof(SearchHistoryReportPageModel.isHisSearchLab)}"));
+            historyTitleLabel.SetBinding(VisualElement.IsVisibleProperty, new Binding($"{ nameof(SearchHistoryReportPageModel.isHisSearchLab)}"));
             bl.HeightRequest = 10;
 
             var grid = new GridLabelControl();
@@ -363,7 +363,7 @@ namespace FenviVex.Pages.NewHouse
             var massage = new StackLayout { Spacing = 0 };
             massage.Children.Add(corustomNavbar);
             massage.Children.Add(caption);//add
-            massage.Children.Add(llll); //add
+            massage.Children.Add(historyTitleLabel); //add
             massage.Children.Add(ShowHistoryLisV);
 
             RootStackL = massage;
