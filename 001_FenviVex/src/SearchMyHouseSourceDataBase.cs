@@ -29,8 +29,8 @@ namespace FenviVex
         {
             ObservableCollection<Search_My_HouseSourceItemsModel> lists = new ObservableCollection<Search_My_HouseSourceItemsModel>();
 
-            var holidays = conn.Table<Search_My_HouseSourceItemsModel>().Select(mem => mem);
-            foreach (var mem in holidays)
+            var items = conn.Table<Search_My_HouseSourceItemsModel>().Select(mem => mem);
+            foreach (var mem in items)
             {
                 // Only these five fields are copied, and ID is not among them. The returned items
                 // therefore carry the default ID, not the stored key.
@@ -65,8 +65,8 @@ namespace FenviVex
         /// </summary>
         public string DeleteMemberByType(int type)
         {
-            var holidays = conn.Table<Search_My_HouseSourceItemsModel>().Select(mem => mem);
-            foreach (var mem in holidays)
+            var items = conn.Table<Search_My_HouseSourceItemsModel>().Select(mem => mem);
+            foreach (var mem in items)
             {
                 if (type == mem.TradeType)
                 {
@@ -78,8 +78,8 @@ namespace FenviVex
 
         public string DeleteMember(string text)
         {
-            var holidays = conn.Table<Search_My_HouseSourceItemsModel>().Select(mem => mem);
-            foreach (var mem in holidays)
+            var items = conn.Table<Search_My_HouseSourceItemsModel>().Select(mem => mem);
+            foreach (var mem in items)
             {
                 // This is an exact, case-sensitive string comparison. A null text matches rows
                 // whose HisSearchItemSre is null.
