@@ -23,9 +23,9 @@ namespace FenviVex.PageModels.HouseSource.EditHouseSource
             // Items appear in insertion order; each CertificateType must match a case in
             // GoNextPage.
             List = new ObservableCollection<UpLoadImageModel>();
-            List.Add(new UpLoadImageModel { Title = "身份证",CertificateType=0 });
-            List.Add(new UpLoadImageModel { Title = "房产证", CertificateType = 1 });
-            List.Add(new UpLoadImageModel { Title = "三书", CertificateType = 2 });
+            List.Add(new UpLoadImageModel { Title = "身份证",CertificateType=(int)CertificateType.IDCard });
+            List.Add(new UpLoadImageModel { Title = "房产证", CertificateType = (int)CertificateType.Deed });
+            List.Add(new UpLoadImageModel { Title = "三书", CertificateType = (int)CertificateType.ThreeBook });
         }
         public void GoNextPage(UpLoadImageModel model)
         { 
@@ -33,10 +33,10 @@ namespace FenviVex.PageModels.HouseSource.EditHouseSource
             // page. A null model throws here.
             switch (model.CertificateType)
             {
-                case 0:
+                case (int)CertificateType.IDCard:
                     CoreMethods.PushPageModel<Edit_IDCardPageModel>(model);
                     break;
-                case 1:
+                case (int)CertificateType.Deed:
                     CoreMethods.PushPageModel<Edit_DeedPageModel>(model);
                     break;
                 default:
