@@ -629,7 +629,7 @@ namespace FenviVex.PageModels
             // The parameter must be an AbroadHouseData. Anything else makes the cast yield null
             // and this line throws. The item is changed in place, so the same object in
             // HotHouseList keeps FromType 1 afterwards.
-            currentForm.FromType = 1;
+            currentForm.FromType = AbroadHouseReportPageModel.HomeList;
 
             CoreMethods.PushPageModel<AbroadHouseReportPageModel>(currentForm, false, true);
         }
@@ -643,7 +643,7 @@ namespace FenviVex.PageModels
             AbroadHouseData act = obj as AbroadHouseData;
             // Same rule as GoReport: a non-AbroadHouseData parameter makes act null and this line
             // throws.
-            act.FromType = 1;
+            act.FromType = AbroadHouseReportPageModel.HomeList;
             PushPageModelUtil.GetInstance().AbroadHouseDetailPageModel(this, act, false);
         }
         #endregion

@@ -21,15 +21,15 @@ namespace FenviVex.PageModels.AbroadHouseSource.Report
 		{
 			// FromType selects the screen to return to; any other value only removes this page.
 			switch (model.FromType) {
-			case 1:
+			case AbroadHouseReportPageModel.HomeList:
 				CoreMethods.PushPageModel<AbroadHouseSourcePageModel> (true);
 				break;
-			case 2:
+			case AbroadHouseReportPageModel.HomeDetailList:
 				CoreMethods.PushPageModel<AbroadHouseSourcePageModel> (true);
 				// Drops the detail page so back from the list does not reopen it.
 				CoreMethods.RemoveFromNavigation<AbroadHouseDetailPageModel> (false);
 				break;
-			case 4:
+			case AbroadHouseReportPageModel.AbroadDetailList:
 				// Removing the detail page exposes whatever lies beneath it instead of pushing a
 				// new page.
 				CoreMethods.RemoveFromNavigation<AbroadHouseDetailPageModel> (false);
