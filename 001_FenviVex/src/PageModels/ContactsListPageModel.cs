@@ -136,7 +136,7 @@ namespace FenviVex.PageModels
 		public void   Close(ContactsModel selItem)
 		{
 
-			string SPhoneNumber = selItem.TelPhoneNumberStr.ToString().Replace(" ", "").Replace("-", "");
+			string SPhoneNumber = selItem.TelPhoneNumberStr.Replace(" ", "").Replace("-", "");
 			CoreMethods.PopPageModel(selItem);
 
 		}

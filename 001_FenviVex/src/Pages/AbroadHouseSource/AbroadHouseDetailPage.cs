@@ -1253,11 +1253,11 @@ namespace FenviVex.Pages.AbroadHouseSource
             _settlementDate.SetBinding(Label.TextProperty, (AbroadHouseDetailPageModel vm) => vm.HouseDetailItem.SettlementDate);
             // The cast to object lets value-type counts go through the object-typed binding
             // expression.
-            _clientOfIntention.SetBinding(Label.TextProperty, (AbroadHouseDetailPageModel vm) => (object)vm.HouseDetailItem.NumberOfInterestedClients);
+            _clientOfIntention.SetBinding(Label.TextProperty, (AbroadHouseDetailPageModel vm) => vm.HouseDetailItem.NumberOfInterestedClients);
             // Count of on-site viewing clients, cast to object.
-            _scene.SetBinding(Label.TextProperty, (AbroadHouseDetailPageModel vm) => (object)vm.HouseDetailItem.NumberOfVisitedClients);
+            _scene.SetBinding(Label.TextProperty, (AbroadHouseDetailPageModel vm) => vm.HouseDetailItem.NumberOfVisitedClients);
             // Count of the user's own clients, cast to object.
-            _myClient.SetBinding(Label.TextProperty, (AbroadHouseDetailPageModel vm) => (object)vm.HouseDetailItem.NumberOfMyClients);
+            _myClient.SetBinding(Label.TextProperty, (AbroadHouseDetailPageModel vm) => vm.HouseDetailItem.NumberOfMyClients);
             // _layoutType, labelled "户型面积", shows HuXingArea, the same property as _huXingArea
             // below.
             _layoutType.SetBinding(Label.TextProperty, (AbroadHouseDetailPageModel vm) => vm.HouseDetailItem.HuXingArea);
@@ -1283,11 +1283,11 @@ namespace FenviVex.Pages.AbroadHouseSource
             // Total households, from TotalPeopleCount.
             _total.SetBinding(Label.TextProperty, (AbroadHouseDetailPageModel vm) => vm.HouseDetailItem.TotalPeopleCount);
             // Value-type figure, cast to object.
-            _rongJiLv.SetBinding(Label.TextProperty, (AbroadHouseDetailPageModel vm) => (object)vm.HouseDetailItem.RongJiLv);
+            _rongJiLv.SetBinding(Label.TextProperty, (AbroadHouseDetailPageModel vm) => vm.HouseDetailItem.RongJiLv);
             // Uses the display string rather than the raw ratio.
             _lvHuaLv.SetBinding(Label.TextProperty, (AbroadHouseDetailPageModel vm) => vm.HouseDetailItem.LvHuaLvDisplay);
             // Parking space count, cast to object.
-            _cheWeiShu.SetBinding(Label.TextProperty, (AbroadHouseDetailPageModel vm) => (object)vm.HouseDetailItem.CheWeiShu);
+            _cheWeiShu.SetBinding(Label.TextProperty, (AbroadHouseDetailPageModel vm) => vm.HouseDetailItem.CheWeiShu);
             // Parking ratio.
             _cheWeiBi.SetBinding(Label.TextProperty, (AbroadHouseDetailPageModel vm) => vm.HouseDetailItem.CheWeiBi);
             // Uses the display string for the property fee.
@@ -1394,7 +1394,7 @@ namespace FenviVex.Pages.AbroadHouseSource
                 FontSize = 16
             };
             // Total is cast to object for the binding expression.
-            allCountLabel.SetBinding(Label.TextProperty, (AbroadHouseDetailPageModel vm) => (object)vm.Total);
+            allCountLabel.SetBinding(Label.TextProperty, (AbroadHouseDetailPageModel vm) => vm.Total);
 
             
             // Despite the name, this is the default picture shown over the banner, controlled by
@@ -2258,7 +2258,7 @@ namespace FenviVex.Pages.AbroadHouseSource
                 Text = "核心卖点:"
             };
             // SellingPointVisible is cast to object for the binding expression.
-            layoutLabel.SetBinding(IsVisibleProperty, (AbroadHouseDetailPageModel vm) => (object)vm.HouseDetailItem.SellingPointVisible);
+            layoutLabel.SetBinding(IsVisibleProperty, (AbroadHouseDetailPageModel vm) => vm.HouseDetailItem.SellingPointVisible);
             // Selling-point text.
             var layoutLabel6 = new Label
             {
@@ -2268,7 +2268,7 @@ namespace FenviVex.Pages.AbroadHouseSource
             // Selling-point content.
             layoutLabel6.SetBinding(Label.TextProperty, (AbroadHouseDetailPageModel vm) => vm.HouseDetailItem.SellingPoint);
             // Hidden together with its caption.
-            layoutLabel6.SetBinding(IsVisibleProperty, (AbroadHouseDetailPageModel vm) => (object)vm.HouseDetailItem.SellingPointVisible);
+            layoutLabel6.SetBinding(IsVisibleProperty, (AbroadHouseDetailPageModel vm) => vm.HouseDetailItem.SellingPointVisible);
 
             // "地理位置" caption, shown with TrafficVisible.
             var areaLayout = new Label
@@ -2278,7 +2278,7 @@ namespace FenviVex.Pages.AbroadHouseSource
                 Text = "地理位置:"
             };
             // Shown or hidden through TrafficVisible.
-            areaLayout.SetBinding(IsVisibleProperty, (AbroadHouseDetailPageModel vm) => (object)vm.HouseDetailItem.TrafficVisible);
+            areaLayout.SetBinding(IsVisibleProperty, (AbroadHouseDetailPageModel vm) => vm.HouseDetailItem.TrafficVisible);
             // Location text.
             var areaLabel2 = new Label
             {
@@ -2288,7 +2288,7 @@ namespace FenviVex.Pages.AbroadHouseSource
             // Location content, from Traffic.
             areaLabel2.SetBinding(Label.TextProperty, (AbroadHouseDetailPageModel vm) => vm.HouseDetailItem.Traffic);
             // Hidden together with its caption.
-            areaLabel2.SetBinding(IsVisibleProperty, (AbroadHouseDetailPageModel vm) => (object)vm.HouseDetailItem.TrafficVisible);
+            areaLabel2.SetBinding(IsVisibleProperty, (AbroadHouseDetailPageModel vm) => vm.HouseDetailItem.TrafficVisible);
 
             // "周边配套" caption, shown with AroundVisible.
             var areaLayout2 = new Label
@@ -2298,7 +2298,7 @@ namespace FenviVex.Pages.AbroadHouseSource
                 Text = "周边配套:"
             };
             // Shown or hidden through AroundVisible.
-            areaLayout2.SetBinding(IsVisibleProperty, (AbroadHouseDetailPageModel vm) => (object)vm.HouseDetailItem.AroundVisible);
+            areaLayout2.SetBinding(IsVisibleProperty, (AbroadHouseDetailPageModel vm) => vm.HouseDetailItem.AroundVisible);
             // Surroundings text.
             var areaLabel3 = new Label
             {
@@ -2308,7 +2308,7 @@ namespace FenviVex.Pages.AbroadHouseSource
             // Surroundings content, from Around.
             areaLabel3.SetBinding(Label.TextProperty, (AbroadHouseDetailPageModel vm) => vm.HouseDetailItem.Around);
             // Hidden together with its caption.
-            areaLabel3.SetBinding(IsVisibleProperty, (AbroadHouseDetailPageModel vm) => (object)vm.HouseDetailItem.AroundVisible);
+            areaLabel3.SetBinding(IsVisibleProperty, (AbroadHouseDetailPageModel vm) => vm.HouseDetailItem.AroundVisible);
             // The captions and texts are added in pairs, each caption directly above its text.
             _introduceLayout.Children.Add(layoutLabel);            
             _introduceLayout.Children.Add(layoutLabel6);

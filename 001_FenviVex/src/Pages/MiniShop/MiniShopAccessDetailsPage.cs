@@ -263,7 +263,7 @@ namespace FenviVex.Pages.MiniShop
 
 			// The tap strip and the menu arrow are offset by the navigation bar height on each
 			// platform. These values must stay in step with the bar padding in SetLayouts.
-			if((string)Device.RuntimePlatform=="iOS")
+			if(Device.RuntimePlatform=="iOS")
 			{
 				TransparentBoxViewTop.HeightRequest = 65.0;
 				SortImage.Margin=new Thickness(0, 50, 0, 0);
@@ -351,7 +351,7 @@ namespace FenviVex.Pages.MiniShop
 
 			// Overrides the padding set in the initializer. iOS keeps 20 units at the top, while
 			// other platforms move the spacing to the bottom.
-			if ((string)Device.RuntimePlatform == "iOS") 
+			if (Device.RuntimePlatform == "iOS") 
 			{				
 				NavigationBar.Padding= new Thickness (15, 20, 15, 0);
 			}

@@ -72,7 +72,7 @@ namespace FenviVex.Pages.NewHouse
         {
             var label = new Label
             {
-                FontSize = (double)fontSize,
+                FontSize = fontSize,
                 TextColor = Color.FromHex("#afafaf"),
                 Text = text
             };
@@ -86,7 +86,7 @@ namespace FenviVex.Pages.NewHouse
             // The text is left empty for the caller to fill in.
             var label = new Label
             {
-                FontSize = (double)13,
+                FontSize = 13,
                 TextColor = Color.FromHex("#333333")
                 
             };
