@@ -1195,24 +1195,21 @@ namespace FenviVex.Models.HouseSourceModel
             {
                 // Null and empty text both hide the item. Any other text, even a single space,
                 // shows it.
-                var tempbool = string.IsNullOrEmpty(ItemStr1) ? false : true;
-                return tempbool;
+                return !string.IsNullOrEmpty(ItemStr1);
             }
         }
         public bool Item2Visible
         {
             get
             {
-                var tempbool = string.IsNullOrEmpty(ItemStr2) ? false : true;
-                return tempbool;
+                return !string.IsNullOrEmpty(ItemStr2);
             }
         }
         public bool Item3Visible
         {
             get
             {
-                var tempbool = string.IsNullOrEmpty(ItemStr3) ? false : true;
-                return tempbool;
+                return !string.IsNullOrEmpty(ItemStr3);
             }
         }
         /// <summary>

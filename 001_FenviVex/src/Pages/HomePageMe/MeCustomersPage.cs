@@ -1472,8 +1472,7 @@ namespace FenviVex.Pages.HomePageMe
                 BackgroundColor = Color.FromHex("#eeeeee"),
                 HorizontalOptions = LayoutOptions.FillAndExpand
             };
-            BoxView line = _line;
-            return line;
+            return _line;
         }
         /// <summary>
         /// The subscription lives only while the page is visible, so an "AddFllowUp" message sent
