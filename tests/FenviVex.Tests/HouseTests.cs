@@ -196,6 +196,25 @@ namespace FenviVex.Tests
             Assert.IsType<SecondHandDetailPage>(App.Top);
             Assert.Equal(followUps + 1, Records(1));
         }
+
+        [Fact]
+        public void Closing_the_contacts_after_a_later_call_still_forces_a_follow_up()
+        {
+            OpenFirstHouse();
+            Tap("去联系");
+            Run("tap " + (App.Number("list (") - 1));                 // the mask: closed without a call
+            Assert.DoesNotContain("dialog:", App.Text);
+
+            Tap("去联系");
+            Run("tap " + (App.Number("label \"业主\"") + 1));
+            Run("answer 拨打");
+            Run("tap " + (App.Number("list (") - 1));
+            Assert.Contains("dialog: [alert] 存在查看业主后未写跟进的操作，请先填写房源跟进 (确定)", App.Text);
+            Run("answer 确定");
+            Run("type " + App.Number("editor ()") + " " + "业主没接，明天再打");
+            Tap("\"提交\"");
+            Assert.IsType<SecondHandDetailPage>(App.Top);
+        }
     }
 
     public class HouseFollowUpTests : HouseTest
