@@ -210,7 +210,7 @@ namespace Stubs.Api
     }
 
     /// <summary>Small helpers shared by the endpoint files.</summary>
-    static class H
+    static class Http
     {
         public const int PageSize = 20;
 

@@ -36,13 +36,13 @@ namespace Stubs.Api
                 var b = await r.Body();
                 var id = b?.S("userId")?.Trim();
                 var pwd = b?.S("password");
-                if (string.IsNullOrEmpty(id) || string.IsNullOrEmpty(pwd)) return H.Text("请输入用户名和密码", 400);
+                if (string.IsNullOrEmpty(id) || string.IsNullOrEmpty(pwd)) return Http.Text("请输入用户名和密码", 400);
                 lock (s.Gate)
                 {
                     var u = UserBy(s, x => string.Equals(x.S("userId"), id, StringComparison.OrdinalIgnoreCase));
-                    if (u == null || u.S("password") != pwd) return H.Text("用户名或密码错误", 400);
+                    if (u == null || u.S("password") != pwd) return Http.Text("用户名或密码错误", 400);
                     var token = Store.SessionToken(u);
-                    return H.Json(UserDto(s, u, token));
+                    return Http.Json(UserDto(s, u, token));
                 }
             });
 
@@ -51,7 +51,7 @@ namespace Stubs.Api
                 lock (s.Gate)
                 {
                     var n = s.All("messages").Count(m => m.S("userId") == c.Uid() && m.B("isRead") != true);
-                    return H.Json(new { NumberOfNewMessages = n.ToString() });
+                    return Http.Json(new { NumberOfNewMessages = n.ToString() });
                 }
             });
 
@@ -59,7 +59,7 @@ namespace Stubs.Api
             {
                 var url = c.Request.Q("url");
                 lock (s.Gate) c.User()["AvatarUrl"] = url;
-                return H.Json(true);
+                return Http.Json(true);
             });
 
             api.MapGet("/user/GetAuthenticationStatus", (HttpContext c) =>
@@ -68,7 +68,7 @@ namespace Stubs.Api
                 {
                     var st = c.User().I("authStatus") ?? 0;
                     var names = new[] { "未认证", "已认证", "认证失败", "待审核" };
-                    return H.Json(new { status = st, statusName = st >= 0 && st < 4 ? names[st] : "", returnState = 0, errorMsg = "" });
+                    return Http.Json(new { status = st, statusName = st >= 0 && st < 4 ? names[st] : "", returnState = 0, errorMsg = "" });
                 }
             });
 
@@ -77,7 +77,7 @@ namespace Stubs.Api
                 lock (s.Gate)
                 {
                     var u = c.User();
-                    return H.Json(new
+                    return Http.Json(new
                     {
                         ReturnState = 0,
                         ErrorMsg = "",
@@ -96,7 +96,7 @@ namespace Stubs.Api
             {
                 var people = c.Request.Q("peoplePicture");
                 var card = c.Request.Q("cardPicture");
-                if (string.IsNullOrEmpty(people) || string.IsNullOrEmpty(card)) return H.Text("请上传本人照片和身份证照片", 400);
+                if (string.IsNullOrEmpty(people) || string.IsNullOrEmpty(card)) return Http.Text("请上传本人照片和身份证照片", 400);
                 lock (s.Gate)
                 {
                     var u = c.User();
@@ -105,10 +105,10 @@ namespace Stubs.Api
                     u["authStatus"] = 3; // 待审核
                     u["auditReason"] = "";
                 }
-                return H.Json(new { isUpload = true });
+                return Http.Json(new { isUpload = true });
             });
 
-            api.MapGet("/user/uploadSettings", () => H.Json(new
+            api.MapGet("/user/uploadSettings", () => Http.Json(new
             {
                 storageConnectionString = s.BlobConnectionString,
                 containerFeedback = "feedback",
@@ -116,7 +116,7 @@ namespace Stubs.Api
                 containerSecondHandHouse = "sisimages",
             }));
 
-            api.MapGet("/user/sisUploadSettings", () => H.Json(new
+            api.MapGet("/user/sisUploadSettings", () => Http.Json(new
             {
                 StorageConnectionString = s.BlobConnectionString,
                 AzureImageSiteRoot = s.BlobEndpoint.Length > 0 ? s.BlobEndpoint + "/" : "",
@@ -127,7 +127,7 @@ namespace Stubs.Api
                 ThumbnailContainerName = "sisthumbnails",
             }));
 
-            api.MapGet("/user/authUploadSettings", () => H.Json(new
+            api.MapGet("/user/authUploadSettings", () => Http.Json(new
             {
                 storageConnectionString = s.BlobConnectionString,
                 azureImageSiteRoot = s.BlobEndpoint.Length > 0 ? s.BlobEndpoint + "/" : "",
@@ -145,30 +145,30 @@ namespace Stubs.Api
                 lock (s.Gate)
                 {
                     var u = c.User();
-                    if (u.S("password") != oldP) return H.Text("原密码错误", 400);
-                    if (string.IsNullOrEmpty(newP) || newP.Length < 6) return H.Text("新密码至少6位", 400);
-                    if (newP == oldP) return H.Text("新密码不能与原密码相同", 400);
+                    if (u.S("password") != oldP) return Http.Text("原密码错误", 400);
+                    if (string.IsNullOrEmpty(newP) || newP.Length < 6) return Http.Text("新密码至少6位", 400);
+                    if (newP == oldP) return Http.Text("新密码不能与原密码相同", 400);
                     u["password"] = newP;
                 }
-                return H.Json(true);
+                return Http.Json(true);
             });
 
             api.MapPost("/user/verifyOldPassword", (HttpContext c) =>
             {
                 lock (s.Gate)
-                    return c.User().S("password") == c.Request.Q("oldPassword") ? H.Json(true) : H.Text("密码错误", 400);
+                    return c.User().S("password") == c.Request.Q("oldPassword") ? Http.Json(true) : Http.Text("密码错误", 400);
             });
 
             api.MapGet("/user/SendphoneCode", (HttpContext c) =>
             {
                 var phone = c.Request.Q("sendPhone");
-                if (phone == null || !PhoneRx.IsMatch(phone)) return H.Text("手机号格式不正确", 400);
+                if (phone == null || !PhoneRx.IsMatch(phone)) return Http.Text("手机号格式不正确", 400);
                 lock (s.Gate)
                 {
                     var code = s.NewCode();
                     s.SmsCodes[phone] = code;
                     Console.WriteLine($"[sms] {phone}: 验证码 {code}");   // the text message the agent would get
-                    return H.Json(code);
+                    return Http.Json(code);
                 }
             });
 
@@ -180,27 +180,27 @@ namespace Stubs.Api
                 lock (s.Gate)
                 {
                     var u = c.User();
-                    if (u.S("password") != pwd) return H.Text("密码错误", 400);
-                    if (phone == null || !PhoneRx.IsMatch(phone)) return H.Text("手机号格式不正确", 400);
+                    if (u.S("password") != pwd) return Http.Text("密码错误", 400);
+                    if (phone == null || !PhoneRx.IsMatch(phone)) return Http.Text("手机号格式不正确", 400);
                     if (!s.SmsCodes.TryGetValue(phone, out var sent) || !string.Equals(sent, code, StringComparison.OrdinalIgnoreCase))
-                        return H.Text("验证码错误", 400);
+                        return Http.Text("验证码错误", 400);
                     s.SmsCodes.Remove(phone);
                     u["Mobile"] = phone;
                 }
-                return H.Json(true);
+                return Http.Json(true);
             });
 
             api.MapGet("/sms", (HttpRequest r) =>
             {
                 var phone = r.Q("mobile");
-                if (phone == null || !PhoneRx.IsMatch(phone)) return H.Text("手机号格式不正确", 400);
+                if (phone == null || !PhoneRx.IsMatch(phone)) return Http.Text("手机号格式不正确", 400);
                 lock (s.Gate)
                 {
-                    if (UserBy(s, x => x.S("Mobile") == phone) == null) return H.Text("该手机号未注册", 400);
+                    if (UserBy(s, x => x.S("Mobile") == phone) == null) return Http.Text("该手机号未注册", 400);
                     var code = s.NewCode();
                     s.SmsCodes[phone] = code;
                     Console.WriteLine($"[sms] {phone}: 验证码 {code}");
-                    return H.Json(code);
+                    return Http.Json(code);
                 }
             });
 
@@ -211,14 +211,14 @@ namespace Stubs.Api
                 lock (s.Gate)
                 {
                     var u = phone == null ? null : UserBy(s, x => x.S("Mobile") == phone);
-                    if (u == null) return H.Text("该手机号未注册", 400);
-                    if (!s.SmsCodes.ContainsKey(phone)) return H.Text("请先获取验证码", 400);
-                    if (string.IsNullOrEmpty(pwd) || pwd.Length < 6) return H.Text("新密码至少6位", 400);
+                    if (u == null) return Http.Text("该手机号未注册", 400);
+                    if (!s.SmsCodes.ContainsKey(phone)) return Http.Text("请先获取验证码", 400);
+                    if (string.IsNullOrEmpty(pwd) || pwd.Length < 6) return Http.Text("新密码至少6位", 400);
                     u["password"] = pwd;
                     s.SmsCodes.Remove(phone);
                     // a reset password ends every session of that account (the token is made from it)
                 }
-                return H.Json(true);
+                return Http.Json(true);
             });
 
             api.MapGet("/appversions/checkVersion", (HttpRequest r) =>
@@ -227,8 +227,8 @@ namespace Stubs.Api
                 lock (s.Gate)
                 {
                     var v = s.All("appVersions").Where(x => x.I("platform") == platform).OrderByDescending(x => x.I("id")).FirstOrDefault();
-                    if (v == null) return H.Json(new { releaseVersion = (string)null, releaseNote = (string)null, releaseLink = (string)null, forceUpdateNeeded = false, id = 0 });
-                    return H.Json(new { releaseVersion = v.S("releaseVersion"), releaseNote = v.S("releaseNote"), releaseLink = v.S("releaseLink"), forceUpdateNeeded = v.B("forceUpdateNeeded") ?? false, id = v.I("id") ?? 0 });
+                    if (v == null) return Http.Json(new { releaseVersion = (string)null, releaseNote = (string)null, releaseLink = (string)null, forceUpdateNeeded = false, id = 0 });
+                    return Http.Json(new { releaseVersion = v.S("releaseVersion"), releaseNote = v.S("releaseNote"), releaseLink = v.S("releaseLink"), forceUpdateNeeded = v.B("forceUpdateNeeded") ?? false, id = v.I("id") ?? 0 });
                 }
             });
         }

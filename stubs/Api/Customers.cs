@@ -24,11 +24,11 @@ namespace Stubs.Api
             {
                 ["customerID"] = id, ["customerCode"] = c.S("customerCode"),
                 ["districtNames"] = c.S("districtNames") ?? "", ["areaNames"] = c.S("areaNames") ?? "", ["communityNames"] = c.S("communityNames") ?? "",
-                ["customerStatus"] = c.I("customerStatus"), ["strCustomerStatus"] = H.DictValue(s, "customerStatus", c.I("customerStatus")),
+                ["customerStatus"] = c.I("customerStatus"), ["strCustomerStatus"] = Http.DictValue(s, "customerStatus", c.I("customerStatus")),
                 ["tradeType"] = c.I("tradeType"), ["strTradeType"] = CustTradeName(c.I("tradeType")),
-                ["customerClass"] = c.I("customerClass")?.ToString(), ["strCustomerClass"] = H.DictValue(s, "customerClass", c.I("customerClass")),
-                ["sourceType"] = c.I("sourceType")?.ToString(), ["strSourceType"] = H.DictValue(s, "sourceType", c.I("sourceType")),
-                ["publicCustomerType"] = c.I("publicCustomerType"), ["strPublicCustomerType"] = H.DictValue(s, "publicCustomerType", c.I("publicCustomerType")),
+                ["customerClass"] = c.I("customerClass")?.ToString(), ["strCustomerClass"] = Http.DictValue(s, "customerClass", c.I("customerClass")),
+                ["sourceType"] = c.I("sourceType")?.ToString(), ["strSourceType"] = Http.DictValue(s, "sourceType", c.I("sourceType")),
+                ["publicCustomerType"] = c.I("publicCustomerType"), ["strPublicCustomerType"] = Http.DictValue(s, "publicCustomerType", c.I("publicCustomerType")),
                 ["reqAreaStart"] = c.D("reqAreaStart")?.ToString(), ["reqAreaEnd"] = c.D("reqAreaEnd")?.ToString(), ["reqArea"] = Range(c.D("reqAreaStart"), c.D("reqAreaEnd"), ""),
                 ["rentPriceStart"] = c.D("rentPriceStart")?.ToString(), ["rentPriceEnd"] = c.D("rentPriceEnd")?.ToString(), ["rentPrice"] = Range(c.D("rentPriceStart"), c.D("rentPriceEnd"), ""),
                 ["rentUnit"] = "元/月",
@@ -58,24 +58,24 @@ namespace Stubs.Api
                 ["tradeType"] = c.I("tradeType"), ["strTradeType"] = it.S("strTradeType"),
                 ["publicCustomerType"] = c.I("publicCustomerType"), ["strPublicCustomerType"] = it.S("strPublicCustomerType"),
                 ["customerClass"] = c.I("customerClass"), ["strCustomerClass"] = it.S("strCustomerClass"),
-                ["payType"] = c.I("payType"), ["strPayType"] = H.DictValue(s, "payType", c.I("payType")),
+                ["payType"] = c.I("payType"), ["strPayType"] = Http.DictValue(s, "payType", c.I("payType")),
                 ["reqAreaStart"] = c.D("reqAreaStart"), ["reqAreaEnd"] = c.D("reqAreaEnd"), ["reqArea"] = it.S("reqArea"),
                 ["rentPriceStart"] = c.D("rentPriceStart"), ["rentPriceEnd"] = c.D("rentPriceEnd"), ["rentPrice"] = it.S("rentPrice"), ["rentUnit"] = "元/月",
                 ["salePriceStart"] = c.D("salePriceStart"), ["salePriceEnd"] = c.D("salePriceEnd"), ["salePrice"] = it.S("salePrice"),
                 ["floorStartAndEnd"] = "", ["floorStart"] = c.I("floorStart"), ["floorEnd"] = c.I("floorEnd"),
                 ["customerName"] = it.S("customerName"), ["customerPhone"] = "", ["memo"] = c.S("memo") ?? "",
                 ["useType"] = c.I("useType"), ["strUseType"] = c.I("useType") == 1 ? "别墅" : "住宅",
-                ["faceOrientation"] = c.I("faceOrientation"), ["strFaceOrientation"] = H.DictValue(s, "faceOrientation", c.I("faceOrientation")),
+                ["faceOrientation"] = c.I("faceOrientation"), ["strFaceOrientation"] = Http.DictValue(s, "faceOrientation", c.I("faceOrientation")),
                 ["roomNums"] = Range(c.I("roomNumStart"), c.I("roomNumEnd"), ""), ["roomNumStart"] = c.I("roomNumStart"), ["roomNumEnd"] = c.I("roomNumEnd"),
                 ["livingRoomNums"] = Range(c.I("livingRoomNumStart"), c.I("livingRoomNumEnd"), ""), ["livingRoomNumStart"] = c.I("livingRoomNumStart"), ["livingRoomNumEnd"] = c.I("livingRoomNumEnd"),
                 ["ToiletNums"] = Range(c.I("toiletNumStart"), c.I("toiletNumEnd"), ""), ["ToiletNumStart"] = c.I("toiletNumStart"), ["ToiletNumEnd"] = c.I("toiletNumEnd"),
-                ["decorationLevel"] = c.I("decorationLevel"), ["strDecorationLevel"] = H.DictValue(s, "decorationLevel", c.I("decorationLevel")),
-                ["constructionType"] = c.I("constructionType"), ["strConstructionType"] = H.DictValue(s, "constructionType", c.I("constructionType")),
+                ["decorationLevel"] = c.I("decorationLevel"), ["strDecorationLevel"] = Http.DictValue(s, "decorationLevel", c.I("decorationLevel")),
+                ["constructionType"] = c.I("constructionType"), ["strConstructionType"] = Http.DictValue(s, "constructionType", c.I("constructionType")),
                 ["commissionDate"] = c.S("commissionDate") ?? "", ["lastFollowupDateTime"] = c.S("lastFollowupDateTime") ?? "",
                 ["lastEncounterDateTime"] = c.S("lastEncounterDateTime") ?? "", ["lastUpdateDate"] = c.S("lastUpdateDate") ?? "",
                 ["strRealtyType"] = it.S("strRealtyType"), ["totalItems"] = s.All("customerFollowUps").Count(f => f.I("customerID") == c.I("customerID")),
                 ["encounterTotal"] = it.S("encounterCount"), ["ShopTradeName"] = c.S("shopTradeName") ?? "",
-                ["LiveStatus"] = c.I("liveStatus"), ["strLiveStatus"] = H.DictValue(s, "liveStatus", c.I("liveStatus")),
+                ["LiveStatus"] = c.I("liveStatus"), ["strLiveStatus"] = Http.DictValue(s, "liveStatus", c.I("liveStatus")),
                 ["customerAccessPermission"] = new JsonObject
                 {
                     ["modifyCustomer"] = mine, ["readCustomerEncounter"] = true, ["addFollowUp"] = true, ["hideCustomerContactPhone"] = true,
@@ -140,10 +140,10 @@ namespace Stubs.Api
             var page = c.Request.QI("PageIndex") ?? c.Request.Page();
             var owed = OwedCustomer(s, c.Uid());
             if (!mineOnly && owed != null && s.Find("customers", "customerID", int.Parse(owed)) is JsonObject oc)
-                return H.Json(new JsonObject { ["totalCount"] = 1, ["items"] = new JsonArray(CustomerItem(s, oc, 6)) });
+                return Http.Json(new JsonObject { ["totalCount"] = 1, ["items"] = new JsonArray(CustomerItem(s, oc, 6)) });
             var src = s.All("customers").Where(x => !mineOnly || x.S("ownerUserId") == c.Uid());
             var list = SortCustomers(s, FilterCustomers(s, f, src), f?.S("ColumnName"), f?.B("SortFlag")).ToList();
-            return H.Json(new JsonObject { ["totalCount"] = list.Count, ["items"] = H.Page(list, page, x => CustomerItem(s, x)) });
+            return Http.Json(new JsonObject { ["totalCount"] = list.Count, ["items"] = Http.Page(list, page, x => CustomerItem(s, x)) });
         }
 
         /// <summary>Stores AddClientData / EditCustomerDto keys on a customer; returns an error text or null.</summary>
@@ -185,7 +185,7 @@ namespace Stubs.Api
                     });
                 c["contacts"] = arr;
             }
-            c["lastUpdateDate"] = H.Now();
+            c["lastUpdateDate"] = Http.Now();
             return null;
         }
 
@@ -224,18 +224,18 @@ namespace Stubs.Api
 
         static IResult AddEncounters(Store s, HttpContext c, JsonArray b)
         {
-            if (b == null || b.Count == 0) return H.Json(Ret(1, null, "请选择带看的房源"));
+            if (b == null || b.Count == 0) return Http.Json(Ret(1, null, "请选择带看的房源"));
             var u = c.User();
             var added = new List<JsonObject>();
             foreach (var e in b.OfType<JsonObject>())
             {
                 var h = s.Find("houses", "realtyID", e.I("realtyID"));
                 var cu = s.Find("customers", "customerID", e.I("customerID"));
-                if (h == null) return H.Json(Ret(1, null, "带看的房源不存在"));
-                if (cu == null) return H.Json(Ret(1, null, "带看的客户不存在"));
-                if (string.IsNullOrWhiteSpace(e.S("content"))) return H.Json(Ret(1, null, "请填写带看内容"));
+                if (h == null) return Http.Json(Ret(1, null, "带看的房源不存在"));
+                if (cu == null) return Http.Json(Ret(1, null, "带看的客户不存在"));
+                if (string.IsNullOrWhiteSpace(e.S("content"))) return Http.Json(Ret(1, null, "请填写带看内容"));
                 var when = e.S("DateTime");
-                if (DateTime.TryParse(when, out var dt) && dt > DateTime.Now.AddDays(1)) return H.Json(Ret(1, null, "带看时间不能晚于今天"));
+                if (DateTime.TryParse(when, out var dt) && dt > DateTime.Now.AddDays(1)) return Http.Json(Ret(1, null, "带看时间不能晚于今天"));
                 var cm = Community(s, h.I("communityID"));
                 added.Add(new JsonObject
                 {
@@ -243,7 +243,7 @@ namespace Stubs.Api
                     ["departmentID"] = u.I("departmentId") ?? 1, ["departmentName"] = u.S("shop"),
                     ["realtyID"] = h.I("realtyID"), ["customerID"] = cu.I("customerID"),
                     ["sourceNum"] = h.S("realtyNum"), ["customerSourceNum"] = cu.S("customerCode"), ["encounterCode"] = e.S("encounterCode") ?? "",
-                    ["content"] = e.S("content"), ["dateTime"] = string.IsNullOrEmpty(when) ? H.Now() : when,
+                    ["content"] = e.S("content"), ["dateTime"] = string.IsNullOrEmpty(when) ? Http.Now() : when,
                     ["customerInfo"] = e.S("customerInfo") ?? MainContact(cu).S("contactorName"),
                     ["realtyInfo"] = e.S("realtyInfo") ?? $"{cm?.S("CommunityName")} {h.S("roomName")}",
                     ["tradeType"] = e.I("tradeType") ?? h.I("tradeType"), ["encounterType"] = e.I("encounterType") ?? 1, ["subBizType"] = e.I("subBizType"),
@@ -255,18 +255,18 @@ namespace Stubs.Api
                 s.Find("houses", "realtyID", a.I("realtyID"))["lastEncounterDateTime"] = a.S("dateTime");
                 s.Find("customers", "customerID", a.I("customerID"))["lastEncounterDateTime"] = a.S("dateTime");
             }
-            return H.Json(Ret(0, added.Count));
+            return Http.Json(Ret(0, added.Count));
         }
 
         static void MapCustomers(RouteGroupBuilder api, Store s)
         {
-            api.MapGet("/customer/getDisctList", () => { lock (s.Gate) return H.Json(s.Clone(s.Obj("clientDisct"))); });
-            api.MapGet("/customer/getBuyFilter", () => { lock (s.Gate) return H.Json(s.Clone(s.Obj("customerBuyFilter"))); });
-            api.MapGet("/customer/getRentalFilter", () => { lock (s.Gate) return H.Json(s.Clone(s.Obj("customerRentalFilter"))); });
-            api.MapGet("/customer/getMyBuyFilter", () => { lock (s.Gate) return H.Json(s.Clone(s.Obj("myCustomerBuyFilter"))); });
-            api.MapGet("/customer/getMyRentalFilter", () => { lock (s.Gate) return H.Json(s.Clone(s.Obj("myCustomerRentalFilter"))); });
-            api.MapGet("/customer/getFollowUpType", () => { lock (s.Gate) return H.Json(s.Clone(s.Arr("customerFollowUpTypes"))); });
-            api.MapGet("/customer/getEncounterFilter", () => { lock (s.Gate) return H.Json(s.Clone(s.Arr("encounterFilter"))); });
+            api.MapGet("/customer/getDisctList", () => { lock (s.Gate) return Http.Json(s.Clone(s.Obj("clientDisct"))); });
+            api.MapGet("/customer/getBuyFilter", () => { lock (s.Gate) return Http.Json(s.Clone(s.Obj("customerBuyFilter"))); });
+            api.MapGet("/customer/getRentalFilter", () => { lock (s.Gate) return Http.Json(s.Clone(s.Obj("customerRentalFilter"))); });
+            api.MapGet("/customer/getMyBuyFilter", () => { lock (s.Gate) return Http.Json(s.Clone(s.Obj("myCustomerBuyFilter"))); });
+            api.MapGet("/customer/getMyRentalFilter", () => { lock (s.Gate) return Http.Json(s.Clone(s.Obj("myCustomerRentalFilter"))); });
+            api.MapGet("/customer/getFollowUpType", () => { lock (s.Gate) return Http.Json(s.Clone(s.Arr("customerFollowUpTypes"))); });
+            api.MapGet("/customer/getEncounterFilter", () => { lock (s.Gate) return Http.Json(s.Clone(s.Arr("encounterFilter"))); });
 
             api.MapPost("/customer/all", async (HttpContext c) => { var f = await c.Request.Body(); lock (s.Gate) return CustomerList(s, c, f, false); });
             api.MapPost("/customer/search", async (HttpContext c) => { var f = await c.Request.Body(); lock (s.Gate) return CustomerList(s, c, f, false); });
@@ -279,9 +279,9 @@ namespace Stubs.Api
                 {
                     var id = c.Request.QI("CustomerID");
                     var owed = OwedCustomer(s, c.Uid());
-                    if (owed != null && owed != id?.ToString()) return H.Json(Ret(5, int.Parse(owed), "查看客户电话后未写跟进，请先填写客源跟进"));
+                    if (owed != null && owed != id?.ToString()) return Http.Json(Ret(5, int.Parse(owed), "查看客户电话后未写跟进，请先填写客源跟进"));
                     var cu = s.Find("customers", "customerID", id);
-                    if (cu == null) return H.Json(Ret(1, null, "客户不存在"));
+                    if (cu == null) return Http.Json(Ret(1, null, "客户不存在"));
                     var arr = new JsonArray();
                     foreach (var x in cu.A("contacts")?.OfType<JsonObject>() ?? Enumerable.Empty<JsonObject>())
                     {
@@ -291,11 +291,11 @@ namespace Stubs.Api
                             ["contactorID"] = x.I("contactorID"), ["contactorName"] = x.S("contactorName"),
                             ["contactorPhone"] = phone.Length >= 11 ? phone.Substring(0, 3) + "****" + phone.Substring(7) : phone,
                             ["phoneCode"] = "", ["relation"] = x.I("relation")?.ToString(), ["isMain"] = x.B("isMain") ?? false,
-                            ["relationName"] = H.DictValue(s, "realtion", x.I("relation")), ["isHidePhone"] = true,
+                            ["relationName"] = Http.DictValue(s, "realtion", x.I("relation")), ["isHidePhone"] = true,
                             ["hidePrefixPhone"] = phone.Length >= 3 ? phone.Substring(0, 3) : phone,
                         });
                     }
-                    return H.Json(Ret(0, new JsonObject { ["contactor"] = arr }));
+                    return Http.Json(Ret(0, new JsonObject { ["contactor"] = arr }));
                 }
             });
 
@@ -308,12 +308,12 @@ namespace Stubs.Api
                     var cu = kid != null
                         ? s.All("customers").FirstOrDefault(x => x.A("contacts")?.OfType<JsonObject>().Any(k => k.I("contactorID") == kid) == true)
                         : s.Find("customers", "customerID", cid);
-                    if (cu == null) return H.Json(Ret(1, null, "联系人不存在"));
+                    if (cu == null) return Http.Json(Ret(1, null, "联系人不存在"));
                     var owed = OwedCustomer(s, c.Uid());
-                    if (owed != null && owed != cu.I("customerID").ToString()) return H.Json(Ret(5, int.Parse(owed), "查看客户电话后未写跟进，请先填写客源跟进"));
+                    if (owed != null && owed != cu.I("customerID").ToString()) return Http.Json(Ret(5, int.Parse(owed), "查看客户电话后未写跟进，请先填写客源跟进"));
                     var k = kid != null ? cu.A("contacts").OfType<JsonObject>().First(x => x.I("contactorID") == kid) : MainContact(cu);
                     s.OwedFollowUp[c.Uid()] = "customer:" + cu.I("customerID");
-                    return H.Json(Ret(0, k.S("contactorPhone")));
+                    return Http.Json(Ret(0, k.S("contactorPhone")));
                 }
             });
 
@@ -326,16 +326,16 @@ namespace Stubs.Api
                     var cu = new JsonObject
                     {
                         ["customerID"] = id, ["ownerUserId"] = c.Uid(), ["customerStatus"] = 0,
-                        ["commissionDate"] = H.Day(H.Now()),
+                        ["commissionDate"] = Http.Day(Http.Now()),
                     };
                     var err = ApplyCustomer(s, cu, b, true);
-                    if (err != null) return H.Json(Ret(1, null, err));
+                    if (err != null) return Http.Json(Ret(1, null, err));
                     cu["customerCode"] = (cu.I("tradeType") == 0 ? "QZ" : "QG") + id;
                     cu["customerStatus"] ??= 0;
-                    cu["commissionDate"] ??= H.Day(H.Now());
-                    cu["lastUpdateDate"] = H.Now();
+                    cu["commissionDate"] ??= Http.Day(Http.Now());
+                    cu["lastUpdateDate"] = Http.Now();
                     s.Arr("customers").Add(cu);
-                    return H.Json(Ret(0, id));
+                    return Http.Json(Ret(0, id));
                 }
             });
 
@@ -345,14 +345,14 @@ namespace Stubs.Api
                 lock (s.Gate)
                 {
                     var cu = s.Find("customers", "customerID", b.I("CustomerID"));
-                    if (cu == null) return H.Json(Ret(1, null, "客户不存在"));
-                    if (cu.S("ownerUserId") != c.Uid()) return H.Json(Ret(1, null, "没有修改该客户的权限"));
+                    if (cu == null) return Http.Json(Ret(1, null, "客户不存在"));
+                    if (cu.S("ownerUserId") != c.Uid()) return Http.Json(Ret(1, null, "没有修改该客户的权限"));
                     var copy = (JsonObject)cu.DeepClone();
                     var err = ApplyCustomer(s, copy, b, false);
-                    if (err != null) return H.Json(Ret(1, null, err));
+                    if (err != null) return Http.Json(Ret(1, null, err));
                     foreach (var kv in copy.ToList()) cu[kv.Key] = kv.Value?.DeepClone();
-                    cu["lastUpdateDate"] = H.Now();
-                    return H.Json(Ret(0, cu.I("customerID")));
+                    cu["lastUpdateDate"] = Http.Now();
+                    return Http.Json(Ret(0, cu.I("customerID")));
                 }
             });
 
@@ -361,8 +361,8 @@ namespace Stubs.Api
                 lock (s.Gate)
                 {
                     var cu = s.Find("customers", "customerID", c.Request.QI("CustomerID"));
-                    if (cu == null) return H.Json(new JsonObject { ["returnState"] = 1, ["returnData"] = null, ["errorMsg"] = "客户不存在" });
-                    return H.Json(new JsonObject { ["returnState"] = 0, ["returnData"] = CustomerDetail(s, cu, c.Uid()), ["errorMsg"] = "" });
+                    if (cu == null) return Http.Json(new JsonObject { ["returnState"] = 1, ["returnData"] = null, ["errorMsg"] = "客户不存在" });
+                    return Http.Json(new JsonObject { ["returnState"] = 0, ["returnData"] = CustomerDetail(s, cu, c.Uid()), ["errorMsg"] = "" });
                 }
             });
             api.MapGet("/customer/detailNew", (HttpContext c) =>
@@ -370,8 +370,8 @@ namespace Stubs.Api
                 lock (s.Gate)
                 {
                     var cu = s.Find("customers", "customerID", c.Request.QI("CustomerID"));
-                    if (cu == null) return H.Json(new JsonObject { ["returnState"] = 1, ["returnData"] = null, ["errorMsg"] = "客户不存在" });
-                    return H.Json(new JsonObject { ["returnState"] = 0, ["returnData"] = CustomerDetail(s, cu, c.Uid()), ["errorMsg"] = "" });
+                    if (cu == null) return Http.Json(new JsonObject { ["returnState"] = 1, ["returnData"] = null, ["errorMsg"] = "客户不存在" });
+                    return Http.Json(new JsonObject { ["returnState"] = 0, ["returnData"] = CustomerDetail(s, cu, c.Uid()), ["errorMsg"] = "" });
                 }
             });
 
@@ -382,8 +382,8 @@ namespace Stubs.Api
                     var num = r.Q("CustomerNum");
                     var cu = s.All("customers").FirstOrDefault(x => string.Equals(x.S("customerCode"), num, StringComparison.OrdinalIgnoreCase)
                         && (r.QI("BizRealtyType") == null || x.I("bizRealtyType") == r.QI("BizRealtyType")));
-                    if (cu == null) return H.Json(new JsonObject { ["returnState"] = 1, ["returnData"] = null, ["errorMsg"] = "未找到该编号的客户" });
-                    return H.Json(new JsonObject
+                    if (cu == null) return Http.Json(new JsonObject { ["returnState"] = 1, ["returnData"] = null, ["errorMsg"] = "未找到该编号的客户" });
+                    return Http.Json(new JsonObject
                     {
                         ["returnState"] = 0, ["errorMsg"] = "",
                         ["returnData"] = new JsonObject
@@ -401,7 +401,7 @@ namespace Stubs.Api
                 lock (s.Gate)
                 {
                     var owed = OwedCustomer(s, c.Uid());
-                    return H.Json(owed == null ? Ret(0, 0) : Ret(5, int.Parse(owed), "查看客户电话后未写跟进，请先填写客源跟进"));
+                    return Http.Json(owed == null ? Ret(0, 0) : Ret(5, int.Parse(owed), "查看客户电话后未写跟进，请先填写客源跟进"));
                 }
             });
 
@@ -411,10 +411,10 @@ namespace Stubs.Api
                 {
                     var id = c.Request.QI("SourceID");
                     var list = s.All("customerFollowUps").Where(f => f.I("customerID") == id).OrderByDescending(f => f.S("createDateTime")).ToList();
-                    return H.Json(new JsonObject
+                    return Http.Json(new JsonObject
                     {
                         ["totalCount"] = list.Count,
-                        ["items"] = H.Page(list, c.Request.Page(), f => new JsonObject
+                        ["items"] = Http.Page(list, c.Request.Page(), f => new JsonObject
                         {
                             ["employeeName"] = f.S("employeeName"), ["departmentName"] = f.S("departmentName"), ["content"] = f.S("content"),
                             ["createDateTime"] = f.S("createDateTime")?.Replace('T', ' '), ["followRegisterType"] = f.I("followRegisterType") ?? 0,
@@ -430,19 +430,19 @@ namespace Stubs.Api
                 lock (s.Gate)
                 {
                     var cu = s.Find("customers", "customerID", b.I("auditSourceID"));
-                    if (cu == null) return H.Json(new { returnState = 1, returnData = (string)null, errorMsg = "客户不存在" });
+                    if (cu == null) return Http.Json(new { returnState = 1, returnData = (string)null, errorMsg = "客户不存在" });
                     var msg = (b.S("message") ?? "").Trim();
                     var u = c.User();
                     var f = new JsonObject
                     {
                         ["id"] = s.NextId(), ["userId"] = c.Uid(), ["customerID"] = cu.I("customerID"), ["employeeName"] = u.S("Name"), ["departmentName"] = u.S("shop"),
-                        ["content"] = msg, ["createDateTime"] = H.Now(), ["followRegisterType"] = b.I("followRegisterType"),
+                        ["content"] = msg, ["createDateTime"] = Http.Now(), ["followRegisterType"] = b.I("followRegisterType"),
                         ["followRegisterName"] = s.All("customerFollowUpTypes").FirstOrDefault(x => x.I("key") == b.I("followRegisterType"))?.S("value") ?? "",
                     };
                     s.Arr("customerFollowUps").Add(f);
-                    cu["lastFollowupDateTime"] = H.Now();
+                    cu["lastFollowupDateTime"] = Http.Now();
                     if (OwedCustomer(s, c.Uid()) == cu.I("customerID").ToString()) s.OwedFollowUp.Remove(c.Uid());
-                    return H.Json(new { returnState = 0, returnData = f.I("id").ToString(), errorMsg = "" });
+                    return Http.Json(new { returnState = 0, returnData = f.I("id").ToString(), errorMsg = "" });
                 }
             });
 
@@ -454,7 +454,7 @@ namespace Stubs.Api
                     var sort = c.Request.QI("sort");
                     var groups = s.All("encounters").Where(e => e.I("customerID") == id).GroupBy(e => e.I("realtyID"));
                     groups = sort == 1 ? groups.OrderBy(g => g.Max(e => e.S("dateTime"))) : groups.OrderByDescending(g => g.Max(e => e.S("dateTime")));
-                    return H.Json(new JsonObject { ["returnState"] = 0, ["returnData"] = H.ToArr(groups.Select(g => (JsonNode)TapLookGroup(s, g, sort, false))), ["errorMsg"] = "" });
+                    return Http.Json(new JsonObject { ["returnState"] = 0, ["returnData"] = Http.ToArr(groups.Select(g => (JsonNode)TapLookGroup(s, g, sort, false))), ["errorMsg"] = "" });
                 }
             });
 
@@ -466,7 +466,7 @@ namespace Stubs.Api
                     var groups = s.All("encounters").Where(e => e.S("userId") == c.Uid()).GroupBy(e => e.I("realtyID"));
                     groups = sort == 1 ? groups.OrderBy(g => g.Max(e => e.S("dateTime"))) : groups.OrderByDescending(g => g.Max(e => e.S("dateTime")));
                     var list = groups.ToList();
-                    return H.Json(new JsonObject { ["totalCount"] = list.Count, ["items"] = H.Page(list, c.Request.Page(), g => TapLookGroup(s, g, sort, true)) });
+                    return Http.Json(new JsonObject { ["totalCount"] = list.Count, ["items"] = Http.Page(list, c.Request.Page(), g => TapLookGroup(s, g, sort, true)) });
                 }
             });
 

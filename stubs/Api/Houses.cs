@@ -16,7 +16,7 @@ namespace Stubs.Api
 
         static string RealtyTypeName(int? t) => t switch { 1201 => "住宅", 1202 => "商铺", 1203 => "写字楼", _ => "" };
         static string TradeTypeName(int? t) => t switch { 0 => "出租", 1 => "出售", 2 => "租售", _ => "" };
-        static string RealtyStatusName(Store s, int? st) => H.DictValue(s, "realtyStatus", st);
+        static string RealtyStatusName(Store s, int? st) => Http.DictValue(s, "realtyStatus", st);
 
         static string OwedRealty(Store s, string uid) =>
             s.OwedFollowUp.TryGetValue(uid, out var v) && v.StartsWith("realty:") ? v.Substring(7) : null;
@@ -50,7 +50,7 @@ namespace Stubs.Api
                 ["floorNum"] = h.S("floorNum") ?? "",
                 ["floorsTotal"] = h.I("floorsTotal"),
                 ["realtyNum"] = h.S("realtyNum") ?? "",
-                ["strSourceType"] = H.DictValue(s, "sourceType", h.I("sourceType")),
+                ["strSourceType"] = Http.DictValue(s, "sourceType", h.I("sourceType")),
                 ["realtyImg"] = firstImg == null ? "" : s.Url(firstImg.S("url")),
                 ["url"] = firstImg == null ? "" : s.Url(firstImg.S("url")),
                 ["propertyStartDate"] = h.S("propertyStartDate") ?? "",
@@ -72,8 +72,8 @@ namespace Stubs.Api
                 ["livingRoomNums"] = h.I("livingRoomNums"),
                 ["toiletNums"] = h.I("toiletNums"),
                 ["balconyNums"] = h.I("balconyNums"),
-                ["strFaceOrientation"] = H.DictValue(s, "faceOrientation", h.I("faceOrientation")),
-                ["strDecorationLevel"] = H.DictValue(s, "decorationLevel", h.I("decorationLevel")),
+                ["strFaceOrientation"] = Http.DictValue(s, "faceOrientation", h.I("faceOrientation")),
+                ["strDecorationLevel"] = Http.DictValue(s, "decorationLevel", h.I("decorationLevel")),
                 ["certificationYears"] = h.S("certificationYears") ?? "",
                 ["familyUnique"] = h.S("familyUnique") ?? "",
                 ["communityTag"] = tags,
@@ -187,18 +187,18 @@ namespace Stubs.Api
             field["sourceType"] = h.I("sourceType")?.ToString() ?? "";
             field["tradeType"] = h.I("tradeType") ?? 1;
             field["tradeStatus"] = h.I("tradeStatus");
-            field["strTradeStatus"] = H.DictValue(s, "tradeStatus", h.I("tradeStatus"));
+            field["strTradeStatus"] = Http.DictValue(s, "tradeStatus", h.I("tradeStatus"));
             field["realtyStatus"] = h.I("realtyStatus");
             field["realtyType"] = h.I("realtyType");
             field["useType"] = h.I("useType");
             field["strUseType"] = h.I("useType") == 1 ? "别墅" : "住宅";
-            field["ShopTradeName"] = H.DictValue(s, "shopTradeType", h.I("shopTradeType"));
+            field["ShopTradeName"] = Http.DictValue(s, "shopTradeType", h.I("shopTradeType"));
             field["faceOrientation"] = h.I("faceOrientation")?.ToString() ?? "";
             field["decorationLevel"] = h.I("decorationLevel")?.ToString() ?? "";
             field["constructionType"] = h.I("constructionType")?.ToString() ?? "";
-            field["constructionName"] = H.DictValue(s, "buildingType", h.I("constructionType"));
+            field["constructionName"] = Http.DictValue(s, "buildingType", h.I("constructionType"));
             field["commissionType"] = h.I("commissionType")?.ToString() ?? "";
-            field["strCommissionType"] = H.DictValue(s, "commissionType", h.I("commissionType"));
+            field["strCommissionType"] = Http.DictValue(s, "commissionType", h.I("commissionType"));
             field["payType"] = h.I("payType")?.ToString() ?? "";
             field["commissionNum"] = h.S("commissionNum") ?? "";
             field["keyNum"] = h.S("keyNum") ?? "";
@@ -266,14 +266,14 @@ namespace Stubs.Api
 
         static void MapHouses(RouteGroupBuilder api, Store s)
         {
-            api.MapGet("/2hand/secondFilters", () => { lock (s.Gate) return H.Json(s.Clone(s.Obj("secondFilters"))); });
-            api.MapGet("/2hand/rentalFilters", () => { lock (s.Gate) return H.Json(s.Clone(s.Obj("rentalFilters"))); });
-            api.MapGet("/2hand/mySecondFilters", () => { lock (s.Gate) return H.Json(s.Clone(s.Obj("mySecondFilters"))); });
-            api.MapGet("/2hand/myRentalFilters", () => { lock (s.Gate) return H.Json(s.Clone(s.Obj("myRentalFilters"))); });
-            api.MapGet("/2hand/realtyDisct", () => { lock (s.Gate) return H.Json(s.Clone(s.Obj("realtyDisct"))); });
-            api.MapGet("/2hand/RealtyImageTypeDisct", () => { lock (s.Gate) return H.Json(s.Clone(s.Obj("imageTypeDisct"))); });
-            api.MapGet("/2hand/followUpDisct", () => { lock (s.Gate) return H.Json(s.Clone(s.Obj("followUpDisct"))); });
-            api.MapGet("/2hand/getEncounterType", () => { lock (s.Gate) return H.Json(s.Clone(s.Arr("encounterTypes"))); });
+            api.MapGet("/2hand/secondFilters", () => { lock (s.Gate) return Http.Json(s.Clone(s.Obj("secondFilters"))); });
+            api.MapGet("/2hand/rentalFilters", () => { lock (s.Gate) return Http.Json(s.Clone(s.Obj("rentalFilters"))); });
+            api.MapGet("/2hand/mySecondFilters", () => { lock (s.Gate) return Http.Json(s.Clone(s.Obj("mySecondFilters"))); });
+            api.MapGet("/2hand/myRentalFilters", () => { lock (s.Gate) return Http.Json(s.Clone(s.Obj("myRentalFilters"))); });
+            api.MapGet("/2hand/realtyDisct", () => { lock (s.Gate) return Http.Json(s.Clone(s.Obj("realtyDisct"))); });
+            api.MapGet("/2hand/RealtyImageTypeDisct", () => { lock (s.Gate) return Http.Json(s.Clone(s.Obj("imageTypeDisct"))); });
+            api.MapGet("/2hand/followUpDisct", () => { lock (s.Gate) return Http.Json(s.Clone(s.Obj("followUpDisct"))); });
+            api.MapGet("/2hand/getEncounterType", () => { lock (s.Gate) return Http.Json(s.Clone(s.Arr("encounterTypes"))); });
 
             // The list (GetHouse, with PageIndex), and the room-picker searches (SearchHouseApply /
             // CustomSearchHouse: no PageIndex, keys communityIDs/buildingID/roomID).
@@ -287,9 +287,9 @@ namespace Stubs.Api
                     if (page != null)
                     {
                         if (owed != null && s.Find("houses", "realtyID", int.Parse(owed)) is JsonObject oh)
-                            return H.Json(new JsonObject { ["totalCount"] = 1, ["items"] = new JsonArray(HouseItem(s, oh, 6)) });
+                            return Http.Json(new JsonObject { ["totalCount"] = 1, ["items"] = new JsonArray(HouseItem(s, oh, 6)) });
                         var list = SortHouses(FilterHouses(s, f, s.All("houses")), f.S("ColumnName"), f.B("SortFlag")).ToList();
-                        return H.Json(new JsonObject { ["totalCount"] = list.Count, ["items"] = H.Page(list, page.Value, h => HouseItem(s, h)) });
+                        return Http.Json(new JsonObject { ["totalCount"] = list.Count, ["items"] = Http.Page(list, page.Value, h => HouseItem(s, h)) });
                     }
                     var comms = f.Ints("communityIDs");
                     var rtype = f.I("realtyType");
@@ -311,10 +311,10 @@ namespace Stubs.Api
                         && TradeMatches(h, trade)
                         && (hot != true || h.B("hot") == true)).ToList();
                     var village = comms.Count > 0 ? Community(s, comms[0])?.S("CommunityName") : null;
-                    return H.Json(new JsonObject
+                    return Http.Json(new JsonObject
                     {
                         ["totalCount"] = found.Count,
-                        ["items"] = H.ToArr(found.Take(100).Select(h => { var o = HouseItem(s, h); o.Remove("ErrorMsg"); return (JsonNode)o; })),
+                        ["items"] = Http.ToArr(found.Take(100).Select(h => { var o = HouseItem(s, h); o.Remove("ErrorMsg"); return (JsonNode)o; })),
                         ["villageName"] = village ?? "",
                     });
                 }
@@ -327,7 +327,7 @@ namespace Stubs.Api
                 lock (s.Gate)
                 {
                     var list = SortHouses(FilterHouses(s, f, s.All("houses").Where(h => h.S("ownerUserId") == c.Uid())), f.S("ColumnName"), f.B("SortFlag")).ToList();
-                    return H.Json(new JsonObject { ["totalCount"] = list.Count, ["items"] = H.Page(list, page, h => HouseItem(s, h)) });
+                    return Http.Json(new JsonObject { ["totalCount"] = list.Count, ["items"] = Http.Page(list, page, h => HouseItem(s, h)) });
                 }
             });
 
@@ -348,7 +348,7 @@ namespace Stubs.Api
                             && (cid == null || h.I("communityID") == cid)
                             && (text.Length == 0 || cm.S("CommunityName").Has(text) || h.S("realtyNum").Has(text) || cm.S("NamePinyin").Has(text) || cm.S("Address").Has(text));
                     }).OrderByDescending(h => h.S("lastUpdateDate")).ToList();
-                    return H.Json(new JsonObject { ["totalCount"] = list.Count, ["items"] = H.Page(list, page, h => HouseItem(s, h)) });
+                    return Http.Json(new JsonObject { ["totalCount"] = list.Count, ["items"] = Http.Page(list, page, h => HouseItem(s, h)) });
                 }
             });
 
@@ -357,8 +357,8 @@ namespace Stubs.Api
                 lock (s.Gate)
                 {
                     var h = s.Find("houses", "realtyID", c.Request.QI("RealtyID"));
-                    if (h == null) return H.Text("房源不存在", 400);
-                    return H.Json(HouseDetail(s, h, c.Uid(), c.Request.QI("TradeType")));
+                    if (h == null) return Http.Text("房源不存在", 400);
+                    return Http.Json(HouseDetail(s, h, c.Uid(), c.Request.QI("TradeType")));
                 }
             });
             api.MapGet("/2hand/detailNew", (HttpContext c) =>
@@ -366,8 +366,8 @@ namespace Stubs.Api
                 lock (s.Gate)
                 {
                     var h = s.Find("houses", "realtyID", c.Request.QI("RealtyID"));
-                    if (h == null) return H.Text("房源不存在", 400);
-                    return H.Json(HouseDetail(s, h, c.Uid()));
+                    if (h == null) return Http.Text("房源不存在", 400);
+                    return Http.Json(HouseDetail(s, h, c.Uid()));
                 }
             });
 
@@ -384,7 +384,7 @@ namespace Stubs.Api
                             ["realtyID"] = id, ["fileURIId"] = i.I("FileID")?.ToString(), ["imageName"] = i.S("imageName") ?? "",
                             ["fileType"] = "jpg", ["imageClass"] = i.S("imageClass") ?? "", ["url"] = s.Url(i.S("url")), ["FileID"] = i.I("FileID")?.ToString(),
                         });
-                    return H.Json(arr);
+                    return Http.Json(arr);
                 }
             });
 
@@ -400,16 +400,16 @@ namespace Stubs.Api
                             ["districtName"] = cm.S("DistrictName"), ["areaName"] = cm.S("AreaName"), ["communityName"] = cm.S("CommunityName"),
                             ["address"] = cm.S("Address"), ["isLockDictionary"] = (cm.B("isLockDictionary") ?? false).ToString(), ["namePinyin"] = cm.S("NamePinyin"),
                         });
-                    return H.Json(new JsonObject { ["returnData"] = H.ToArr(list) });
+                    return Http.Json(new JsonObject { ["returnData"] = Http.ToArr(list) });
                 }
             });
 
             api.MapGet("/2hand/SearchCommunitys0921", (HttpRequest r) =>
             {
                 lock (s.Gate)
-                    return H.Json(new JsonObject
+                    return Http.Json(new JsonObject
                     {
-                        ["ReturnData"] = H.ToArr(s.All("communities").Where(cm => CommunityMatches(cm, r.Q("filter"), r.QI("RealtyType"))).Select(cm => (JsonNode)CommunityOut(cm)))
+                        ["ReturnData"] = Http.ToArr(s.All("communities").Where(cm => CommunityMatches(cm, r.Q("filter"), r.QI("RealtyType"))).Select(cm => (JsonNode)CommunityOut(cm)))
                     });
             });
 
@@ -435,7 +435,7 @@ namespace Stubs.Api
                             ["totalFloors"] = b.I("totalFloors") ?? 0, ["lockSubListFlag"] = false, ["pinyin"] = b.S("buildingName"), ["roomList"] = rooms,
                         });
                     }
-                    return H.Json(new JsonObject { ["returnData"] = arr });
+                    return Http.Json(new JsonObject { ["returnData"] = arr });
                 }
             });
 
@@ -444,7 +444,7 @@ namespace Stubs.Api
                 lock (s.Gate)
                 {
                     var b = Buildings(Community(s, r.QI("CommunityID"))).FirstOrDefault(x => x.I("buildingID") == r.QI("BuildingID"));
-                    return H.Json(new JsonObject { ["returnData"] = H.ToArr(Rooms(b).Select(rm => (JsonNode)RoomOut(rm, b.I("buildingID")))) });
+                    return Http.Json(new JsonObject { ["returnData"] = Http.ToArr(Rooms(b).Select(rm => (JsonNode)RoomOut(rm, b.I("buildingID")))) });
                 }
             });
 
@@ -455,7 +455,7 @@ namespace Stubs.Api
                     var meta = s.Obj("fieldMeta");
                     var rt = (r.QI("RealtyType") ?? 1201).ToString();
                     var data = s.Clone(meta[rt] ?? meta["1201"]);
-                    return H.Json(Ret(0, data));
+                    return Http.Json(Ret(0, data));
                 }
             });
 
@@ -468,9 +468,9 @@ namespace Stubs.Api
                     var allowed = c.User().Ints("canAddRealtyTypes");
                     // the property-type page asks before any community is chosen (communityID 0)
                     var cm = (b.I("communityID") ?? 0) == 0 ? null : Community(s, b.I("communityID"));
-                    if (cm == null && (b.I("communityID") ?? 0) != 0) return H.Json(Ret(1, false, "小区不存在"));
+                    if (cm == null && (b.I("communityID") ?? 0) != 0) return Http.Json(Ret(1, false, "小区不存在"));
                     bool ok = (allowed.Count == 0 || allowed.Contains(type)) && cm?.B("isLockDictionary") != true;
-                    return H.Json(Ret(0, ok, ok ? "" : "没有新增该类房源的权限"));
+                    return Http.Json(Ret(0, ok, ok ? "" : "没有新增该类房源的权限"));
                 }
             });
 
@@ -485,9 +485,9 @@ namespace Stubs.Api
                     var h = s.All("houses").FirstOrDefault(x =>
                         (b.I("realtyType") == null || x.I("realtyType") == b.I("realtyType"))
                         && ((rid != null && x.I("roomID") == rid) || (rid == null && bid != null && x.I("buildingID") == bid && rname.Length > 0 && x.S("roomName") == rname)));
-                    if (h == null) return H.Json(Ret(0, 0));
-                    if ((h.I("realtyStatus") ?? 0) != 0) return H.Json(Ret(0, -1, "该房源已存在且为非流通状态"));
-                    return H.Json(Ret(0, h.I("realtyID")));
+                    if (h == null) return Http.Json(Ret(0, 0));
+                    if ((h.I("realtyStatus") ?? 0) != 0) return Http.Json(Ret(0, -1, "该房源已存在且为非流通状态"));
+                    return Http.Json(Ret(0, h.I("realtyID")));
                 }
             });
 
@@ -508,7 +508,7 @@ namespace Stubs.Api
                         err = "请填写业主姓名和电话";
                     else if (b.I("roomID") != null && s.All("houses").Any(x => x.I("roomID") == b.I("roomID") && x.I("realtyType") == (b.I("realtyType") ?? 1201)))
                         err = "该房间已有房源";
-                    if (err != null) return H.Json(new { ReturnState = 1, ReturnData = (string)null, ErrorMsg = err });
+                    if (err != null) return Http.Json(new { ReturnState = 1, ReturnData = (string)null, ErrorMsg = err });
 
                     var id = s.NextId();
                     var room = Rooms(Buildings(cm).FirstOrDefault(x => x.I("buildingID") == b.I("buildingID"))).FirstOrDefault(x => x.I("roomID") == b.I("roomID"));
@@ -526,8 +526,8 @@ namespace Stubs.Api
                         ["useType"] = b.I("useType") ?? 0,
                         ["realtyStatus"] = b.I("realtyStatus") ?? 0,
                         ["ownerUserId"] = c.Uid(),
-                        ["lastUpdateDate"] = H.Now(),
-                        ["commissionDate"] = H.Day(H.Now()),
+                        ["lastUpdateDate"] = Http.Now(),
+                        ["commissionDate"] = Http.Day(Http.Now()),
                         ["images"] = new JsonArray(),
                         ["hot"] = false,
                     };
@@ -546,7 +546,7 @@ namespace Stubs.Api
                     h["contacts"] = cl;
                     s.Arr("houses").Add(h);
                     // the app reads ReturnData as "id,number" (SucessPageModel.Init)
-                    return H.Json(new { ReturnState = 0, ReturnData = id + "," + h.S("realtyNum"), ErrorMsg = "" });
+                    return Http.Json(new { ReturnState = 0, ReturnData = id + "," + h.S("realtyNum"), ErrorMsg = "" });
                 }
             });
 
@@ -556,34 +556,34 @@ namespace Stubs.Api
                 lock (s.Gate)
                 {
                     var h = s.Find("houses", "realtyID", b.I("realtyID"));
-                    if (h == null) return H.Json(Ret(1, null, "房源不存在"));
-                    if (h.S("ownerUserId") != c.Uid()) return H.Json(Ret(1, null, "没有修改该房源的权限"));
+                    if (h == null) return Http.Json(Ret(1, null, "房源不存在"));
+                    if (h.S("ownerUserId") != c.Uid()) return Http.Json(Ret(1, null, "没有修改该房源的权限"));
                     var trade = b.I("tradeType") ?? h.I("tradeType");
                     var sale = b.G("salePrice") != null ? b.D("salePrice") : h.D("salePrice");
                     var rent = b.G("rentPrice") != null ? b.D("rentPrice") : h.D("rentPrice");
-                    if ((trade == 1 || trade == 2) && !(sale > 0)) return H.Json(Ret(1, null, "请填写售价"));
-                    if ((trade == 0 || trade == 2) && !(rent > 0)) return H.Json(Ret(1, null, "请填写租价"));
+                    if ((trade == 1 || trade == 2) && !(sale > 0)) return Http.Json(Ret(1, null, "请填写售价"));
+                    if ((trade == 0 || trade == 2) && !(rent > 0)) return Http.Json(Ret(1, null, "请填写租价"));
                     foreach (var k in new[] { "tradeType", "realtyStatus", "salePrice", "rentPrice", "constructionArea", "roomNums", "livingRoomNums", "toiletNums", "balconyNums",
                         "floorNum", "floorsTotal", "faceOrientation", "decorationLevel", "constructionType", "sourceType", "tradeStatus", "propertyType", "commissionType",
                         "commissionNum", "payType", "propertyStartDate", "propertyEndDate", "certificationYears", "familyUnique", "memo", "keyNum", "filingNum", "unitofRentPrice", "useType", "shopTradeType" })
                         if (b.G(k) != null) h[k] = b.G(k).DeepClone();
-                    h["lastUpdateDate"] = H.Now();
-                    return H.Json(Ret(0, h.I("realtyID")?.ToString(), ""));
+                    h["lastUpdateDate"] = Http.Now();
+                    return Http.Json(Ret(0, h.I("realtyID")?.ToString(), ""));
                 }
             });
 
             api.MapPost("/2hand/AddeHouseImage_20171121", async (HttpContext c) =>
             {
                 var b = await c.Request.Body() as JsonArray;
-                if (b == null || b.Count == 0) return H.Text("没有图片", 400);
+                if (b == null || b.Count == 0) return Http.Text("没有图片", 400);
                 lock (s.Gate)
                 {
-                    if (c.User().B("canUploadSurvey") == false) return H.Json(Ret(5, null, "没有上传实勘的权限"));
+                    if (c.User().B("canUploadSurvey") == false) return Http.Json(Ret(5, null, "没有上传实勘的权限"));
                     int n = 0;
                     foreach (var i in b.OfType<JsonObject>())
                     {
                         var h = s.Find("houses", "realtyID", i.I("RealtyID"));
-                        if (h == null) return H.Json(Ret(1, null, "房源不存在"));
+                        if (h == null) return Http.Json(Ret(1, null, "房源不存在"));
                         var imgs = h.A("images") ?? new JsonArray();
                         h["images"] = imgs;
                         imgs.Add(new JsonObject
@@ -591,17 +591,17 @@ namespace Stubs.Api
                             ["FileID"] = s.NextId(), ["imageClass"] = i.S("ImageClass"), ["imageName"] = i.S("ImageName"),
                             ["url"] = i.S("FileURIId"), ["thumb"] = i.S("ThumbnailUrl"),
                         });
-                        h["lastUpdateDate"] = H.Now();
+                        h["lastUpdateDate"] = Http.Now();
                         n++;
                     }
-                    return H.Json(Ret(0, n));
+                    return Http.Json(Ret(0, n));
                 }
             });
 
             api.MapPost("/2hand/DeleteHouseImage", async (HttpContext c) =>
             {
                 var b = await c.Request.Body() as JsonArray;
-                if (b == null) return H.Text("没有图片", 400);
+                if (b == null) return Http.Text("没有图片", 400);
                 lock (s.Gate)
                 {
                     var ids = b.OfType<JsonObject>().Select(x => x.I("fileURIId")).Where(x => x != null).ToList();
@@ -612,7 +612,7 @@ namespace Stubs.Api
                         if (imgs == null) continue;
                         foreach (var i in imgs.OfType<JsonObject>().Where(i => ids.Contains(i.I("FileID"))).ToList()) { imgs.Remove(i); removed++; }
                     }
-                    return H.Json(removed == ids.Count && removed > 0 ? Ret(0, removed) : Ret(1, removed, "图片不存在"));
+                    return Http.Json(removed == ids.Count && removed > 0 ? Ret(0, removed) : Ret(1, removed, "图片不存在"));
                 }
             });
 
@@ -621,7 +621,7 @@ namespace Stubs.Api
                 lock (s.Gate)
                 {
                     var owed = OwedRealty(s, c.Uid());
-                    return H.Json(owed == null ? Ret(0, null) : Ret(5, int.Parse(owed), "查看业主电话后未写跟进，请先填写房源跟进"));
+                    return Http.Json(owed == null ? Ret(0, null) : Ret(5, int.Parse(owed), "查看业主电话后未写跟进，请先填写房源跟进"));
                 }
             });
 
@@ -631,9 +631,9 @@ namespace Stubs.Api
                 {
                     var owed = OwedRealty(s, c.Uid());
                     var id = c.Request.QI("SourceID");
-                    if (owed != null && owed != id?.ToString()) return H.Json(Ret(5, int.Parse(owed), "查看业主电话后未写跟进，请先填写房源跟进"));
+                    if (owed != null && owed != id?.ToString()) return Http.Json(Ret(5, int.Parse(owed), "查看业主电话后未写跟进，请先填写房源跟进"));
                     var h = s.Find("houses", "realtyID", id);
-                    if (h == null) return H.Json(Ret(1, null, "房源不存在"));
+                    if (h == null) return Http.Json(Ret(1, null, "房源不存在"));
                     var arr = new JsonArray();
                     foreach (var x in h.A("contacts")?.OfType<JsonObject>() ?? Enumerable.Empty<JsonObject>())
                     {
@@ -644,10 +644,10 @@ namespace Stubs.Api
                             ["contactorPhone"] = phone.Length >= 11 ? phone.Substring(0, 3) + "****" + phone.Substring(7) : phone,
                             ["phoneCode"] = "", ["isHidePhone"] = true, ["hidePrefixPhone"] = phone.Length >= 3 ? phone.Substring(0, 3) : phone,
                             ["relation"] = x.I("relation"), ["isMain"] = x.B("isMain") ?? false,
-                            ["realtionName"] = H.DictValue(s, "relation", x.I("relation")),
+                            ["realtionName"] = Http.DictValue(s, "relation", x.I("relation")),
                         });
                     }
-                    return H.Json(Ret(0, new JsonObject { ["contactor"] = arr }));
+                    return Http.Json(Ret(0, new JsonObject { ["contactor"] = arr }));
                 }
             });
 
@@ -657,13 +657,13 @@ namespace Stubs.Api
                 {
                     var cid = c.Request.QI("ContactorID");
                     var h = s.All("houses").FirstOrDefault(x => x.A("contacts")?.OfType<JsonObject>().Any(k => k.I("contactorID") == cid) == true);
-                    if (h == null) return H.Json(Ret(1, null, "联系人不存在"));
+                    if (h == null) return Http.Json(Ret(1, null, "联系人不存在"));
                     var owed = OwedRealty(s, c.Uid());
-                    if (owed != null && owed != h.I("realtyID").ToString()) return H.Json(Ret(5, int.Parse(owed), "查看业主电话后未写跟进，请先填写房源跟进"));
+                    if (owed != null && owed != h.I("realtyID").ToString()) return Http.Json(Ret(5, int.Parse(owed), "查看业主电话后未写跟进，请先填写房源跟进"));
                     var k = h.A("contacts").OfType<JsonObject>().First(x => x.I("contactorID") == cid);
                     // reading an owner's phone number obliges the agent to write a follow-up on that house
                     s.OwedFollowUp[c.Uid()] = "realty:" + h.I("realtyID");
-                    return H.Json(Ret(0, k.S("contactorPhone")));
+                    return Http.Json(Ret(0, k.S("contactorPhone")));
                 }
             });
 
@@ -674,7 +674,7 @@ namespace Stubs.Api
                     var num = r.Q("realtyNum");
                     var h = s.All("houses").FirstOrDefault(x => string.Equals(x.S("realtyNum"), num, StringComparison.OrdinalIgnoreCase)
                         && (r.QI("RealtyType") == null || x.I("realtyType") == r.QI("RealtyType")));
-                    return H.Json(h == null ? Ret(1, null, "未找到该编号的房源") : Ret(0, HouseItem(s, h)));
+                    return Http.Json(h == null ? Ret(1, null, "未找到该编号的房源") : Ret(0, HouseItem(s, h)));
                 }
             });
 
@@ -684,8 +684,8 @@ namespace Stubs.Api
                 lock (s.Gate)
                 {
                     var id = r.QI("SourceID");
-                    var arr = H.ToArr(s.All("houseFollowUps").Where(f => f.I("realtyID") == id).OrderByDescending(f => f.S("createDateTime")).Select(f => (JsonNode)FollowUpOut(s, f)));
-                    return H.Json(Ret(0, arr));
+                    var arr = Http.ToArr(s.All("houseFollowUps").Where(f => f.I("realtyID") == id).OrderByDescending(f => f.S("createDateTime")).Select(f => (JsonNode)FollowUpOut(s, f)));
+                    return Http.Json(Ret(0, arr));
                 }
             });
 
@@ -704,7 +704,7 @@ namespace Stubs.Api
                         o["listRecordLook"] = sub;
                         arr.Add(o);
                     }
-                    return H.Json(Ret(0, arr));
+                    return Http.Json(Ret(0, arr));
                 }
             });
 
@@ -714,7 +714,7 @@ namespace Stubs.Api
                 lock (s.Gate)
                 {
                     var h = s.Find("houses", "realtyID", b.I("auditSourceID"));
-                    if (h == null) return H.Json(new { returnState = 1, returnData = (string)null, errorMsg = "房源不存在" });
+                    if (h == null) return Http.Json(new { returnState = 1, returnData = (string)null, errorMsg = "房源不存在" });
                     var msg = (b.S("message") ?? "").Trim();
                     var u = c.User();
                     var typeName = s.Obj("followUpDisct").A("followRegisterType")?.OfType<JsonObject>().FirstOrDefault(x => x.I("key") == b.I("followRegisterType"))?.S("value") ?? "";
@@ -722,15 +722,15 @@ namespace Stubs.Api
                     var f = new JsonObject
                     {
                         ["id"] = s.NextId(), ["userId"] = c.Uid(), ["realtyID"] = h.I("realtyID"), ["employeeName"] = u.S("Name"), ["departmentName"] = u.S("shop"),
-                        ["content"] = msg, ["createDateTime"] = H.Now(), ["followRegisterType"] = b.I("followRegisterType"), ["followRegisterName"] = typeName,
+                        ["content"] = msg, ["createDateTime"] = Http.Now(), ["followRegisterType"] = b.I("followRegisterType"), ["followRegisterName"] = typeName,
                         ["realtyValidity"] = b.I("realtyValidity"), ["realtyValidityName"] = vName, ["tradeType"] = b.I("tradeType") ?? h.I("tradeType"),
                     };
                     s.Arr("houseFollowUps").Add(f);
-                    h["lastFollowupDate"] = H.Now();
+                    h["lastFollowupDate"] = Http.Now();
                     // the realty validity chosen in the follow-up becomes the house's status (0 有效)
                     if (b.I("realtyValidity") is int rv && s.Obj("realtyDisct").A("realtyStatus")?.OfType<JsonObject>().Any(x => x.I("key") == rv) == true) h["realtyStatus"] = rv;
                     if (OwedRealty(s, c.Uid()) == h.I("realtyID").ToString()) s.OwedFollowUp.Remove(c.Uid());
-                    return H.Json(new { returnState = 0, returnData = f.I("id").ToString(), errorMsg = "" });
+                    return Http.Json(new { returnState = 0, returnData = f.I("id").ToString(), errorMsg = "" });
                 }
             });
 
@@ -742,7 +742,7 @@ namespace Stubs.Api
                     var all = s.All("houseFollowUps").Where(f => f.S("userId") == c.Uid());
                     all = sort == 1 ? all.OrderBy(f => f.S("createDateTime")) : all.OrderByDescending(f => f.S("createDateTime"));
                     var list = all.ToList();
-                    return H.Json(new JsonObject { ["totalCount"] = list.Count, ["items"] = H.Page(list, c.Request.Page(), f => FollowUpOut(s, f)) });
+                    return Http.Json(new JsonObject { ["totalCount"] = list.Count, ["items"] = Http.Page(list, c.Request.Page(), f => FollowUpOut(s, f)) });
                 }
             });
 
@@ -753,18 +753,18 @@ namespace Stubs.Api
                 lock (s.Gate)
                 {
                     var h = s.Find("houses", "realtyID", b.I("SourceID"));
-                    if (h == null) return H.Json(new { ReturnState = 1, ReturnData = (object)null, ErrorMsg = "房源不存在" });
+                    if (h == null) return Http.Json(new { ReturnState = 1, ReturnData = (object)null, ErrorMsg = "房源不存在" });
                     var u = c.User();
                     var a = new JsonObject
                     {
                         ["ID"] = s.NextId(), ["userId"] = c.Uid(), ["SourceID"] = h.I("realtyID"), ["SourceNum"] = h.S("realtyNum"), ["Type"] = 1,
                         ["EmployeeID"] = u.I("UserId"), ["EmployeeName"] = u.S("Name"), ["EmployeeDepartmentID"] = u.I("departmentId") ?? 1, ["EmployeeDepartmentName"] = u.S("shop"),
                         ["ApproveEmployeeID"] = null, ["ApproveEmployeeName"] = u.S("managerName") ?? "", ["ApproveDepartmentID"] = null, ["ApproveDepartmentName"] = u.S("shop"),
-                        ["CreateDateTime"] = H.Now(), ["ExpectedApprovedDateTime"] = b.S("ExpectedApprovedDateTime"), ["MissionDescription"] = b.S("MissionDescription"),
+                        ["CreateDateTime"] = Http.Now(), ["ExpectedApprovedDateTime"] = b.S("ExpectedApprovedDateTime"), ["MissionDescription"] = b.S("MissionDescription"),
                         ["CompletedDateTime"] = null, ["Completed"] = 0, ["CompletedMemo"] = "",
                     };
                     s.Arr("applications").Add(a);
-                    return H.Json(new { ReturnState = 0, ReturnData = a.I("ID"), ErrorMsg = "" });
+                    return Http.Json(new { ReturnState = 0, ReturnData = a.I("ID"), ErrorMsg = "" });
                 }
             });
 
@@ -772,9 +772,9 @@ namespace Stubs.Api
             {
                 lock (s.Gate)
                 {
-                    var arr = H.ToArr(s.All("applications").Where(a => a.S("userId") == c.Uid()).OrderByDescending(a => a.S("CreateDateTime"))
+                    var arr = Http.ToArr(s.All("applications").Where(a => a.S("userId") == c.Uid()).OrderByDescending(a => a.S("CreateDateTime"))
                         .Select(a => { var o = (JsonObject)a.DeepClone(); o.Remove("userId"); return (JsonNode)o; }));
-                    return H.Json(new JsonObject { ["ReturnState"] = 0, ["ReturnData"] = arr, ["ErrorMsg"] = "" });
+                    return Http.Json(new JsonObject { ["ReturnState"] = 0, ["ReturnData"] = arr, ["ErrorMsg"] = "" });
                 }
             });
 
@@ -783,14 +783,14 @@ namespace Stubs.Api
                 lock (s.Gate)
                 {
                     var cm = Community(s, r.QI("communityID"));
-                    if (cm == null) return H.Json(new { returnState = 1, returnData = (object)null, errorMsg = "小区不存在" });
+                    if (cm == null) return Http.Json(new { returnState = 1, returnData = (object)null, errorMsg = "小区不存在" });
                     var d = new JsonObject();
                     foreach (var k in new[] { "housingTypeName", "architecturalTypeName", "realtyDeveloper", "propertyMgmtCompany", "constructionArea", "totalDoors", "totalParkingNum", "plotRatio", "managerialFee", "afforestationRatio", "parkingRatio" })
                         d[k] = cm.G(k)?.DeepClone();
                     d["communityID"] = cm.I("CommunityID");
                     d["communityName"] = cm.S("CommunityName");
                     d["address"] = cm.S("Address");
-                    return H.Json(new JsonObject { ["returnState"] = 0, ["returnData"] = d, ["errorMsg"] = "" });
+                    return Http.Json(new JsonObject { ["returnState"] = 0, ["returnData"] = d, ["errorMsg"] = "" });
                 }
             });
         }

@@ -18,7 +18,7 @@ namespace Stubs.Api
                 ["category"] = category,
                 ["title"] = title,
                 ["content"] = content,
-                ["time"] = H.Now().Replace('T', ' '),
+                ["time"] = Http.Now().Replace('T', ' '),
                 ["extra1"] = "",
                 ["externalUrl"] = "",
                 ["internalUrl"] = internalUrl,
@@ -36,14 +36,14 @@ namespace Stubs.Api
             api.MapPost("/feedback/new", async (HttpContext c) =>
             {
                 var b = await c.Request.Body() as JsonObject;
-                if (b == null || string.IsNullOrWhiteSpace(b.S("content"))) return H.Text("反馈内容不能为空", 400);
+                if (b == null || string.IsNullOrWhiteSpace(b.S("content"))) return Http.Text("反馈内容不能为空", 400);
                 lock (s.Gate)
                 {
-                    var f = new JsonObject { ["id"] = s.NextId(), ["userId"] = c.Uid(), ["time"] = H.Now() };
+                    var f = new JsonObject { ["id"] = s.NextId(), ["userId"] = c.Uid(), ["time"] = Http.Now() };
                     foreach (var k in new[] { "content", "deviceInfo", "appVersion", "attachedImageUrl", "attachedImageUrl2", "attachedImageUrl3", "attachedImageUrl4", "attachedImageUrl5" })
                         f[k] = b.S(k);
                     s.Arr("feedback").Add(f);
-                    return H.Json(new { id = f.I("id") });
+                    return Http.Json(new { id = f.I("id") });
                 }
             });
 
@@ -73,7 +73,7 @@ namespace Stubs.Api
                             ["isNews"] = ms.Any(m => m.B("isRead") != true),
                         });
                     }
-                    return H.Json(new JsonObject { ["summary"] = summary });
+                    return Http.Json(new JsonObject { ["summary"] = summary });
                 }
             });
 
@@ -85,7 +85,7 @@ namespace Stubs.Api
                 {
                     var ms = s.All("messages").Where(m => m.S("userId") == c.Uid() && m.S("category") == cat)
                         .OrderByDescending(m => m.I("id")).ToList();
-                    var items = H.Page(ms, page, m =>
+                    var items = Http.Page(ms, page, m =>
                     {
                         m["isRead"] = true;
                         var o = new JsonObject { ["id"] = m.I("id"), ["title"] = m.S("title"), ["content"] = m.S("content"), ["time"] = m.S("time") };
@@ -97,7 +97,7 @@ namespace Stubs.Api
                         }
                         return o;
                     });
-                    return H.Json(new JsonObject { ["messages"] = items });
+                    return Http.Json(new JsonObject { ["messages"] = items });
                 }
             });
 
@@ -106,10 +106,10 @@ namespace Stubs.Api
                 lock (s.Gate)
                 {
                     var all = s.All("announcements").OrderByDescending(a => a.S("time")).ToList();
-                    return H.Json(new JsonObject
+                    return Http.Json(new JsonObject
                     {
                         ["totalCount"] = all.Count,
-                        ["items"] = H.Page(all, r.Page(), a => new JsonObject { ["id"] = a.I("id"), ["title"] = a.S("title"), ["body"] = a.S("body"), ["time"] = a.S("time") }),
+                        ["items"] = Http.Page(all, r.Page(), a => new JsonObject { ["id"] = a.I("id"), ["title"] = a.S("title"), ["body"] = a.S("body"), ["time"] = a.S("time") }),
                     });
                 }
             });
@@ -117,9 +117,9 @@ namespace Stubs.Api
             api.MapGet("/banners", () =>
             {
                 lock (s.Gate)
-                    return H.Json(new JsonObject
+                    return Http.Json(new JsonObject
                     {
-                        ["items"] = H.ToArr(s.All("banners").Select(b => (JsonNode)new JsonObject
+                        ["items"] = Http.ToArr(s.All("banners").Select(b => (JsonNode)new JsonObject
                         {
                             ["id"] = b.I("id"),
                             ["imageUrl"] = s.Url(b.S("imageUrl")),
@@ -134,14 +134,14 @@ namespace Stubs.Api
                 lock (s.Gate)
                 {
                     var a = s.All("ads").FirstOrDefault(x => string.Equals(x.S("position"), position, StringComparison.OrdinalIgnoreCase));
-                    if (a == null) return H.Json((object)null);
-                    return H.Json(new { ImageUrl = s.Url(a.S("ImageUrl")), ExternalUrl = a.S("ExternalUrl") ?? "", InternalUrl = a.S("InternalUrl") ?? "", Id = a.S("Id") ?? "" });
+                    if (a == null) return Http.Json((object)null);
+                    return Http.Json(new { ImageUrl = s.Url(a.S("ImageUrl")), ExternalUrl = a.S("ExternalUrl") ?? "", InternalUrl = a.S("InternalUrl") ?? "", Id = a.S("Id") ?? "" });
                 }
             });
 
             api.MapGet("/mortgage/params_201709", () =>
             {
-                lock (s.Gate) return H.Json(s.Clone(s.Obj("mortgage")));
+                lock (s.Gate) return Http.Json(s.Clone(s.Obj("mortgage")));
             });
 
             // ---- data rank: seeded figures of the other agents plus what this agent really did ----
@@ -170,7 +170,7 @@ namespace Stubs.Api
                 object myRank = me == null
                     ? new { userId = c.User().I("UserId") ?? 0, name = c.User().S("Name") ?? "", shop = c.User().S("shop") ?? "", avatarUrl = s.Url(c.User().S("AvatarUrl")), rank = 0, data = live(c.Uid()) }
                     : new { me.userId, me.name, me.shop, me.avatarUrl, me.rank, me.data };
-                return H.Json(new
+                return Http.Json(new
                 {
                     rankInDays = 30,
                     topList = ranked.Take(10).Select(r => new { r.userId, r.name, r.shop, r.avatarUrl, r.rank, r.data }),

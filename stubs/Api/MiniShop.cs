@@ -28,15 +28,15 @@ namespace Stubs.Api
             {
                 var src = b.S("sourceId");
                 int.TryParse(src, out var sid);
-                if (type == 1 && s.Find("newHouses", "id", sid) == null) return H.Text("新房项目不存在", 400);
-                if (type != 1 && s.Find("houses", "realtyID", sid) == null) return H.Text("房源不存在", 400);
+                if (type == 1 && s.Find("newHouses", "id", sid) == null) return Http.Text("新房项目不存在", 400);
+                if (type != 1 && s.Find("houses", "realtyID", sid) == null) return Http.Text("房源不存在", 400);
                 if (s.All("miniShop").Any(m => m.S("userId") == c.Uid() && m.I("type") == type && m.S("sourceId") == src))
-                    return H.Text("该房源已在微店中", 400);
+                    return Http.Text("该房源已在微店中", 400);
                 var id = s.NextId();
                 var m = new JsonObject
                 {
                     ["id"] = id, ["userId"] = c.Uid(), ["type"] = type, ["sourceId"] = src,
-                    ["title"] = b.S("name") ?? "", ["description"] = "", ["totalVisited"] = 0, ["lastVisitedTime"] = "", ["created"] = H.Now(),
+                    ["title"] = b.S("name") ?? "", ["description"] = "", ["totalVisited"] = 0, ["lastVisitedTime"] = "", ["created"] = Http.Now(),
                 };
                 foreach (var k in new[] { "name", "propertyType", "totalPrice", "unitPrice", "roomType", "totalArea", "architectType", "yearLimit", "decorationType", "toward",
                     "floor", "saleStatus", "tags", "project", "houseFrom", "houseDelegate", "businessCircle", "communityID", "Industry", "Property" })
@@ -53,7 +53,7 @@ namespace Stubs.Api
                     m["sellingPoint"] = p.S("SellingPoint") ?? ""; m["traffic"] = p.S("Traffic") ?? ""; m["around"] = p.S("Around") ?? "";
                 }
                 s.Arr("miniShop").Add(m);
-                return H.Text(id.ToString());
+                return Http.Text(id.ToString());
             }
         }
 
@@ -83,7 +83,7 @@ namespace Stubs.Api
                     var u = c.User();
                     var mine = s.All("miniShop").Where(m => m.S("userId") == c.Uid()).ToList();
                     var uid = u.I("UserId") ?? 0;
-                    return H.Json(new
+                    return Http.Json(new
                     {
                         userFullName = u.S("Name") ?? "", userTitle = u.S("Title") ?? "", userMobile = u.S("Mobile") ?? "",
                         userAvatarUrl = s.Url(u.S("AvatarUrl")), shopUrl = $"http://shop-h5.example?id={uid}&userid={uid}",
@@ -99,9 +99,9 @@ namespace Stubs.Api
             {
                 var b = await c.Request.Body();
                 var d = b?.S("description");
-                if (d == null) return H.Text("请填写微店介绍", 400);
+                if (d == null) return Http.Text("请填写微店介绍", 400);
                 lock (s.Gate) c.User()["shopDescription"] = d;
-                return H.Json(true);
+                return Http.Json(true);
             });
 
             api.MapPost("/minishop/delete/{id?}", (HttpContext c, string id) =>
@@ -109,9 +109,9 @@ namespace Stubs.Api
                 lock (s.Gate)
                 {
                     var m = int.TryParse(id, out var i) ? ShopItem(s, c, i) : null;
-                    if (m == null) return H.Text("微店中没有该房源", 400);
+                    if (m == null) return Http.Text("微店中没有该房源", 400);
                     s.Arr("miniShop").Remove(m);
-                    return H.Json(true);
+                    return Http.Json(true);
                 }
             });
 
@@ -121,10 +121,10 @@ namespace Stubs.Api
                 {
                     var type = c.Request.QI("type") ?? 1;
                     var list = s.All("miniShop").Where(m => m.S("userId") == c.Uid() && m.I("type") == type).OrderByDescending(m => m.S("created")).ToList();
-                    return H.Json(new JsonObject
+                    return Http.Json(new JsonObject
                     {
                         ["totalCount"] = list.Count,
-                        ["items"] = H.Page(list, c.Request.Page(), m => new JsonObject
+                        ["items"] = Http.Page(list, c.Request.Page(), m => new JsonObject
                         {
                             ["id"] = m.I("id"), ["name"] = m.S("name") ?? "", ["title"] = m.S("title") ?? "", ["propertyType"] = m.S("propertyType") ?? "",
                             ["roomType"] = m.S("roomType") ?? "", ["totalArea"] = m.D("totalArea") ?? 0, ["floor"] = m.S("floor") ?? "",
@@ -141,7 +141,7 @@ namespace Stubs.Api
                 lock (s.Gate)
                 {
                     var m = ShopItem(s, c, id);
-                    if (m == null) return H.Text("微店中没有该房源", 400);
+                    if (m == null) return Http.Text("微店中没有该房源", 400);
                     var o = new JsonObject
                     {
                         ["id"] = m.I("id"), ["communityID"] = m.I("communityID"), ["title"] = m.S("title") ?? "", ["description"] = m.S("description") ?? "",
@@ -157,7 +157,7 @@ namespace Stubs.Api
                         ["houseDelegate"] = m.S("houseDelegate") ?? "", ["businessCircle"] = m.S("businessCircle") ?? "", ["Industry"] = m.S("Industry") ?? "",
                         ["Property"] = m.S("Property") ?? "", ["sellingPoint"] = m.S("sellingPoint") ?? "", ["traffic"] = m.S("traffic") ?? "", ["around"] = m.S("around") ?? "",
                     };
-                    return H.Json(o);
+                    return Http.Json(o);
                 }
             });
 
@@ -171,7 +171,7 @@ namespace Stubs.Api
                     var m = ShopItem(s, c, b.I("id"));
                     if (m == null) return MessageError("微店中没有该房源");
                     m["title"] = t;
-                    return H.Json(true);
+                    return Http.Json(true);
                 }
             });
 
@@ -185,7 +185,7 @@ namespace Stubs.Api
                     var m = ShopItem(s, c, b.I("id"));
                     if (m == null) return MessageError("微店中没有该房源");
                     m["description"] = t;
-                    return H.Json(true);
+                    return Http.Json(true);
                 }
             });
 
@@ -204,7 +204,7 @@ namespace Stubs.Api
                         var imgs = m.A("images");
                         foreach (var i in imgs?.OfType<JsonObject>().Where(i => ids.Contains(i.I("id"))).ToList() ?? new List<JsonObject>()) { imgs.Remove(i); n++; }
                     }
-                    return n < ids.Count ? H.Text("图片不存在", 400) : H.Json(true);
+                    return n < ids.Count ? Http.Text("图片不存在", 400) : Http.Json(true);
                 }
             });
 
@@ -215,11 +215,11 @@ namespace Stubs.Api
                 lock (s.Gate)
                 {
                     var m = ShopItem(s, c, b.I("miniShopHouseId"));
-                    if (m == null) return H.Text("微店中没有该房源", 400);
+                    if (m == null) return Http.Text("微店中没有该房源", 400);
                     var arr = m.A("images") ?? new JsonArray();
                     m["images"] = arr;
                     foreach (var i in imgs) arr.Add(new JsonObject { ["id"] = s.NextId(), ["imageUrl"] = i.S("imageUrl"), ["type"] = i.S("type") ?? "" });
-                    return H.Json(true);
+                    return Http.Json(true);
                 }
             });
 
@@ -228,12 +228,12 @@ namespace Stubs.Api
                 lock (s.Gate)
                 {
                     var m = ShopItem(s, c, c.Request.QI("MiniHouseId"));
-                    if (m == null) return H.Text("微店中没有该房源", 400);
-                    return H.Json(ShopImages(s, m));
+                    if (m == null) return Http.Text("微店中没有该房源", 400);
+                    return Http.Json(ShopImages(s, m));
                 }
             });
 
-            api.MapGet("/minishop/CommonBool", () => { lock (s.Gate) return H.Json(s.Data["shareEnabled"]?.GetValue<bool>() ?? true); });
+            api.MapGet("/minishop/CommonBool", () => { lock (s.Gate) return Http.Json(s.Data["shareEnabled"]?.GetValue<bool>() ?? true); });
         }
 
         static IResult ShopStats(Store s, HttpContext c, bool byTime)
@@ -242,10 +242,10 @@ namespace Stubs.Api
             {
                 var mine = s.All("miniShop").Where(m => m.S("userId") == c.Uid());
                 var list = (byTime ? mine.OrderByDescending(m => m.S("lastVisitedTime")) : mine.OrderByDescending(m => m.I("totalVisited") ?? 0)).ToList();
-                return H.Json(new JsonObject
+                return Http.Json(new JsonObject
                 {
                     ["totalCount"] = list.Count,
-                    ["items"] = H.Page(list, c.Request.Page(), m => new JsonObject
+                    ["items"] = Http.Page(list, c.Request.Page(), m => new JsonObject
                     {
                         ["id"] = m.I("id"), ["title"] = m.S("title") ?? "", ["name"] = m.S("name") ?? "",
                         ["totalVisited"] = m.I("totalVisited") ?? 0, ["lastVisitedTime"] = m.S("lastVisitedTime") ?? "",

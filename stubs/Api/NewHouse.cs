@@ -135,7 +135,7 @@ namespace Stubs.Api
             api.MapGet(prefix + "/states", () =>
             {
                 lock (s.Gate)
-                    return H.Json(new JsonObject { ["items"] = H.ToArr(s.All(overseas ? "overseasReportStates" : "reportStates").Select(x => (JsonNode)new JsonObject { ["name"] = x.S("name"), ["id"] = x.I("id") })) });
+                    return Http.Json(new JsonObject { ["items"] = Http.ToArr(s.All(overseas ? "overseasReportStates" : "reportStates").Select(x => (JsonNode)new JsonObject { ["name"] = x.S("name"), ["id"] = x.I("id") })) });
             });
 
             api.MapGet(prefix + "/all", (HttpContext c) =>
@@ -144,7 +144,7 @@ namespace Stubs.Api
                 {
                     var st = c.Request.QI("status") ?? -1;
                     var list = s.All(coll).Where(r => r.S("userId") == c.Uid() && (st <= 0 || r.I("statusValue") == st)).OrderByDescending(r => r.S("PublishDate")).ToList();
-                    return H.Json(new JsonObject { ["totalCount"] = list.Count, ["items"] = H.Page(list, c.Request.Page(), r => ReportItem(s, r, overseas)) });
+                    return Http.Json(new JsonObject { ["totalCount"] = list.Count, ["items"] = Http.Page(list, c.Request.Page(), r => ReportItem(s, r, overseas)) });
                 }
             });
 
@@ -158,7 +158,7 @@ namespace Stubs.Api
                         var p = s.Find(projects, "id", r.I("projectId"));
                         return r.S("clientName").Has(f) || r.S("clientPhone").Has(f) || (p?.S("name")).Has(f);
                     }).OrderByDescending(r => r.S("PublishDate")).ToList();
-                    return H.Json(new JsonObject { ["totalCount"] = list.Count, ["items"] = H.Page(list, c.Request.Page(), r => ReportItem(s, r, overseas)) });
+                    return Http.Json(new JsonObject { ["totalCount"] = list.Count, ["items"] = Http.Page(list, c.Request.Page(), r => ReportItem(s, r, overseas)) });
                 }
             });
 
@@ -167,9 +167,9 @@ namespace Stubs.Api
                 lock (s.Gate)
                 {
                     var r = s.Find(coll, "id", c.Request.QI("id"));
-                    if (r == null || r.S("userId") != c.Uid()) return H.Text("报备不存在", 404);
+                    if (r == null || r.S("userId") != c.Uid()) return Http.Text("报备不存在", 404);
                     var p = s.Find(projects, "id", r.I("projectId")) ?? new JsonObject();
-                    return H.Json(new JsonObject
+                    return Http.Json(new JsonObject
                     {
                         ["ID"] = r.I("id"), ["status"] = "已" + ReportStateName(s, r.I("statusValue"), overseas), ["PublishDate"] = r.S("PublishDate")?.Replace('T', ' '),
                         ["closeNote"] = r.S("closeNote") ?? "", ["projectName"] = p.S("name"), ["projectPropertyType"] = p.S("propertyType"),
@@ -187,23 +187,23 @@ namespace Stubs.Api
                 lock (s.Gate)
                 {
                     var p = s.Find(projects, "id", b.I("projectId"));
-                    if (p == null) return H.Text("项目不存在", 400);
+                    if (p == null) return Http.Text("项目不存在", 400);
                     var name = (b.S("clientName") ?? "").Trim();
                     var phone = (b.S("clientPhone") ?? "").Trim();
-                    if (name.Length == 0) return H.Text("请填写客户姓名", 400);
-                    if (!Regex.IsMatch(phone, @"^1\d{10}$") && !Regex.IsMatch(phone, @"^1\d{2}\*{4}\d{4}$")) return H.Text("客户手机号格式不正确", 400);
+                    if (name.Length == 0) return Http.Text("请填写客户姓名", 400);
+                    if (!Regex.IsMatch(phone, @"^1\d{10}$") && !Regex.IsMatch(phone, @"^1\d{2}\*{4}\d{4}$")) return Http.Text("客户手机号格式不正确", 400);
                     var same = s.All(coll).Where(r => r.I("projectId") == p.I("id") && r.S("clientPhone") == phone && r.B("isAborted") != true).ToList();
                     if (same.Any(r => r.S("userId") == c.Uid())) return Results.StatusCode(410);
-                    if (same.Count > 0) return H.Text("该客户已被其他经纪人报备", 400);
+                    if (same.Count > 0) return Http.Text("该客户已被其他经纪人报备", 400);
                     var id = s.NextId();
-                    var now = H.Now();
+                    var now = Http.Now();
                     var protectDays = p.I("protectDays") ?? 30;
                     var r = new JsonObject
                     {
                         ["id"] = id, ["userId"] = c.Uid(), ["projectId"] = p.I("id"), ["clientTitle"] = b.S("clientTitle"), ["clientName"] = name,
                         ["clientPhone"] = phone, ["appointmentTime"] = b.S("appointmentTime"), ["submitUserNote"] = b.S("submitUserNote"),
                         ["statusValue"] = 1, ["PublishDate"] = now, ["closeNote"] = "", ["isAborted"] = false,
-                        ["protectPeriod"] = protectDays + "天", ["DateOfProtection"] = H.Day(DateTime.Now.AddDays(protectDays).ToString("yyyy-MM-dd")),
+                        ["protectPeriod"] = protectDays + "天", ["DateOfProtection"] = Http.Day(DateTime.Now.AddDays(protectDays).ToString("yyyy-MM-dd")),
                         ["history"] = new JsonArray(new JsonObject { ["id"] = 1, ["status"] = "已" + ReportStateName(s, 1, overseas), ["operator"] = c.User().S("Name"), ["time"] = now.Replace('T', ' ') }),
                     };
                     s.Arr(coll).Add(r);
@@ -222,10 +222,10 @@ namespace Stubs.Api
                 {
                     var cat = r.Q("category");
                     var list = s.All("news").Where(n => cat == null || n.S("categoryCode") == cat).OrderByDescending(n => n.S("publishedTime")).ToList();
-                    return H.Json(new JsonObject
+                    return Http.Json(new JsonObject
                     {
                         ["totalCount"] = list.Count,
-                        ["Items"] = H.Page(list, r.Page(), n => new JsonObject
+                        ["Items"] = Http.Page(list, r.Page(), n => new JsonObject
                         {
                             ["id"] = n.I("id"), ["title"] = n.S("title"), ["categoryCode"] = n.S("categoryCode"), ["categoryName"] = n.S("categoryName"),
                             ["imageUrl"] = s.Url(n.S("imageUrl")), ["isPublic"] = n.B("isPublic") ?? true, ["publishedTime"] = n.S("publishedTime")?.Replace('T', ' '),
@@ -239,8 +239,8 @@ namespace Stubs.Api
                 lock (s.Gate)
                 {
                     var n = s.Find("news", "id", id);
-                    if (n == null) return H.Text("资讯不存在", 404);
-                    return H.Json(new JsonObject
+                    if (n == null) return Http.Text("资讯不存在", 404);
+                    return Http.Json(new JsonObject
                     {
                         ["ID"] = n.I("id"), ["Title"] = n.S("title"), ["Body"] = n.S("body"), ["ImageUrl"] = s.Url(n.S("imageUrl")),
                         ["PublishedTime"] = n.S("publishedTime")?.Replace('T', ' '), ["categoryName"] = n.S("categoryName"), ["ShareUrl"] = n.S("shareUrl") ?? "",
@@ -249,7 +249,7 @@ namespace Stubs.Api
             });
 
             // ---- new houses ----
-            api.MapGet("/1hand/filters", () => { lock (s.Gate) return H.Json(s.Clone(s.Obj("newHouseFilters"))); });
+            api.MapGet("/1hand/filters", () => { lock (s.Gate) return Http.Json(s.Clone(s.Obj("newHouseFilters"))); });
 
             api.MapPost("/1hand/all", async (HttpContext c) =>
             {
@@ -257,7 +257,7 @@ namespace Stubs.Api
                 lock (s.Gate)
                 {
                     var list = FilterNewHouses(s, f, s.All("newHouses")).OrderByDescending(p => p.S("createdTime")).ToList();
-                    return H.Json(new JsonObject { ["totalCount"] = list.Count, ["items"] = H.Page(list, c.Request.Page(), p => ProjectItem(s, p, false)) });
+                    return Http.Json(new JsonObject { ["totalCount"] = list.Count, ["items"] = Http.Page(list, c.Request.Page(), p => ProjectItem(s, p, false)) });
                 }
             });
 
@@ -274,16 +274,16 @@ namespace Stubs.Api
                         var hot = s.All("hotSearch").FirstOrDefault(h => h.S("keyword") == name);
                         if (hot == null) s.Arr("hotSearch").Add(hot = new JsonObject { ["keyword"] = name, ["numberOfSearched"] = 0 });
                         hot["numberOfSearched"] = (hot.I("numberOfSearched") ?? 0) + 1;
-                        hot["lastSearched"] = H.Now();
+                        hot["lastSearched"] = Http.Now();
                     }
-                    return H.Json(new JsonObject { ["totalCount"] = list.Count, ["items"] = H.Page(list, r.Page(), p => ProjectItem(s, p, false)) });
+                    return Http.Json(new JsonObject { ["totalCount"] = list.Count, ["items"] = Http.Page(list, r.Page(), p => ProjectItem(s, p, false)) });
                 }
             });
 
             api.MapGet("/1hand/hot", () =>
             {
                 lock (s.Gate)
-                    return H.Json(H.ToArr(s.All("hotSearch").OrderByDescending(h => h.I("numberOfSearched")).Take(10)
+                    return Http.Json(Http.ToArr(s.All("hotSearch").OrderByDescending(h => h.I("numberOfSearched")).Take(10)
                         .Select(h => (JsonNode)new JsonObject { ["keyword"] = h.S("keyword"), ["numberOfSearched"] = h.I("numberOfSearched") ?? 0, ["lastSearched"] = h.S("lastSearched") ?? "" })));
             });
 
@@ -297,7 +297,7 @@ namespace Stubs.Api
                         && !DateTime.TryParse(t, CultureInfo.GetCultureInfo("zh-CN"), DateTimeStyles.None, out since))
                         since = DateTime.MinValue;
                     var n = s.All("newHouses").Count(p => DateTime.TryParse(p.S("createdTime"), out var ct) && ct > since);
-                    return H.Text(n.ToString());
+                    return Http.Text(n.ToString());
                 }
             });
 
@@ -316,7 +316,7 @@ namespace Stubs.Api
                         && InRange(p.D("priceValue"), f.D("priceStart"), f.D("priceEnd"))
                         && (f.I("constructionAreaStart") == null && f.I("constructionAreaEnd") == null
                             || p.Ints("areas").Any(a => InRange(a, f.D("constructionAreaStart"), f.D("constructionAreaEnd"))))).ToList();
-                    return H.Json(new JsonObject { ["totalCount"] = list.Count, ["items"] = H.ToArr(list.Take(H.PageSize).Select(p => (JsonNode)ProjectItem(s, p, false))) });
+                    return Http.Json(new JsonObject { ["totalCount"] = list.Count, ["items"] = Http.ToArr(list.Take(Http.PageSize).Select(p => (JsonNode)ProjectItem(s, p, false))) });
                 }
             });
 
@@ -325,7 +325,7 @@ namespace Stubs.Api
                 lock (s.Gate)
                 {
                     var p = s.Find("newHouses", "id", id);
-                    return p == null ? H.Text("项目不存在", 404) : H.Json(ProjectDetail(s, p, c.Uid(), false));
+                    return p == null ? Http.Text("项目不存在", 404) : Http.Json(ProjectDetail(s, p, c.Uid(), false));
                 }
             });
 
@@ -334,14 +334,14 @@ namespace Stubs.Api
             // ---- overseas ----
             api.MapGet("/overseas/hot", () =>
             {
-                lock (s.Gate) return H.Json(H.ToArr(s.All("overseas").Where(p => p.B("hot") == true).Select(p => (JsonNode)ProjectItem(s, p, true))));
+                lock (s.Gate) return Http.Json(Http.ToArr(s.All("overseas").Where(p => p.B("hot") == true).Select(p => (JsonNode)ProjectItem(s, p, true))));
             });
             api.MapGet("/overseas/all", (HttpRequest r) =>
             {
                 lock (s.Gate)
                 {
                     var list = s.All("overseas").ToList();
-                    return H.Json(new JsonObject { ["totalCount"] = list.Count, ["items"] = H.Page(list, r.Page(), p => ProjectItem(s, p, true)) });
+                    return Http.Json(new JsonObject { ["totalCount"] = list.Count, ["items"] = Http.Page(list, r.Page(), p => ProjectItem(s, p, true)) });
                 }
             });
             api.MapGet("/overseas/search", (HttpRequest r) =>
@@ -350,7 +350,7 @@ namespace Stubs.Api
                 {
                     var name = r.Q("name") ?? "";
                     var list = s.All("overseas").Where(p => p.S("name").Has(name) || p.S("nationName").Has(name) || p.S("address").Has(name)).ToList();
-                    return H.Json(new JsonObject { ["totalCount"] = list.Count, ["items"] = H.Page(list, r.Page(), p => ProjectItem(s, p, true)) });
+                    return Http.Json(new JsonObject { ["totalCount"] = list.Count, ["items"] = Http.Page(list, r.Page(), p => ProjectItem(s, p, true)) });
                 }
             });
             api.MapGet("/overseas/{id:int}", (HttpContext c, int id) =>
@@ -358,7 +358,7 @@ namespace Stubs.Api
                 lock (s.Gate)
                 {
                     var p = s.Find("overseas", "id", id);
-                    return p == null ? H.Text("项目不存在", 404) : H.Json(ProjectDetail(s, p, c.Uid(), true));
+                    return p == null ? Http.Text("项目不存在", 404) : Http.Json(ProjectDetail(s, p, c.Uid(), true));
                 }
             });
 
