@@ -219,7 +219,7 @@ namespace Stubs.Api
 
         public static IResult Text(string s, int status = 200) => Results.Text(s, "text/plain; charset=utf-8", statusCode: status);
 
-        public static string Q(this HttpRequest r, string name)
+        public static string QueryValue(this HttpRequest r, string name)
         {
             foreach (var kv in r.Query)
                 if (string.Equals(kv.Key.Trim(), name, StringComparison.OrdinalIgnoreCase))
@@ -230,9 +230,9 @@ namespace Stubs.Api
             return null;
         }
 
-        public static int? QI(this HttpRequest r, string name) => int.TryParse(r.Q(name), out var i) ? i : null;
-        public static bool? QB(this HttpRequest r, string name) => bool.TryParse(r.Q(name), out var b) ? b : null;
-        public static int Page(this HttpRequest r) => Math.Max(0, r.QI("pageIndex") ?? 0);
+        public static int? QueryInt(this HttpRequest r, string name) => int.TryParse(r.QueryValue(name), out var i) ? i : null;
+        public static bool? QueryBool(this HttpRequest r, string name) => bool.TryParse(r.QueryValue(name), out var b) ? b : null;
+        public static int Page(this HttpRequest r) => Math.Max(0, r.QueryInt("pageIndex") ?? 0);
 
         public static async Task<JsonNode> Body(this HttpRequest r)
         {

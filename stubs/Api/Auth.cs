@@ -57,7 +57,7 @@ namespace Stubs.Api
 
             api.MapPost("/user/avatar", (HttpContext c) =>
             {
-                var url = c.Request.Q("url");
+                var url = c.Request.QueryValue("url");
                 lock (s.Gate) c.User()["AvatarUrl"] = url;
                 return Http.Json(true);
             });
@@ -94,8 +94,8 @@ namespace Stubs.Api
 
             api.MapPost("/user/AddCertificates", (HttpContext c) =>
             {
-                var people = c.Request.Q("peoplePicture");
-                var card = c.Request.Q("cardPicture");
+                var people = c.Request.QueryValue("peoplePicture");
+                var card = c.Request.QueryValue("cardPicture");
                 if (string.IsNullOrEmpty(people) || string.IsNullOrEmpty(card)) return Http.Text("请上传本人照片和身份证照片", 400);
                 lock (s.Gate)
                 {
@@ -140,8 +140,8 @@ namespace Stubs.Api
             // ---- settings: password, phone, SMS ----
             api.MapPost("/user/password", (HttpContext c) =>
             {
-                var oldP = c.Request.Q("oldPassword");
-                var newP = c.Request.Q("newPassword");
+                var oldP = c.Request.QueryValue("oldPassword");
+                var newP = c.Request.QueryValue("newPassword");
                 lock (s.Gate)
                 {
                     var u = c.User();
@@ -156,12 +156,12 @@ namespace Stubs.Api
             api.MapPost("/user/verifyOldPassword", (HttpContext c) =>
             {
                 lock (s.Gate)
-                    return c.User().S("password") == c.Request.Q("oldPassword") ? Http.Json(true) : Http.Text("密码错误", 400);
+                    return c.User().S("password") == c.Request.QueryValue("oldPassword") ? Http.Json(true) : Http.Text("密码错误", 400);
             });
 
             api.MapGet("/user/SendphoneCode", (HttpContext c) =>
             {
-                var phone = c.Request.Q("sendPhone");
+                var phone = c.Request.QueryValue("sendPhone");
                 if (phone == null || !PhoneRx.IsMatch(phone)) return Http.Text("手机号格式不正确", 400);
                 lock (s.Gate)
                 {
@@ -174,9 +174,9 @@ namespace Stubs.Api
 
             api.MapPost("/user/phone_20171019", (HttpContext c) =>
             {
-                var phone = c.Request.Q("phone");
-                var code = c.Request.Q("smsCode");
-                var pwd = c.Request.Q("oldPassword");
+                var phone = c.Request.QueryValue("phone");
+                var code = c.Request.QueryValue("smsCode");
+                var pwd = c.Request.QueryValue("oldPassword");
                 lock (s.Gate)
                 {
                     var u = c.User();
@@ -192,7 +192,7 @@ namespace Stubs.Api
 
             api.MapGet("/sms", (HttpRequest r) =>
             {
-                var phone = r.Q("mobile");
+                var phone = r.QueryValue("mobile");
                 if (phone == null || !PhoneRx.IsMatch(phone)) return Http.Text("手机号格式不正确", 400);
                 lock (s.Gate)
                 {
@@ -206,8 +206,8 @@ namespace Stubs.Api
 
             api.MapPost("/resetpwd", (HttpRequest r) =>
             {
-                var phone = r.Q("mobile");
-                var pwd = r.Q("newPassword");
+                var phone = r.QueryValue("mobile");
+                var pwd = r.QueryValue("newPassword");
                 lock (s.Gate)
                 {
                     var u = phone == null ? null : UserBy(s, x => x.S("Mobile") == phone);
@@ -223,7 +223,7 @@ namespace Stubs.Api
 
             api.MapGet("/appversions/checkVersion", (HttpRequest r) =>
             {
-                var platform = r.QI("platform") ?? 2;
+                var platform = r.QueryInt("platform") ?? 2;
                 lock (s.Gate)
                 {
                     var v = s.All("appVersions").Where(x => x.I("platform") == platform).OrderByDescending(x => x.I("id")).FirstOrDefault();

@@ -137,7 +137,7 @@ namespace Stubs.Api
 
         static IResult CustomerList(Store s, HttpContext c, JsonNode f, bool mineOnly)
         {
-            var page = c.Request.QI("PageIndex") ?? c.Request.Page();
+            var page = c.Request.QueryInt("PageIndex") ?? c.Request.Page();
             var owed = OwedCustomer(s, c.Uid());
             if (!mineOnly && owed != null && s.Find("customers", "customerID", int.Parse(owed)) is JsonObject oc)
                 return Http.Json(new JsonObject { ["totalCount"] = 1, ["items"] = new JsonArray(CustomerItem(s, oc, 6)) });
@@ -277,7 +277,7 @@ namespace Stubs.Api
             {
                 lock (s.Gate)
                 {
-                    var id = c.Request.QI("CustomerID");
+                    var id = c.Request.QueryInt("CustomerID");
                     var owed = OwedCustomer(s, c.Uid());
                     if (owed != null && owed != id?.ToString()) return Http.Json(Ret(5, int.Parse(owed), "查看客户电话后未写跟进，请先填写客源跟进"));
                     var cu = s.Find("customers", "customerID", id);
@@ -303,8 +303,8 @@ namespace Stubs.Api
             {
                 lock (s.Gate)
                 {
-                    var kid = c.Request.QI("ContactorID");
-                    var cid = c.Request.QI("CustomerID");
+                    var kid = c.Request.QueryInt("ContactorID");
+                    var cid = c.Request.QueryInt("CustomerID");
                     var cu = kid != null
                         ? s.All("customers").FirstOrDefault(x => x.A("contacts")?.OfType<JsonObject>().Any(k => k.I("contactorID") == kid) == true)
                         : s.Find("customers", "customerID", cid);
@@ -360,7 +360,7 @@ namespace Stubs.Api
             {
                 lock (s.Gate)
                 {
-                    var cu = s.Find("customers", "customerID", c.Request.QI("CustomerID"));
+                    var cu = s.Find("customers", "customerID", c.Request.QueryInt("CustomerID"));
                     if (cu == null) return Http.Json(new JsonObject { ["returnState"] = 1, ["returnData"] = null, ["errorMsg"] = "客户不存在" });
                     return Http.Json(new JsonObject { ["returnState"] = 0, ["returnData"] = CustomerDetail(s, cu, c.Uid()), ["errorMsg"] = "" });
                 }
@@ -369,7 +369,7 @@ namespace Stubs.Api
             {
                 lock (s.Gate)
                 {
-                    var cu = s.Find("customers", "customerID", c.Request.QI("CustomerID"));
+                    var cu = s.Find("customers", "customerID", c.Request.QueryInt("CustomerID"));
                     if (cu == null) return Http.Json(new JsonObject { ["returnState"] = 1, ["returnData"] = null, ["errorMsg"] = "客户不存在" });
                     return Http.Json(new JsonObject { ["returnState"] = 0, ["returnData"] = CustomerDetail(s, cu, c.Uid()), ["errorMsg"] = "" });
                 }
@@ -379,9 +379,9 @@ namespace Stubs.Api
             {
                 lock (s.Gate)
                 {
-                    var num = r.Q("CustomerNum");
+                    var num = r.QueryValue("CustomerNum");
                     var cu = s.All("customers").FirstOrDefault(x => string.Equals(x.S("customerCode"), num, StringComparison.OrdinalIgnoreCase)
-                        && (r.QI("BizRealtyType") == null || x.I("bizRealtyType") == r.QI("BizRealtyType")));
+                        && (r.QueryInt("BizRealtyType") == null || x.I("bizRealtyType") == r.QueryInt("BizRealtyType")));
                     if (cu == null) return Http.Json(new JsonObject { ["returnState"] = 1, ["returnData"] = null, ["errorMsg"] = "未找到该编号的客户" });
                     return Http.Json(new JsonObject
                     {
@@ -409,7 +409,7 @@ namespace Stubs.Api
             {
                 lock (s.Gate)
                 {
-                    var id = c.Request.QI("SourceID");
+                    var id = c.Request.QueryInt("SourceID");
                     var list = s.All("customerFollowUps").Where(f => f.I("customerID") == id).OrderByDescending(f => f.S("createDateTime")).ToList();
                     return Http.Json(new JsonObject
                     {
@@ -450,8 +450,8 @@ namespace Stubs.Api
             {
                 lock (s.Gate)
                 {
-                    var id = c.Request.QI("SourceID");
-                    var sort = c.Request.QI("sort");
+                    var id = c.Request.QueryInt("SourceID");
+                    var sort = c.Request.QueryInt("sort");
                     var groups = s.All("encounters").Where(e => e.I("customerID") == id).GroupBy(e => e.I("realtyID"));
                     groups = sort == 1 ? groups.OrderBy(g => g.Max(e => e.S("dateTime"))) : groups.OrderByDescending(g => g.Max(e => e.S("dateTime")));
                     return Http.Json(new JsonObject { ["returnState"] = 0, ["returnData"] = Http.ToArr(groups.Select(g => (JsonNode)TapLookGroup(s, g, sort, false))), ["errorMsg"] = "" });
@@ -462,7 +462,7 @@ namespace Stubs.Api
             {
                 lock (s.Gate)
                 {
-                    var sort = c.Request.QI("sort");
+                    var sort = c.Request.QueryInt("sort");
                     var groups = s.All("encounters").Where(e => e.S("userId") == c.Uid()).GroupBy(e => e.I("realtyID"));
                     groups = sort == 1 ? groups.OrderBy(g => g.Max(e => e.S("dateTime"))) : groups.OrderByDescending(g => g.Max(e => e.S("dateTime")));
                     var list = groups.ToList();

@@ -280,7 +280,7 @@ namespace Stubs.Api
             api.MapPost("/2hand/all", async (HttpContext c) =>
             {
                 var f = await c.Request.Body() ?? new JsonObject();
-                var page = c.Request.QI("PageIndex");
+                var page = c.Request.QueryInt("PageIndex");
                 lock (s.Gate)
                 {
                     var owed = OwedRealty(s, c.Uid());
@@ -323,7 +323,7 @@ namespace Stubs.Api
             api.MapPost("/2hand/myAll", async (HttpContext c) =>
             {
                 var f = await c.Request.Body() ?? new JsonObject();
-                var page = c.Request.QI("PageIndex") ?? 0;
+                var page = c.Request.QueryInt("PageIndex") ?? 0;
                 lock (s.Gate)
                 {
                     var list = SortHouses(FilterHouses(s, f, s.All("houses").Where(h => h.S("ownerUserId") == c.Uid())), f.S("ColumnName"), f.B("SortFlag")).ToList();
@@ -356,16 +356,16 @@ namespace Stubs.Api
             {
                 lock (s.Gate)
                 {
-                    var h = s.Find("houses", "realtyID", c.Request.QI("RealtyID"));
+                    var h = s.Find("houses", "realtyID", c.Request.QueryInt("RealtyID"));
                     if (h == null) return Http.Text("房源不存在", 400);
-                    return Http.Json(HouseDetail(s, h, c.Uid(), c.Request.QI("TradeType")));
+                    return Http.Json(HouseDetail(s, h, c.Uid(), c.Request.QueryInt("TradeType")));
                 }
             });
             api.MapGet("/2hand/detailNew", (HttpContext c) =>
             {
                 lock (s.Gate)
                 {
-                    var h = s.Find("houses", "realtyID", c.Request.QI("RealtyID"));
+                    var h = s.Find("houses", "realtyID", c.Request.QueryInt("RealtyID"));
                     if (h == null) return Http.Text("房源不存在", 400);
                     return Http.Json(HouseDetail(s, h, c.Uid()));
                 }
@@ -375,7 +375,7 @@ namespace Stubs.Api
             {
                 lock (s.Gate)
                 {
-                    var id = c.Request.QI("RealtyID");
+                    var id = c.Request.QueryInt("RealtyID");
                     var h = s.Find("houses", "realtyID", id);
                     var arr = new JsonArray();
                     foreach (var i in h?.A("images")?.OfType<JsonObject>() ?? Enumerable.Empty<JsonObject>())
@@ -392,8 +392,8 @@ namespace Stubs.Api
             {
                 lock (s.Gate)
                 {
-                    var list = s.All("communities").Where(cm => CommunityMatches(cm, r.Q("filter"), r.QI("RealtyType")))
-                        .Where(cm => r.QB("IsApproved") != true || cm.B("isApproved") != false)
+                    var list = s.All("communities").Where(cm => CommunityMatches(cm, r.QueryValue("filter"), r.QueryInt("RealtyType")))
+                        .Where(cm => r.QueryBool("IsApproved") != true || cm.B("isApproved") != false)
                         .Select(cm => (JsonNode)new JsonObject
                         {
                             ["communityID"] = cm.I("CommunityID"), ["areaID"] = cm.I("AreaID"), ["districtID"] = cm.I("DistrictID"),
@@ -409,7 +409,7 @@ namespace Stubs.Api
                 lock (s.Gate)
                     return Http.Json(new JsonObject
                     {
-                        ["ReturnData"] = Http.ToArr(s.All("communities").Where(cm => CommunityMatches(cm, r.Q("filter"), r.QI("RealtyType"))).Select(cm => (JsonNode)CommunityOut(cm)))
+                        ["ReturnData"] = Http.ToArr(s.All("communities").Where(cm => CommunityMatches(cm, r.QueryValue("filter"), r.QueryInt("RealtyType"))).Select(cm => (JsonNode)CommunityOut(cm)))
                     });
             });
 
@@ -417,7 +417,7 @@ namespace Stubs.Api
             {
                 lock (s.Gate)
                 {
-                    var cm = Community(s, r.QI("CommunityID"));
+                    var cm = Community(s, r.QueryInt("CommunityID"));
                     var arr = new JsonArray();
                     foreach (var b in Buildings(cm))
                     {
@@ -443,7 +443,7 @@ namespace Stubs.Api
             {
                 lock (s.Gate)
                 {
-                    var b = Buildings(Community(s, r.QI("CommunityID"))).FirstOrDefault(x => x.I("buildingID") == r.QI("BuildingID"));
+                    var b = Buildings(Community(s, r.QueryInt("CommunityID"))).FirstOrDefault(x => x.I("buildingID") == r.QueryInt("BuildingID"));
                     return Http.Json(new JsonObject { ["returnData"] = Http.ToArr(Rooms(b).Select(rm => (JsonNode)RoomOut(rm, b.I("buildingID")))) });
                 }
             });
@@ -453,7 +453,7 @@ namespace Stubs.Api
                 lock (s.Gate)
                 {
                     var meta = s.Obj("fieldMeta");
-                    var rt = (r.QI("RealtyType") ?? 1201).ToString();
+                    var rt = (r.QueryInt("RealtyType") ?? 1201).ToString();
                     var data = s.Clone(meta[rt] ?? meta["1201"]);
                     return Http.Json(Ret(0, data));
                 }
@@ -630,7 +630,7 @@ namespace Stubs.Api
                 lock (s.Gate)
                 {
                     var owed = OwedRealty(s, c.Uid());
-                    var id = c.Request.QI("SourceID");
+                    var id = c.Request.QueryInt("SourceID");
                     if (owed != null && owed != id?.ToString()) return Http.Json(Ret(5, int.Parse(owed), "查看业主电话后未写跟进，请先填写房源跟进"));
                     var h = s.Find("houses", "realtyID", id);
                     if (h == null) return Http.Json(Ret(1, null, "房源不存在"));
@@ -655,7 +655,7 @@ namespace Stubs.Api
             {
                 lock (s.Gate)
                 {
-                    var cid = c.Request.QI("ContactorID");
+                    var cid = c.Request.QueryInt("ContactorID");
                     var h = s.All("houses").FirstOrDefault(x => x.A("contacts")?.OfType<JsonObject>().Any(k => k.I("contactorID") == cid) == true);
                     if (h == null) return Http.Json(Ret(1, null, "联系人不存在"));
                     var owed = OwedRealty(s, c.Uid());
@@ -671,9 +671,9 @@ namespace Stubs.Api
             {
                 lock (s.Gate)
                 {
-                    var num = r.Q("realtyNum");
+                    var num = r.QueryValue("realtyNum");
                     var h = s.All("houses").FirstOrDefault(x => string.Equals(x.S("realtyNum"), num, StringComparison.OrdinalIgnoreCase)
-                        && (r.QI("RealtyType") == null || x.I("realtyType") == r.QI("RealtyType")));
+                        && (r.QueryInt("RealtyType") == null || x.I("realtyType") == r.QueryInt("RealtyType")));
                     return Http.Json(h == null ? Ret(1, null, "未找到该编号的房源") : Ret(0, HouseItem(s, h)));
                 }
             });
@@ -683,7 +683,7 @@ namespace Stubs.Api
             {
                 lock (s.Gate)
                 {
-                    var id = r.QI("SourceID");
+                    var id = r.QueryInt("SourceID");
                     var arr = Http.ToArr(s.All("houseFollowUps").Where(f => f.I("realtyID") == id).OrderByDescending(f => f.S("createDateTime")).Select(f => (JsonNode)FollowUpOut(s, f)));
                     return Http.Json(Ret(0, arr));
                 }
@@ -693,7 +693,7 @@ namespace Stubs.Api
             {
                 lock (s.Gate)
                 {
-                    var id = r.QI("RealtyID");
+                    var id = r.QueryInt("RealtyID");
                     var arr = new JsonArray();
                     foreach (var g in s.All("encounters").Where(e => e.I("realtyID") == id).GroupBy(e => e.I("customerID")))
                     {
@@ -738,7 +738,7 @@ namespace Stubs.Api
             {
                 lock (s.Gate)
                 {
-                    var sort = c.Request.QI("sort");
+                    var sort = c.Request.QueryInt("sort");
                     var all = s.All("houseFollowUps").Where(f => f.S("userId") == c.Uid());
                     all = sort == 1 ? all.OrderBy(f => f.S("createDateTime")) : all.OrderByDescending(f => f.S("createDateTime"));
                     var list = all.ToList();
@@ -782,7 +782,7 @@ namespace Stubs.Api
             {
                 lock (s.Gate)
                 {
-                    var cm = Community(s, r.QI("communityID"));
+                    var cm = Community(s, r.QueryInt("communityID"));
                     if (cm == null) return Http.Json(new { returnState = 1, returnData = (object)null, errorMsg = "小区不存在" });
                     var d = new JsonObject();
                     foreach (var k in new[] { "housingTypeName", "architecturalTypeName", "realtyDeveloper", "propertyMgmtCompany", "constructionArea", "totalDoors", "totalParkingNum", "plotRatio", "managerialFee", "afforestationRatio", "parkingRatio" })

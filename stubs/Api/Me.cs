@@ -79,7 +79,7 @@ namespace Stubs.Api
 
             api.MapGet("/messages", (HttpContext c) =>
             {
-                var cat = c.Request.Q("category") ?? "";
+                var cat = c.Request.QueryValue("category") ?? "";
                 var page = c.Request.Page();
                 lock (s.Gate)
                 {

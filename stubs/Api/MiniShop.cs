@@ -119,7 +119,7 @@ namespace Stubs.Api
             {
                 lock (s.Gate)
                 {
-                    var type = c.Request.QI("type") ?? 1;
+                    var type = c.Request.QueryInt("type") ?? 1;
                     var list = s.All("miniShop").Where(m => m.S("userId") == c.Uid() && m.I("type") == type).OrderByDescending(m => m.S("created")).ToList();
                     return Http.Json(new JsonObject
                     {
@@ -227,7 +227,7 @@ namespace Stubs.Api
             {
                 lock (s.Gate)
                 {
-                    var m = ShopItem(s, c, c.Request.QI("MiniHouseId"));
+                    var m = ShopItem(s, c, c.Request.QueryInt("MiniHouseId"));
                     if (m == null) return Http.Text("微店中没有该房源", 400);
                     return Http.Json(ShopImages(s, m));
                 }

@@ -142,7 +142,7 @@ namespace Stubs.Api
             {
                 lock (s.Gate)
                 {
-                    var st = c.Request.QI("status") ?? -1;
+                    var st = c.Request.QueryInt("status") ?? -1;
                     var list = s.All(coll).Where(r => r.S("userId") == c.Uid() && (st <= 0 || r.I("statusValue") == st)).OrderByDescending(r => r.S("PublishDate")).ToList();
                     return Http.Json(new JsonObject { ["totalCount"] = list.Count, ["items"] = Http.Page(list, c.Request.Page(), r => ReportItem(s, r, overseas)) });
                 }
@@ -152,7 +152,7 @@ namespace Stubs.Api
             {
                 lock (s.Gate)
                 {
-                    var f = c.Request.Q("filter") ?? "";
+                    var f = c.Request.QueryValue("filter") ?? "";
                     var list = s.All(coll).Where(r => r.S("userId") == c.Uid()).Where(r =>
                     {
                         var p = s.Find(projects, "id", r.I("projectId"));
@@ -166,7 +166,7 @@ namespace Stubs.Api
             {
                 lock (s.Gate)
                 {
-                    var r = s.Find(coll, "id", c.Request.QI("id"));
+                    var r = s.Find(coll, "id", c.Request.QueryInt("id"));
                     if (r == null || r.S("userId") != c.Uid()) return Http.Text("报备不存在", 404);
                     var p = s.Find(projects, "id", r.I("projectId")) ?? new JsonObject();
                     return Http.Json(new JsonObject
@@ -220,7 +220,7 @@ namespace Stubs.Api
             {
                 lock (s.Gate)
                 {
-                    var cat = r.Q("category");
+                    var cat = r.QueryValue("category");
                     var list = s.All("news").Where(n => cat == null || n.S("categoryCode") == cat).OrderByDescending(n => n.S("publishedTime")).ToList();
                     return Http.Json(new JsonObject
                     {
@@ -265,8 +265,8 @@ namespace Stubs.Api
             {
                 lock (s.Gate)
                 {
-                    var name = r.Q("name") ?? "";
-                    var pt = r.QI("propertyType") ?? 0;
+                    var name = r.QueryValue("name") ?? "";
+                    var pt = r.QueryInt("propertyType") ?? 0;
                     var list = s.All("newHouses").Where(p => (p.S("name").Has(name) || p.S("BusinessCircleName").Has(name) || p.S("address").Has(name))
                         && (pt <= 0 || p.I("propertyTypeId") == pt)).ToList();
                     if (name.Length > 0 && r.Page() == 0)
@@ -291,7 +291,7 @@ namespace Stubs.Api
             {
                 lock (s.Gate)
                 {
-                    var t = r.Q("lastCheckTime");
+                    var t = r.QueryValue("lastCheckTime");
                     DateTime since = DateTime.MinValue;
                     if (t != null && !DateTime.TryParse(t, CultureInfo.InvariantCulture, DateTimeStyles.None, out since)
                         && !DateTime.TryParse(t, CultureInfo.GetCultureInfo("zh-CN"), DateTimeStyles.None, out since))
@@ -348,7 +348,7 @@ namespace Stubs.Api
             {
                 lock (s.Gate)
                 {
-                    var name = r.Q("name") ?? "";
+                    var name = r.QueryValue("name") ?? "";
                     var list = s.All("overseas").Where(p => p.S("name").Has(name) || p.S("nationName").Has(name) || p.S("address").Has(name)).ToList();
                     return Http.Json(new JsonObject { ["totalCount"] = list.Count, ["items"] = Http.Page(list, r.Page(), p => ProjectItem(s, p, true)) });
                 }
