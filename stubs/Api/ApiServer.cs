@@ -243,7 +243,7 @@ namespace Stubs.Api
         }
 
         public static JsonObject User(this HttpContext c) => c.Items["user"] as JsonObject;
-        public static string Uid(this HttpContext c) => c.User()?.S("userId") ?? "";
+        public static string Uid(this HttpContext c) => c.User()?.Str("userId") ?? "";
 
         public static JsonArray Page<T>(IEnumerable<T> items, int pageIndex, Func<T, JsonNode> map)
         {
@@ -266,9 +266,9 @@ namespace Stubs.Api
         public static string DictValue(Store s, string dict, int? key)
         {
             if (key == null) return "";
-            var arr = s.Obj("realtyDisct").A(dict) ?? s.Obj("clientDisct").A(dict);
-            var e = arr?.OfType<JsonObject>().FirstOrDefault(o => o.I("key") == key);
-            return e?.S("value") ?? "";
+            var arr = s.Obj("realtyDisct").Arr(dict) ?? s.Obj("clientDisct").Arr(dict);
+            var e = arr?.OfType<JsonObject>().FirstOrDefault(o => o.Int("key") == key);
+            return e?.Str("value") ?? "";
         }
     }
 

@@ -13,18 +13,18 @@ namespace Stubs.Api
 
         static object UserDto(Store s, JsonObject u, string token) => new
         {
-            UserId = (long)(u.I("UserId") ?? 0),
-            Name = u.S("Name") ?? "",
-            AvatarUrl = s.Url(u.S("AvatarUrl")) ?? "",
-            CccnCode = u.S("CccnCode") ?? "",
-            CityName = u.S("CityName") ?? "",
-            CityId = u.I("CityId") ?? 0,
-            Title = u.S("Title") ?? "",
-            Mobile = u.S("Mobile") ?? "",
+            UserId = (long)(u.Int("UserId") ?? 0),
+            Name = u.Str("Name") ?? "",
+            AvatarUrl = s.Url(u.Str("AvatarUrl")) ?? "",
+            CccnCode = u.Str("CccnCode") ?? "",
+            CityName = u.Str("CityName") ?? "",
+            CityId = u.Int("CityId") ?? 0,
+            Title = u.Str("Title") ?? "",
+            Mobile = u.Str("Mobile") ?? "",
             Token = token ?? "",
-            openId = u.S("openId") ?? "",
-            openUrl = u.S("openUrl") ?? "",
-            tenantName = u.S("tenantName") ?? "",
+            openId = u.Str("openId") ?? "",
+            openUrl = u.Str("openUrl") ?? "",
+            tenantName = u.Str("tenantName") ?? "",
         };
 
         static JsonObject UserBy(Store s, Func<JsonObject, bool> f) => s.All("users").FirstOrDefault(f);
@@ -34,13 +34,13 @@ namespace Stubs.Api
             api.MapPost("/auth", async (HttpRequest r) =>
             {
                 var b = await r.Body();
-                var id = b?.S("userId")?.Trim();
-                var pwd = b?.S("password");
+                var id = b?.Str("userId")?.Trim();
+                var pwd = b?.Str("password");
                 if (string.IsNullOrEmpty(id) || string.IsNullOrEmpty(pwd)) return Http.Text("请输入用户名和密码", 400);
                 lock (s.Gate)
                 {
-                    var u = UserBy(s, x => string.Equals(x.S("userId"), id, StringComparison.OrdinalIgnoreCase));
-                    if (u == null || u.S("password") != pwd) return Http.Text("用户名或密码错误", 400);
+                    var u = UserBy(s, x => string.Equals(x.Str("userId"), id, StringComparison.OrdinalIgnoreCase));
+                    if (u == null || u.Str("password") != pwd) return Http.Text("用户名或密码错误", 400);
                     var token = Store.SessionToken(u);
                     return Http.Json(UserDto(s, u, token));
                 }
@@ -50,7 +50,7 @@ namespace Stubs.Api
             {
                 lock (s.Gate)
                 {
-                    var n = s.All("messages").Count(m => m.S("userId") == c.Uid() && m.B("isRead") != true);
+                    var n = s.All("messages").Count(m => m.Str("userId") == c.Uid() && m.Bool("isRead") != true);
                     return Http.Json(new { NumberOfNewMessages = n.ToString() });
                 }
             });
@@ -66,7 +66,7 @@ namespace Stubs.Api
             {
                 lock (s.Gate)
                 {
-                    var st = c.User().I("authStatus") ?? 0;
+                    var st = c.User().Int("authStatus") ?? 0;
                     var names = new[] { "未认证", "已认证", "认证失败", "待审核" };
                     return Http.Json(new { status = st, statusName = st >= 0 && st < 4 ? names[st] : "", returnState = 0, errorMsg = "" });
                 }
@@ -83,10 +83,10 @@ namespace Stubs.Api
                         ErrorMsg = "",
                         ReturnData = new
                         {
-                            UserID = u.I("UserId") ?? 0,
-                            PeoplePicture = u.S("peoplePicture") ?? "",
-                            CardPicture = u.S("cardPicture") ?? "",
-                            AuditReason = u.S("auditReason") ?? "",
+                            UserID = u.Int("UserId") ?? 0,
+                            PeoplePicture = u.Str("peoplePicture") ?? "",
+                            CardPicture = u.Str("cardPicture") ?? "",
+                            AuditReason = u.Str("auditReason") ?? "",
                         }
                     });
                 }
@@ -145,7 +145,7 @@ namespace Stubs.Api
                 lock (s.Gate)
                 {
                     var u = c.User();
-                    if (u.S("password") != oldP) return Http.Text("原密码错误", 400);
+                    if (u.Str("password") != oldP) return Http.Text("原密码错误", 400);
                     if (string.IsNullOrEmpty(newP) || newP.Length < 6) return Http.Text("新密码至少6位", 400);
                     if (newP == oldP) return Http.Text("新密码不能与原密码相同", 400);
                     u["password"] = newP;
@@ -156,7 +156,7 @@ namespace Stubs.Api
             api.MapPost("/user/verifyOldPassword", (HttpContext c) =>
             {
                 lock (s.Gate)
-                    return c.User().S("password") == c.Request.QueryValue("oldPassword") ? Http.Json(true) : Http.Text("密码错误", 400);
+                    return c.User().Str("password") == c.Request.QueryValue("oldPassword") ? Http.Json(true) : Http.Text("密码错误", 400);
             });
 
             api.MapGet("/user/SendphoneCode", (HttpContext c) =>
@@ -180,7 +180,7 @@ namespace Stubs.Api
                 lock (s.Gate)
                 {
                     var u = c.User();
-                    if (u.S("password") != pwd) return Http.Text("密码错误", 400);
+                    if (u.Str("password") != pwd) return Http.Text("密码错误", 400);
                     if (phone == null || !PhoneRx.IsMatch(phone)) return Http.Text("手机号格式不正确", 400);
                     if (!s.SmsCodes.TryGetValue(phone, out var sent) || !string.Equals(sent, code, StringComparison.OrdinalIgnoreCase))
                         return Http.Text("验证码错误", 400);
@@ -196,7 +196,7 @@ namespace Stubs.Api
                 if (phone == null || !PhoneRx.IsMatch(phone)) return Http.Text("手机号格式不正确", 400);
                 lock (s.Gate)
                 {
-                    if (UserBy(s, x => x.S("Mobile") == phone) == null) return Http.Text("该手机号未注册", 400);
+                    if (UserBy(s, x => x.Str("Mobile") == phone) == null) return Http.Text("该手机号未注册", 400);
                     var code = s.NewCode();
                     s.SmsCodes[phone] = code;
                     Console.WriteLine($"[sms] {phone}: 验证码 {code}");
@@ -210,7 +210,7 @@ namespace Stubs.Api
                 var pwd = r.QueryValue("newPassword");
                 lock (s.Gate)
                 {
-                    var u = phone == null ? null : UserBy(s, x => x.S("Mobile") == phone);
+                    var u = phone == null ? null : UserBy(s, x => x.Str("Mobile") == phone);
                     if (u == null) return Http.Text("该手机号未注册", 400);
                     if (!s.SmsCodes.ContainsKey(phone)) return Http.Text("请先获取验证码", 400);
                     if (string.IsNullOrEmpty(pwd) || pwd.Length < 6) return Http.Text("新密码至少6位", 400);
@@ -226,9 +226,9 @@ namespace Stubs.Api
                 var platform = r.QueryInt("platform") ?? 2;
                 lock (s.Gate)
                 {
-                    var v = s.All("appVersions").Where(x => x.I("platform") == platform).OrderByDescending(x => x.I("id")).FirstOrDefault();
+                    var v = s.All("appVersions").Where(x => x.Int("platform") == platform).OrderByDescending(x => x.Int("id")).FirstOrDefault();
                     if (v == null) return Http.Json(new { releaseVersion = (string)null, releaseNote = (string)null, releaseLink = (string)null, forceUpdateNeeded = false, id = 0 });
-                    return Http.Json(new { releaseVersion = v.S("releaseVersion"), releaseNote = v.S("releaseNote"), releaseLink = v.S("releaseLink"), forceUpdateNeeded = v.B("forceUpdateNeeded") ?? false, id = v.I("id") ?? 0 });
+                    return Http.Json(new { releaseVersion = v.Str("releaseVersion"), releaseNote = v.Str("releaseNote"), releaseLink = v.Str("releaseLink"), forceUpdateNeeded = v.Bool("forceUpdateNeeded") ?? false, id = v.Int("id") ?? 0 });
                 }
             });
         }

@@ -36,14 +36,14 @@ namespace Stubs.Api
             api.MapPost("/feedback/new", async (HttpContext c) =>
             {
                 var b = await c.Request.Body() as JsonObject;
-                if (b == null || string.IsNullOrWhiteSpace(b.S("content"))) return Http.Text("反馈内容不能为空", 400);
+                if (b == null || string.IsNullOrWhiteSpace(b.Str("content"))) return Http.Text("反馈内容不能为空", 400);
                 lock (s.Gate)
                 {
                     var f = new JsonObject { ["id"] = s.NextId(), ["userId"] = c.Uid(), ["time"] = Http.Now() };
                     foreach (var k in new[] { "content", "deviceInfo", "appVersion", "attachedImageUrl", "attachedImageUrl2", "attachedImageUrl3", "attachedImageUrl4", "attachedImageUrl5" })
-                        f[k] = b.S(k);
+                        f[k] = b.Str(k);
                     s.Arr("feedback").Add(f);
-                    return Http.Json(new { id = f.I("id") });
+                    return Http.Json(new { id = f.Int("id") });
                 }
             });
 
@@ -51,26 +51,26 @@ namespace Stubs.Api
             {
                 lock (s.Gate)
                 {
-                    var mine = s.All("messages").Where(m => m.S("userId") == c.Uid()).ToList();
+                    var mine = s.All("messages").Where(m => m.Str("userId") == c.Uid()).ToList();
                     var summary = new JsonArray();
                     // the app tells the rows apart by these names, in this order (系统公告 first)
-                    var latest = s.All("announcements").OrderByDescending(a => a.S("time")).FirstOrDefault();
+                    var latest = s.All("announcements").OrderByDescending(a => a.Str("time")).FirstOrDefault();
                     summary.Add(new JsonObject
                     {
                         ["category"] = "系统公告",
-                        ["summary"] = latest?.S("title") ?? "",
-                        ["time"] = latest?.S("time") ?? "",
+                        ["summary"] = latest?.Str("title") ?? "",
+                        ["time"] = latest?.Str("time") ?? "",
                         ["isNews"] = false,
                     });
                     foreach (var cat in MessageCategoryNames.Keys)
                     {
-                        var ms = mine.Where(m => m.S("category") == cat).OrderByDescending(m => m.I("id")).ToList();
+                        var ms = mine.Where(m => m.Str("category") == cat).OrderByDescending(m => m.Int("id")).ToList();
                         summary.Add(new JsonObject
                         {
                             ["category"] = MessageCategoryNames[cat],
-                            ["summary"] = ms.Count > 0 ? ms[0].S("title") : "",
-                            ["time"] = ms.Count > 0 ? ms[0].S("time") : "",
-                            ["isNews"] = ms.Any(m => m.B("isRead") != true),
+                            ["summary"] = ms.Count > 0 ? ms[0].Str("title") : "",
+                            ["time"] = ms.Count > 0 ? ms[0].Str("time") : "",
+                            ["isNews"] = ms.Any(m => m.Bool("isRead") != true),
                         });
                     }
                     return Http.Json(new JsonObject { ["summary"] = summary });
@@ -83,17 +83,17 @@ namespace Stubs.Api
                 var page = c.Request.Page();
                 lock (s.Gate)
                 {
-                    var ms = s.All("messages").Where(m => m.S("userId") == c.Uid() && m.S("category") == cat)
-                        .OrderByDescending(m => m.I("id")).ToList();
+                    var ms = s.All("messages").Where(m => m.Str("userId") == c.Uid() && m.Str("category") == cat)
+                        .OrderByDescending(m => m.Int("id")).ToList();
                     var items = Http.Page(ms, page, m =>
                     {
                         m["isRead"] = true;
-                        var o = new JsonObject { ["id"] = m.I("id"), ["title"] = m.S("title"), ["content"] = m.S("content"), ["time"] = m.S("time") };
+                        var o = new JsonObject { ["id"] = m.Int("id"), ["title"] = m.Str("title"), ["content"] = m.Str("content"), ["time"] = m.Str("time") };
                         if (cat != "m06")
                         {
-                            o["extra1"] = m.S("extra1") ?? "";
-                            o["externalUrl"] = m.S("externalUrl") ?? "";
-                            o["internalUrl"] = m.S("internalUrl") ?? "";
+                            o["extra1"] = m.Str("extra1") ?? "";
+                            o["externalUrl"] = m.Str("externalUrl") ?? "";
+                            o["internalUrl"] = m.Str("internalUrl") ?? "";
                         }
                         return o;
                     });
@@ -105,11 +105,11 @@ namespace Stubs.Api
             {
                 lock (s.Gate)
                 {
-                    var all = s.All("announcements").OrderByDescending(a => a.S("time")).ToList();
+                    var all = s.All("announcements").OrderByDescending(a => a.Str("time")).ToList();
                     return Http.Json(new JsonObject
                     {
                         ["totalCount"] = all.Count,
-                        ["items"] = Http.Page(all, r.Page(), a => new JsonObject { ["id"] = a.I("id"), ["title"] = a.S("title"), ["body"] = a.S("body"), ["time"] = a.S("time") }),
+                        ["items"] = Http.Page(all, r.Page(), a => new JsonObject { ["id"] = a.Int("id"), ["title"] = a.Str("title"), ["body"] = a.Str("body"), ["time"] = a.Str("time") }),
                     });
                 }
             });
@@ -121,10 +121,10 @@ namespace Stubs.Api
                     {
                         ["items"] = Http.ToArr(s.All("banners").Select(b => (JsonNode)new JsonObject
                         {
-                            ["id"] = b.I("id"),
-                            ["imageUrl"] = s.Url(b.S("imageUrl")),
-                            ["externalLink"] = b.S("externalLink") ?? "",
-                            ["internalLink"] = b.S("internalLink") ?? "",
+                            ["id"] = b.Int("id"),
+                            ["imageUrl"] = s.Url(b.Str("imageUrl")),
+                            ["externalLink"] = b.Str("externalLink") ?? "",
+                            ["internalLink"] = b.Str("internalLink") ?? "",
                         }))
                     });
             });
@@ -133,9 +133,9 @@ namespace Stubs.Api
             {
                 lock (s.Gate)
                 {
-                    var a = s.All("ads").FirstOrDefault(x => string.Equals(x.S("position"), position, StringComparison.OrdinalIgnoreCase));
+                    var a = s.All("ads").FirstOrDefault(x => string.Equals(x.Str("position"), position, StringComparison.OrdinalIgnoreCase));
                     if (a == null) return Http.Json((object)null);
-                    return Http.Json(new { ImageUrl = s.Url(a.S("ImageUrl")), ExternalUrl = a.S("ExternalUrl") ?? "", InternalUrl = a.S("InternalUrl") ?? "", Id = a.S("Id") ?? "" });
+                    return Http.Json(new { ImageUrl = s.Url(a.Str("ImageUrl")), ExternalUrl = a.Str("ExternalUrl") ?? "", InternalUrl = a.Str("InternalUrl") ?? "", Id = a.Str("Id") ?? "" });
                 }
             });
 
@@ -146,9 +146,9 @@ namespace Stubs.Api
 
             // ---- data rank: seeded figures of the other agents plus what this agent really did ----
             api.MapGet("/rank/1hand", (HttpContext c) => Rank(s, c, "reports", u =>
-                s.All("reports").Count(r => r.S("userId") == u) + s.All("overseasReports").Count(r => r.S("userId") == u)));
+                s.All("reports").Count(r => r.Str("userId") == u) + s.All("overseasReports").Count(r => r.Str("userId") == u)));
             api.MapGet("/health/encounter", (HttpContext c) => Rank(s, c, "encounters", u =>
-                s.All("encounters").Count(e => e.S("userId") == u)));
+                s.All("encounters").Count(e => e.Str("userId") == u)));
             api.MapGet("/rank/steps", (HttpContext c) => Rank(s, c, "steps", u => 0));
         }
 
@@ -158,17 +158,17 @@ namespace Stubs.Api
             {
                 var rows = s.All("rankUsers").Select(r => new
                 {
-                    userId = r.I("userId") ?? 0,
-                    login = r.S("login") ?? "",
-                    name = r.S("name") ?? "",
-                    shop = r.S("shop") ?? "",
-                    avatarUrl = s.Url(r.S("avatarUrl")),
-                    data = (r.I(field) ?? 0) + (string.IsNullOrEmpty(r.S("login")) ? 0 : live(r.S("login"))),
+                    userId = r.Int("userId") ?? 0,
+                    login = r.Str("login") ?? "",
+                    name = r.Str("name") ?? "",
+                    shop = r.Str("shop") ?? "",
+                    avatarUrl = s.Url(r.Str("avatarUrl")),
+                    data = (r.Int(field) ?? 0) + (string.IsNullOrEmpty(r.Str("login")) ? 0 : live(r.Str("login"))),
                 }).OrderByDescending(r => r.data).ThenBy(r => r.userId).ToList();
                 var ranked = rows.Select((r, i) => new { r.userId, r.name, r.shop, r.avatarUrl, rank = i + 1, r.data, r.login }).ToList();
                 var me = ranked.FirstOrDefault(r => r.login == c.Uid());
                 object myRank = me == null
-                    ? new { userId = c.User().I("UserId") ?? 0, name = c.User().S("Name") ?? "", shop = c.User().S("shop") ?? "", avatarUrl = s.Url(c.User().S("AvatarUrl")), rank = 0, data = live(c.Uid()) }
+                    ? new { userId = c.User().Int("UserId") ?? 0, name = c.User().Str("Name") ?? "", shop = c.User().Str("shop") ?? "", avatarUrl = s.Url(c.User().Str("AvatarUrl")), rank = 0, data = live(c.Uid()) }
                     : new { me.userId, me.name, me.shop, me.avatarUrl, me.rank, me.data };
                 return Http.Json(new
                 {

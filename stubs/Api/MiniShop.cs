@@ -9,13 +9,13 @@ namespace Stubs.Api
     static partial class Routes
     {
         static JsonObject ShopItem(Store s, HttpContext c, int? id) =>
-            s.All("miniShop").FirstOrDefault(m => m.I("id") == id && m.S("userId") == c.Uid());
+            s.All("miniShop").FirstOrDefault(m => m.Int("id") == id && m.Str("userId") == c.Uid());
 
         static JsonArray ShopImages(Store s, JsonObject m)
         {
             var arr = new JsonArray();
-            foreach (var i in m.A("images")?.OfType<JsonObject>() ?? Enumerable.Empty<JsonObject>())
-                arr.Add(new JsonObject { ["imageUrl"] = s.Url(i.S("imageUrl")), ["type"] = i.S("type") ?? "", ["id"] = i.I("id") ?? 0 });
+            foreach (var i in m.Arr("images")?.OfType<JsonObject>() ?? Enumerable.Empty<JsonObject>())
+                arr.Add(new JsonObject { ["imageUrl"] = s.Url(i.Str("imageUrl")), ["type"] = i.Str("type") ?? "", ["id"] = i.Int("id") ?? 0 });
             return arr;
         }
 
@@ -26,31 +26,31 @@ namespace Stubs.Api
             var b = await c.Request.Body() as JsonObject;
             lock (s.Gate)
             {
-                var src = b.S("sourceId");
+                var src = b.Str("sourceId");
                 int.TryParse(src, out var sid);
                 if (type == 1 && s.Find("newHouses", "id", sid) == null) return Http.Text("新房项目不存在", 400);
                 if (type != 1 && s.Find("houses", "realtyID", sid) == null) return Http.Text("房源不存在", 400);
-                if (s.All("miniShop").Any(m => m.S("userId") == c.Uid() && m.I("type") == type && m.S("sourceId") == src))
+                if (s.All("miniShop").Any(m => m.Str("userId") == c.Uid() && m.Int("type") == type && m.Str("sourceId") == src))
                     return Http.Text("该房源已在微店中", 400);
                 var id = s.NextId();
                 var m = new JsonObject
                 {
                     ["id"] = id, ["userId"] = c.Uid(), ["type"] = type, ["sourceId"] = src,
-                    ["title"] = b.S("name") ?? "", ["description"] = "", ["totalVisited"] = 0, ["lastVisitedTime"] = "", ["created"] = Http.Now(),
+                    ["title"] = b.Str("name") ?? "", ["description"] = "", ["totalVisited"] = 0, ["lastVisitedTime"] = "", ["created"] = Http.Now(),
                 };
                 foreach (var k in new[] { "name", "propertyType", "totalPrice", "unitPrice", "roomType", "totalArea", "architectType", "yearLimit", "decorationType", "toward",
                     "floor", "saleStatus", "tags", "project", "houseFrom", "houseDelegate", "businessCircle", "communityID", "Industry", "Property" })
-                    if (b.G(k) != null) m[k] = b.G(k).DeepClone();
+                    if (b.Get(k) != null) m[k] = b.Get(k).DeepClone();
                 var imgs = new JsonArray();
-                foreach (var i in b.A("images")?.OfType<JsonObject>() ?? Enumerable.Empty<JsonObject>())
-                    imgs.Add(new JsonObject { ["id"] = s.NextId(), ["imageUrl"] = i.S("imageUrl"), ["type"] = i.S("type") ?? "" });
+                foreach (var i in b.Arr("images")?.OfType<JsonObject>() ?? Enumerable.Empty<JsonObject>())
+                    imgs.Add(new JsonObject { ["id"] = s.NextId(), ["imageUrl"] = i.Str("imageUrl"), ["type"] = i.Str("type") ?? "" });
                 m["images"] = imgs;
                 if (type == 1 && s.Find("newHouses", "id", sid) is JsonObject p)
                 {
                     m["roomTypes"] = RoomTypesOut(s, p);
-                    foreach (var k in new[] { "timeOpen", "timeDelivery", "timeAwardDue", "status" }) m[k] = p.S(k) ?? "";
-                    m["awardAmount"] = p.I("awardAmount") ?? 0;
-                    m["sellingPoint"] = p.S("SellingPoint") ?? ""; m["traffic"] = p.S("Traffic") ?? ""; m["around"] = p.S("Around") ?? "";
+                    foreach (var k in new[] { "timeOpen", "timeDelivery", "timeAwardDue", "status" }) m[k] = p.Str(k) ?? "";
+                    m["awardAmount"] = p.Int("awardAmount") ?? 0;
+                    m["sellingPoint"] = p.Str("SellingPoint") ?? ""; m["traffic"] = p.Str("Traffic") ?? ""; m["around"] = p.Str("Around") ?? "";
                 }
                 s.Arr("miniShop").Add(m);
                 return Http.Text(id.ToString());
@@ -62,11 +62,11 @@ namespace Stubs.Api
             p ??= new JsonObject();
             return new JsonObject
             {
-                ["address"] = p.S("address") ?? "", ["propertyType"] = p.S("propertyType") ?? "", ["roomType"] = p.S("roomType") ?? "",
-                ["vendor"] = p.S("vendor") ?? "", ["constructionArea"] = p.D("constructionArea"), ["totalNumber"] = p.I("totalNumber"),
-                ["parkingNumber"] = p.I("parkingNumber"), ["parkingRates"] = p.S("parkingRates") ?? "", ["volumeRatio"] = p.D("volumeRatio") ?? 0,
-                ["propertyManagementFee"] = p.D("propertyManagementFee") ?? 0, ["propertyCompany"] = p.S("propertyCompany") ?? "", ["id"] = p.I("id") ?? 0,
-                ["decorationType"] = p.S("decorationType") ?? "", ["greenRatio"] = p.D("greenRatio") ?? 0, ["housingTypeName"] = p.S("housingTypeName") ?? "",
+                ["address"] = p.Str("address") ?? "", ["propertyType"] = p.Str("propertyType") ?? "", ["roomType"] = p.Str("roomType") ?? "",
+                ["vendor"] = p.Str("vendor") ?? "", ["constructionArea"] = p.Num("constructionArea"), ["totalNumber"] = p.Int("totalNumber"),
+                ["parkingNumber"] = p.Int("parkingNumber"), ["parkingRates"] = p.Str("parkingRates") ?? "", ["volumeRatio"] = p.Num("volumeRatio") ?? 0,
+                ["propertyManagementFee"] = p.Num("propertyManagementFee") ?? 0, ["propertyCompany"] = p.Str("propertyCompany") ?? "", ["id"] = p.Int("id") ?? 0,
+                ["decorationType"] = p.Str("decorationType") ?? "", ["greenRatio"] = p.Num("greenRatio") ?? 0, ["housingTypeName"] = p.Str("housingTypeName") ?? "",
             };
         }
 
@@ -81,16 +81,16 @@ namespace Stubs.Api
                 lock (s.Gate)
                 {
                     var u = c.User();
-                    var mine = s.All("miniShop").Where(m => m.S("userId") == c.Uid()).ToList();
-                    var uid = u.I("UserId") ?? 0;
+                    var mine = s.All("miniShop").Where(m => m.Str("userId") == c.Uid()).ToList();
+                    var uid = u.Int("UserId") ?? 0;
                     return Http.Json(new
                     {
-                        userFullName = u.S("Name") ?? "", userTitle = u.S("Title") ?? "", userMobile = u.S("Mobile") ?? "",
-                        userAvatarUrl = s.Url(u.S("AvatarUrl")), shopUrl = $"http://shop-h5.example?id={uid}&userid={uid}",
-                        description = u.S("shopDescription") ?? "",
-                        totalVisited = mine.Sum(m => m.I("totalVisited") ?? 0), totalUniqueVisitor = u.I("shopUniqueVisitors") ?? 0,
-                        toalFirstHand = mine.Count(m => m.I("type") == 1), totalSecondHand = mine.Count(m => m.I("type") == 2),
-                        totalRental = mine.Count(m => m.I("type") == 3), id = uid,
+                        userFullName = u.Str("Name") ?? "", userTitle = u.Str("Title") ?? "", userMobile = u.Str("Mobile") ?? "",
+                        userAvatarUrl = s.Url(u.Str("AvatarUrl")), shopUrl = $"http://shop-h5.example?id={uid}&userid={uid}",
+                        description = u.Str("shopDescription") ?? "",
+                        totalVisited = mine.Sum(m => m.Int("totalVisited") ?? 0), totalUniqueVisitor = u.Int("shopUniqueVisitors") ?? 0,
+                        toalFirstHand = mine.Count(m => m.Int("type") == 1), totalSecondHand = mine.Count(m => m.Int("type") == 2),
+                        totalRental = mine.Count(m => m.Int("type") == 3), id = uid,
                     });
                 }
             });
@@ -98,7 +98,7 @@ namespace Stubs.Api
             api.MapPost("/minishop/updateinfo", async (HttpContext c) =>
             {
                 var b = await c.Request.Body();
-                var d = b?.S("description");
+                var d = b?.Str("description");
                 if (d == null) return Http.Text("请填写微店介绍", 400);
                 lock (s.Gate) c.User()["shopDescription"] = d;
                 return Http.Json(true);
@@ -120,17 +120,17 @@ namespace Stubs.Api
                 lock (s.Gate)
                 {
                     var type = c.Request.QueryInt("type") ?? 1;
-                    var list = s.All("miniShop").Where(m => m.S("userId") == c.Uid() && m.I("type") == type).OrderByDescending(m => m.S("created")).ToList();
+                    var list = s.All("miniShop").Where(m => m.Str("userId") == c.Uid() && m.Int("type") == type).OrderByDescending(m => m.Str("created")).ToList();
                     return Http.Json(new JsonObject
                     {
                         ["totalCount"] = list.Count,
                         ["items"] = Http.Page(list, c.Request.Page(), m => new JsonObject
                         {
-                            ["id"] = m.I("id"), ["name"] = m.S("name") ?? "", ["title"] = m.S("title") ?? "", ["propertyType"] = m.S("propertyType") ?? "",
-                            ["roomType"] = m.S("roomType") ?? "", ["totalArea"] = m.D("totalArea") ?? 0, ["floor"] = m.S("floor") ?? "",
-                            ["unitPrice"] = m.D("unitPrice") ?? 0, ["totalPrice"] = m.D("totalPrice") ?? 0,
-                            ["imageUrl"] = ShopImages(s, m).FirstOrDefault()?.S("imageUrl") ?? "", ["saleStatus"] = m.S("saleStatus") ?? "",
-                            ["tags"] = m.G("tags")?.DeepClone() ?? new JsonArray(), ["businessCircle"] = m.S("businessCircle") ?? "",
+                            ["id"] = m.Int("id"), ["name"] = m.Str("name") ?? "", ["title"] = m.Str("title") ?? "", ["propertyType"] = m.Str("propertyType") ?? "",
+                            ["roomType"] = m.Str("roomType") ?? "", ["totalArea"] = m.Num("totalArea") ?? 0, ["floor"] = m.Str("floor") ?? "",
+                            ["unitPrice"] = m.Num("unitPrice") ?? 0, ["totalPrice"] = m.Num("totalPrice") ?? 0,
+                            ["imageUrl"] = ShopImages(s, m).FirstOrDefault()?.Str("imageUrl") ?? "", ["saleStatus"] = m.Str("saleStatus") ?? "",
+                            ["tags"] = m.Get("tags")?.DeepClone() ?? new JsonArray(), ["businessCircle"] = m.Str("businessCircle") ?? "",
                         }),
                     });
                 }
@@ -144,18 +144,18 @@ namespace Stubs.Api
                     if (m == null) return Http.Text("微店中没有该房源", 400);
                     var o = new JsonObject
                     {
-                        ["id"] = m.I("id"), ["communityID"] = m.I("communityID"), ["title"] = m.S("title") ?? "", ["description"] = m.S("description") ?? "",
-                        ["totalVisited"] = m.I("totalVisited") ?? 0, ["lastVisitedTime"] = m.S("lastVisitedTime") ?? "", ["name"] = m.S("name") ?? "",
-                        ["propertyType"] = m.S("propertyType") ?? "", ["totalPrice"] = m.D("totalPrice") ?? 0, ["unitPrice"] = m.D("unitPrice") ?? 0,
-                        ["roomType"] = m.S("roomType") ?? "", ["totalArea"] = m.D("totalArea") ?? 0, ["architectType"] = m.S("architectType") ?? "",
-                        ["yearLimit"] = m.I("yearLimit") ?? 0, ["decorationType"] = m.S("decorationType") ?? "", ["toward"] = m.S("toward") ?? "",
-                        ["floor"] = m.S("floor") ?? "", ["sourceId"] = m.S("sourceId") ?? "", ["saleStatus"] = m.S("saleStatus") ?? "",
-                        ["images"] = ShopImages(s, m), ["tags"] = m.G("tags")?.DeepClone() ?? new JsonArray(), ["project"] = ProjectOut(m.G("project")),
-                        ["sharableUrl"] = $"http://shop-h5.example#house/{m.I("id")}", ["roomTypes"] = m.G("roomTypes")?.DeepClone() ?? (m.I("type") == 1 && s.Find("newHouses", "id", int.TryParse(m.S("sourceId"), out var pid) ? pid : 0) is JsonObject np ? RoomTypesOut(s, np) : new JsonArray()),
-                        ["timeOpen"] = m.S("timeOpen") ?? "", ["timeDelivery"] = m.S("timeDelivery") ?? "", ["awardAmount"] = m.I("awardAmount") ?? 0,
-                        ["timeAwardDue"] = m.S("timeAwardDue") ?? "", ["status"] = m.S("status") ?? "", ["houseFrom"] = m.S("houseFrom") ?? "",
-                        ["houseDelegate"] = m.S("houseDelegate") ?? "", ["businessCircle"] = m.S("businessCircle") ?? "", ["Industry"] = m.S("Industry") ?? "",
-                        ["Property"] = m.S("Property") ?? "", ["sellingPoint"] = m.S("sellingPoint") ?? "", ["traffic"] = m.S("traffic") ?? "", ["around"] = m.S("around") ?? "",
+                        ["id"] = m.Int("id"), ["communityID"] = m.Int("communityID"), ["title"] = m.Str("title") ?? "", ["description"] = m.Str("description") ?? "",
+                        ["totalVisited"] = m.Int("totalVisited") ?? 0, ["lastVisitedTime"] = m.Str("lastVisitedTime") ?? "", ["name"] = m.Str("name") ?? "",
+                        ["propertyType"] = m.Str("propertyType") ?? "", ["totalPrice"] = m.Num("totalPrice") ?? 0, ["unitPrice"] = m.Num("unitPrice") ?? 0,
+                        ["roomType"] = m.Str("roomType") ?? "", ["totalArea"] = m.Num("totalArea") ?? 0, ["architectType"] = m.Str("architectType") ?? "",
+                        ["yearLimit"] = m.Int("yearLimit") ?? 0, ["decorationType"] = m.Str("decorationType") ?? "", ["toward"] = m.Str("toward") ?? "",
+                        ["floor"] = m.Str("floor") ?? "", ["sourceId"] = m.Str("sourceId") ?? "", ["saleStatus"] = m.Str("saleStatus") ?? "",
+                        ["images"] = ShopImages(s, m), ["tags"] = m.Get("tags")?.DeepClone() ?? new JsonArray(), ["project"] = ProjectOut(m.Get("project")),
+                        ["sharableUrl"] = $"http://shop-h5.example#house/{m.Int("id")}", ["roomTypes"] = m.Get("roomTypes")?.DeepClone() ?? (m.Int("type") == 1 && s.Find("newHouses", "id", int.TryParse(m.Str("sourceId"), out var pid) ? pid : 0) is JsonObject np ? RoomTypesOut(s, np) : new JsonArray()),
+                        ["timeOpen"] = m.Str("timeOpen") ?? "", ["timeDelivery"] = m.Str("timeDelivery") ?? "", ["awardAmount"] = m.Int("awardAmount") ?? 0,
+                        ["timeAwardDue"] = m.Str("timeAwardDue") ?? "", ["status"] = m.Str("status") ?? "", ["houseFrom"] = m.Str("houseFrom") ?? "",
+                        ["houseDelegate"] = m.Str("houseDelegate") ?? "", ["businessCircle"] = m.Str("businessCircle") ?? "", ["Industry"] = m.Str("Industry") ?? "",
+                        ["Property"] = m.Str("Property") ?? "", ["sellingPoint"] = m.Str("sellingPoint") ?? "", ["traffic"] = m.Str("traffic") ?? "", ["around"] = m.Str("around") ?? "",
                     };
                     return Http.Json(o);
                 }
@@ -164,11 +164,11 @@ namespace Stubs.Api
             api.MapPost("/minishop/updatetitle", async (HttpContext c) =>
             {
                 var b = await c.Request.Body() ?? new JsonObject();
-                var t = (b.S("titleOrDescription") ?? "").Trim();
+                var t = (b.Str("titleOrDescription") ?? "").Trim();
                 if (t.Length > 30) return MessageError("标题不能超过30个字");
                 lock (s.Gate)
                 {
-                    var m = ShopItem(s, c, b.I("id"));
+                    var m = ShopItem(s, c, b.Int("id"));
                     if (m == null) return MessageError("微店中没有该房源");
                     m["title"] = t;
                     return Http.Json(true);
@@ -178,11 +178,11 @@ namespace Stubs.Api
             api.MapPost("/minishop/updatedesc", async (HttpContext c) =>
             {
                 var b = await c.Request.Body() ?? new JsonObject();
-                var t = (b.S("titleOrDescription") ?? "").Trim();
+                var t = (b.Str("titleOrDescription") ?? "").Trim();
                 if (t.Length > 500) return MessageError("描述不能超过500个字");
                 lock (s.Gate)
                 {
-                    var m = ShopItem(s, c, b.I("id"));
+                    var m = ShopItem(s, c, b.Int("id"));
                     if (m == null) return MessageError("微店中没有该房源");
                     m["description"] = t;
                     return Http.Json(true);
@@ -199,10 +199,10 @@ namespace Stubs.Api
                 lock (s.Gate)
                 {
                     int n = 0;
-                    foreach (var m in s.All("miniShop").Where(m => m.S("userId") == c.Uid()))
+                    foreach (var m in s.All("miniShop").Where(m => m.Str("userId") == c.Uid()))
                     {
-                        var imgs = m.A("images");
-                        foreach (var i in imgs?.OfType<JsonObject>().Where(i => ids.Contains(i.I("id"))).ToList() ?? new List<JsonObject>()) { imgs.Remove(i); n++; }
+                        var imgs = m.Arr("images");
+                        foreach (var i in imgs?.OfType<JsonObject>().Where(i => ids.Contains(i.Int("id"))).ToList() ?? new List<JsonObject>()) { imgs.Remove(i); n++; }
                     }
                     return n < ids.Count ? Http.Text("图片不存在", 400) : Http.Json(true);
                 }
@@ -211,14 +211,14 @@ namespace Stubs.Api
             api.MapPost("/minishop/AddImage", async (HttpContext c) =>
             {
                 var b = await c.Request.Body() ?? new JsonObject();
-                var imgs = b.A("images")?.OfType<JsonObject>().Where(i => !string.IsNullOrWhiteSpace(i.S("imageUrl"))).ToList() ?? new List<JsonObject>();
+                var imgs = b.Arr("images")?.OfType<JsonObject>().Where(i => !string.IsNullOrWhiteSpace(i.Str("imageUrl"))).ToList() ?? new List<JsonObject>();
                 lock (s.Gate)
                 {
-                    var m = ShopItem(s, c, b.I("miniShopHouseId"));
+                    var m = ShopItem(s, c, b.Int("miniShopHouseId"));
                     if (m == null) return Http.Text("微店中没有该房源", 400);
-                    var arr = m.A("images") ?? new JsonArray();
+                    var arr = m.Arr("images") ?? new JsonArray();
                     m["images"] = arr;
-                    foreach (var i in imgs) arr.Add(new JsonObject { ["id"] = s.NextId(), ["imageUrl"] = i.S("imageUrl"), ["type"] = i.S("type") ?? "" });
+                    foreach (var i in imgs) arr.Add(new JsonObject { ["id"] = s.NextId(), ["imageUrl"] = i.Str("imageUrl"), ["type"] = i.Str("type") ?? "" });
                     return Http.Json(true);
                 }
             });
@@ -240,15 +240,15 @@ namespace Stubs.Api
         {
             lock (s.Gate)
             {
-                var mine = s.All("miniShop").Where(m => m.S("userId") == c.Uid());
-                var list = (byTime ? mine.OrderByDescending(m => m.S("lastVisitedTime")) : mine.OrderByDescending(m => m.I("totalVisited") ?? 0)).ToList();
+                var mine = s.All("miniShop").Where(m => m.Str("userId") == c.Uid());
+                var list = (byTime ? mine.OrderByDescending(m => m.Str("lastVisitedTime")) : mine.OrderByDescending(m => m.Int("totalVisited") ?? 0)).ToList();
                 return Http.Json(new JsonObject
                 {
                     ["totalCount"] = list.Count,
                     ["items"] = Http.Page(list, c.Request.Page(), m => new JsonObject
                     {
-                        ["id"] = m.I("id"), ["title"] = m.S("title") ?? "", ["name"] = m.S("name") ?? "",
-                        ["totalVisited"] = m.I("totalVisited") ?? 0, ["lastVisitedTime"] = m.S("lastVisitedTime") ?? "",
+                        ["id"] = m.Int("id"), ["title"] = m.Str("title") ?? "", ["name"] = m.Str("name") ?? "",
+                        ["totalVisited"] = m.Int("totalVisited") ?? 0, ["lastVisitedTime"] = m.Str("lastVisitedTime") ?? "",
                     }),
                 });
             }

@@ -17,7 +17,7 @@ namespace Stubs.Api
         /// <summary>The session token of an account: made from its id and password, so it still holds after a
         /// restart (the Host's next start with the same data folder) and ends with a password change.</summary>
         public static string SessionToken(JsonObject u) =>
-            u.S("userId") + "." + Convert.ToHexString(System.Security.Cryptography.SHA256.HashData(System.Text.Encoding.UTF8.GetBytes(u.S("userId") + ":" + u.S("password")))).Substring(0, 32);
+            u.Str("userId") + "." + Convert.ToHexString(System.Security.Cryptography.SHA256.HashData(System.Text.Encoding.UTF8.GetBytes(u.Str("userId") + ":" + u.Str("password")))).Substring(0, 32);
 
         /// <summary>The account a token belongs to, or null.</summary>
         public JsonObject TokenUser(string token) => All("users").FirstOrDefault(u => SessionToken(u) == token);
@@ -74,7 +74,7 @@ namespace Stubs.Api
         public IEnumerable<JsonObject> All(string name) => Arr(name).OfType<JsonObject>();
 
         public JsonObject Find(string name, string key, int? id) =>
-            id == null ? null : All(name).FirstOrDefault(o => o.I(key) == id);
+            id == null ? null : All(name).FirstOrDefault(o => o.Int(key) == id);
 
         /// <summary>Turns a stored image reference into a URL on this machine: "blob:container/name" → Azurite URL, "/x" → API URL.</summary>
         public string Url(string s)
@@ -91,7 +91,7 @@ namespace Stubs.Api
     /// <summary>Case-insensitive, lenient readers over JsonNodes (the app's names vary in case).</summary>
     public static class JsonExt
     {
-        public static JsonNode G(this JsonNode o, string name)
+        public static JsonNode Get(this JsonNode o, string name)
         {
             if (o is not JsonObject obj) return null;
             if (obj.TryGetPropertyValue(name, out var v)) return v;
@@ -100,9 +100,9 @@ namespace Stubs.Api
             return null;
         }
 
-        public static string S(this JsonNode o, string name)
+        public static string Str(this JsonNode o, string name)
         {
-            var v = o.G(name);
+            var v = o.Get(name);
             if (v == null) return null;
             if (v is JsonValue jv)
             {
@@ -112,7 +112,7 @@ namespace Stubs.Api
             return v.ToJsonString();
         }
 
-        public static int? I(this JsonNode o, string name) => ToInt(o.G(name));
+        public static int? Int(this JsonNode o, string name) => ToInt(o.Get(name));
 
         public static int? ToInt(JsonNode v)
         {
@@ -125,18 +125,18 @@ namespace Stubs.Api
             return null;
         }
 
-        public static double? D(this JsonNode o, string name)
+        public static double? Num(this JsonNode o, string name)
         {
-            var v = o.G(name);
+            var v = o.Get(name);
             if (v is not JsonValue jv) return null;
             if (jv.TryGetValue<double>(out var d)) return d;
             if (jv.TryGetValue<string>(out var s) && double.TryParse(s.Trim(), System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out d)) return d;
             return null;
         }
 
-        public static bool? B(this JsonNode o, string name)
+        public static bool? Bool(this JsonNode o, string name)
         {
-            var v = o.G(name);
+            var v = o.Get(name);
             if (v is not JsonValue jv) return null;
             if (jv.TryGetValue<bool>(out var b)) return b;
             if (jv.TryGetValue<string>(out var s) && bool.TryParse(s.Trim(), out b)) return b;
@@ -147,12 +147,12 @@ namespace Stubs.Api
         public static List<int> Ints(this JsonNode o, string name)
         {
             var r = new List<int>();
-            if (o.G(name) is JsonArray a)
+            if (o.Get(name) is JsonArray a)
                 foreach (var n in a) { var i = ToInt(n); if (i != null) r.Add(i.Value); }
             return r;
         }
 
-        public static JsonArray A(this JsonNode o, string name) => o.G(name) as JsonArray;
+        public static JsonArray Arr(this JsonNode o, string name) => o.Get(name) as JsonArray;
 
         /// <summary>Sets a key, replacing an existing key that differs only in case.</summary>
         public static void Set(this JsonObject o, string name, JsonNode value)
