@@ -303,15 +303,15 @@ namespace Stubs.Api
             {
                 lock (s.Gate)
                 {
-                    var kid = c.Request.QueryInt("ContactorID");
+                    var contactorId = c.Request.QueryInt("ContactorID");
                     var cid = c.Request.QueryInt("CustomerID");
-                    var cu = kid != null
-                        ? s.All("customers").FirstOrDefault(x => x.Arr("contacts")?.OfType<JsonObject>().Any(k => k.Int("contactorID") == kid) == true)
+                    var cu = contactorId != null
+                        ? s.All("customers").FirstOrDefault(x => x.Arr("contacts")?.OfType<JsonObject>().Any(k => k.Int("contactorID") == contactorId) == true)
                         : s.Find("customers", "customerID", cid);
                     if (cu == null) return Http.Json(Ret(1, null, "联系人不存在"));
                     var owed = OwedCustomer(s, c.Uid());
                     if (owed != null && owed != cu.Int("customerID").ToString()) return Http.Json(Ret(5, int.Parse(owed), "查看客户电话后未写跟进，请先填写客源跟进"));
-                    var k = kid != null ? cu.Arr("contacts").OfType<JsonObject>().First(x => x.Int("contactorID") == kid) : MainContact(cu);
+                    var k = contactorId != null ? cu.Arr("contacts").OfType<JsonObject>().First(x => x.Int("contactorID") == contactorId) : MainContact(cu);
                     s.OwedFollowUp[c.Uid()] = "customer:" + cu.Int("customerID");
                     return Http.Json(Ret(0, k.Str("contactorPhone")));
                 }

@@ -655,12 +655,12 @@ namespace Stubs.Api
             {
                 lock (s.Gate)
                 {
-                    var cid = c.Request.QueryInt("ContactorID");
-                    var h = s.All("houses").FirstOrDefault(x => x.Arr("contacts")?.OfType<JsonObject>().Any(k => k.Int("contactorID") == cid) == true);
+                    var contactorId = c.Request.QueryInt("ContactorID");
+                    var h = s.All("houses").FirstOrDefault(x => x.Arr("contacts")?.OfType<JsonObject>().Any(k => k.Int("contactorID") == contactorId) == true);
                     if (h == null) return Http.Json(Ret(1, null, "联系人不存在"));
                     var owed = OwedRealty(s, c.Uid());
                     if (owed != null && owed != h.Int("realtyID").ToString()) return Http.Json(Ret(5, int.Parse(owed), "查看业主电话后未写跟进，请先填写房源跟进"));
-                    var k = h.Arr("contacts").OfType<JsonObject>().First(x => x.Int("contactorID") == cid);
+                    var k = h.Arr("contacts").OfType<JsonObject>().First(x => x.Int("contactorID") == contactorId);
                     // reading an owner's phone number obliges the agent to write a follow-up on that house
                     s.OwedFollowUp[c.Uid()] = "realty:" + h.Int("realtyID");
                     return Http.Json(Ret(0, k.Str("contactorPhone")));
