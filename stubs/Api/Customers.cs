@@ -84,8 +84,6 @@ namespace Stubs.Api
             return d;
         }
 
-        static double? Dbl(JsonNode b, string k) => b.Num(k);
-
         static IEnumerable<JsonObject> FilterCustomers(Store s, JsonNode f, IEnumerable<JsonObject> list)
         {
             f ??= new JsonObject();
@@ -154,7 +152,7 @@ namespace Stubs.Api
             if (contacts.Any(x => string.IsNullOrWhiteSpace(x.Str("ContactorName")))) return "请填写客户姓名";
             if (contacts.Any(x => !System.Text.RegularExpressions.Regex.IsMatch(x.Str("ContactorPhone") ?? "", @"^\d{7,12}$"))) return "客户电话格式不正确";
             if (isNew && (b.Int("BizRealtyType") ?? 0) == 0) return "请选择物业类型";
-            if (Dbl(b, "SalePriceStart") > Dbl(b, "SalePriceEnd") || Dbl(b, "RentPriceStart") > Dbl(b, "RentPriceEnd") || Dbl(b, "ReqAreaStart") > Dbl(b, "ReqAreaEnd"))
+            if (b.Num("SalePriceStart") > b.Num("SalePriceEnd") || b.Num("RentPriceStart") > b.Num("RentPriceEnd") || b.Num("ReqAreaStart") > b.Num("ReqAreaEnd"))
                 return "最低值不能大于最高值";
             var map = new Dictionary<string, string>
             {
