@@ -210,7 +210,7 @@ namespace Stubs.Api
     }
 
     /// <summary>Small helpers shared by the endpoint files.</summary>
-    static class H
+    static class Http
     {
         public const int PageSize = 20;
 
@@ -219,7 +219,7 @@ namespace Stubs.Api
 
         public static IResult Text(string s, int status = 200) => Results.Text(s, "text/plain; charset=utf-8", statusCode: status);
 
-        public static string Q(this HttpRequest r, string name)
+        public static string QueryValue(this HttpRequest r, string name)
         {
             foreach (var kv in r.Query)
                 if (string.Equals(kv.Key.Trim(), name, StringComparison.OrdinalIgnoreCase))
@@ -230,9 +230,9 @@ namespace Stubs.Api
             return null;
         }
 
-        public static int? QI(this HttpRequest r, string name) => int.TryParse(r.Q(name), out var i) ? i : null;
-        public static bool? QB(this HttpRequest r, string name) => bool.TryParse(r.Q(name), out var b) ? b : null;
-        public static int Page(this HttpRequest r) => Math.Max(0, r.QI("pageIndex") ?? 0);
+        public static int? QueryInt(this HttpRequest r, string name) => int.TryParse(r.QueryValue(name), out var i) ? i : null;
+        public static bool? QueryBool(this HttpRequest r, string name) => bool.TryParse(r.QueryValue(name), out var b) ? b : null;
+        public static int Page(this HttpRequest r) => Math.Max(0, r.QueryInt("pageIndex") ?? 0);
 
         public static async Task<JsonNode> Body(this HttpRequest r)
         {
@@ -243,7 +243,7 @@ namespace Stubs.Api
         }
 
         public static JsonObject User(this HttpContext c) => c.Items["user"] as JsonObject;
-        public static string Uid(this HttpContext c) => c.User()?.S("userId") ?? "";
+        public static string Uid(this HttpContext c) => c.User()?.Str("userId") ?? "";
 
         public static JsonArray Page<T>(IEnumerable<T> items, int pageIndex, Func<T, JsonNode> map)
         {
@@ -266,9 +266,9 @@ namespace Stubs.Api
         public static string DictValue(Store s, string dict, int? key)
         {
             if (key == null) return "";
-            var arr = s.Obj("realtyDisct").A(dict) ?? s.Obj("clientDisct").A(dict);
-            var e = arr?.OfType<JsonObject>().FirstOrDefault(o => o.I("key") == key);
-            return e?.S("value") ?? "";
+            var arr = s.Obj("realtyDisct").Arr(dict) ?? s.Obj("clientDisct").Arr(dict);
+            var e = arr?.OfType<JsonObject>().FirstOrDefault(o => o.Int("key") == key);
+            return e?.Str("value") ?? "";
         }
     }
 

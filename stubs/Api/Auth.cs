@@ -13,18 +13,18 @@ namespace Stubs.Api
 
         static object UserDto(Store s, JsonObject u, string token) => new
         {
-            UserId = (long)(u.I("UserId") ?? 0),
-            Name = u.S("Name") ?? "",
-            AvatarUrl = s.Url(u.S("AvatarUrl")) ?? "",
-            CccnCode = u.S("CccnCode") ?? "",
-            CityName = u.S("CityName") ?? "",
-            CityId = u.I("CityId") ?? 0,
-            Title = u.S("Title") ?? "",
-            Mobile = u.S("Mobile") ?? "",
+            UserId = (long)(u.Int("UserId") ?? 0),
+            Name = u.Str("Name") ?? "",
+            AvatarUrl = s.Url(u.Str("AvatarUrl")) ?? "",
+            CccnCode = u.Str("CccnCode") ?? "",
+            CityName = u.Str("CityName") ?? "",
+            CityId = u.Int("CityId") ?? 0,
+            Title = u.Str("Title") ?? "",
+            Mobile = u.Str("Mobile") ?? "",
             Token = token ?? "",
-            openId = u.S("openId") ?? "",
-            openUrl = u.S("openUrl") ?? "",
-            tenantName = u.S("tenantName") ?? "",
+            openId = u.Str("openId") ?? "",
+            openUrl = u.Str("openUrl") ?? "",
+            tenantName = u.Str("tenantName") ?? "",
         };
 
         static JsonObject UserBy(Store s, Func<JsonObject, bool> f) => s.All("users").FirstOrDefault(f);
@@ -34,15 +34,15 @@ namespace Stubs.Api
             api.MapPost("/auth", async (HttpRequest r) =>
             {
                 var b = await r.Body();
-                var id = b?.S("userId")?.Trim();
-                var pwd = b?.S("password");
-                if (string.IsNullOrEmpty(id) || string.IsNullOrEmpty(pwd)) return H.Text("请输入用户名和密码", 400);
+                var id = b?.Str("userId")?.Trim();
+                var pwd = b?.Str("password");
+                if (string.IsNullOrEmpty(id) || string.IsNullOrEmpty(pwd)) return Http.Text("请输入用户名和密码", 400);
                 lock (s.Gate)
                 {
-                    var u = UserBy(s, x => string.Equals(x.S("userId"), id, StringComparison.OrdinalIgnoreCase));
-                    if (u == null || u.S("password") != pwd) return H.Text("用户名或密码错误", 400);
+                    var u = UserBy(s, x => string.Equals(x.Str("userId"), id, StringComparison.OrdinalIgnoreCase));
+                    if (u == null || u.Str("password") != pwd) return Http.Text("用户名或密码错误", 400);
                     var token = Store.SessionToken(u);
-                    return H.Json(UserDto(s, u, token));
+                    return Http.Json(UserDto(s, u, token));
                 }
             });
 
@@ -50,25 +50,25 @@ namespace Stubs.Api
             {
                 lock (s.Gate)
                 {
-                    var n = s.All("messages").Count(m => m.S("userId") == c.Uid() && m.B("isRead") != true);
-                    return H.Json(new { NumberOfNewMessages = n.ToString() });
+                    var n = s.All("messages").Count(m => m.Str("userId") == c.Uid() && m.Bool("isRead") != true);
+                    return Http.Json(new { NumberOfNewMessages = n.ToString() });
                 }
             });
 
             api.MapPost("/user/avatar", (HttpContext c) =>
             {
-                var url = c.Request.Q("url");
+                var url = c.Request.QueryValue("url");
                 lock (s.Gate) c.User()["AvatarUrl"] = url;
-                return H.Json(true);
+                return Http.Json(true);
             });
 
             api.MapGet("/user/GetAuthenticationStatus", (HttpContext c) =>
             {
                 lock (s.Gate)
                 {
-                    var st = c.User().I("authStatus") ?? 0;
+                    var st = c.User().Int("authStatus") ?? 0;
                     var names = new[] { "未认证", "已认证", "认证失败", "待审核" };
-                    return H.Json(new { status = st, statusName = st >= 0 && st < 4 ? names[st] : "", returnState = 0, errorMsg = "" });
+                    return Http.Json(new { status = st, statusName = st >= 0 && st < 4 ? names[st] : "", returnState = 0, errorMsg = "" });
                 }
             });
 
@@ -77,16 +77,16 @@ namespace Stubs.Api
                 lock (s.Gate)
                 {
                     var u = c.User();
-                    return H.Json(new
+                    return Http.Json(new
                     {
                         ReturnState = 0,
                         ErrorMsg = "",
                         ReturnData = new
                         {
-                            UserID = u.I("UserId") ?? 0,
-                            PeoplePicture = u.S("peoplePicture") ?? "",
-                            CardPicture = u.S("cardPicture") ?? "",
-                            AuditReason = u.S("auditReason") ?? "",
+                            UserID = u.Int("UserId") ?? 0,
+                            PeoplePicture = u.Str("peoplePicture") ?? "",
+                            CardPicture = u.Str("cardPicture") ?? "",
+                            AuditReason = u.Str("auditReason") ?? "",
                         }
                     });
                 }
@@ -94,9 +94,9 @@ namespace Stubs.Api
 
             api.MapPost("/user/AddCertificates", (HttpContext c) =>
             {
-                var people = c.Request.Q("peoplePicture");
-                var card = c.Request.Q("cardPicture");
-                if (string.IsNullOrEmpty(people) || string.IsNullOrEmpty(card)) return H.Text("请上传本人照片和身份证照片", 400);
+                var people = c.Request.QueryValue("peoplePicture");
+                var card = c.Request.QueryValue("cardPicture");
+                if (string.IsNullOrEmpty(people) || string.IsNullOrEmpty(card)) return Http.Text("请上传本人照片和身份证照片", 400);
                 lock (s.Gate)
                 {
                     var u = c.User();
@@ -105,10 +105,10 @@ namespace Stubs.Api
                     u["authStatus"] = 3; // 待审核
                     u["auditReason"] = "";
                 }
-                return H.Json(new { isUpload = true });
+                return Http.Json(new { isUpload = true });
             });
 
-            api.MapGet("/user/uploadSettings", () => H.Json(new
+            api.MapGet("/user/uploadSettings", () => Http.Json(new
             {
                 storageConnectionString = s.BlobConnectionString,
                 containerFeedback = "feedback",
@@ -116,7 +116,7 @@ namespace Stubs.Api
                 containerSecondHandHouse = "sisimages",
             }));
 
-            api.MapGet("/user/sisUploadSettings", () => H.Json(new
+            api.MapGet("/user/sisUploadSettings", () => Http.Json(new
             {
                 StorageConnectionString = s.BlobConnectionString,
                 AzureImageSiteRoot = s.BlobEndpoint.Length > 0 ? s.BlobEndpoint + "/" : "",
@@ -127,7 +127,7 @@ namespace Stubs.Api
                 ThumbnailContainerName = "sisthumbnails",
             }));
 
-            api.MapGet("/user/authUploadSettings", () => H.Json(new
+            api.MapGet("/user/authUploadSettings", () => Http.Json(new
             {
                 storageConnectionString = s.BlobConnectionString,
                 azureImageSiteRoot = s.BlobEndpoint.Length > 0 ? s.BlobEndpoint + "/" : "",
@@ -140,95 +140,95 @@ namespace Stubs.Api
             // ---- settings: password, phone, SMS ----
             api.MapPost("/user/password", (HttpContext c) =>
             {
-                var oldP = c.Request.Q("oldPassword");
-                var newP = c.Request.Q("newPassword");
+                var oldP = c.Request.QueryValue("oldPassword");
+                var newP = c.Request.QueryValue("newPassword");
                 lock (s.Gate)
                 {
                     var u = c.User();
-                    if (u.S("password") != oldP) return H.Text("原密码错误", 400);
-                    if (string.IsNullOrEmpty(newP) || newP.Length < 6) return H.Text("新密码至少6位", 400);
-                    if (newP == oldP) return H.Text("新密码不能与原密码相同", 400);
+                    if (u.Str("password") != oldP) return Http.Text("原密码错误", 400);
+                    if (string.IsNullOrEmpty(newP) || newP.Length < 6) return Http.Text("新密码至少6位", 400);
+                    if (newP == oldP) return Http.Text("新密码不能与原密码相同", 400);
                     u["password"] = newP;
                 }
-                return H.Json(true);
+                return Http.Json(true);
             });
 
             api.MapPost("/user/verifyOldPassword", (HttpContext c) =>
             {
                 lock (s.Gate)
-                    return c.User().S("password") == c.Request.Q("oldPassword") ? H.Json(true) : H.Text("密码错误", 400);
+                    return c.User().Str("password") == c.Request.QueryValue("oldPassword") ? Http.Json(true) : Http.Text("密码错误", 400);
             });
 
             api.MapGet("/user/SendphoneCode", (HttpContext c) =>
             {
-                var phone = c.Request.Q("sendPhone");
-                if (phone == null || !PhoneRx.IsMatch(phone)) return H.Text("手机号格式不正确", 400);
+                var phone = c.Request.QueryValue("sendPhone");
+                if (phone == null || !PhoneRx.IsMatch(phone)) return Http.Text("手机号格式不正确", 400);
                 lock (s.Gate)
                 {
                     var code = s.NewCode();
                     s.SmsCodes[phone] = code;
                     Console.WriteLine($"[sms] {phone}: 验证码 {code}");   // the text message the agent would get
-                    return H.Json(code);
+                    return Http.Json(code);
                 }
             });
 
             api.MapPost("/user/phone_20171019", (HttpContext c) =>
             {
-                var phone = c.Request.Q("phone");
-                var code = c.Request.Q("smsCode");
-                var pwd = c.Request.Q("oldPassword");
+                var phone = c.Request.QueryValue("phone");
+                var code = c.Request.QueryValue("smsCode");
+                var pwd = c.Request.QueryValue("oldPassword");
                 lock (s.Gate)
                 {
                     var u = c.User();
-                    if (u.S("password") != pwd) return H.Text("密码错误", 400);
-                    if (phone == null || !PhoneRx.IsMatch(phone)) return H.Text("手机号格式不正确", 400);
+                    if (u.Str("password") != pwd) return Http.Text("密码错误", 400);
+                    if (phone == null || !PhoneRx.IsMatch(phone)) return Http.Text("手机号格式不正确", 400);
                     if (!s.SmsCodes.TryGetValue(phone, out var sent) || !string.Equals(sent, code, StringComparison.OrdinalIgnoreCase))
-                        return H.Text("验证码错误", 400);
+                        return Http.Text("验证码错误", 400);
                     s.SmsCodes.Remove(phone);
                     u["Mobile"] = phone;
                 }
-                return H.Json(true);
+                return Http.Json(true);
             });
 
             api.MapGet("/sms", (HttpRequest r) =>
             {
-                var phone = r.Q("mobile");
-                if (phone == null || !PhoneRx.IsMatch(phone)) return H.Text("手机号格式不正确", 400);
+                var phone = r.QueryValue("mobile");
+                if (phone == null || !PhoneRx.IsMatch(phone)) return Http.Text("手机号格式不正确", 400);
                 lock (s.Gate)
                 {
-                    if (UserBy(s, x => x.S("Mobile") == phone) == null) return H.Text("该手机号未注册", 400);
+                    if (UserBy(s, x => x.Str("Mobile") == phone) == null) return Http.Text("该手机号未注册", 400);
                     var code = s.NewCode();
                     s.SmsCodes[phone] = code;
                     Console.WriteLine($"[sms] {phone}: 验证码 {code}");
-                    return H.Json(code);
+                    return Http.Json(code);
                 }
             });
 
             api.MapPost("/resetpwd", (HttpRequest r) =>
             {
-                var phone = r.Q("mobile");
-                var pwd = r.Q("newPassword");
+                var phone = r.QueryValue("mobile");
+                var pwd = r.QueryValue("newPassword");
                 lock (s.Gate)
                 {
-                    var u = phone == null ? null : UserBy(s, x => x.S("Mobile") == phone);
-                    if (u == null) return H.Text("该手机号未注册", 400);
-                    if (!s.SmsCodes.ContainsKey(phone)) return H.Text("请先获取验证码", 400);
-                    if (string.IsNullOrEmpty(pwd) || pwd.Length < 6) return H.Text("新密码至少6位", 400);
+                    var u = phone == null ? null : UserBy(s, x => x.Str("Mobile") == phone);
+                    if (u == null) return Http.Text("该手机号未注册", 400);
+                    if (!s.SmsCodes.ContainsKey(phone)) return Http.Text("请先获取验证码", 400);
+                    if (string.IsNullOrEmpty(pwd) || pwd.Length < 6) return Http.Text("新密码至少6位", 400);
                     u["password"] = pwd;
                     s.SmsCodes.Remove(phone);
                     // a reset password ends every session of that account (the token is made from it)
                 }
-                return H.Json(true);
+                return Http.Json(true);
             });
 
             api.MapGet("/appversions/checkVersion", (HttpRequest r) =>
             {
-                var platform = r.QI("platform") ?? 2;
+                var platform = r.QueryInt("platform") ?? 2;
                 lock (s.Gate)
                 {
-                    var v = s.All("appVersions").Where(x => x.I("platform") == platform).OrderByDescending(x => x.I("id")).FirstOrDefault();
-                    if (v == null) return H.Json(new { releaseVersion = (string)null, releaseNote = (string)null, releaseLink = (string)null, forceUpdateNeeded = false, id = 0 });
-                    return H.Json(new { releaseVersion = v.S("releaseVersion"), releaseNote = v.S("releaseNote"), releaseLink = v.S("releaseLink"), forceUpdateNeeded = v.B("forceUpdateNeeded") ?? false, id = v.I("id") ?? 0 });
+                    var v = s.All("appVersions").Where(x => x.Int("platform") == platform).OrderByDescending(x => x.Int("id")).FirstOrDefault();
+                    if (v == null) return Http.Json(new { releaseVersion = (string)null, releaseNote = (string)null, releaseLink = (string)null, forceUpdateNeeded = false, id = 0 });
+                    return Http.Json(new { releaseVersion = v.Str("releaseVersion"), releaseNote = v.Str("releaseNote"), releaseLink = v.Str("releaseLink"), forceUpdateNeeded = v.Bool("forceUpdateNeeded") ?? false, id = v.Int("id") ?? 0 });
                 }
             });
         }
