@@ -21,70 +21,70 @@ namespace FenviVex.PageModels.MiniShop
     /// </summary>
     public class MiniShopLeaseHouseDetailsPageModel : FenviVex.Common.BasePageModel
     {
-        private int gjq;
+        private int _total;
         public int Total
         {
             get
             {
-                return this.gjq;
+                return this._total;
             }
             set
             {
                 // Each setter in this class returns early on an equal value, so bindings are
                 // notified only on a real change. Strings compare ordinally, colours with the
                 // default comparer, and other references with object.Equals.
-                if (this.gjq == value)
+                if (this._total == value)
                     return;
-                this.gjq = value;
+                this._total = value;
                 this.RaisePropertyChanged(nameof(Total));
             }
         }
-        private Xamarin.Forms.Command gjr;
+        private Xamarin.Forms.Command _moreCommand;
         public Xamarin.Forms.Command MoreCommand
         {
             get
             {
-                return this.gjr;
+                return this._moreCommand;
             }
             set
             {
-                if (object.Equals((object)this.gjr, (object)value))
+                if (object.Equals((object)this._moreCommand, (object)value))
                     return;
-                this.gjr = value;
+                this._moreCommand = value;
                 this.RaisePropertyChanged(nameof(MoreCommand));
             }
         }
-        private Xamarin.Forms.Command gjs;
+        private Xamarin.Forms.Command _wholeCommand;
         public Xamarin.Forms.Command WholeCommand
         {
             get
             {
-                return this.gjs;
+                return this._wholeCommand;
             }
             set
             {
-                if (object.Equals((object)this.gjs, (object)value))
+                if (object.Equals((object)this._wholeCommand, (object)value))
                     return;
-                this.gjs = value;
+                this._wholeCommand = value;
                 this.RaisePropertyChanged(nameof(WholeCommand));
             }
         }
-        private Xamarin.Forms.Command gjt;
+        private Xamarin.Forms.Command _transparentBoxViewCommand;
         public Xamarin.Forms.Command TransparentBoxViewCommand
         {
             get
             {
-                return this.gjt;
+                return this._transparentBoxViewCommand;
             }
             set
             {
-                if (object.Equals((object)this.gjt, (object)value))
+                if (object.Equals((object)this._transparentBoxViewCommand, (object)value))
                     return;
-                this.gjt = value;
+                this._transparentBoxViewCommand = value;
                 this.RaisePropertyChanged(nameof(TransparentBoxViewCommand));
             }
         }
-        private bool gju;
+        private bool _edit_Delete_IsVisible;
         /// <summary>
         /// Shows the edit/delete menu. More opens it; Whole, TransparentBoxView, GoEdit and Delete
         /// close it.
@@ -93,437 +93,437 @@ namespace FenviVex.PageModels.MiniShop
         {
             get
             {
-                return this.gju;
+                return this._edit_Delete_IsVisible;
             }
             set
             {
-                if (this.gju == value)
+                if (this._edit_Delete_IsVisible == value)
                     return;
-                this.gju = value;
+                this._edit_Delete_IsVisible = value;
                 this.RaisePropertyChanged(nameof(Edit_Delete_IsVisible));
             }
         }
-        private Xamarin.Forms.Command gjv;
+        private Xamarin.Forms.Command _goEditCommand;
         public Xamarin.Forms.Command GoEditCommand
         {
             get
             {
-                return this.gjv;
+                return this._goEditCommand;
             }
             set
             {
-                if (object.Equals((object)this.gjv, (object)value))
+                if (object.Equals((object)this._goEditCommand, (object)value))
                     return;
-                this.gjv = value;
+                this._goEditCommand = value;
                 this.RaisePropertyChanged(nameof(GoEditCommand));
             }
         }
-        private Xamarin.Forms.Command gjw;
+        private Xamarin.Forms.Command _deleteCommand;
         public Xamarin.Forms.Command DeleteCommand
         {
             get
             {
-                return this.gjw;
+                return this._deleteCommand;
             }
             set
             {
-                if (object.Equals((object)this.gjw, (object)value))
+                if (object.Equals((object)this._deleteCommand, (object)value))
                     return;
-                this.gjw = value;
+                this._deleteCommand = value;
                 this.RaisePropertyChanged(nameof(DeleteCommand));
             }
         }
-        private Xamarin.Forms.Command gjx;
+        private Xamarin.Forms.Command _returnCommand;
         public Xamarin.Forms.Command ReturnCommand
         {
             get
             {
-                return this.gjx;
+                return this._returnCommand;
             }
             set
             {
-                if (object.Equals((object)this.gjx, (object)value))
+                if (object.Equals((object)this._returnCommand, (object)value))
                     return;
-                this.gjx = value;
+                this._returnCommand = value;
                 this.RaisePropertyChanged(nameof(ReturnCommand));
             }
         }
-        private ConcurrentBag<FenviVex.Models.Banner> gjy;
+        private ConcurrentBag<FenviVex.Models.Banner> _bannerList;
         public ConcurrentBag<FenviVex.Models.Banner> BannerList
         {
             get
             {
-                return this.gjy;
+                return this._bannerList;
             }
             set
             {
-                if (object.Equals((object)this.gjy, (object)value))
+                if (object.Equals((object)this._bannerList, (object)value))
                     return;
-                this.gjy = value;
+                this._bannerList = value;
                 this.RaisePropertyChanged(nameof(BannerList));
             }
         }
-        private Xamarin.Forms.Command gjz;
+        private Xamarin.Forms.Command _propertyDescriptionCommand;
         public Xamarin.Forms.Command PropertyDescriptionCommand
         {
             get
             {
-                return this.gjz;
+                return this._propertyDescriptionCommand;
             }
             set
             {
-                if (object.Equals((object)this.gjz, (object)value))
+                if (object.Equals((object)this._propertyDescriptionCommand, (object)value))
                     return;
-                this.gjz = value;
+                this._propertyDescriptionCommand = value;
                 this.RaisePropertyChanged(nameof(PropertyDescriptionCommand));
             }
         }
-        private Xamarin.Forms.Command gka;
+        private Xamarin.Forms.Command _communityProfileCommand;
         public Xamarin.Forms.Command CommunityProfileCommand
         {
             get
             {
-                return this.gka;
+                return this._communityProfileCommand;
             }
             set
             {
-                if (object.Equals((object)this.gka, (object)value))
+                if (object.Equals((object)this._communityProfileCommand, (object)value))
                     return;
-                this.gka = value;
+                this._communityProfileCommand = value;
                 this.RaisePropertyChanged(nameof(CommunityProfileCommand));
             }
         }
-        private FenviVex.Services.MiniShop.IMiniShopMeService gkb;
+        private FenviVex.Services.MiniShop.IMiniShopMeService _miniShopMeService;
         public FenviVex.Services.MiniShop.IMiniShopMeService _MiniShopMeService
         {
             get
             {
-                return this.gkb;
+                return this._miniShopMeService;
             }
             set
             {
-                if (object.Equals((object)this.gkb, (object)value))
+                if (object.Equals((object)this._miniShopMeService, (object)value))
                     return;
-                this.gkb = value;
+                this._miniShopMeService = value;
                 this.RaisePropertyChanged(nameof(_MiniShopMeService));
             }
         }
-        private string gkc;
+        private string _titleNameText;
         public string TitleNameText
         {
             get
             {
-                return this.gkc;
+                return this._titleNameText;
             }
             set
             {
-                if (string.Equals(this.gkc, value, StringComparison.Ordinal))
+                if (string.Equals(this._titleNameText, value, StringComparison.Ordinal))
                     return;
-                this.gkc = value;
+                this._titleNameText = value;
                 this.RaisePropertyChanged(nameof(TitleNameText));
             }
         }
-        private string gkd;
+        private string _titleName_AreaText;
         public string TitleName_AreaText
         {
             get
             {
-                return this.gkd;
+                return this._titleName_AreaText;
             }
             set
             {
-                if (string.Equals(this.gkd, value, StringComparison.Ordinal))
+                if (string.Equals(this._titleName_AreaText, value, StringComparison.Ordinal))
                     return;
-                this.gkd = value;
+                this._titleName_AreaText = value;
                 this.RaisePropertyChanged(nameof(TitleName_AreaText));
             }
         }
-        private Xamarin.Forms.Color gke;
+        private Xamarin.Forms.Color _residentialLableColorText;
         public Xamarin.Forms.Color ResidentialLableColorText
         {
             get
             {
-                return this.gke;
+                return this._residentialLableColorText;
             }
             set
             {
-                if (EqualityComparer<Xamarin.Forms.Color>.Default.Equals(this.gke, value))
+                if (EqualityComparer<Xamarin.Forms.Color>.Default.Equals(this._residentialLableColorText, value))
                     return;
-                this.gke = value;
+                this._residentialLableColorText = value;
                 this.RaisePropertyChanged(nameof(ResidentialLableColorText));
             }
         }
-        private Xamarin.Forms.Color gkf;
+        private Xamarin.Forms.Color _residentialLableLineColor;
         public Xamarin.Forms.Color ResidentialLableLineColor
         {
             get
             {
-                return this.gkf;
+                return this._residentialLableLineColor;
             }
             set
             {
-                if (EqualityComparer<Xamarin.Forms.Color>.Default.Equals(this.gkf, value))
+                if (EqualityComparer<Xamarin.Forms.Color>.Default.Equals(this._residentialLableLineColor, value))
                     return;
-                this.gkf = value;
+                this._residentialLableLineColor = value;
                 this.RaisePropertyChanged(nameof(ResidentialLableLineColor));
             }
         }
-        private string gkg;
+        private string _residentialLableText;
         public string ResidentialLableText
         {
             get
             {
-                return this.gkg;
+                return this._residentialLableText;
             }
             set
             {
-                if (string.Equals(this.gkg, value, StringComparison.Ordinal))
+                if (string.Equals(this._residentialLableText, value, StringComparison.Ordinal))
                     return;
-                this.gkg = value;
+                this._residentialLableText = value;
                 this.RaisePropertyChanged(nameof(ResidentialLableText));
             }
         }
-        private bool gkh;
+        private bool _isVisibleSubwayNearLable;
         public bool IsVisibleSubwayNearLable
         {
             get
             {
-                return this.gkh;
+                return this._isVisibleSubwayNearLable;
             }
             set
             {
-                if (this.gkh == value)
+                if (this._isVisibleSubwayNearLable == value)
                     return;
-                this.gkh = value;
+                this._isVisibleSubwayNearLable = value;
                 this.RaisePropertyChanged(nameof(IsVisibleSubwayNearLable));
             }
         }
-        private bool gki;
+        private bool _isVisibleCarportLable;
         public bool IsVisibleCarportLable
         {
             get
             {
-                return this.gki;
+                return this._isVisibleCarportLable;
             }
             set
             {
-                if (this.gki == value)
+                if (this._isVisibleCarportLable == value)
                     return;
-                this.gki = value;
+                this._isVisibleCarportLable = value;
                 this.RaisePropertyChanged(nameof(IsVisibleCarportLable));
             }
         }
-        private bool gkj;
+        private bool _isVisibleSchoolNearLable;
         public bool IsVisibleSchoolNearLable
         {
             get
             {
-                return this.gkj;
+                return this._isVisibleSchoolNearLable;
             }
             set
             {
-                if (this.gkj == value)
+                if (this._isVisibleSchoolNearLable == value)
                     return;
-                this.gkj = value;
+                this._isVisibleSchoolNearLable = value;
                 this.RaisePropertyChanged(nameof(IsVisibleSchoolNearLable));
             }
         }
-        private bool gkk;
+        private bool _isVisibleFourthLabel;
         public bool IsVisibleFourthLabel
         {
             get
             {
-                return this.gkk;
+                return this._isVisibleFourthLabel;
             }
             set
             {
-                if (this.gkk == value)
+                if (this._isVisibleFourthLabel == value)
                     return;
-                this.gkk = value;
+                this._isVisibleFourthLabel = value;
                 this.RaisePropertyChanged(nameof(IsVisibleFourthLabel));
             }
         }
-        private string gkl;
+        private string _priceText;
         public string PriceText
         {
             get
             {
-                return this.gkl;
+                return this._priceText;
             }
             set
             {
-                if (string.Equals(this.gkl, value, StringComparison.Ordinal))
+                if (string.Equals(this._priceText, value, StringComparison.Ordinal))
                     return;
-                this.gkl = value;
+                this._priceText = value;
                 this.RaisePropertyChanged(nameof(PriceText));
             }
         }
-        private string gkm;
+        private string _roomText;
         public string RoomText
         {
             get
             {
-                return this.gkm;
+                return this._roomText;
             }
             set
             {
-                if (string.Equals(this.gkm, value, StringComparison.Ordinal))
+                if (string.Equals(this._roomText, value, StringComparison.Ordinal))
                     return;
-                this.gkm = value;
+                this._roomText = value;
                 this.RaisePropertyChanged(nameof(RoomText));
             }
         }
-        private string gkn;
+        private string _areaText;
         public string AreaText
         {
             get
             {
-                return this.gkn;
+                return this._areaText;
             }
             set
             {
-                if (string.Equals(this.gkn, value, StringComparison.Ordinal))
+                if (string.Equals(this._areaText, value, StringComparison.Ordinal))
                     return;
-                this.gkn = value;
+                this._areaText = value;
                 this.RaisePropertyChanged(nameof(AreaText));
             }
         }
-        private string gko;
+        private string _propertyTypeNameText;
         public string PropertyTypeNameText
         {
             get
             {
-                return this.gko;
+                return this._propertyTypeNameText;
             }
             set
             {
-                if (string.Equals(this.gko, value, StringComparison.Ordinal))
+                if (string.Equals(this._propertyTypeNameText, value, StringComparison.Ordinal))
                     return;
-                this.gko = value;
+                this._propertyTypeNameText = value;
                 this.RaisePropertyChanged(nameof(PropertyTypeNameText));
             }
         }
-        private string gkp;
+        private string _buildTypeNameText;
         public string BuildTypeNameText
         {
             get
             {
-                return this.gkp;
+                return this._buildTypeNameText;
             }
             set
             {
-                if (string.Equals(this.gkp, value, StringComparison.Ordinal))
+                if (string.Equals(this._buildTypeNameText, value, StringComparison.Ordinal))
                     return;
-                this.gkp = value;
+                this._buildTypeNameText = value;
                 this.RaisePropertyChanged(nameof(BuildTypeNameText));
             }
         }
-        private string gkq;
+        private string _towardNameText;
         public string TowardNameText
         {
             get
             {
-                return this.gkq;
+                return this._towardNameText;
             }
             set
             {
-                if (string.Equals(this.gkq, value, StringComparison.Ordinal))
+                if (string.Equals(this._towardNameText, value, StringComparison.Ordinal))
                     return;
-                this.gkq = value;
+                this._towardNameText = value;
                 this.RaisePropertyChanged(nameof(TowardNameText));
             }
         }
-        private string gkr;
+        private string _floorNameText;
         public string FloorNameText
         {
             get
             {
-                return this.gkr;
+                return this._floorNameText;
             }
             set
             {
-                if (string.Equals(this.gkr, value, StringComparison.Ordinal))
+                if (string.Equals(this._floorNameText, value, StringComparison.Ordinal))
                     return;
-                this.gkr = value;
+                this._floorNameText = value;
                 this.RaisePropertyChanged(nameof(FloorNameText));
             }
         }
-        private string gks;
+        private string _decorateNameText;
         public string DecorateNameText
         {
             get
             {
-                return this.gks;
+                return this._decorateNameText;
             }
             set
             {
-                if (string.Equals(this.gks, value, StringComparison.Ordinal))
+                if (string.Equals(this._decorateNameText, value, StringComparison.Ordinal))
                     return;
-                this.gks = value;
+                this._decorateNameText = value;
                 this.RaisePropertyChanged(nameof(DecorateNameText));
             }
         }
-        private string gkt;
+        private string _subwayNearLableText;
         public string SubwayNearLableText
         {
             get
             {
-                return this.gkt;
+                return this._subwayNearLableText;
             }
             set
             {
-                if (string.Equals(this.gkt, value, StringComparison.Ordinal))
+                if (string.Equals(this._subwayNearLableText, value, StringComparison.Ordinal))
                     return;
-                this.gkt = value;
+                this._subwayNearLableText = value;
                 this.RaisePropertyChanged(nameof(SubwayNearLableText));
             }
         }
-        private string gku;
+        private string _carportLableText;
         public string CarportLableText
         {
             get
             {
-                return this.gku;
+                return this._carportLableText;
             }
             set
             {
-                if (string.Equals(this.gku, value, StringComparison.Ordinal))
+                if (string.Equals(this._carportLableText, value, StringComparison.Ordinal))
                     return;
-                this.gku = value;
+                this._carportLableText = value;
                 this.RaisePropertyChanged(nameof(CarportLableText));
             }
         }
-        private string gkv;
+        private string _schoolNearLableText;
         public string SchoolNearLableText
         {
             get
             {
-                return this.gkv;
+                return this._schoolNearLableText;
             }
             set
             {
-                if (string.Equals(this.gkv, value, StringComparison.Ordinal))
+                if (string.Equals(this._schoolNearLableText, value, StringComparison.Ordinal))
                     return;
-                this.gkv = value;
+                this._schoolNearLableText = value;
                 this.RaisePropertyChanged(nameof(SchoolNearLableText));
             }
         }
-        private string gkw;
+        private string _fourthLabelText;
         public string FourthLabelText
         {
             get
             {
-                return this.gkw;
+                return this._fourthLabelText;
             }
             set
             {
-                if (string.Equals(this.gkw, value, StringComparison.Ordinal))
+                if (string.Equals(this._fourthLabelText, value, StringComparison.Ordinal))
                     return;
-                this.gkw = value;
+                this._fourthLabelText = value;
                 this.RaisePropertyChanged(nameof(FourthLabelText));
             }
         }
-        private bool gkx;
+        private bool _isPrice_Room_Area_Layouts;
         /// <summary>
         /// True for the third and fourth property types, false for the first two. The captions
         /// below change with it.
@@ -532,62 +532,62 @@ namespace FenviVex.PageModels.MiniShop
         {
             get
             {
-                return this.gkx;
+                return this._isPrice_Room_Area_Layouts;
             }
             set
             {
-                if (this.gkx == value)
+                if (this._isPrice_Room_Area_Layouts == value)
                     return;
-                this.gkx = value;
+                this._isPrice_Room_Area_Layouts = value;
                 this.RaisePropertyChanged(nameof(isPrice_Room_Area_Layouts));
             }
         }
-        private string gky;
+        private string _decorateText;
         public string DecorateText
         {
             get
             {
-                return this.gky;
+                return this._decorateText;
             }
             set
             {
-                if (string.Equals(this.gky, value, StringComparison.Ordinal))
+                if (string.Equals(this._decorateText, value, StringComparison.Ordinal))
                     return;
-                this.gky = value;
+                this._decorateText = value;
                 this.RaisePropertyChanged(nameof(DecorateText));
             }
         }
-        private string gkz;
+        private string _buildTypeText;
         public string BuildTypeText
         {
             get
             {
-                return this.gkz;
+                return this._buildTypeText;
             }
             set
             {
-                if (string.Equals(this.gkz, value, StringComparison.Ordinal))
+                if (string.Equals(this._buildTypeText, value, StringComparison.Ordinal))
                     return;
-                this.gkz = value;
+                this._buildTypeText = value;
                 this.RaisePropertyChanged(nameof(BuildTypeText));
             }
         }
-        private string gla;
+        private string _towardText;
         public string TowardText
         {
             get
             {
-                return this.gla;
+                return this._towardText;
             }
             set
             {
-                if (string.Equals(this.gla, value, StringComparison.Ordinal))
+                if (string.Equals(this._towardText, value, StringComparison.Ordinal))
                     return;
-                this.gla = value;
+                this._towardText = value;
                 this.RaisePropertyChanged(nameof(TowardText));
             }
         }
-        private bool glb;
+        private bool _isBouncedLayout;
         /// <summary>
         /// Paired with isAshesShadow: Share sets both true, and Confirm and Cancel set both false.
         /// </summary>
@@ -595,167 +595,167 @@ namespace FenviVex.PageModels.MiniShop
         {
             get
             {
-                return this.glb;
+                return this._isBouncedLayout;
             }
             set
             {
-                if (this.glb == value)
+                if (this._isBouncedLayout == value)
                     return;
-                this.glb = value;
+                this._isBouncedLayout = value;
                 this.RaisePropertyChanged(nameof(isBouncedLayout));
             }
         }
-        private bool glc;
+        private bool _isAshesShadow;
         public bool isAshesShadow
         {
             get
             {
-                return this.glc;
+                return this._isAshesShadow;
             }
             set
             {
-                if (this.glc == value)
+                if (this._isAshesShadow == value)
                     return;
-                this.glc = value;
+                this._isAshesShadow = value;
                 this.RaisePropertyChanged(nameof(isAshesShadow));
             }
         }
-        private Xamarin.Forms.Command gld;
+        private Xamarin.Forms.Command _confirmCommand;
         public Xamarin.Forms.Command ConfirmCommand
         {
             get
             {
-                return this.gld;
+                return this._confirmCommand;
             }
             set
             {
-                if (object.Equals((object)this.gld, (object)value))
+                if (object.Equals((object)this._confirmCommand, (object)value))
                     return;
-                this.gld = value;
+                this._confirmCommand = value;
                 this.RaisePropertyChanged(nameof(ConfirmCommand));
             }
         }
-        private Xamarin.Forms.Command gle;
+        private Xamarin.Forms.Command _cancelCommand;
         public Xamarin.Forms.Command CancelCommand
         {
             get
             {
-                return this.gle;
+                return this._cancelCommand;
             }
             set
             {
-                if (object.Equals((object)this.gle, (object)value))
+                if (object.Equals((object)this._cancelCommand, (object)value))
                     return;
-                this.gle = value;
+                this._cancelCommand = value;
                 this.RaisePropertyChanged(nameof(CancelCommand));
             }
         }
-        private Xamarin.Forms.Command glf;
+        private Xamarin.Forms.Command _sImageAndLabelCommand;
         public Xamarin.Forms.Command SImageAndLabelCommand
         {
             get
             {
-                return this.glf;
+                return this._sImageAndLabelCommand;
             }
             set
             {
-                if (object.Equals((object)this.glf, (object)value))
+                if (object.Equals((object)this._sImageAndLabelCommand, (object)value))
                     return;
-                this.glf = value;
+                this._sImageAndLabelCommand = value;
                 this.RaisePropertyChanged(nameof(SImageAndLabelCommand));
             }
         }
-        private Xamarin.Forms.Command glg;
+        private Xamarin.Forms.Command _pImageAndLabelCommand;
         public Xamarin.Forms.Command PImageAndLabelCommand
         {
             get
             {
-                return this.glg;
+                return this._pImageAndLabelCommand;
             }
             set
             {
-                if (object.Equals((object)this.glg, (object)value))
+                if (object.Equals((object)this._pImageAndLabelCommand, (object)value))
                     return;
-                this.glg = value;
+                this._pImageAndLabelCommand = value;
                 this.RaisePropertyChanged(nameof(PImageAndLabelCommand));
             }
         }
-        private string glh;
+        private string _propertyDescriptionContextText;
         public string PropertyDescriptionContextText
         {
             get
             {
-                return this.glh;
+                return this._propertyDescriptionContextText;
             }
             set
             {
-                if (string.Equals(this.glh, value, StringComparison.Ordinal))
+                if (string.Equals(this._propertyDescriptionContextText, value, StringComparison.Ordinal))
                     return;
-                this.glh = value;
+                this._propertyDescriptionContextText = value;
                 this.RaisePropertyChanged(nameof(PropertyDescriptionContextText));
             }
         }
-        private Xamarin.Forms.Command gli;
+        private Xamarin.Forms.Command _allContextCommand;
         public Xamarin.Forms.Command AllContextCommand
         {
             get
             {
-                return this.gli;
+                return this._allContextCommand;
             }
             set
             {
-                if (object.Equals((object)this.gli, (object)value))
+                if (object.Equals((object)this._allContextCommand, (object)value))
                     return;
-                this.gli = value;
+                this._allContextCommand = value;
                 this.RaisePropertyChanged(nameof(AllContextCommand));
             }
         }
-        private bool glj;
+        private bool _paLayoutIsVisible;
         public bool PALayoutIsVisible
         {
             get
             {
-                return this.glj;
+                return this._paLayoutIsVisible;
             }
             set
             {
-                if (this.glj == value)
+                if (this._paLayoutIsVisible == value)
                     return;
-                this.glj = value;
+                this._paLayoutIsVisible = value;
                 this.RaisePropertyChanged(nameof(PALayoutIsVisible));
             }
         }
-        private bool glk;
+        private bool _isDescription;
         public bool isDescription
         {
             get
             {
-                return this.glk;
+                return this._isDescription;
             }
             set
             {
-                if (this.glk == value)
+                if (this._isDescription == value)
                     return;
-                this.glk = value;
+                this._isDescription = value;
                 this.RaisePropertyChanged(nameof(isDescription));
             }
         }
-        private string gll;
+        private string _allContextImageSource;
         public string AllContextImageSource
         {
             get
             {
-                return this.gll;
+                return this._allContextImageSource;
             }
             set
             {
-                if (string.Equals(this.gll, value, StringComparison.Ordinal))
+                if (string.Equals(this._allContextImageSource, value, StringComparison.Ordinal))
                     return;
-                this.gll = value;
+                this._allContextImageSource = value;
                 this.RaisePropertyChanged(nameof(AllContextImageSource));
             }
         }
-        private bool glm;
+        private bool _isAllContext;
         /// <summary>
         /// Tracks whether the full description is expanded. It pairs with AllContextImageSource.
         /// </summary>
@@ -763,118 +763,118 @@ namespace FenviVex.PageModels.MiniShop
         {
             get
             {
-                return this.glm;
+                return this._isAllContext;
             }
             set
             {
-                if (this.glm == value)
+                if (this._isAllContext == value)
                     return;
-                this.glm = value;
+                this._isAllContext = value;
                 this.RaisePropertyChanged(nameof(isAllContext));
             }
         }
-        private IdContext gln;
+        private IdContext _id_context;
         public IdContext id_context
         {
             get
             {
-                return this.gln;
+                return this._id_context;
             }
             set
             {
-                if (object.Equals((object)this.gln, (object)value))
+                if (object.Equals((object)this._id_context, (object)value))
                     return;
-                this.gln = value;
+                this._id_context = value;
                 this.RaisePropertyChanged(nameof(id_context));
             }
         }
-        private MiniShopDetailsInfo glo;
+        private MiniShopDetailsInfo _minishop;
         public MiniShopDetailsInfo minishop
         {
             get
             {
-                return this.glo;
+                return this._minishop;
             }
             set
             {
-                if (object.Equals((object)this.glo, (object)value))
+                if (object.Equals((object)this._minishop, (object)value))
                     return;
-                this.glo = value;
+                this._minishop = value;
                 this.RaisePropertyChanged(nameof(minishop));
             }
         }
-        private MiniShopLeaseDetailsInfoID glp;
+        private MiniShopLeaseDetailsInfoID _minishopid;
         public MiniShopLeaseDetailsInfoID minishopid
         {
             get
             {
-                return this.glp;
+                return this._minishopid;
             }
             set
             {
-                if (object.Equals((object)this.glp, (object)value))
+                if (object.Equals((object)this._minishopid, (object)value))
                     return;
-                this.glp = value;
+                this._minishopid = value;
                 this.RaisePropertyChanged(nameof(minishopid));
             }
         }
-        private Xamarin.Forms.Command glq;
+        private Xamarin.Forms.Command _hImageAndLabelCommand;
         public Xamarin.Forms.Command HImageAndLabelCommand
         {
             get
             {
-                return this.glq;
+                return this._hImageAndLabelCommand;
             }
             set
             {
-                if (object.Equals((object)this.glq, (object)value))
+                if (object.Equals((object)this._hImageAndLabelCommand, (object)value))
                     return;
-                this.glq = value;
+                this._hImageAndLabelCommand = value;
                 this.RaisePropertyChanged(nameof(HImageAndLabelCommand));
             }
         }
-        private bool glr;
+        private bool _isBannerDefault;
         public bool isBannerDefault
         {
             get
             {
-                return this.glr;
+                return this._isBannerDefault;
             }
             set
             {
-                if (this.glr == value)
+                if (this._isBannerDefault == value)
                     return;
-                this.glr = value;
+                this._isBannerDefault = value;
                 this.RaisePropertyChanged(nameof(isBannerDefault));
             }
         }
-        private bool gls;
+        private bool _isnumber;
         public bool isnumber
         {
             get
             {
-                return this.gls;
+                return this._isnumber;
             }
             set
             {
-                if (this.gls == value)
+                if (this._isnumber == value)
                     return;
-                this.gls = value;
+                this._isnumber = value;
                 this.RaisePropertyChanged(nameof(isnumber));
             }
         }
-        private string glt;
+        private string _currentText;
         public string currentText
         {
             get
             {
-                return this.glt;
+                return this._currentText;
             }
             set
             {
-                if (string.Equals(this.glt, value, StringComparison.Ordinal))
+                if (string.Equals(this._currentText, value, StringComparison.Ordinal))
                     return;
-                this.glt = value;
+                this._currentText = value;
                 this.RaisePropertyChanged(nameof(currentText));
             }
         }
