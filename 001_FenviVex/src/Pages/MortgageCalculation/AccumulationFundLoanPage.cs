@@ -1342,7 +1342,7 @@ namespace FenviVex.Pages.MortgageCalculation
             if (PickerYear != null && PickerYear.SelectedIndex > -1 && PickerYear.Items != null && PickerYear.Items.Count > 0)
             {
                 string str = PickerYear.Items[PickerYear.SelectedIndex];
-                double ss = 0;
+                double baseRate = 0;
                 double pr_number = 0;
                 if (!string.IsNullOrEmpty(str))
                 {
@@ -1353,7 +1353,7 @@ namespace FenviVex.Pages.MortgageCalculation
                     int intnum = int.Parse(str);
                     if (PageModel != null)
                     {
-                        ss = PageModel.PublicRateChange(intnum);
+                        baseRate = PageModel.PublicRateChange(intnum);
                         if (PickerRate != null && PickerRate.Items != null && PickerRate.Items.Count > 0)
                         {
                             // Pr_rate_discount is the rate picker's last selected index, so the
@@ -1371,7 +1371,7 @@ namespace FenviVex.Pages.MortgageCalculation
                                     // the same two-decimal form the rate entry allows for typed
                                     // input. Setting Text also runs RateNumber_TextChanged on the
                                     // result.
-                                    RateNumber.Text = Math.Round(Convert.ToDouble(pr_number * ss), 2, MidpointRounding.AwayFromZero).ToString();
+                                    RateNumber.Text = Math.Round(Convert.ToDouble(pr_number * baseRate), 2, MidpointRounding.AwayFromZero).ToString();
                                 }
                             }
                         }
