@@ -80,7 +80,7 @@ namespace FenviVex.PageModels.MortgageCalculation
         /// <summary>
         /// 选中商业贷款年数
         /// </summary>
-        string yirSelectedItem;
+        string yearSelectedItem;
         /// <summary>
         /// 选中商业贷款年数属性访问器
         /// </summary>
@@ -88,15 +88,15 @@ namespace FenviVex.PageModels.MortgageCalculation
         {
             get
             {
-                return yirSelectedItem;
+                return yearSelectedItem;
             }
             set
             {
-                if (string.Equals(yirSelectedItem, value, StringComparison.Ordinal))
+                if (string.Equals(yearSelectedItem, value, StringComparison.Ordinal))
                 {
                     return;
                 };
-                yirSelectedItem = value;
+                yearSelectedItem = value;
                 RaisePropertyChanged();
             }
         }
@@ -802,13 +802,13 @@ namespace FenviVex.PageModels.MortgageCalculation
             // differ by a few yuan from an unrounded total.
             for (int i = 0; i < pData.term; i++)
             {
-                PageData aa = CreatePayPlan_debx(pData)[i];
-                totalInterestbx += aa.instrest;
+                PageData month = CreatePayPlan_debx(pData)[i];
+                totalInterestbx += month.instrest;
             }
             for (int i = 0; i < pData.term; i++)
             {
-                PageData aa = CreatePayPlan_debj(pData)[i];
-                totalInterestbj += aa.instrest;
+                PageData month = CreatePayPlan_debj(pData)[i];
+                totalInterestbj += month.instrest;
             }
             // The orange text colour is the only record of which plan is selected. This method,
             // DetailsEvent and the two radio handlers all branch on it, so the colours must stay
