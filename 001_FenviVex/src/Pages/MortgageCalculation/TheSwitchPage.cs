@@ -384,7 +384,7 @@ namespace FenviVex.Pages.MortgageCalculation
             #endregion
 
             #region 商业贷款页面
-            StackLayout layout_spip = new StackLayout
+            StackLayout mortgageContentLayout = new StackLayout
             {
                 Spacing = 0,
                 Padding = new Thickness(0, 0, 0, 0),
@@ -393,30 +393,30 @@ namespace FenviVex.Pages.MortgageCalculation
             };
             // Only the page's Content view is hosted here. The page object itself stays in its
             // field so that the tab handlers can give it a new BindingContext.
-            layout_spip.Children.Add(mortgage.Content);
-            mortgageLayout = layout_spip;
+            mortgageContentLayout.Children.Add(mortgage.Content);
+            mortgageLayout = mortgageContentLayout;
             #endregion
             #region 公积金贷款页面
-            StackLayout layout_spap = new StackLayout
+            StackLayout accumulationContentLayout = new StackLayout
             {
                 Spacing = 0,
                 Padding = new Thickness(0, 0, 0, 0),
                 HorizontalOptions = LayoutOptions.FillAndExpand,
                 VerticalOptions = LayoutOptions.Fill
             };
-            layout_spap.Children.Add(accumulation.Content);
-            accumulationLayout = layout_spap;
+            accumulationContentLayout.Children.Add(accumulation.Content);
+            accumulationLayout = accumulationContentLayout;
             #endregion
             #region 组合贷款页面
-            StackLayout layout_spp = new StackLayout
+            StackLayout portfolioContentLayout = new StackLayout
             {
                 Spacing = 0,
                 Padding = new Thickness(0, 0, 0, 0),
                 HorizontalOptions = LayoutOptions.FillAndExpand,
                 VerticalOptions = LayoutOptions.Fill
             };
-            layout_spp.Children.Add(portfolio.Content);
-            portfolioLayout = layout_spp;
+            portfolioContentLayout.Children.Add(portfolio.Content);
+            portfolioLayout = portfolioContentLayout;
             #endregion
 
             // Exactly one of the three content layouts is visible at a time, with the commercial
