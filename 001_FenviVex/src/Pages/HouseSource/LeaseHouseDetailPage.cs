@@ -1611,9 +1611,9 @@ namespace FenviVex.Pages.HouseSource
                 HorizontalOptions = LayoutOptions.FillAndExpand
             };
 
-            var guigGesutre = new TapGestureRecognizer();
-            guigGesutre.Tapped += PopViewGer_Tapped;
-            _gryStackL.GestureRecognizers.Add(guigGesutre);
+            var maskTapGesture = new TapGestureRecognizer();
+            maskTapGesture.Tapped += PopViewGer_Tapped;
+            _gryStackL.GestureRecognizers.Add(maskTapGesture);
 
             var leadPhoneListView = UIFactory.BuildListView();
             leadPhoneListView.Margin = new Thickness(0, 0, 0, 0);
