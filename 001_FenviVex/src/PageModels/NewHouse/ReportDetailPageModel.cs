@@ -352,10 +352,10 @@ namespace FenviVex.PageModels.NewHouse
 
             // The response must carry a history list, even if empty, because it is iterated
             // without a null check.
-            List<HistoryReportDetaiItem> TTG = TestDataArr.history;
+            List<HistoryReportDetaiItem> history = TestDataArr.history;
             // Rows are appended to the existing collection without clearing it first, so a second
             // call would list the history twice.
-            foreach (var item in TTG)
+            foreach (var item in history)
 			{
 				ShowPPLisVData.Add(new ReportRroessCellModel()
 				{
@@ -448,14 +448,14 @@ namespace FenviVex.PageModels.NewHouse
         {
             if (HouseItem.IsAbroadHouse)
             {
-                FenviVex.Services.AbroadHouseSource.AbroadHouseData ss = new FenviVex.Services.AbroadHouseSource.AbroadHouseData();
-                ss.HouseId = HouseID;
-                PushPageModelUtil.GetInstance().AbroadHouseDetailPageModel(this, ss, true);
+                FenviVex.Services.AbroadHouseSource.AbroadHouseData houseData = new FenviVex.Services.AbroadHouseSource.AbroadHouseData();
+                houseData.HouseId = HouseID;
+                PushPageModelUtil.GetInstance().AbroadHouseDetailPageModel(this, houseData, true);
             }
             else
             {
-                NewHouseData ss = new NewHouseData(HouseID);
-                PushPageModelUtil.GetInstance().NewHouseDetailPageModel(this, ss, true);
+                NewHouseData houseData = new NewHouseData(HouseID);
+                PushPageModelUtil.GetInstance().NewHouseDetailPageModel(this, houseData, true);
             }
 
         }
