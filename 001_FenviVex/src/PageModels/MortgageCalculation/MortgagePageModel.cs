@@ -694,10 +694,10 @@ namespace FenviVex.PageModels.MortgageCalculation
                 {
                     pay_gjj_every_month = GetDouble0(Gamount * gRate * Math.Pow(1 + gRate, term) / (Math.Pow(1 + gRate, term) - 1));
                 }
-                double per_bj = 0;//每月本金
-                double per_gbj = 0;//每月本金
-                double scy = Samount;//商贷剩余金额
-                double gcy = Gamount;//公积金剩余金额
+                double principal_s = 0;//每月本金
+                double principal_g = 0;//每月本金
+                double balance_s = Samount;//商贷剩余金额
+                double balance_g = Gamount;//公积金剩余金额
                 double int_s = 0;//商业贷款每月利息
                 double int_g = 0;//公积金每月利息
                 double total = 0;
@@ -710,33 +710,33 @@ namespace FenviVex.PageModels.MortgageCalculation
 
                     // Interest is taken on the balance before this period's principal is deducted,
                     // and the last-period branch below needs this value.
-                    int_s = GetDouble0(sRate * scy);
-                    int_g = GetDouble0(gRate * gcy);
+                    int_s = GetDouble0(sRate * balance_s);
+                    int_g = GetDouble0(gRate * balance_g);
                     // The last period repays exactly the remaining balance, so whole-yuan rounding
                     // in earlier periods never leaves a remainder and the final balance is 0. Its
                     // payment can therefore differ slightly from the fixed instalment.
                     if (cs == term)
                     {
                         //最后一个月特殊处理
-                        per_bj = GetDouble0(scy);
-                        per_gbj = GetDouble0(gcy);
-                        pay_every_month = GetDouble0(int_s + per_bj);
-                        pay_gjj_every_month = GetDouble0(int_g + per_gbj);
+                        principal_s = GetDouble0(balance_s);
+                        principal_g = GetDouble0(balance_g);
+                        pay_every_month = GetDouble0(int_s + principal_s);
+                        pay_gjj_every_month = GetDouble0(int_g + principal_g);
                     }
                     else
                     {
-                        per_bj = GetDouble0(pay_every_month - int_s);
-                        per_gbj = GetDouble0(pay_gjj_every_month - int_g);
+                        principal_s = GetDouble0(pay_every_month - int_s);
+                        principal_g = GetDouble0(pay_gjj_every_month - int_g);
                     }
                     total_s += int_s;
                     total_g += int_g;
-                    scy = GetDouble0(scy - per_bj);
-                    gcy = GetDouble0(gcy - per_gbj);
+                    balance_s = GetDouble0(balance_s - principal_s);
+                    balance_g = GetDouble0(balance_g - principal_g);
                     // Each figure is rounded and then cast to int, so the schedule holds whole
                     // yuan.
                     pdd.payment = (int)GetDouble0(pay_every_month + pay_gjj_every_month); //一个月月供
-                    pdd.principal = (int)GetDouble0(per_bj + per_gbj); //本月本金
-                    pdd.balPrincipal = (int)GetDouble0(scy + gcy); //本月余额
+                    pdd.principal = (int)GetDouble0(principal_s + principal_g); //本月本金
+                    pdd.balPrincipal = (int)GetDouble0(balance_s + balance_g); //本月余额
                     pdd.instrest = (int)GetDouble0(int_s + int_g); //本月利息
                     pdd.period = cs;
                     list.Add(pdd);
@@ -779,8 +779,8 @@ namespace FenviVex.PageModels.MortgageCalculation
                 // drops by about 8,333 × 0.0040833 ≈ 34 yuan.
                 double per_payment = GetDouble0(Samount / term); //每月本金金额
                 double per_gpayment = GetDouble0(Gamount / term); //每月公积金本金
-                double scy = Samount;
-                double gcy = Gamount;
+                double balance_s = Samount;
+                double balance_g = Gamount;
                 double int_s = 0;
                 double int_g = 0;
                 double total_s = 0;
@@ -796,21 +796,21 @@ namespace FenviVex.PageModels.MortgageCalculation
                     if (cs == term)
                     {
                         //最后一个月特殊处理
-                        per_payment = GetDouble0(scy);
-                        per_gpayment = GetDouble0(gcy);
+                        per_payment = GetDouble0(balance_s);
+                        per_gpayment = GetDouble0(balance_g);
                     }
                     // Interest must be computed before the balance is reduced on the lines below;
                     // reversing the order would charge interest on the balance after this month's
                     // principal.
-                    int_s = GetDouble0(sRate * scy);
-                    int_g = GetDouble0(gRate * gcy);
+                    int_s = GetDouble0(sRate * balance_s);
+                    int_g = GetDouble0(gRate * balance_g);
                     total_s += int_s;
                     total_g += int_g;
-                    scy = GetDouble0(scy - per_payment);
-                    gcy = GetDouble0(gcy - per_gpayment);
+                    balance_s = GetDouble0(balance_s - per_payment);
+                    balance_g = GetDouble0(balance_g - per_gpayment);
                     pdd.payment = (int)GetDouble0(int_s + int_g + per_payment + per_gpayment); //一个月月供=利息+本金+公积金利息+公积金本金
                     pdd.principal = (int)GetDouble0(per_payment + per_gpayment); //每月本金
-                    pdd.balPrincipal = (int)GetDouble0(scy + gcy); //剩余金额
+                    pdd.balPrincipal = (int)GetDouble0(balance_s + balance_g); //剩余金额
                     pdd.instrest = (int)GetDouble0(int_s + int_g); //每月利息
                     pdd.period = cs;
                     list.Add(pdd);
