@@ -898,9 +898,9 @@ namespace FenviVex.PageModels.ClientSource
 		void GoTapLookPage(object obj)
 		{
 			_isFirst = false;
-			var sss = new Dictionary<string, string>();
-			sss.Add("客源编号", DetailInfo.customercode);
-			UmengAnalytics.TrackEvent("客源详情-录带看", sss);
+			var eventParams = new Dictionary<string, string>();
+			eventParams.Add("客源编号", DetailInfo.customercode);
+			UmengAnalytics.TrackEvent("客源详情-录带看", eventParams);
 			// TradeType on the shared DetailInfo is set to 0 before the tap-look page opens.
 			// GoEditCommandFunc restores it from _input before it opens the edit page.
 			DetailInfo.TradeType = 0;
@@ -912,9 +912,9 @@ namespace FenviVex.PageModels.ClientSource
 		{
 			if (AddFollowUp) {
 				_isFirst = false;
-				var sss = new Dictionary<string, string> ();
-				sss.Add ("客源编号", DetailInfo.customercode);
-				UmengAnalytics.TrackEvent ("客源详情-写跟进", sss);
+				var eventParams = new Dictionary<string, string> ();
+				eventParams.Add ("客源编号", DetailInfo.customercode);
+				UmengAnalytics.TrackEvent ("客源详情-写跟进", eventParams);
 				DetailInfo.IsForce = false;
 				CoreMethods.PushPageModel<AddFollowUpPageModel> (DetailInfo, false, Animate);
 			}
@@ -943,9 +943,9 @@ namespace FenviVex.PageModels.ClientSource
 			if (!netbool)
 				return;
 
-			var sss = new Dictionary<string, string>();
-			sss.Add("客源编号", DetailInfo.customercode);
-			UmengAnalytics.TrackEvent("客源详情-去联系", sss);
+			var eventParams = new Dictionary<string, string>();
+			eventParams.Add("客源编号", DetailInfo.customercode);
+			UmengAnalytics.TrackEvent("客源详情-去联系", eventParams);
 			ReturnResult contact = new ReturnResult();
 			// The list is cleared before the request so that contacts from an earlier tap never
 			// mix with the new ones.
@@ -981,14 +981,14 @@ namespace FenviVex.PageModels.ClientSource
 					ContactVisible = true;
 					if (item.contactor != null)
 					{
-						foreach (var ddddd in item.contactor)
+						foreach (var contactor in item.contactor)
 						{
 							var cd = new ClientContacts
 							{
-								contactorName = ddddd.contactorName,
-								contactorPhone = ddddd.contactorPhone,
-								realtionName = ddddd.relationName,
-								contactorID = ddddd.contactorID.Value,
+								contactorName = contactor.contactorName,
+								contactorPhone = contactor.contactorPhone,
+								realtionName = contactor.relationName,
+								contactorID = contactor.contactorID.Value,
 								PhoneCommand = new Command(OtherPhoneCall)
 							};
 
