@@ -1640,8 +1640,8 @@ namespace FenviVex.PageModels.MiniShop
 
                             if (title_update.isUpdate || describe_update.isUpdate)
                             {
-                                MiniShopReturn hhh = new MiniShopReturn();
-                                hhh.Index = 3;
+                                MiniShopReturn miniShopReturn = new MiniShopReturn();
+                                miniShopReturn.Index = 3;
 
                                 // Returns 0 to the previous page. The page closes only when the
                                 // title or description update succeeded, so a save that changes
@@ -1752,8 +1752,8 @@ namespace FenviVex.PageModels.MiniShop
                             Stream myStreamIOS = new MemoryStream(IOSImage[i]);
                             // Only the resized bytes from the platform service are uploaded, not
                             // the original photo data.
-                            byte[] aaIOS = ResizeImage(myStreamIOS);
-                            MemoryStream msIOS = new MemoryStream(aaIOS);
+                            byte[] resizedIOS = ResizeImage(myStreamIOS);
+                            MemoryStream msIOS = new MemoryStream(resizedIOS);
 
                             //使用GUID作为名称存放
                             String guidIOS = System.Guid.NewGuid().ToString();
@@ -1812,8 +1812,8 @@ namespace FenviVex.PageModels.MiniShop
         {
             if (url.Contains(_postInfoResult.AzureBlobAccount))
             {
-                List<string> aaa = new List<string>(); aaa.Add(url);
-                var sislist = await SIS_DownlowdBlob(aaa, this._postInfoResult);
+                List<string> urls = new List<string>(); urls.Add(url);
+                var sislist = await SIS_DownlowdBlob(urls, this._postInfoResult);
 
 
                 if (sislist != null && sislist.Count != 0)
