@@ -1499,7 +1499,7 @@ namespace FenviVex.PageModels.MiniShop
                     if (exits)
                     {
                         minishop = await _MiniShopMeService.GetDetails(id);
-                        ConcurrentBag<Banner> bannersa = new ConcurrentBag<Banner>();
+                        ConcurrentBag<Banner> banners = new ConcurrentBag<Banner>();
                         if (minishop != null)
                         {
                             #region banners大图
@@ -1525,7 +1525,7 @@ namespace FenviVex.PageModels.MiniShop
                                             isnumber = true;
                                             Banner banner = new Banner { ImageUrl = new Uri(minishop.images[i].imageUrl), Type = minishop.images[i].type, Id = minishop.images[i].id.ToString() };
                                             banner.BrowserCommand = new Command(GoLargeImagePage);
-                                            bannersa.Add(banner);
+                                            banners.Add(banner);
                                         }
                                     }
                                 }
@@ -1536,7 +1536,7 @@ namespace FenviVex.PageModels.MiniShop
                                 }
                                 // When images is null this whole block is skipped, so BannerList
                                 // and Total keep whatever they held before.
-                                BannerList = bannersa;
+                                BannerList = banners;
                                 if (BannerList != null)
                                 {
                                     // Total counts only the non-null images that made it into the
@@ -1968,12 +1968,12 @@ namespace FenviVex.PageModels.MiniShop
         #region 5张banner大图去户型大图页面
         private void GoLargeImagePage(object item)
         {
-            LargeImage vilboLargeImage = new LargeImage();//大图
+            LargeImage largeImage = new LargeImage();//大图
             // The large-image page gets the same bag instance the carousel binds to.
-            vilboLargeImage.BannerList = BannerList;
-            vilboLargeImage.IsNew = true;
-            vilboLargeImage.currentText = currentText;
-            CoreMethods.PushPageModel<PhonoBrowserPageModel>(vilboLargeImage);
+            largeImage.BannerList = BannerList;
+            largeImage.IsNew = true;
+            largeImage.currentText = currentText;
+            CoreMethods.PushPageModel<PhonoBrowserPageModel>(largeImage);
         }
         #endregion
 
