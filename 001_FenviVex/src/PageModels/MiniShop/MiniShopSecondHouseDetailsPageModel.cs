@@ -841,7 +841,7 @@ namespace FenviVex.PageModels.MiniShop
                     //获取详情列表信息
                     var details = await _MiniShopMeService.GetDetails(id);
                     if (details != null) this.minishop = details;
-                    ConcurrentBag<Banner> troundPlayer = new ConcurrentBag<Banner>();
+                    ConcurrentBag<Banner> banners = new ConcurrentBag<Banner>();
 
                     if (details != null)
                     {
@@ -915,7 +915,7 @@ namespace FenviVex.PageModels.MiniShop
                                         };
 
                                         banner.BrowserCommand = new Command(GoLargeImagePage);
-                                        troundPlayer.Add(banner);
+                                        banners.Add(banner);
                                     }
                                 }
                             }
@@ -929,7 +929,7 @@ namespace FenviVex.PageModels.MiniShop
                             }
                             // The whole bag is replaced rather than filled in place, so the
                             // binding sees a single change notification.
-                            this.BannerList = troundPlayer;
+                            this.BannerList = banners;
                             if (this.BannerList != null)
                             {
                                 this.Total = this.BannerList.Count;
@@ -1443,14 +1443,14 @@ namespace FenviVex.PageModels.MiniShop
         private void GoLargeImagePage(Object obj)
         {
             //轮播绑定的图片列表
-            LargeImage troundPlayer = new LargeImage();
-            troundPlayer.BannerList = this.BannerList;
+            LargeImage largeImage = new LargeImage();
+            largeImage.BannerList = this.BannerList;
             // false selects the second-hand image page mode rather than the new-house home page
             // mode.
-            troundPlayer.IsNew = false;//true 是新房首页大图页面 
-            troundPlayer.currentText = this.currentText;
+            largeImage.IsNew = false;//true 是新房首页大图页面 
+            largeImage.currentText = this.currentText;
             //跳转图片详情页面需要的参数
-            CoreMethods.PushPageModel<FenviVex.PageModels.NewHouse.PhonoBrowserPageModel>(troundPlayer, false, true);
+            CoreMethods.PushPageModel<FenviVex.PageModels.NewHouse.PhonoBrowserPageModel>(largeImage, false, true);
         }
         #endregion
 
