@@ -308,20 +308,20 @@ namespace FenviVex.PageModels.HouseSource
 
                     for (int i = 0; record_list != null && i < record_list.Count; i++)
                     {
-                        FollowUpAllValue Fnv = new FollowUpAllValue();
+                        FollowUpAllValue followUp = new FollowUpAllValue();
 
                         var timeText = record_list[i].createDateTime;
 
                         // Both display fields come from the one createDateTime value, split by
                         // UIFactory into a date part and a time part.
-                        Fnv.TimeYMD = UIFactory.SetDatetime(timeText);
-                        Fnv.TimeHM = UIFactory.SetTodayDatetime(timeText);
-                        Fnv.Name = record_list[i].employeeName;
-                        Fnv.Team = record_list[i].departmentName;
-                        Fnv.FollowUpContent = record_list[i].content;
-                        Fnv.circulationText = record_list[i].realtyValidityName;
+                        followUp.TimeYMD = UIFactory.SetDatetime(timeText);
+                        followUp.TimeHM = UIFactory.SetTodayDatetime(timeText);
+                        followUp.Name = record_list[i].employeeName;
+                        followUp.Team = record_list[i].departmentName;
+                        followUp.FollowUpContent = record_list[i].content;
+                        followUp.circulationText = record_list[i].realtyValidityName;
 
-                        Followupallvalue.Add(Fnv);
+                        Followupallvalue.Add(followUp);
                     }
 
                     HideBusyIndicator();
