@@ -353,7 +353,7 @@ namespace FenviVex.PageModels.HouseSource
 
 		async void LoadHotSearch() {
 
-			var nvm = await _services.GetHotSearch ();
+			var hotSearch = await _services.GetHotSearch ();
 		}
 
 
