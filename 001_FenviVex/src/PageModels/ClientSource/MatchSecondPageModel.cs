@@ -113,11 +113,11 @@ namespace FenviVex.PageModels.ClientSource
                 };
               
                 //共用区域
-             string  _shqy = _model.AreaIDs;
-                if (!string.IsNullOrEmpty(_shqy))
+             string  areaIds = _model.AreaIDs;
+                if (!string.IsNullOrEmpty(areaIds))
                 {
-                    string[] daterii = _shqy.Split(new char[] { ',' });
-                    foreach (var item in daterii)
+                    string[] areaIdParts = areaIds.Split(new char[] { ',' });
+                    foreach (var item in areaIdParts)
                     {
                         // AreaIDs is a comma-separated list of integers, so "12,15" adds 12 and
                         // 15. Every segment must parse, so an empty segment such as a trailing
