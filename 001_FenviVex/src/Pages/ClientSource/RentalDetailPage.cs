@@ -144,7 +144,7 @@ namespace FenviVex.Pages.ClientSource
 			gridButton.Children.Add(boxline, 0, 1);
 			gridButton.Children.Add(UIFactory.CreateVertLine(), 1, 1);
 
-			var Addgjl = new StackLayout
+			var followUpButton = new StackLayout
 			{
 				BackgroundColor = Color.White,
 				Orientation = StackOrientation.Horizontal,
@@ -152,17 +152,17 @@ namespace FenviVex.Pages.ClientSource
 				VerticalOptions = LayoutOptions.Fill,
 				Children = { UIFactory.CreateHorLabelUpdate("写跟进") }
 			};
-			TapGestureRecognizer AddgjlGer = new TapGestureRecognizer();
+			TapGestureRecognizer followUpGer = new TapGestureRecognizer();
 			// Unlike the other two buttons, this recognizer sits on the centred StackLayout
 			// itself, so only the area around the text responds.
-			AddgjlGer.SetBinding<RentalDetailPageModel>(TapGestureRecognizer.CommandProperty, vm => vm.GoFollowUpComm);
-			Addgjl.GestureRecognizers.Add(AddgjlGer);
-			gridButton.Children.Add(Addgjl, 2, 1);
+			followUpGer.SetBinding<RentalDetailPageModel>(TapGestureRecognizer.CommandProperty, vm => vm.GoFollowUpComm);
+			followUpButton.GestureRecognizers.Add(followUpGer);
+			gridButton.Children.Add(followUpButton, 2, 1);
 			gridButton.Children.Add(UIFactory.CreateVertLine(), 3, 1);
 
 			// Transparent overlay for the third button. It is added after the label stack in
 			// column 4 so it lies on top and catches the tap.
-			var ndkTxt = new BoxView
+			var tapLookOverlay = new BoxView
 			{
 				VerticalOptions = LayoutOptions.Fill,
 				HorizontalOptions = LayoutOptions.Fill,
@@ -176,10 +176,10 @@ namespace FenviVex.Pages.ClientSource
 				VerticalOptions = LayoutOptions.Fill,
 				Children = { UIFactory.CreateHorLabelUpdate("录带看") }
 			}, 4, 1);
-			var pickcPtionGer = new TapGestureRecognizer();
-			pickcPtionGer.SetBinding(TapGestureRecognizer.CommandProperty, "TapLookCommand");
-			ndkTxt.GestureRecognizers.Add(pickcPtionGer);
-			gridButton.Children.Add(ndkTxt, 4, 1);
+			var tapLookGer = new TapGestureRecognizer();
+			tapLookGer.SetBinding(TapGestureRecognizer.CommandProperty, "TapLookCommand");
+			tapLookOverlay.GestureRecognizers.Add(tapLookGer);
+			gridButton.Children.Add(tapLookOverlay, 4, 1);
 
 			// InitControl must run before SetBinding and before contentStackL is built, because it
 			// creates every grid, label and the list they use. In the other order they would still
