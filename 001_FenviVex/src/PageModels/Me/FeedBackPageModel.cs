@@ -158,9 +158,9 @@ namespace FenviVex.PageModels.Me
                 // posted with the URLs gathered up to that point.
                 try
                 {
-                    CloudStorageAccount cloSa = CloudStorageAccount.Parse(storageConnectionString);
-                    CloudBlobClient cloBc = cloSa.CreateCloudBlobClient();
-                    CloudBlobContainer container = cloBc.GetContainerReference(containerFeedback);
+                    CloudStorageAccount storageAccount = CloudStorageAccount.Parse(storageConnectionString);
+                    CloudBlobClient blobClient = storageAccount.CreateCloudBlobClient();
+                    CloudBlobContainer container = blobClient.GetContainerReference(containerFeedback);
                     if (ImgListIOS != null && ImgListIOS.Count > 0)
                     {
 
