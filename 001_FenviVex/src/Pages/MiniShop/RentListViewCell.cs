@@ -459,7 +459,7 @@ namespace FenviVex.Pages.MiniShop
 					HouseType
 				}
 			};
-            var tmpSL1 = new StackLayout
+            var houseTypeBorder = new StackLayout
             {
                 Padding = new Thickness(0.5, 0.5, 0.5, 0.5),
                 Spacing = 0,
@@ -471,7 +471,7 @@ namespace FenviVex.Pages.MiniShop
                     HouseTypeLine
                 }
             };
-            tmpSL1.SetBinding(StackLayout.BackgroundColorProperty, "HouseTypeColor");
+            houseTypeBorder.SetBinding(StackLayout.BackgroundColorProperty, "HouseTypeColor");
 
 			FirstRow = new StackLayout
 			{
@@ -515,7 +515,7 @@ namespace FenviVex.Pages.MiniShop
 				}
 			};
 
-			var tmpSLPL = new StackLayout
+			var purpleLableBorder = new StackLayout
 			{
 				Padding = new Thickness(0.5, 0.5, 0.5, 0.5),
 				Spacing = 0,
@@ -527,7 +527,7 @@ namespace FenviVex.Pages.MiniShop
 					PurpleLableLine
 				}
 			};
-			tmpSLPL.SetBinding(StackLayout.IsVisibleProperty, "isVisiblePurpleLable");
+			purpleLableBorder.SetBinding(StackLayout.IsVisibleProperty, "isVisiblePurpleLable");
 
 			LocationLableLine = new StackLayout
 			{
@@ -542,7 +542,7 @@ namespace FenviVex.Pages.MiniShop
 				}
 			};
 
-			var tmpSLLL = new StackLayout
+			var locationLableBorder = new StackLayout
 			{
 				Padding = new Thickness(0.5, 0.5, 0.5, 0.5),
 				Spacing = 0,
@@ -554,7 +554,7 @@ namespace FenviVex.Pages.MiniShop
 					LocationLableLine
 				}
 			};
-			tmpSLLL.SetBinding(StackLayout.IsVisibleProperty, "isVisibleLocationLable");
+			locationLableBorder.SetBinding(StackLayout.IsVisibleProperty, "isVisibleLocationLable");
 
 
 
@@ -574,7 +574,7 @@ namespace FenviVex.Pages.MiniShop
 				}
 			};
 
-			var tmpSL = new StackLayout
+			var decorateAndLocationLayout = new StackLayout
 			{
 				HorizontalOptions = LayoutOptions.FillAndExpand,
 				VerticalOptions = LayoutOptions.FillAndExpand,
