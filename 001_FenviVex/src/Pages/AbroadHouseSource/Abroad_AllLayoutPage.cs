@@ -16,7 +16,7 @@ namespace FenviVex.Pages.AbroadHouseSource
     {
         public Abroad_AllLayoutPageModel ViewModel => BindingContext as Abroad_AllLayoutPageModel;
 
-        private StackLayout s1;
+        private StackLayout floatPanel;
         private AbsoluteLayout layout;
 
         private CarouselViewControl _flip;
@@ -38,7 +38,7 @@ namespace FenviVex.Pages.AbroadHouseSource
           
             listview.VerticalOptions = LayoutOptions.FillAndExpand;
 
-            // SecondFloat must run before the AbsoluteLayout is filled, because s1 is created
+            // SecondFloat must run before the AbsoluteLayout is filled, because floatPanel is created
             // there and added to the layout below; calling it later would add a null child.
             SecondFloat();
 
@@ -61,24 +61,24 @@ namespace FenviVex.Pages.AbroadHouseSource
             layout.Children.Add(stacklayout);
             // Added last so it sits above the list in z-order; children later in the collection
             // draw over earlier ones.
-            layout.Children.Add(s1);
+            layout.Children.Add(floatPanel);
 
             Content = layout;
         }
 
         private void SecondFloat()
         {
-            s1 = new StackLayout
+            floatPanel = new StackLayout
             {
                 BackgroundColor = Color.FromHex("#333333"),
                 Padding=1,
                 Margin=new Thickness(15,0,15,0)
             };
-            // s1.Width and s1.Height are still -1 here because the view has not been laid out, so
+            // floatPanel.Width and floatPanel.Height are still -1 here because the view has not been laid out, so
             // with only PositionProportional set the panel takes its own measured size; .5/.6
             // centres it horizontally and places it slightly below the vertical middle.
-            AbsoluteLayout.SetLayoutBounds(s1, new Rectangle(.5, .6, s1.Width, s1.Height));
-            AbsoluteLayout.SetLayoutFlags(s1, AbsoluteLayoutFlags.PositionProportional);
+            AbsoluteLayout.SetLayoutBounds(floatPanel, new Rectangle(.5, .6, floatPanel.Width, floatPanel.Height));
+            AbsoluteLayout.SetLayoutFlags(floatPanel, AbsoluteLayoutFlags.PositionProportional);
 
             var close = new Label()
             {
@@ -147,29 +147,29 @@ namespace FenviVex.Pages.AbroadHouseSource
             };
             price.SetBinding(Label.TextProperty, "PriceStr");
 
-            var t1 = new Label
+            var houseDetail = new Label
             {
                 Text="",
                 FontSize = 12,
                 TextColor = Color.FromHex("#afafaf"),
             };
-            t1.SetBinding(Label.TextProperty, "houseDetail");
+            houseDetail.SetBinding(Label.TextProperty, "houseDetail");
 
-            var p1 = new Label
+            var totalArea = new Label
             {
                 Text="",
                 FontSize = 12,
                 TextColor = Color.FromHex("#afafaf"),
             };
-            p1.SetBinding(Label.TextProperty, "TotalArea");
+            totalArea.SetBinding(Label.TextProperty, "TotalArea");
 
-            var p2 = new Label
+            var toward = new Label
             {
                 Text = "",
                 FontSize = 12,
                 TextColor = Color.FromHex("#afafaf"),
             };
-            p2.SetBinding(Label.TextProperty, "Toward");
+            toward.SetBinding(Label.TextProperty, "Toward");
 
             var HouseInfo = new Grid
             {
@@ -189,13 +189,13 @@ namespace FenviVex.Pages.AbroadHouseSource
                     new ColumnDefinition { Width = new GridLength(1, GridUnitType.Star)},
                 }
             };
-            var pp = new StackLayout()
+            var areaAndToward = new StackLayout()
             {
                 Orientation = StackOrientation.Horizontal,
                 Children =
                     {
-                        p1,
-                        p2
+                        totalArea,
+                        toward
                     }
             };
             // Row 0 holds only the close label in column 1, so it sits at the top right.
@@ -205,13 +205,13 @@ namespace FenviVex.Pages.AbroadHouseSource
             HouseInfo.Children.Add(_flip, 0, 2, 1, 2);
             HouseInfo.Children.Add(name, 0, 2);
             HouseInfo.Children.Add(price, 1, 2);
-            HouseInfo.Children.Add(pp, 0, 3);
-            HouseInfo.Children.Add(t1, 1, 3);
+            HouseInfo.Children.Add(areaAndToward, 0, 3);
+            HouseInfo.Children.Add(houseDetail, 1, 3);
 
             // The panel's visibility follows the page model's IsVisible; hiding it also hides the
             // close button, so reopening depends on the page model setting IsVisible again.
-            s1.SetBinding(StackLayout.IsVisibleProperty, "IsVisible");
-            s1.Children.Add(HouseInfo);
+            floatPanel.SetBinding(StackLayout.IsVisibleProperty, "IsVisible");
+            floatPanel.Children.Add(HouseInfo);
         }
     }
 }
