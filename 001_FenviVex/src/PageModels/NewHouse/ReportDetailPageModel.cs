@@ -381,10 +381,10 @@ namespace FenviVex.PageModels.NewHouse
         {
             if (Device.OS == TargetPlatform.iOS)//由于是ios不会弹出确定控制器所以在第一次弹出拨打控制器
             {
-                 var DD= FreshIOC.Container.Resolve<IDialer>();
-                    if (DD != null)
+                 var dialer= FreshIOC.Container.Resolve<IDialer>();
+                    if (dialer != null)
                     {
-                        DD.Dial(CoustomTelStr);
+                        dialer.Dial(CoustomTelStr);
                     }   
             }
             else
@@ -414,10 +414,10 @@ namespace FenviVex.PageModels.NewHouse
         {
             if (Device.OS == TargetPlatform.iOS)//由于是ios不会弹出确定控制器所以在第一次弹出拨打控制器
             {
-                var DD = FreshIOC.Container.Resolve<IDialer>();
-                if (DD != null)
+                var dialer = FreshIOC.Container.Resolve<IDialer>();
+                if (dialer != null)
                 {
-                    DD.Dial(MangerTelStr);
+                    dialer.Dial(MangerTelStr);
                 }
             }
             else
@@ -429,10 +429,10 @@ namespace FenviVex.PageModels.NewHouse
                 bool IsOK = await CheckTelPermisson();
                 if (IsOK)
                 {
-                    IDialer DD = FreshIOC.Container.Resolve<IDialer>();
-                    if (DD != null)
+                    IDialer dialer = FreshIOC.Container.Resolve<IDialer>();
+                    if (dialer != null)
                     {
-                        DD.Dial(MangerTelStr);
+                        dialer.Dial(MangerTelStr);
                     }   
                 }
 
