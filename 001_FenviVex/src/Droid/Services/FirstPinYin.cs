@@ -50,10 +50,10 @@ namespace FenviVex.Droid.Services
         {
 
             ChineseChar chineseChar = new ChineseChar(c);
-            string r = chineseChar.Pinyins[0];
-            string rr = r.Substring(0, r.Length - 1);
+            string pinyin = chineseChar.Pinyins[0];
+            string pinyinWithoutTone = pinyin.Substring(0, pinyin.Length - 1);
 
-            return rr;
+            return pinyinWithoutTone;
 
         }
 
