@@ -13,7 +13,7 @@ namespace FenviVex.Pages.NewHouse
     /// </summary>
     public class AllLayoutPage:BaseContentPage
     {
-        private StackLayout s1;
+        private StackLayout floatPanel;
         private AbsoluteLayout layout;
         private CarouselViewControl _flip;
 
@@ -39,7 +39,7 @@ namespace FenviVex.Pages.NewHouse
             listview.ItemTemplate = new DataTemplate(typeof(LayoutCell));
             listview.VerticalOptions = LayoutOptions.FillAndExpand;
 
-            // Must run before s1 is added to the layout below, since this is where s1 is created.
+            // Must run before floatPanel is added to the layout below, since this is where floatPanel is created.
             SecondFloat();
 
             var mainLayout = new StackLayout
@@ -56,30 +56,30 @@ namespace FenviVex.Pages.NewHouse
             AbsoluteLayout.SetLayoutFlags(mainLayout, AbsoluteLayoutFlags.All);
             layout.Children.Add(mainLayout);
             // Added after mainLayout so the card draws above the list.
-            layout.Children.Add(s1);
+            layout.Children.Add(floatPanel);
 
             Content = layout;
         }
 
         /// <summary>
-        /// Builds the floating card s1. Every binding here resolves against the inherited page
+        /// Builds the floating card floatPanel. Every binding here resolves against the inherited page
         /// BindingContext, not a list item.
         /// </summary>
         void SecondFloat()
         {
             // The dark background showing through the 1-unit padding draws a thin border around
             // the white grid.
-            s1 = new StackLayout
+            floatPanel = new StackLayout
             {
                 BackgroundColor = Color.FromHex("#333333"),
                 Padding = 1,
                 Margin = new Thickness(15, 0, 15, 0),
             };
-            // s1 has not been laid out yet, so Width and Height are both -1, which AbsoluteLayout
+            // floatPanel has not been laid out yet, so Width and Height are both -1, which AbsoluteLayout
             // treats as AutoSize. The card therefore sizes to its content, centred horizontally
             // and 60% of the way down.
-            AbsoluteLayout.SetLayoutBounds(s1, new Rectangle(0.5, 0.6, s1.Width, s1.Height));
-            AbsoluteLayout.SetLayoutFlags(s1, AbsoluteLayoutFlags.PositionProportional);
+            AbsoluteLayout.SetLayoutBounds(floatPanel, new Rectangle(0.5, 0.6, floatPanel.Width, floatPanel.Height));
+            AbsoluteLayout.SetLayoutFlags(floatPanel, AbsoluteLayoutFlags.PositionProportional);
 
             var CloseLabel = new Label
             {
@@ -192,9 +192,9 @@ namespace FenviVex.Pages.NewHouse
             grid.Children.Add(Orientation, 1, 3);
 
             // The card shows only while the model's IsVisible is true.
-            s1.SetBinding(StackLayout.IsVisibleProperty, new Binding("IsVisible"));
+            floatPanel.SetBinding(StackLayout.IsVisibleProperty, new Binding("IsVisible"));
 
-            s1.Children.Add(grid);
+            floatPanel.Children.Add(grid);
         }
 
     }
