@@ -91,11 +91,11 @@ namespace FenviVex.Pages.AbroadHouseSource
         /// <summary>
         /// First floor-plan pop-up. It starts hidden and is shown by tapping _firstHX.
         /// </summary>
-        StackLayout s1;
+        StackLayout firstPlanPopup;
         /// <summary>
         /// Second floor-plan pop-up. It starts hidden and is shown by tapping _secondHX.
         /// </summary>
-        StackLayout s2;
+        StackLayout secondPlanPopup;
         /// <summary>
         /// Half-transparent grey mask placed over the body row while a pop-up is open.
         /// </summary>
@@ -856,7 +856,7 @@ namespace FenviVex.Pages.AbroadHouseSource
         private void FirstFloat()
         {
             // Starts hidden. FirstGesture_Tapped shows it and CloseGesture_Tapped toggles it.
-            s1 = new StackLayout
+            firstPlanPopup = new StackLayout
             {
                 IsVisible = false,
                 BackgroundColor = Color.FromHex("#333333"),
@@ -867,18 +867,18 @@ namespace FenviVex.Pages.AbroadHouseSource
             var c = new Rectangle();
             c.X = 0.5;
             c.Y = 0.6;
-            // Width and Height read from s1, which has not been laid out yet. They are therefore
+            // Width and Height read from firstPlanPopup, which has not been laid out yet. They are therefore
             // -1, which AbsoluteLayout takes as "use the requested size".
-            c.Width = s1.Width;
-            c.Height = s1.Height;
+            c.Width = firstPlanPopup.Width;
+            c.Height = firstPlanPopup.Height;
 
-            // The bounds only take effect once s1 is a child of an AbsoluteLayout, which happens
+            // The bounds only take effect once firstPlanPopup is a child of an AbsoluteLayout, which happens
             // on the next line.
-            AbsoluteLayout.SetLayoutBounds(s1, c);
+            AbsoluteLayout.SetLayoutBounds(firstPlanPopup, c);
             // Only the position is proportional; the size is in units.
-            AbsoluteLayout.SetLayoutFlags(s1, AbsoluteLayoutFlags.PositionProportional);
+            AbsoluteLayout.SetLayoutFlags(firstPlanPopup, AbsoluteLayoutFlags.PositionProportional);
             // this.layout must already exist, which is why the constructor creates it first.
-            layout.Children.Add(s1);
+            layout.Children.Add(firstPlanPopup);
             // Despite its name, this is a Label acting as the "关闭" tap target.
             var closeGesture = new Label
             {
@@ -887,7 +887,7 @@ namespace FenviVex.Pages.AbroadHouseSource
                 TextColor = Color.FromHex("#ffa509"),
                 HorizontalOptions = LayoutOptions.EndAndExpand
             };
-            // CloseGesture_Tapped toggles visibility. Because s1 is visible whenever this link can
+            // CloseGesture_Tapped toggles visibility. Because firstPlanPopup is visible whenever this link can
             // be tapped, a tap hides the pop-up.
             var gesture = new TapGestureRecognizer();
             // Wires the close handler to the tap.
@@ -1020,8 +1020,8 @@ namespace FenviVex.Pages.AbroadHouseSource
             // Text row 3, right cell.
             grid.Children.Add(typeLabel, 1, 3);
 
-            // The grid's white background sits inside s1's grey frame.
-            s1.Children.Add(grid);
+            // The grid's white background sits inside firstPlanPopup's grey frame.
+            firstPlanPopup.Children.Add(grid);
 
         }
 
@@ -1033,27 +1033,27 @@ namespace FenviVex.Pages.AbroadHouseSource
         private void SecondFloat()
         {
             // Starts hidden. SecondGesture_Tapped shows it.
-            s2 = new StackLayout
+            secondPlanPopup = new StackLayout
             {
                 IsVisible = false,
                 BackgroundColor = Color.FromHex("#333333"),
                 Margin = new Thickness(15, 0, 15, 0)
             };
-            // Same placement as s1: centred horizontally and 60% down.
+            // Same placement as firstPlanPopup: centred horizontally and 60% down.
             var c = new Rectangle();
             c.X = 0.5;
             c.Y = 0.6;
             // Reads the size of an unlaid-out view (-1), so AbsoluteLayout falls back to the
             // requested size.
-            c.Width = s2.Width;
-            c.Height = s2.Height;
+            c.Width = secondPlanPopup.Width;
+            c.Height = secondPlanPopup.Height;
 
             // Applies the bounds computed above.
-            AbsoluteLayout.SetLayoutBounds(s2, c);
+            AbsoluteLayout.SetLayoutBounds(secondPlanPopup, c);
             // Only the position is proportional; the size is in units.
-            AbsoluteLayout.SetLayoutFlags(s2, AbsoluteLayoutFlags.PositionProportional);
-            // Added after s1, so it draws above s1 if both are visible.
-            layout.Children.Add(s2);
+            AbsoluteLayout.SetLayoutFlags(secondPlanPopup, AbsoluteLayoutFlags.PositionProportional);
+            // Added after firstPlanPopup, so it draws above firstPlanPopup if both are visible.
+            layout.Children.Add(secondPlanPopup);
             // "关闭" tap target for the second pop-up.
             var closeGesture = new Label
             {
@@ -1064,7 +1064,7 @@ namespace FenviVex.Pages.AbroadHouseSource
             };
             // Wires the close tap to CloseGesture2_Tapped.
             var gesture = new TapGestureRecognizer();
-            // Hides s2, because s2 is visible whenever this link can be tapped.
+            // Hides secondPlanPopup, because secondPlanPopup is visible whenever this link can be tapped.
             gesture.Tapped += CloseGesture2_Tapped;
             // Attaches the gesture to the close label.
             closeGesture.GestureRecognizers.Add(gesture);
@@ -1193,7 +1193,7 @@ namespace FenviVex.Pages.AbroadHouseSource
             // Text row 3, right cell.
             grid.Children.Add(typeLabel, 1, 3);
             // Puts the filled grid into the pop-up frame.
-            s2.Children.Add(grid);
+            secondPlanPopup.Children.Add(grid);
 
         }
 
@@ -1203,9 +1203,9 @@ namespace FenviVex.Pages.AbroadHouseSource
         private void CloseGesture2_Tapped(object sender, EventArgs e)
         {
             // Toggling rather than hiding means a tap on a hidden pop-up would show it again.
-            s2.IsVisible = !s2.IsVisible;
-            // The mask follows s2 only. Closing s2 while s1 is open would hide the mask under s1.
-            _pageLayout.IsVisible = s2.IsVisible;
+            secondPlanPopup.IsVisible = !secondPlanPopup.IsVisible;
+            // The mask follows secondPlanPopup only. Closing secondPlanPopup while firstPlanPopup is open would hide the mask under firstPlanPopup.
+            _pageLayout.IsVisible = secondPlanPopup.IsVisible;
         }
 
         /// <summary>
@@ -1214,9 +1214,9 @@ namespace FenviVex.Pages.AbroadHouseSource
         private void CloseGesture_Tapped(object sender, EventArgs e)
         {
             // Toggling rather than hiding.
-            s1.IsVisible = !s1.IsVisible;
-            // The mask follows s1 only.
-            _pageLayout.IsVisible = s1.IsVisible;
+            firstPlanPopup.IsVisible = !firstPlanPopup.IsVisible;
+            // The mask follows firstPlanPopup only.
+            _pageLayout.IsVisible = firstPlanPopup.IsVisible;
         }
 
         /// <summary>
@@ -1977,7 +1977,7 @@ namespace FenviVex.Pages.AbroadHouseSource
             // Shown or hidden through "issecondHXLable".
             _secondHXLable.SetBinding(Label.IsVisibleProperty, "issecondHXLable");
 
-            // First thumbnail. Tapping it opens pop-up s1.
+            // First thumbnail. Tapping it opens pop-up firstPlanPopup.
             _firstHX = new Image
             {
                 WidthRequest = 160,
@@ -2076,7 +2076,7 @@ namespace FenviVex.Pages.AbroadHouseSource
                 }
             }, 0, 2);
 
-            // Second thumbnail. Tapping it opens pop-up s2.
+            // Second thumbnail. Tapping it opens pop-up secondPlanPopup.
             _secondHX = new Image
             {
                 WidthRequest = 160,
@@ -2343,7 +2343,7 @@ namespace FenviVex.Pages.AbroadHouseSource
         private void SecondGesture_Tapped(object sender, EventArgs e)
         {
             // Always shows the pop-up; closing it goes through CloseGesture2_Tapped.
-            s2.IsVisible = true;
+            secondPlanPopup.IsVisible = true;
             // Shows the mask behind the pop-up.
             _pageLayout.IsVisible = true;
         }
@@ -2354,7 +2354,7 @@ namespace FenviVex.Pages.AbroadHouseSource
         private void FirstGesture_Tapped(object sender, EventArgs e)
         {
             // Always shows the pop-up; closing it goes through CloseGesture_Tapped.
-            s1.IsVisible = true;
+            firstPlanPopup.IsVisible = true;
             // Shows the mask behind the pop-up.
             _pageLayout.IsVisible = true;
         }
