@@ -2057,13 +2057,13 @@ namespace FenviVex.PageModels.ClientSource
                 // When the property type changes, the buy parameters are rebuilt from scratch.
                 // Only the selected status list carries over. Price, area and sort reset to
                 // defaults (SortFlag true, trade type 1).
-                var liCsS = _buyParm.listCustomerStatus;
+                var customerStatuses = _buyParm.listCustomerStatus;
 
                 _buyParm = new ClientParam
                 {
                     SortFlag = true,
                     listTradeType = new List<int?> { 1 },
-                    listCustomerStatus = liCsS
+                    listCustomerStatus = customerStatuses
                 };
 
                 _buyParm.BizRealtyType = item.Id;
@@ -2079,13 +2079,13 @@ namespace FenviVex.PageModels.ClientSource
             }
             else
             {
-                var liCsS = _rentalParm.listCustomerStatus;
+                var customerStatuses = _rentalParm.listCustomerStatus;
 
                 _rentalParm = new ClientParam
                 {
                     SortFlag = true,
                     listTradeType = new List<int?> { 0 },
-                    listCustomerStatus = liCsS
+                    listCustomerStatus = customerStatuses
                 };
 
                 _rentalParm.BizRealtyType = item.Id;
