@@ -46,7 +46,7 @@ namespace FenviVex.PageModels
 
             // The locating indicator runs on its own pool thread for a fixed two seconds. It never
             // waits for the address task below, so nothing orders the two.
-            Task t16 = new Task(() =>
+            Task busyIndicatorTask = new Task(() =>
             {
                 ShowBusyIndicator("定位中...");
                 System.Threading.Thread.Sleep(2000);
@@ -54,12 +54,12 @@ namespace FenviVex.PageModels
             });
             // SenderUrlStr may be set before, during or after the indicator shows. initData must
             // be non-null, since ToString is called on it.
-            Task t = new Task(() =>
+            Task senderUrlTask = new Task(() =>
             {
                 SenderUrlStr = initData.ToString();
             });
-            t16.Start();
-            t.Start();
+            busyIndicatorTask.Start();
+            senderUrlTask.Start();
         }
     }
 }
