@@ -240,9 +240,9 @@ namespace FenviVex.Pages.Me
 			// BoxCommand from the page model.
 			var box = new BoxView { BackgroundColor = Color.FromRgba(0, 0, 0, 0.5), VerticalOptions = LayoutOptions.Fill, HorizontalOptions = LayoutOptions.Fill };
 			box.SetBinding(IsVisibleProperty, "BoxVisible");
-			var b1 = new TapGestureRecognizer();
-			b1.SetBinding(TapGestureRecognizer.CommandProperty, "BoxCommand");
-			box.GestureRecognizers.Add(b1);
+			var boxTap = new TapGestureRecognizer();
+			boxTap.SetBinding(TapGestureRecognizer.CommandProperty, "BoxCommand");
+			box.GestureRecognizers.Add(boxTap);
 
 			var grid = new Grid { RowSpacing = 0, VerticalOptions = LayoutOptions.FillAndExpand, ColumnSpacing = 0, ColumnDefinitions = new ColumnDefinitionCollection { new ColumnDefinition() { Width = new GridLength(1, GridUnitType.Star) } }, RowDefinitions = new RowDefinitionCollection { new RowDefinition() { Height = new GridLength(1, GridUnitType.Star) } } };
 			// All three views share cell (0,0), so the order they are added sets their stacking.
