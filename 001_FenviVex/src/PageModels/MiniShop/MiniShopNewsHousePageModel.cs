@@ -2057,8 +2057,8 @@ namespace FenviVex.PageModels.MiniShop
             bool exits = await CheckNetWork(true);
             if (exits)
             {
-                bool pd = await CoreMethods.DisplayAlert("", "确定删除这条数据？", "确定", "取消");
-                if (pd)
+                bool confirmed = await CoreMethods.DisplayAlert("", "确定删除这条数据？", "确定", "取消");
+                if (confirmed)
                 {
                     var result = await _MiniShopMeService.DeleteList(id_context.id);//删除
                     Edit_Delete_IsVisible = false;
