@@ -1,4 +1,4 @@
-// Stand in for the Android head's platform services (001_FenviVex/src/Droid/Services/*, and the
+// Stand in for the Android head's platform services (FenviVex/src/Droid/Services/*, and the
 // AndroidPlatformService and ISQLite implementation MainActivity names): plain stand-ins that print
 // what a phone would do through Stubs.StandIn.Log; images go through SkiaSharp, the local tables
 // through a real sqlite-net file in the data folder.
