@@ -15,6 +15,21 @@ namespace FenviVex.Helpers
 
         static HttpClient _newClient;
 
+        static readonly object _acceptLock = new object();
+
+        /// <summary>
+        /// Adds the JSON Accept header to a shared client only once, so repeated calls don't grow it.
+        /// </summary>
+        public static void AddJsonAccept(HttpClient client)
+        {
+            var json = new MediaTypeWithQualityHeaderValue("application/json");
+            lock (_acceptLock)
+            {
+                if (!client.DefaultRequestHeaders.Accept.Contains(json))
+                    client.DefaultRequestHeaders.Accept.Add(json);
+            }
+        }
+
         private WebApiHelper()
         {
 

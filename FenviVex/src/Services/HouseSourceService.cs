@@ -695,8 +695,7 @@ namespace FenviVex.Services
             var p_httpClient = WebApiHelper.NewClient;
             // The Accept header goes into the client's default headers, so it applies to every
             // request sent through this client.
-            if (!p_httpClient.DefaultRequestHeaders.Accept.Contains(new MediaTypeWithQualityHeaderValue("application/json")))
-                p_httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+            WebApiHelper.AddJsonAccept(p_httpClient);
 
             var url = $"{AppConstant.WebApi}/minishop/2hand/create";
             var json = JsonConvert.SerializeObject(miniShopData);
@@ -737,8 +736,7 @@ namespace FenviVex.Services
             // Same flow as AddSecondMiniShop, including the missing try/catch; only the endpoint
             // differs.
             var p_httpClient = WebApiHelper.NewClient;
-            if (!p_httpClient.DefaultRequestHeaders.Accept.Contains(new MediaTypeWithQualityHeaderValue("application/json")))
-                p_httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+            WebApiHelper.AddJsonAccept(p_httpClient);
 
             var url = $"{AppConstant.WebApi}/minishop/rental/create";
             var json = JsonConvert.SerializeObject(miniShopData);

@@ -26,9 +26,7 @@ namespace FenviVex.Services
 				var api = string.Format("{0}/{1}", Constants.WebApi, "auth");
 				var client = WebApiHelper.Client;
 
-				if (!client.DefaultRequestHeaders.Accept.Contains(new MediaTypeWithQualityHeaderValue("application/json")))
-					client.DefaultRequestHeaders.Accept.Add(
-						new MediaTypeWithQualityHeaderValue("application/json"));
+				WebApiHelper.AddJsonAccept(client);
 			
 				var acc = new Auth();
 				acc.userId = account;

@@ -617,9 +617,7 @@ namespace FenviVex.Services
                 // since sign-in is used.
                 client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Settings.Token);
 
-                if (!client.DefaultRequestHeaders.Accept.Contains(new MediaTypeWithQualityHeaderValue("application/json")))
-                    client.DefaultRequestHeaders.Accept.Add(
-                    new MediaTypeWithQualityHeaderValue("application/json"));
+                WebApiHelper.AddJsonAccept(client);
 
                 var datas_api = string.Format("{0}/{1}", Constants.WebApi, "user/GetCertificates");
 
@@ -667,9 +665,7 @@ namespace FenviVex.Services
 
                 client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Settings.Token);
 
-                if (!client.DefaultRequestHeaders.Accept.Contains(new MediaTypeWithQualityHeaderValue("application/json")))
-                    client.DefaultRequestHeaders.Accept.Add(
-                    new MediaTypeWithQualityHeaderValue("application/json"));
+                WebApiHelper.AddJsonAccept(client);
 
                 // Both picture values are appended to the query without escaping. They must
                 // already be URL-safe strings, for example plain file or blob names.
@@ -721,9 +717,7 @@ namespace FenviVex.Services
 
                 client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Settings.Token);
 
-                if (!client.DefaultRequestHeaders.Accept.Contains(new MediaTypeWithQualityHeaderValue("application/json")))
-                    client.DefaultRequestHeaders.Accept.Add(
-                    new MediaTypeWithQualityHeaderValue("application/json"));
+                WebApiHelper.AddJsonAccept(client);
 
                 var datas_api = string.Format("{0}/{1}", Constants.WebApi, "user/authUploadSettings");
 

@@ -23,9 +23,7 @@ namespace FenviVex.Services
             {
                 var client = WebApiHelper.NewClient;
 
-                if (!client.DefaultRequestHeaders.Accept.Contains(new MediaTypeWithQualityHeaderValue("application/json")))
-                    client.DefaultRequestHeaders.Accept.Add(
-                        new MediaTypeWithQualityHeaderValue("application/json"));
+                WebApiHelper.AddJsonAccept(client);
 
                 // The path is a fixed literal appended to Constants.WebApi. A different parameter
                 // set on the server needs this literal changed.

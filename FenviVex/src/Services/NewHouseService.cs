@@ -545,8 +545,7 @@ namespace FenviVex.Services
 			mini_shop_data.isAdd = false;
 
 			var httpClient = WebApiHelper.NewClient;
-			if (!httpClient.DefaultRequestHeaders.Accept.Contains(new MediaTypeWithQualityHeaderValue("application/json")))
-				httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));//ACCEPT HEADER
+			WebApiHelper.AddJsonAccept(httpClient);//ACCEPT HEADER
 			var url = string.Format("{0}/minishop/1hand/create", WebApiHelper.Api("https://api.propertyapp.example/api"));
 			//创建POST请求的传输内容
 			string postData = JsonConvert.SerializeObject(miniShopData);

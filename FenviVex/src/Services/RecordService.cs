@@ -32,8 +32,7 @@ namespace FenviVex.Services
 			{
 				string returnRecord = "";
 				var httpClient = WebApiHelper.NewClient;
-				if (!httpClient.DefaultRequestHeaders.Accept.Contains(new MediaTypeWithQualityHeaderValue("application/json")))
-					httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));//ACCEPT HEADER
+				WebApiHelper.AddJsonAccept(httpClient);//ACCEPT HEADER
 				var url = string.Format("{0}/2hand/followUp?SourceID= {1}", WebApiHelper.Api("https://api.propertyapp.example/api"), SourceID);
 
 				var response = await httpClient.GetAsync(url);
@@ -72,8 +71,7 @@ namespace FenviVex.Services
 			{
 				string returnRecord = "";
 				var httpClient = WebApiHelper.NewClient;
-				if (!httpClient.DefaultRequestHeaders.Accept.Contains(new MediaTypeWithQualityHeaderValue("application/json")))
-					httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));//ACCEPT HEADER
+				WebApiHelper.AddJsonAccept(httpClient);//ACCEPT HEADER
 				// RealtyID is concatenated into the format string before string.Format runs. An
 				// int contributes no braces, so the format stays valid and only {0} is replaced.
 				var url = string.Format("{0}/2hand/encounter?RealtyID=" + RealtyID, WebApiHelper.Api("https://api.propertyapp.example/api"));
@@ -111,8 +109,7 @@ namespace FenviVex.Services
 			PickerData record = new PickerData();
 			string returnData = "";
 			var httpClient = WebApiHelper.NewClient;
-			if (!httpClient.DefaultRequestHeaders.Accept.Contains(new MediaTypeWithQualityHeaderValue("application/json")))
-				httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));//ACCEPT HEADER
+			WebApiHelper.AddJsonAccept(httpClient);//ACCEPT HEADER
 			var url = string.Format("{0}/2hand/followUpDisct", WebApiHelper.Api("https://api.propertyapp.example/api"));
 
 			var response = await httpClient.GetAsync(url);
@@ -138,8 +135,7 @@ namespace FenviVex.Services
 		{
 			SetFollowUp follow_up = new SetFollowUp();
 			var httpClient = WebApiHelper.NewClient;
-			if (!httpClient.DefaultRequestHeaders.Accept.Contains(new MediaTypeWithQualityHeaderValue("application/json")))
-				httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));//ACCEPT HEADER
+			WebApiHelper.AddJsonAccept(httpClient);//ACCEPT HEADER
 			var url = string.Format("{0}/2hand/AddRealtyFollowUp", WebApiHelper.Api("https://api.propertyapp.example/api"));
 			string postData = JsonConvert.SerializeObject(update);
 			var content = new StringContent(postData, Encoding.UTF8, "application/json");

@@ -24,8 +24,7 @@ namespace FenviVex.Services
             try
             {
                 HttpClient client = WebApiHelper.NewClient;
-                if (!client.DefaultRequestHeaders.Accept.Contains(new MediaTypeWithQualityHeaderValue("application/json")))
-                    client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+                WebApiHelper.AddJsonAccept(client);
                 var uri = WebApiHelper.NewApiUrl + "/user/password?oldPassword=" + oldPassword+"&newPassword="+ newPassword;
 
                 HttpResponseMessage response = await client.PostAsync(uri, null);
@@ -67,8 +66,7 @@ namespace FenviVex.Services
             try
             {
                 HttpClient client = WebApiHelper.NewClient;
-                if (!client.DefaultRequestHeaders.Accept.Contains(new MediaTypeWithQualityHeaderValue("application/json")))
-                    client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+                WebApiHelper.AddJsonAccept(client);
                 var uri = WebApiHelper.NewApiUrl + "/user/phone_20171019?phone=" + phone + "&smsCode=" + Code + "&oldPassword=" + old_password;
 
                 HttpResponseMessage response = await client.PostAsync(uri, null);
@@ -108,8 +106,7 @@ namespace FenviVex.Services
                 try
                 {
                     HttpClient client = WebApiHelper.NewClient;
-                    if (!client.DefaultRequestHeaders.Accept.Contains(new MediaTypeWithQualityHeaderValue("application/json")))
-                        client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+                    WebApiHelper.AddJsonAccept(client);
                     var uri = WebApiHelper.NewApiUrl+ "/user/SendphoneCode?sendPhone=" + phone ?? "";
 
                     HttpResponseMessage response = await client.GetAsync(uri);
@@ -148,8 +145,7 @@ namespace FenviVex.Services
             try
             {
                 HttpClient client = WebApiHelper.NewClient;
-                if (!client.DefaultRequestHeaders.Accept.Contains(new MediaTypeWithQualityHeaderValue("application/json")))
-                    client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+                WebApiHelper.AddJsonAccept(client);
                 var uri = WebApiHelper.NewApiUrl + "/sms?mobile=" + phone ?? "";
                 Console.WriteLine(uri);
                  HttpResponseMessage response = await client.GetAsync(uri);
@@ -193,8 +189,7 @@ namespace FenviVex.Services
             try
             {
                 HttpClient client = WebApiHelper.NewClient;
-                if (!client.DefaultRequestHeaders.Accept.Contains(new MediaTypeWithQualityHeaderValue("application/json")))
-                    client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+                WebApiHelper.AddJsonAccept(client);
                 var uri = WebApiHelper.NewApiUrl + "/resetpwd?mobile=" + phone + "&newPassword="+ Uri.EscapeDataString(newPassword ?? "");
                 HttpResponseMessage response = await client.PostAsync(uri,null);
                 Console.WriteLine(response);
@@ -232,8 +227,7 @@ namespace FenviVex.Services
             try
             {
                 HttpClient client = WebApiHelper.NewClient;
-                if (!client.DefaultRequestHeaders.Accept.Contains(new MediaTypeWithQualityHeaderValue("application/json")))
-                    client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+                WebApiHelper.AddJsonAccept(client);
                 var uri = WebApiHelper.NewApiUrl + "/user/verifyOldPassword?oldPassword=" + password;
 
                 HttpResponseMessage response = await client.PostAsync(uri, null);

@@ -20,18 +20,6 @@ namespace FenviVex.Services.MiniShop
     /// </summary>
     public class MiniShopMeService : IMiniShopMeService
     {
-        private static readonly object acceptLock = new object();
-
-        private static void AddJsonAccept(HttpClient httpClient)
-        {
-            var json = new MediaTypeWithQualityHeaderValue("application/json");
-            lock (acceptLock)
-            {
-                if (!httpClient.DefaultRequestHeaders.Accept.Contains(json))
-                    httpClient.DefaultRequestHeaders.Accept.Add(json);
-            }
-        }
-
         //select mini hose information
         public async Task<Info> GetInfo()
         {
@@ -47,7 +35,7 @@ namespace FenviVex.Services.MiniShop
                 // changes between calls is used by the next request.
                 httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Settings.Token);
 
-                AddJsonAccept(httpClient);
+                WebApiHelper.AddJsonAccept(httpClient);
 
 
                 var url = string.Format("{0}/minishop/info", WebApiHelper.BaseUrl);
@@ -105,7 +93,7 @@ namespace FenviVex.Services.MiniShop
                 var httpClient = WebApiHelper.Client;
                 httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Settings.Token);
 
-                AddJsonAccept(httpClient);
+                WebApiHelper.AddJsonAccept(httpClient);
 
 
                 var url = string.Format("{0}/minishop/updateinfo", WebApiHelper.BaseUrl);
@@ -161,7 +149,7 @@ namespace FenviVex.Services.MiniShop
 
                 var httpClient = WebApiHelper.NewClient;
 
-                AddJsonAccept(httpClient);
+                WebApiHelper.AddJsonAccept(httpClient);
 
 
                 // The id is the last path segment, so 12 gives {BaseUrl}/minishop/delete/12. A
@@ -214,7 +202,7 @@ namespace FenviVex.Services.MiniShop
                 var httpClient = WebApiHelper.Client;
                 httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Settings.Token);
 
-                AddJsonAccept(httpClient);
+                WebApiHelper.AddJsonAccept(httpClient);
 
 
                 // Both values are appended as-is. For example, id 2 and pageIndex 1 give
@@ -263,7 +251,7 @@ namespace FenviVex.Services.MiniShop
                 var httpClient = WebApiHelper.Client;
                 httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Settings.Token);
 
-                AddJsonAccept(httpClient);
+                WebApiHelper.AddJsonAccept(httpClient);
 
 
                 // The id is appended as a path segment. For example, 5 gives {BaseUrl}/minishop/5.
@@ -311,7 +299,7 @@ namespace FenviVex.Services.MiniShop
                 var httpClient = WebApiHelper.Client;
                 httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Settings.Token);
 
-                AddJsonAccept(httpClient);
+                WebApiHelper.AddJsonAccept(httpClient);
 
 
                 var url = string.Format("{0}/minishop/updatetitle", WebApiHelper.BaseUrl);
@@ -383,7 +371,7 @@ namespace FenviVex.Services.MiniShop
                 var httpClient = WebApiHelper.Client;
                 httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Settings.Token);
 
-                AddJsonAccept(httpClient);
+                WebApiHelper.AddJsonAccept(httpClient);
 
 
                 var url = string.Format("{0}/minishop/updatedesc", WebApiHelper.BaseUrl);
@@ -449,7 +437,7 @@ namespace FenviVex.Services.MiniShop
                 var httpClient = WebApiHelper.Client;
                 httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Settings.Token);
 
-                AddJsonAccept(httpClient);
+                WebApiHelper.AddJsonAccept(httpClient);
 
 
                 // pageindex goes straight into the query. For example, 3 gives
@@ -499,7 +487,7 @@ namespace FenviVex.Services.MiniShop
                 var httpClient = WebApiHelper.Client;
                 httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Settings.Token);
 
-                AddJsonAccept(httpClient);
+                WebApiHelper.AddJsonAccept(httpClient);
 
 
                 // This is the same paging as GetDetailsTimeSort, on the visit statistics path.
@@ -549,7 +537,7 @@ namespace FenviVex.Services.MiniShop
                 httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Settings.Token);
 
 
-                AddJsonAccept(httpClient);
+                WebApiHelper.AddJsonAccept(httpClient);
 
 
                 // A null communityID concatenates as empty, leaving the parameter with no value:
@@ -598,7 +586,7 @@ namespace FenviVex.Services.MiniShop
                 var httpClient = WebApiHelper.Client;
                 httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Settings.Token);
 
-                AddJsonAccept(httpClient);
+                WebApiHelper.AddJsonAccept(httpClient);
 
 
                 var url = string.Format("{0}/minishop/deleteImage", WebApiHelper.BaseUrl);
@@ -654,7 +642,7 @@ namespace FenviVex.Services.MiniShop
                 var httpClient = WebApiHelper.Client;
                 httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Settings.Token);
 
-                AddJsonAccept(httpClient);
+                WebApiHelper.AddJsonAccept(httpClient);
 
 
                 var url = string.Format("{0}/minishop/AddImage", WebApiHelper.BaseUrl);
@@ -710,7 +698,7 @@ namespace FenviVex.Services.MiniShop
 
                 var httpClient = WebApiHelper.Client;
                 httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Settings.Token);
-                AddJsonAccept(httpClient);
+                WebApiHelper.AddJsonAccept(httpClient);
 
 
                 var url = string.Format("{0}/minishop/GetImages?MiniHouseId=", WebApiHelper.BaseUrl) + minihuoseid;
@@ -766,7 +754,7 @@ namespace FenviVex.Services.MiniShop
 
                 var httpClient = WebApiHelper.Client;
                 httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Settings.Token);
-                AddJsonAccept(httpClient);
+                WebApiHelper.AddJsonAccept(httpClient);
 
 
                 var url = string.Format("{0}/minishop/CommonBool", WebApiHelper.BaseUrl);

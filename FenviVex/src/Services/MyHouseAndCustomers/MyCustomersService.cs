@@ -33,8 +33,7 @@ namespace FenviVex.Services.MyHouseAndCustomers
 				// The token is read on every call, so a token refreshed in Settings takes effect
 				// on the next request.
 				client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Settings.Token);
-				if (!client.DefaultRequestHeaders.Accept.Contains(new MediaTypeWithQualityHeaderValue("application/json")))
-					client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+				WebApiHelper.AddJsonAccept(client);
 
 				var url = string.Format("{0}/customer/getMyBuyFilter", Endpoint);
 				var response = await client.GetAsync(url);
@@ -75,8 +74,7 @@ namespace FenviVex.Services.MyHouseAndCustomers
 			{
 				var client = WebApiHelper.Client;
 				client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Settings.Token);
-				if (!client.DefaultRequestHeaders.Accept.Contains(new MediaTypeWithQualityHeaderValue("application/json")))
-					client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+				WebApiHelper.AddJsonAccept(client);
 
 				// Same flow as GetPurchaseScreening, against the rental filter endpoint.
 				var url = string.Format("{0}/customer/getMyRentalFilter", Endpoint);
@@ -114,8 +112,7 @@ namespace FenviVex.Services.MyHouseAndCustomers
 			{
 				var client = WebApiHelper.Client;
 				client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Settings.Token);
-				if (!client.DefaultRequestHeaders.Accept.Contains(new MediaTypeWithQualityHeaderValue("application/json")))
-					client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+				WebApiHelper.AddJsonAccept(client);
 				// The page number goes in the query string and the conditions in the body. For
 				// example, pageIndex 2 gives ".../customer/myAll?PageIndex=2".
 				var url = string.Format("{0}/customer/myAll?PageIndex=", Endpoint) + pageIndex;
@@ -163,8 +160,7 @@ namespace FenviVex.Services.MyHouseAndCustomers
 			{
 				var client = WebApiHelper.Client;
 				client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Settings.Token);
-				if (!client.DefaultRequestHeaders.Accept.Contains(new MediaTypeWithQualityHeaderValue("application/json")))
-					client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+				WebApiHelper.AddJsonAccept(client);
 				// pageIndex is appended as is, so its base (0 or 1) must match what the server
 				// expects.
 				var url = string.Format("{0}/customer/mySearch?PageIndex=", Endpoint) + pageIndex;

@@ -32,8 +32,7 @@ namespace FenviVex.Services.MyHouseAndCustomers
                 // The client is shared through WebApiHelper, so this token stays on it and goes
                 // out with every later request on that client, not just this one.
                 client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Token);
-                if (!client.DefaultRequestHeaders.Accept.Contains(new MediaTypeWithQualityHeaderValue("application/json")))
-                    client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+                WebApiHelper.AddJsonAccept(client);
 
                 string _Url_GET = string.Format("{0}/2hand/mySecondFilters", WebApiHelper.API_Url);
                 HttpResponseMessage response = await client.GetAsync(_Url_GET);
@@ -77,8 +76,7 @@ namespace FenviVex.Services.MyHouseAndCustomers
             {
                 var Token = Settings.Token;
                 client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Token);
-                if (!client.DefaultRequestHeaders.Accept.Contains(new MediaTypeWithQualityHeaderValue("application/json")))
-                    client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+                WebApiHelper.AddJsonAccept(client);
 
                 string _Url_GET = string.Format("{0}/2hand/myRentalFilters", WebApiHelper.API_Url);
                 HttpResponseMessage response = await client.GetAsync(_Url_GET);
@@ -121,8 +119,7 @@ namespace FenviVex.Services.MyHouseAndCustomers
             {
                 var Token = Settings.Token;
                 client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Token);
-                if (!client.DefaultRequestHeaders.Accept.Contains(new MediaTypeWithQualityHeaderValue("application/json")))
-                    client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+                WebApiHelper.AddJsonAccept(client);
 
                 // The page number is appended after the formatted base, so for a pageIndex of 2
                 // the address ends in "/2hand/myAll?PageIndex=2". The filter conditions travel in
