@@ -2570,7 +2570,8 @@ namespace FenviVex.PageModels.ClientSource
             }
             // Both inputs empty shows an alert and keeps the panel open. If only one side is
             // filled, the other side becomes 0 or 999999999. Input must match ^[0-9]*$, so signs,
-            // decimals and spaces are rejected, and so are digits beyond the int range.
+            // decimals and spaces are rejected. Digits beyond the int range still pass the
+            // pattern, but then int.Parse throws OverflowException.
             if (string.IsNullOrEmpty(LowPrice) && string.IsNullOrEmpty(HighPrice))
             {
                 await this.CoreMethods.DisplayAlert("", "请填写价格", "确认");
@@ -2580,7 +2581,7 @@ namespace FenviVex.PageModels.ClientSource
             {
                 System.Text.RegularExpressions.Regex reg = new System.Text.RegularExpressions.Regex(@"^[0-9]*$");
                 System.Text.RegularExpressions.Match match = reg.Match(LowPrice);
-                if (match.Success && int.TryParse(LowPrice, out _))
+                if (match.Success)
                 {
                     PriceFilterVisible = false;
                     FilterIsVisible = false;
@@ -2609,7 +2610,7 @@ namespace FenviVex.PageModels.ClientSource
             {
                 System.Text.RegularExpressions.Regex reg = new System.Text.RegularExpressions.Regex(@"^[0-9]*$");
                 System.Text.RegularExpressions.Match match = reg.Match(HighPrice);
-                if (match.Success && int.TryParse(HighPrice, out _))
+                if (match.Success)
                 {
                     PriceFilterVisible = false;
                     FilterIsVisible = false;
@@ -2639,7 +2640,7 @@ namespace FenviVex.PageModels.ClientSource
                 System.Text.RegularExpressions.Regex reg = new System.Text.RegularExpressions.Regex(@"^[0-9]*$");
                 System.Text.RegularExpressions.Match match1 = reg.Match(LowPrice);
                 System.Text.RegularExpressions.Match match2 = reg.Match(HighPrice);
-                if (match1.Success && match2.Success && int.TryParse(LowPrice, out _) && int.TryParse(HighPrice, out _))
+                if (match1.Success && match2.Success)
                 {
                     PriceFilterVisible = false;
                     FilterIsVisible = false;
