@@ -563,7 +563,7 @@ namespace FenviVex.Common
         public async void GoContactFunc()
         {
             //check Number Permisson
-            CheckCantactsPermisson();
+            await CheckCantactsPermisson();
 
             #region Get All Contact Content
             if (ContactPermisson == false)
@@ -593,7 +593,7 @@ namespace FenviVex.Common
         /// the user is asked. The platform rationale alert appears only when the platform asks for
         /// it.
         /// </summary>
-        public async void CheckCantactsPermisson()
+        public async Task CheckCantactsPermisson()
         {
             try
             {
