@@ -237,6 +237,17 @@ namespace FenviVex.Tests
                 Run("answer 确定");
                 Assert.IsType<AddClientPage>(App.Top);
             }
+
+            [Fact]
+            public void Contacts_added_after_the_form_opened_are_loaded_and_shown()
+            {
+                ToContactForm();
+                File.WriteAllText(Path.Combine(DataFolder, "contacts.json"),
+                    "[{\"DisplayName\":\"Alice\",\"LastName\":\"Li\",\"Phones\":[{\"Number\":\"13800001234\"}]}]");
+                Tap("通讯录");
+                Assert.IsType<ContactsListPage>(App.Top);
+                Assert.Contains("label \"Alice\"", App.Text);
+            }
         }
     }
 }

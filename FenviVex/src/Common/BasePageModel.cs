@@ -575,7 +575,7 @@ namespace FenviVex.Common
                 //获取通讯
                 if (BaseContactslist == null || (BaseContactslist != null && BaseContactslist.Count == 0))
                 {
-                    GetContactsList();
+                    await GetContactsList();
                 }
             }
             #endregion
@@ -633,7 +633,7 @@ namespace FenviVex.Common
         /// finishes, even if contacts permission is refused. If an exception is thrown, it stays
         /// false.
         /// </summary>
-        public async void GetContactsList()
+        public async Task GetContactsList()
         {
             // A new list is assigned before loading, so readers see an empty list until the load
             // finishes.
