@@ -358,8 +358,8 @@ namespace FenviVex.Pages.NewHouse
 			TowSubBoxGrid.Children.Add(OtherMessageEditor);
 			BoxView TowLineView = UIFactory.CreateHorLine();
 			TowLineView.Margin = new Thickness(15, 0, 0, 5);
-			// The line separates the project header from the form.
-			var MainLayout = new StackLayout { Spacing = 0, Children = { MainGrid, TowLineView, TowSubBoxGrid } };
+			// The line sits above the form, whose row 0 holds the project header.
+			var MainLayout = new StackLayout { Spacing = 0, Children = { TowLineView, TowSubBoxGrid } };
 			RootStackLay = MainLayout;
 			RootScrollV = new ScrollView { Content = RootStackLay };
 			// Order matters: the base title layout sits on top, the scrolling form in the middle,
