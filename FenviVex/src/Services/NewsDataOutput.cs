@@ -71,7 +71,7 @@ namespace FenviVex.Services
         public int ID { get; set; }
     }
 
-    public class NewsDetail
+    public class NewsDetail:Models.BaseDto
     {
         public string Title { get; set; }
         public string Body { get; set; }

@@ -43,9 +43,8 @@ namespace FenviVex.Services
 		}
 
         /// <summary>
-        /// Copies the DTO fields into a NewsDetail. Errors are recorded on the DTO, which is not
-        /// returned, so on failure the caller gets a NewsDetail with its fields unset and no error
-        /// information.
+        /// Copies the DTO fields into a NewsDetail. On failure the returned NewsDetail has its fields
+        /// unset and carries the error.
         /// </summary>
         public async Task<NewsDetail> GetNewsDetail(int id)
         {
@@ -76,8 +75,8 @@ namespace FenviVex.Services
             }
             catch (Exception ex)
             {
-                detailDto.Error = ex;
-                detailDto.ErrorMessage = result;
+                detail.Error = ex;
+                detail.ErrorMessage = result;
             }
             return detail;
         }

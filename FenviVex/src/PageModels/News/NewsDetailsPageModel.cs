@@ -181,6 +181,12 @@ namespace FenviVex.PageModels.News
                 // return a non-null detail, because its fields are read right after.
                 detail = new NewsDetail();
                 detail = await _newService.GetNewsDetail(id);
+                if (!detail.IsOK)
+                {
+                    HideBusyIndicator();
+                    await ShowToactIndicator("加载失败");
+                    return;
+                }
                 // The share icon becomes visible only once a share URL has been stored. While it
                 // stays hidden, _shareUrl keeps its earlier value, which is null on first load.
                 if (!String.IsNullOrEmpty(detail.ShareUrl))
