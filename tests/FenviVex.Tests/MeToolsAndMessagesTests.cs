@@ -252,6 +252,19 @@ namespace FenviVex.Tests
             Run("back");
             Assert.IsType<MePage>(App.Top);                      // the filled form left the stack
         }
+
+        [Fact]
+        public void Feedback_the_server_turns_down_is_not_thanked()
+        {
+            StartSignedIn("agent01", "123456");
+            ToMe();
+            Tap("意见反馈");
+            var editor = (Xamarin.Forms.Editor)App.Screen.Elements[App.Number("editor") - 1];
+            Stubs.Host.HeadlessForms.Loop.Invoke(() => editor.Text = "   ");   // only spaces, which a typed command loses
+            Tap("\"发送\"");
+            Assert.Contains("dialog: [alert] 反馈内容不能为空 (确定)", App.Text);
+            Assert.IsType<FeedBackPage>(App.Top);
+        }
     }
 
     public class MeServiceTermsTests : MeTest

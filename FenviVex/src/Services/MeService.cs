@@ -392,11 +392,15 @@ namespace FenviVex.Services
                     result = await response.Content.ReadAsStringAsync();
                     feedBack_parm = JsonConvert.DeserializeObject<FeedBack>(result);
                 }
+                else
+                {
+                    feedBack_parm.ErrorMessage = await response.Content.ReadAsStringAsync();
+                }
             }
             catch (Exception ex)
             {
-                output.Error = ex;
-                output.ErrorMessage = "服务器连接失败，请稍后重试。";
+                feedBack_parm.Error = ex;
+                feedBack_parm.ErrorMessage = "服务器连接失败，请稍后重试。";
             }
 
             return feedBack_parm;

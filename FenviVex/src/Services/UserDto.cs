@@ -90,7 +90,7 @@ namespace FenviVex.Services
         public int feedbackId { get; set; }
     }
 
-    public class FeedBack
+    public class FeedBack:Models.BaseDto
     {
         public int FeedbackId { get; set; }
         public string error { get; set; }

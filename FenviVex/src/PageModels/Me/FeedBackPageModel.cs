@@ -239,7 +239,7 @@ namespace FenviVex.PageModels.Me
                 {
                     HideBusyIndicator();
                     feedBackResult = await _meService.SaveFeedBack(postModel);
-                    if (feedBackResult != null)
+                    if (feedBackResult != null && feedBackResult.IsOK)
                     {
                         UmengAnalytics.TrackEvent("意见反馈 - 发送");
                         //提示
@@ -248,11 +248,15 @@ namespace FenviVex.PageModels.Me
                         // page skips the filled form.
                         CoreMethods.RemoveFromNavigation<FeedBackPageModel>(true);
                     }
+                    else
+                    {
+                        await CoreMethods.DisplayAlert("", feedBackResult?.ErrorMessage, "确定");
+                    }
                 }
                 else
                 {
                     feedBackResult = await _meService.SaveFeedBack(postModel);
-                    if (feedBackResult != null)
+                    if (feedBackResult != null && feedBackResult.IsOK)
                     {
                         HideBusyIndicator();
                         UmengAnalytics.TrackEvent("意见反馈 - 发送");
@@ -264,6 +268,7 @@ namespace FenviVex.PageModels.Me
                     {
                          
                         HideBusyIndicator();
+                        await CoreMethods.DisplayAlert("", feedBackResult?.ErrorMessage, "确定");
                         return;
                     }
                 }
