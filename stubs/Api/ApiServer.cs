@@ -17,6 +17,7 @@ using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Hosting;
 using Microsoft.Extensions.Logging;
+using Microsoft.Extensions.Primitives;
 
 namespace Stubs.Api
 {
@@ -219,9 +220,15 @@ namespace Stubs.Api
 
         public static IResult Text(string s, int status = 200) => Results.Text(s, "text/plain; charset=utf-8", statusCode: status);
 
-        public static string QueryValue(this HttpRequest r, string name)
+        public static string QueryValue(this HttpRequest r, string name) => r.Query.Value(name);
+
+        /// <summary>The request's form-encoded body (empty when it has none).</summary>
+        public static async Task<IFormCollection> FormBody(this HttpRequest r) =>
+            r.HasFormContentType ? await r.ReadFormAsync() : FormCollection.Empty;
+
+        public static string Value(this IEnumerable<KeyValuePair<string, StringValues>> values, string name)
         {
-            foreach (var kv in r.Query)
+            foreach (var kv in values)
                 if (string.Equals(kv.Key.Trim(), name, StringComparison.OrdinalIgnoreCase))
                 {
                     var v = kv.Value.ToString().Trim();

@@ -138,10 +138,11 @@ namespace Stubs.Api
             }));
 
             // ---- settings: password, phone, SMS ----
-            api.MapPost("/user/password", (HttpContext c) =>
+            api.MapPost("/user/password", async (HttpContext c) =>
             {
-                var oldP = c.Request.QueryValue("oldPassword");
-                var newP = c.Request.QueryValue("newPassword");
+                var f = await c.Request.FormBody();
+                var oldP = f.Value("oldPassword");
+                var newP = f.Value("newPassword");
                 lock (s.Gate)
                 {
                     var u = c.User();
@@ -153,10 +154,11 @@ namespace Stubs.Api
                 return Http.Json(true);
             });
 
-            api.MapPost("/user/verifyOldPassword", (HttpContext c) =>
+            api.MapPost("/user/verifyOldPassword", async (HttpContext c) =>
             {
+                var f = await c.Request.FormBody();
                 lock (s.Gate)
-                    return c.User().Str("password") == c.Request.QueryValue("oldPassword") ? Http.Json(true) : Http.Text("密码错误", 400);
+                    return c.User().Str("password") == f.Value("oldPassword") ? Http.Json(true) : Http.Text("密码错误", 400);
             });
 
             api.MapGet("/user/SendphoneCode", (HttpContext c) =>
@@ -172,11 +174,12 @@ namespace Stubs.Api
                 }
             });
 
-            api.MapPost("/user/phone_20171019", (HttpContext c) =>
+            api.MapPost("/user/phone_20171019", async (HttpContext c) =>
             {
-                var phone = c.Request.QueryValue("phone");
-                var code = c.Request.QueryValue("smsCode");
-                var pwd = c.Request.QueryValue("oldPassword");
+                var f = await c.Request.FormBody();
+                var phone = f.Value("phone");
+                var code = f.Value("smsCode");
+                var pwd = f.Value("oldPassword");
                 lock (s.Gate)
                 {
                     var u = c.User();

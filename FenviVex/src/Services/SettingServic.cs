@@ -2,6 +2,7 @@ using FenviVex.Helpers;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Threading.Tasks;
@@ -25,9 +26,9 @@ namespace FenviVex.Services
             {
                 HttpClient client = WebApiHelper.NewClient;
                 WebApiHelper.AddJsonAccept(client);
-                var uri = WebApiHelper.NewApiUrl + "/user/password?oldPassword=" + oldPassword+"&newPassword="+ newPassword;
+                var uri = WebApiHelper.NewApiUrl + "/user/password";
 
-                HttpResponseMessage response = await client.PostAsync(uri, null);
+                HttpResponseMessage response = await client.PostAsync(uri, new FormUrlEncodedContent(new Dictionary<string, string> { ["oldPassword"] = oldPassword, ["newPassword"] = newPassword }));
                 if (response.StatusCode == System.Net.HttpStatusCode.OK)
                 {
                     var content = await response.Content.ReadAsStringAsync();
@@ -67,9 +68,9 @@ namespace FenviVex.Services
             {
                 HttpClient client = WebApiHelper.NewClient;
                 WebApiHelper.AddJsonAccept(client);
-                var uri = WebApiHelper.NewApiUrl + "/user/phone_20171019?phone=" + phone + "&smsCode=" + Code + "&oldPassword=" + old_password;
+                var uri = WebApiHelper.NewApiUrl + "/user/phone_20171019";
 
-                HttpResponseMessage response = await client.PostAsync(uri, null);
+                HttpResponseMessage response = await client.PostAsync(uri, new FormUrlEncodedContent(new Dictionary<string, string> { ["phone"] = phone, ["smsCode"] = Code, ["oldPassword"] = old_password }));
                 if (response.StatusCode == System.Net.HttpStatusCode.OK)
                 {
                     var content = await response.Content.ReadAsStringAsync();
@@ -228,9 +229,9 @@ namespace FenviVex.Services
             {
                 HttpClient client = WebApiHelper.NewClient;
                 WebApiHelper.AddJsonAccept(client);
-                var uri = WebApiHelper.NewApiUrl + "/user/verifyOldPassword?oldPassword=" + password;
+                var uri = WebApiHelper.NewApiUrl + "/user/verifyOldPassword";
 
-                HttpResponseMessage response = await client.PostAsync(uri, null);
+                HttpResponseMessage response = await client.PostAsync(uri, new FormUrlEncodedContent(new Dictionary<string, string> { ["oldPassword"] = password }));
                 if (response.StatusCode == System.Net.HttpStatusCode.OK)
                 {
                     var content = await response.Content.ReadAsStringAsync();
