@@ -207,15 +207,18 @@ namespace Stubs.Api
                 }
             });
 
-            api.MapPost("/resetpwd", (HttpRequest r) =>
+            api.MapPost("/resetpwd", async (HttpRequest r) =>
             {
-                var phone = r.QueryValue("mobile");
-                var pwd = r.QueryValue("newPassword");
+                var f = await r.FormBody();
+                var phone = f.Value("mobile");
+                var code = f.Value("smsCode");
+                var pwd = f.Value("newPassword");
                 lock (s.Gate)
                 {
                     var u = phone == null ? null : UserBy(s, x => x.Str("Mobile") == phone);
                     if (u == null) return Http.Text("该手机号未注册", 400);
-                    if (!s.SmsCodes.ContainsKey(phone)) return Http.Text("请先获取验证码", 400);
+                    if (!s.SmsCodes.TryGetValue(phone, out var sent)) return Http.Text("请先获取验证码", 400);
+                    if (!string.Equals(sent, code, StringComparison.OrdinalIgnoreCase)) return Http.Text("验证码错误", 400);
                     if (string.IsNullOrEmpty(pwd) || pwd.Length < 6) return Http.Text("新密码至少6位", 400);
                     u["password"] = pwd;
                     s.SmsCodes.Remove(phone);

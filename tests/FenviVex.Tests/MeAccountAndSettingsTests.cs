@@ -4,11 +4,13 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using FenviVex.Control;
 using FenviVex.PageModels.Me;
 using FenviVex.Pages;
 using FenviVex.Pages.Authentication;
 using FenviVex.Pages.Me;
+using FenviVex.Services;
 using Stubs.Host;
 using Xamarin.Forms;
 using Xunit;
@@ -163,6 +165,24 @@ namespace FenviVex.Tests
             Run("answer 确定");
             Assert.IsType<EditPhonePage>(App.Top);
             Assert.DoesNotContain("返回个人资料", App.Text);
+        }
+    }
+
+    public class MeForgetPasswordTests : MeTest
+    {
+        public MeForgetPasswordTests(ApiFixture api) : base(api) { }
+
+        // the sign-in page hides 忘记密码?, so the reset is called as its page calls it
+        [Fact]
+        public async Task Reset_needs_the_code_the_sms_carried()
+        {
+            StartToSignIn();
+            var servic = new SettingServic();
+            var sms = await servic.PhoneSms("13800000003");
+            var reset = await servic.ForgetPwd("13800000003", "000000", "abc12345");
+            Assert.False(reset.IsSuccess);
+            Assert.Equal("验证码错误", reset.ErrorMessage);
+            Assert.True((await servic.ForgetPwd("13800000003", sms.VerifyCode.Replace("\"", ""), "333333")).IsSuccess);
         }
     }
 

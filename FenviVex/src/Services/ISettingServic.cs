@@ -20,10 +20,10 @@ namespace FenviVex.Services
         Task<OldPassWordVerify> PassWordVerify(string password);
 
         /// <summary>
-        /// Unlike SaveEditPassword, no old password is passed here; only the phone identifies the
-        /// account.
+        /// Unlike SaveEditPassword, no old password is passed here; the phone and the SMS code sent
+        /// to it identify the account.
         /// </summary>
-        Task<ResetPwd> ForgetPwd(string phone, string newPassword);
+        Task<ResetPwd> ForgetPwd(string phone, string code, string newPassword);
 
     }
 }

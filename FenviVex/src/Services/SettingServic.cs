@@ -180,9 +180,10 @@ namespace FenviVex.Services
         /// 忘记密码 （全民经济人 、大坊端）
         /// </summary>
         /// <param name="phone">手机号</param>
+        /// <param name="code">验证码</param>
         /// <param name="newPassword">新密码</param>
         /// <returns></returns>
-        public async Task<ResetPwd> ForgetPwd(string phone, string newPassword)
+        public async Task<ResetPwd> ForgetPwd(string phone, string code, string newPassword)
         {
            
             var reset = new ResetPwd();
@@ -191,8 +192,8 @@ namespace FenviVex.Services
             {
                 HttpClient client = WebApiHelper.NewClient;
                 WebApiHelper.AddJsonAccept(client);
-                var uri = WebApiHelper.NewApiUrl + "/resetpwd?mobile=" + phone + "&newPassword="+ Uri.EscapeDataString(newPassword ?? "");
-                HttpResponseMessage response = await client.PostAsync(uri,null);
+                var uri = WebApiHelper.NewApiUrl + "/resetpwd";
+                HttpResponseMessage response = await client.PostAsync(uri, new FormUrlEncodedContent(new Dictionary<string, string> { ["mobile"] = phone, ["smsCode"] = code, ["newPassword"] = newPassword }));
                 Console.WriteLine(response);
                 if (response.StatusCode == System.Net.HttpStatusCode.OK)
                 {

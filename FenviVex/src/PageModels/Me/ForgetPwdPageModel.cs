@@ -523,7 +523,7 @@ namespace FenviVex.PageModels.Me
                     else
                     {
                         ShowBusyIndicator("加载中");
-                        var temp = await _servic.ForgetPwd(PhoneNumber, Password);
+                        var temp = await _servic.ForgetPwd(PhoneNumber, verificationCode.VerifyCode, Password);
                         HideBusyIndicator();
                         if (temp.IsSuccess == true)
                         {
