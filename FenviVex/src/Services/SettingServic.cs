@@ -2,6 +2,7 @@ using FenviVex.Helpers;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Threading.Tasks;
@@ -25,9 +26,9 @@ namespace FenviVex.Services
             {
                 HttpClient client = WebApiHelper.NewClient;
                 WebApiHelper.AddJsonAccept(client);
-                var uri = WebApiHelper.NewApiUrl + "/user/password?oldPassword=" + oldPassword+"&newPassword="+ newPassword;
+                var uri = WebApiHelper.NewApiUrl + "/user/password";
 
-                HttpResponseMessage response = await client.PostAsync(uri, null);
+                HttpResponseMessage response = await client.PostAsync(uri, new FormUrlEncodedContent(new Dictionary<string, string> { ["oldPassword"] = oldPassword, ["newPassword"] = newPassword }));
                 if (response.StatusCode == System.Net.HttpStatusCode.OK)
                 {
                     var content = await response.Content.ReadAsStringAsync();
@@ -67,9 +68,9 @@ namespace FenviVex.Services
             {
                 HttpClient client = WebApiHelper.NewClient;
                 WebApiHelper.AddJsonAccept(client);
-                var uri = WebApiHelper.NewApiUrl + "/user/phone_20171019?phone=" + phone + "&smsCode=" + Code + "&oldPassword=" + old_password;
+                var uri = WebApiHelper.NewApiUrl + "/user/phone_20171019";
 
-                HttpResponseMessage response = await client.PostAsync(uri, null);
+                HttpResponseMessage response = await client.PostAsync(uri, new FormUrlEncodedContent(new Dictionary<string, string> { ["phone"] = phone, ["smsCode"] = Code, ["oldPassword"] = old_password }));
                 if (response.StatusCode == System.Net.HttpStatusCode.OK)
                 {
                     var content = await response.Content.ReadAsStringAsync();
@@ -179,9 +180,10 @@ namespace FenviVex.Services
         /// 忘记密码 （全民经济人 、大坊端）
         /// </summary>
         /// <param name="phone">手机号</param>
+        /// <param name="code">验证码</param>
         /// <param name="newPassword">新密码</param>
         /// <returns></returns>
-        public async Task<ResetPwd> ForgetPwd(string phone, string newPassword)
+        public async Task<ResetPwd> ForgetPwd(string phone, string code, string newPassword)
         {
            
             var reset = new ResetPwd();
@@ -190,8 +192,8 @@ namespace FenviVex.Services
             {
                 HttpClient client = WebApiHelper.NewClient;
                 WebApiHelper.AddJsonAccept(client);
-                var uri = WebApiHelper.NewApiUrl + "/resetpwd?mobile=" + phone + "&newPassword="+ Uri.EscapeDataString(newPassword ?? "");
-                HttpResponseMessage response = await client.PostAsync(uri,null);
+                var uri = WebApiHelper.NewApiUrl + "/resetpwd";
+                HttpResponseMessage response = await client.PostAsync(uri, new FormUrlEncodedContent(new Dictionary<string, string> { ["mobile"] = phone, ["smsCode"] = code, ["newPassword"] = newPassword }));
                 Console.WriteLine(response);
                 if (response.StatusCode == System.Net.HttpStatusCode.OK)
                 {
@@ -228,9 +230,9 @@ namespace FenviVex.Services
             {
                 HttpClient client = WebApiHelper.NewClient;
                 WebApiHelper.AddJsonAccept(client);
-                var uri = WebApiHelper.NewApiUrl + "/user/verifyOldPassword?oldPassword=" + password;
+                var uri = WebApiHelper.NewApiUrl + "/user/verifyOldPassword";
 
-                HttpResponseMessage response = await client.PostAsync(uri, null);
+                HttpResponseMessage response = await client.PostAsync(uri, new FormUrlEncodedContent(new Dictionary<string, string> { ["oldPassword"] = password }));
                 if (response.StatusCode == System.Net.HttpStatusCode.OK)
                 {
                     var content = await response.Content.ReadAsStringAsync();
