@@ -64,6 +64,18 @@ namespace FenviVex.Tests
             Tap("开始计算");
             Assert.Contains("label \"8333元\"", App.Text);        // 3,000,000 / 360
         }
+
+        [Fact]
+        public void Rates_that_cannot_be_loaded_are_reported()
+        {
+            StartSignedIn("agent01", "123456");
+            Helpers.Settings.ApiUrl = "http://127.0.0.1:9/api";   // nothing answers there
+            Tap("房贷计算");
+            Assert.Contains("[alert] 服务器连接失败，请稍后重试。 (确定)", App.Lines);
+            Run("answer 确定");
+            Tap("\"组合贷款\"");
+            Assert.Contains("[alert] 服务器连接失败，请稍后重试。 (确定)", App.Lines);
+        }
     }
 
     public class MeTrainingTests : MeTest

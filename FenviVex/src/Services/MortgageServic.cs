@@ -11,9 +11,9 @@ namespace FenviVex.Services
     public class MortgageServic: IMortgageServic
     {
         /// <summary>
-        /// Loads mortgage parameters. Only a 500 reply sets ErrorMessage. Other non-200 statuses
-        /// and exceptions return an empty RootMortgage with no message, so callers must check its
-        /// fields before use.
+        /// Loads mortgage parameters. A 500 reply or an exception (no connection, timeout,
+        /// malformed JSON) sets ErrorMessage. Other non-200 statuses return an empty RootMortgage
+        /// with no message, so callers must check its fields before use.
         /// </summary>
         public async Task<RootMortgage> GetMortgage(){
             RootMortgage root = new RootMortgage();
@@ -46,6 +46,8 @@ namespace FenviVex.Services
             }
             catch (Exception ex)
             {
+                root.Error = ex;
+                root.ErrorMessage = "服务器连接失败，请稍后重试。";
             }
 
             return root;

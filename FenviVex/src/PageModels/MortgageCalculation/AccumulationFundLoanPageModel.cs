@@ -588,7 +588,7 @@ namespace FenviVex.PageModels.MortgageCalculation
             if (b)
             {
                 RootMortgage serv = await _servic.GetMortgage();
-                if (serv != null)
+                if (serv != null && serv.ErrorMessage == null)
                 {
                     if (serv.mortageList != null)
                     {
@@ -624,7 +624,7 @@ namespace FenviVex.PageModels.MortgageCalculation
                 }
                 else
                 {
-                    await CoreMethods.DisplayAlert("", "获取房贷利率数据失败", "确定");
+                    await CoreMethods.DisplayAlert("", serv?.ErrorMessage ?? "获取房贷利率数据失败", "确定");
                 }
             }
         }

@@ -391,7 +391,7 @@ namespace FenviVex.PageModels.MortgageCalculation
                 RootMortgage rootMortgage;
                 RootMortgage rootMortgageResult = await _servic.GetMortgage();
                 rootMortgage = rootMortgageResult;
-                if (rootMortgage != null)
+                if (rootMortgage != null && rootMortgage.ErrorMessage == null)
                 {
 					if (rootMortgage.mortageList != null)
 					{
@@ -428,7 +428,7 @@ namespace FenviVex.PageModels.MortgageCalculation
                 }
                 else
                 {
-                    await CoreMethods.DisplayAlert("", "获取数据失败", "确定");
+                    await CoreMethods.DisplayAlert("", rootMortgage?.ErrorMessage ?? "获取数据失败", "确定");
                 }
             }
         }
