@@ -3198,11 +3198,13 @@ namespace FenviVex.PageModels.HomePageMe
 				}
 				ClientSourceDto _customers = await _myCustomersService.GetCustomers(customer_input, pageIndex);
                 
-				// An empty or missing result clears the list. On page 0 it also hides the list so
-				// the hint layout shows, and the footer reports there is nothing more.
+				// An empty or missing result clears the list, except on an append (Load 2), which
+				// keeps the rows shown. On page 0 it also hides the list so the hint layout shows,
+				// and the footer reports there is nothing more.
 				if (_customers == null || _customers.items == null || _customers.items.Count == 0)
 				{
-                    PurchaseHandHouseList.Clear();
+					if (Load != 2)
+						PurchaseHandHouseList.Clear();
 					HideBusyIndicator();
 
 					PurchaseIsRefresh = false;
@@ -3375,7 +3377,8 @@ namespace FenviVex.PageModels.HomePageMe
 
 				if (_customers == null || _customers.items == null || _customers.items.Count == 0)
 				{
-					RentHandHouseList.Clear();
+					if (Load != 2)
+						RentHandHouseList.Clear();
 					HideBusyIndicator();
 					RentIsRefresh = false;
 					if (pageIndex == 0)
