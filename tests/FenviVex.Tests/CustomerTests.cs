@@ -126,6 +126,19 @@ namespace FenviVex.Tests
             }
 
             [Fact]
+            public void Filter_strip_stays_after_switching_tabs()
+            {
+                StartSignedIn();
+                Tap("我的客源");
+                Tap("求租");
+                Tap("租价");
+                Assert.Contains("label \"5000元以下\"", App.Text);
+                Tap("\"求购\"");
+                Tap("总价");
+                Assert.Contains("label \"300万以下\"", App.Text);
+            }
+
+            [Fact]
             public void An_empty_further_page_keeps_the_customers_shown()
             {
                 AddBuyersOfAgent03(10);

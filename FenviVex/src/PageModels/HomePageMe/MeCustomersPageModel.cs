@@ -1127,7 +1127,9 @@ namespace FenviVex.PageModels.HomePageMe
 		/// </summary>
 		public void FilterControl(string title)
 		{
-			 _FilterControlList = new ObservableCollection<PivotItemModel>();
+			// Filled through the field and raised once full: the strip builds its cells from the
+			// list it is handed and does not follow later Adds.
+			_filterControlList = new ObservableCollection<PivotItemModel>();
 			_FilterControlList.Add(new PivotItemModel
 			{
 				Title = "流通",
@@ -1156,6 +1158,7 @@ namespace FenviVex.PageModels.HomePageMe
 				SelectedImage = "unselected.png",
 				SelectedColor = Color.FromHex("#333333")
 			});
+			RaisePropertyChanged("_FilterControlList");
 		}
 
 		/// <summary>
