@@ -1052,6 +1052,7 @@ namespace FenviVex.PageModels.HomePageMe
 			UnitText = "万";
 			HighPriceText = "";
 			LowPriceText = "";
+			_residential = "住宅";
 
 			// Must be set before the filters and list are loaded, since later handlers read it to
 			// choose the buying branch.
@@ -1102,6 +1103,7 @@ namespace FenviVex.PageModels.HomePageMe
 			UnitText = "元";
 			HighPriceText = "";
 			LowPriceText = "";
+			_residential = "住宅";
 
 			purchase_rent = 1;
 			FilterControl("租价");
