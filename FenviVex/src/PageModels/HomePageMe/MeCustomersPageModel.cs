@@ -1052,6 +1052,7 @@ namespace FenviVex.PageModels.HomePageMe
 			UnitText = "万";
 			HighPriceText = "";
 			LowPriceText = "";
+			_residential = "住宅";
 
 			// Must be set before the filters and list are loaded, since later handlers read it to
 			// choose the buying branch.
@@ -1102,6 +1103,7 @@ namespace FenviVex.PageModels.HomePageMe
 			UnitText = "元";
 			HighPriceText = "";
 			LowPriceText = "";
+			_residential = "住宅";
 
 			purchase_rent = 1;
 			FilterControl("租价");
@@ -1127,7 +1129,9 @@ namespace FenviVex.PageModels.HomePageMe
 		/// </summary>
 		public void FilterControl(string title)
 		{
-			 _FilterControlList = new ObservableCollection<PivotItemModel>();
+			// Filled through the field and raised once full: the strip builds its cells from the
+			// list it is handed and does not follow later Adds.
+			_filterControlList = new ObservableCollection<PivotItemModel>();
 			_FilterControlList.Add(new PivotItemModel
 			{
 				Title = "流通",
@@ -1156,6 +1160,7 @@ namespace FenviVex.PageModels.HomePageMe
 				SelectedImage = "unselected.png",
 				SelectedColor = Color.FromHex("#333333")
 			});
+			RaisePropertyChanged("_FilterControlList");
 		}
 
 		/// <summary>
@@ -3198,11 +3203,13 @@ namespace FenviVex.PageModels.HomePageMe
 				}
 				ClientSourceDto _customers = await _myCustomersService.GetCustomers(customer_input, pageIndex);
                 
-				// An empty or missing result clears the list. On page 0 it also hides the list so
-				// the hint layout shows, and the footer reports there is nothing more.
+				// An empty or missing result clears the list, except on an append (Load 2), which
+				// keeps the rows shown. On page 0 it also hides the list so the hint layout shows,
+				// and the footer reports there is nothing more.
 				if (_customers == null || _customers.items == null || _customers.items.Count == 0)
 				{
-                    PurchaseHandHouseList.Clear();
+					if (Load != 2)
+						PurchaseHandHouseList.Clear();
 					HideBusyIndicator();
 
 					PurchaseIsRefresh = false;
@@ -3375,7 +3382,8 @@ namespace FenviVex.PageModels.HomePageMe
 
 				if (_customers == null || _customers.items == null || _customers.items.Count == 0)
 				{
-					RentHandHouseList.Clear();
+					if (Load != 2)
+						RentHandHouseList.Clear();
 					HideBusyIndicator();
 					RentIsRefresh = false;
 					if (pageIndex == 0)
