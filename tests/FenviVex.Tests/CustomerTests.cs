@@ -250,6 +250,22 @@ namespace FenviVex.Tests
                 Tap("求租");
                 Assert.Contains("label \"赵先生\"", App.Text);
             }
+
+            [Fact]
+            public void Empty_next_page_hides_the_loading_footer_in_both_lists()
+            {
+                ToCustomerTab();
+                Tap("住宅");
+                PickItem("写字楼");                                   // ten 租购 offices: the tenth row asks for page 1
+                Assert.Contains("label \"吴先生\"", App.Text);
+                Assert.DoesNotContain("label \"加载中...\"", App.Text);
+
+                Tap("求租");
+                Tap("住宅");
+                PickItem("写字楼");
+                Assert.Contains("label \"5-8元/㎡·天,200-500㎡\"", App.Text);
+                Assert.DoesNotContain("label \"加载中...\"", App.Text);
+            }
         }
 
         // 客源 search bar.

@@ -1366,6 +1366,7 @@ namespace FenviVex.PageModels.ClientSource
                     if (result == null || result.items == null || result.items.Count == 0)
                     {
                         BuyListIsRefresh = false;
+                        IsFooterShow = false;
                         if (BuyList != null && BuyList.Count == 0)
                         {
                             TipVisible = true;
@@ -1885,6 +1886,7 @@ namespace FenviVex.PageModels.ClientSource
                     if (result_Rental == null || result_Rental.items == null || result_Rental.items.Count == 0)
                     {
                         RentalListIsRefresh = false;
+                        IsFooterShow = false;
                         if (RentalList.Count == 0)
                         {
                             TipVisible = true;
@@ -2027,10 +2029,11 @@ namespace FenviVex.PageModels.ClientSource
             catch (Exception)
             {
                 // Exceptions are swallowed here as on the buy side. The lines after the catch
-                // still stop the spinner and recompute the empty tip.
+                // still stop the spinner, hide the footer and recompute the empty tip.
                 RentalListIsRefresh = false;
             }
             RentalListIsRefresh = false;
+            IsFooterShow = false;
             TipVisible = RentalList.Count == 0 ? true : false;
         }
 
