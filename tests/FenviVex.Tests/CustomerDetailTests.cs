@@ -52,6 +52,16 @@ namespace FenviVex.Tests
             }
 
             [Fact]
+            public void Area_after_a_full_width_space_does_not_crash_the_save()
+            {
+                ToShopBuyerEdit();
+                Type("entry \"50\"", "\u300070");                 // a Chinese IME's space passes the digit filter
+                Tap("完成");
+                Assert.DoesNotContain(App.Lines, l => l.StartsWith("[error]"));
+                Assert.IsType<EditRentalDetailPage>(App.Top);
+            }
+
+            [Fact]
             public void Edit_of_a_buyer_opened_from_my_viewings_shows_on_return()
             {
                 StartSignedIn();

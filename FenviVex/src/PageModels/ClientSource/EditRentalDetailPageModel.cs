@@ -1320,11 +1320,11 @@ namespace FenviVex.PageModels.ClientSource
             {
                 return;
             }
-            // Validation runs before the try, so the busy indicator is only shown once every field
-            // has passed.
-            bool checkValues = CheckValuesIsHasDone();
+            // Validation runs first, so the busy indicator is only shown once every field has
+            // passed; inside the try, so a text double.Parse rejects ends in the catch too.
             try
             {
+                bool checkValues = CheckValuesIsHasDone();
                 if (checkValues)
                 {
                     ShowBusyIndicator("保存中");
