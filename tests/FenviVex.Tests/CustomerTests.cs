@@ -2,11 +2,6 @@
 // searching, adding and viewing a customer (the rest is in CustomerDetailTests.cs).
 using System;
 using System.Linq;
-using System.Net.Http;
-using System.Net.Http.Headers;
-using System.Text;
-using System.Text.Json;
-using System.Text.Json.Nodes;
 using System.Text.RegularExpressions;
 using FenviVex.Pages.ClientSource;
 using FenviVex.Pages.ClientSource.AddClient;
@@ -87,23 +82,7 @@ namespace FenviVex.Tests
         // 工作台 › 我的客源.
         public class MyCustomers : CustomerTest
         {
-            readonly ApiFixture _api;
-            public MyCustomers(ApiFixture api) : base(api) { _api = api; }
-
-            /// <summary>Adds residential buyers for agent03 through the stand-in API, as another desk would.</summary>
-            void AddBuyersOfAgent03(int count)
-            {
-                using var http = new HttpClient();
-                string Post(string path, object body) => http.PostAsync(_api.Server.BaseUrl + path,
-                    new StringContent(JsonSerializer.Serialize(body), Encoding.UTF8, "application/json")).Result.Content.ReadAsStringAsync().Result;
-                var token = JsonNode.Parse(Post("/auth", new { userId = "agent03", password = "333333" }))["Token"].GetValue<string>();
-                http.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
-                for (int i = 1; i <= count; i++)
-                {
-                    var contact = new { ContactorName = "买家" + i, ContactorPhone = "139000010" + i.ToString("00") };
-                    Assert.Contains("\"returnState\":0", Post("/customer/addCustomer", new { BizRealtyType = 1301, TradeType = 1, UseType = 0, BizContactorList = new[] { contact } }));
-                }
-            }
+            public MyCustomers(ApiFixture api) : base(api) { }
 
             [Fact]
             public void Lists_only_my_customers_and_filters_them()
@@ -141,11 +120,12 @@ namespace FenviVex.Tests
             [Fact]
             public void An_empty_further_page_keeps_the_customers_shown()
             {
-                AddBuyersOfAgent03(10);
-                StartSignedIn("agent03", "333333");
-                Tap("我的客源");                                      // the tenth row asks for page 1, which is empty
-                Assert.Contains("label \"买家1\"", App.Text);
-                Assert.Contains("label \"买家10\"", App.Text);
+                StartSignedIn("agent02", "654321");
+                Tap("我的客源");
+                Tap("住宅");
+                PickItem("写字楼");                                   // agent02's ten offices: the tenth row asks for page 1, which is empty
+                Assert.Contains("label \"朱女士\"", App.Text);
+                Assert.Contains("label \"吴先生\"", App.Text);
                 Assert.Contains("label \"没有更多了\"", App.Text);
             }
 
