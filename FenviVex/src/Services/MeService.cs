@@ -374,7 +374,6 @@ namespace FenviVex.Services
         /// </summary>
         public async Task<FeedBack> SaveFeedBack(PostFeedBackModel postModelparm)
         {
-            FeedBackDto output = new FeedBackDto();
             FeedBack feedBack_parm = new FeedBack();
             string result = "";
             var api = string.Format("{0}/{1}", Constants.WebApi, "feedback/new");
