@@ -588,7 +588,7 @@ namespace FenviVex.PageModels.MortgageCalculation
             if (b)
             {
                 RootMortgage serv = await _servic.GetMortgage();
-                if (serv != null && serv.ErrorMessage == null)
+                if (serv != null && serv.IsOK)
                 {
                     if (serv.mortageList != null)
                     {

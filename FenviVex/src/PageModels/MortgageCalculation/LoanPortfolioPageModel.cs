@@ -542,7 +542,7 @@ namespace FenviVex.PageModels.MortgageCalculation
             if (b == true)
             {
 				RootMortgage result = await _servic.GetMortgage();           
-                if (result != null && result.ErrorMessage == null)
+                if (result != null && result.IsOK)
                 {
 					if (result.mortageList != null)
 					{

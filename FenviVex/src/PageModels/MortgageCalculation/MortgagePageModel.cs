@@ -391,7 +391,7 @@ namespace FenviVex.PageModels.MortgageCalculation
                 RootMortgage rootMortgage;
                 RootMortgage rootMortgageResult = await _servic.GetMortgage();
                 rootMortgage = rootMortgageResult;
-                if (rootMortgage != null && rootMortgage.ErrorMessage == null)
+                if (rootMortgage != null && rootMortgage.IsOK)
                 {
 					if (rootMortgage.mortageList != null)
 					{
