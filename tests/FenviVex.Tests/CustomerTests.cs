@@ -2,12 +2,18 @@
 // searching, adding and viewing a customer (the rest is in CustomerDetailTests.cs).
 using System;
 using System.Linq;
+using System.Collections.ObjectModel;
 using System.Text.RegularExpressions;
+using FenviVex.Control.ClientSource;
+using FenviVex.Models;
+using FenviVex.PageModels.ClientSource;
 using FenviVex.Pages.ClientSource;
 using FenviVex.Pages.ClientSource.AddClient;
 using FenviVex.Pages.HomePageMe;
 using FenviVex.Pages.HouseSource;
 using FenviVex.Pages.Me;
+using Stubs.Host;
+using Xamarin.Forms;
 using Xunit;
 
 namespace FenviVex.Tests
@@ -291,6 +297,25 @@ namespace FenviVex.Tests
                 Assert.Contains("label \"5-8元/㎡·天,200-500㎡\"", App.Text);
                 Assert.DoesNotContain("label \"加载中...\"", App.Text);
             }
+
+            [Fact]
+            public void A_label_grid_shows_the_items_its_list_already_holds()
+            {
+                Start();
+                var titles = HeadlessForms.Loop.Invoke(() =>
+                {
+                    var grid = new ClientLabelControl();
+                    var sorts = new ObservableCollection<MoreFilter>
+                    {
+                        new MoreFilter { Title = "默认排序", Index = 0 },
+                        new MoreFilter { Title = "带看时间倒序", Index = 1 },
+                    };
+                    grid.ItemsSource = sorts;
+                    sorts.Add(new MoreFilter { Title = "客户级别顺序", Index = 2 });
+                    return grid.ItemsPanel.Children.OfType<StackLayout>().SelectMany(v => v.Children.OfType<Label>()).Select(l => l.Text).ToList();
+                });
+                Assert.Equal(new[] { "默认排序", "带看时间倒序", "客户级别顺序" }, titles);
+            }
         }
 
         // 客源 search bar.
@@ -322,6 +347,28 @@ namespace FenviVex.Tests
                 Assert.IsType<RentalDetailPage>(App.Top);
                 Assert.Contains("label \"求租-住宅\"", App.Text);
                 Assert.Contains("label \"6000-10000元/月\"", App.Text);
+            }
+
+            [Fact]
+            public void Another_property_type_keeps_the_search_text()
+            {
+                ToCustomerTab();
+                Tap("searchHouse.png");
+                Type("请输入客户姓名或电话搜索", "先生");
+                Assert.Contains("label \"王先生\"", App.Text);
+                Assert.DoesNotContain("李女士", App.Text);
+
+                // The type tab is locked on this page; its list is opened through the model as the tab does.
+                HeadlessForms.Loop.Invoke(() =>
+                {
+                    var model = (SearchPassengerSourceResultPageModel)App.Top.BindingContext;
+                    model.FilterSelected(model.FilterList.First(x => x.Index == 1));
+                });
+                Run("show");
+                PickItem("写字楼");
+                Assert.Contains("label \"吴先生\"", App.Text);
+                Assert.DoesNotContain("郑女士", App.Text);
+                Assert.DoesNotContain("王先生", App.Text);
             }
         }
 

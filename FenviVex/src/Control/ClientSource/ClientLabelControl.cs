@@ -109,7 +109,8 @@ namespace FenviVex.Control.ClientSource
                 self.itemsPanel.ColumnSpacing = 8;
                 self.itemsPanel.RowSpacing = 15;
 
-                // These copies are used only to count rows. No children are created here.
+                // These copies are used only to count rows. The cells for the items already in
+                // the source are created below, through OnCollectionChanged.
                 var mList = new List<MoreFilter>();
                 foreach (var item in (IEnumerable)newValue)
                 {
@@ -151,6 +152,7 @@ namespace FenviVex.Control.ClientSource
                 {
                     (newValue as INotifyCollectionChanged).CollectionChanged += self.OnCollectionChanged;
                 }
+                self.OnCollectionChanged(newValue, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, ((IEnumerable)newValue).Cast<object>().ToList()));
 
                 self.UpdateChildrenLayout();
                 self.InvalidateLayout();

@@ -2055,15 +2055,17 @@ namespace FenviVex.PageModels.ClientSource
             if (BuyListVisible)
             {
                 // When the property type changes, the buy parameters are rebuilt from scratch.
-                // Only the selected status list carries over. Price, area and sort reset to
-                // defaults (SortFlag true, trade type 1).
+                // The selected status list and the search text or phone carry over. Price, area
+                // and sort reset to defaults (SortFlag true, trade type 1).
                 var customerStatuses = _buyParm.listCustomerStatus;
 
                 _buyParm = new ClientParam
                 {
                     SortFlag = true,
                     listTradeType = new List<int?> { 1 },
-                    listCustomerStatus = customerStatuses
+                    listCustomerStatus = customerStatuses,
+                    LikeCondition = _buyParm.LikeCondition,
+                    Phone = _buyParm.Phone
                 };
 
                 _buyParm.BizRealtyType = item.Id;
@@ -2085,7 +2087,9 @@ namespace FenviVex.PageModels.ClientSource
                 {
                     SortFlag = true,
                     listTradeType = new List<int?> { 0 },
-                    listCustomerStatus = customerStatuses
+                    listCustomerStatus = customerStatuses,
+                    LikeCondition = _rentalParm.LikeCondition,
+                    Phone = _rentalParm.Phone
                 };
 
                 _rentalParm.BizRealtyType = item.Id;
