@@ -291,6 +291,31 @@ namespace FenviVex.Tests
                 Assert.Contains("label \"5-8元/㎡·天,200-500㎡\"", App.Text);
                 Assert.DoesNotContain("label \"加载中...\"", App.Text);
             }
+
+            [Fact]
+            public void Back_on_the_buy_tab_the_more_panel_offers_the_shop_options()
+            {
+                ToCustomerTab();
+                Tap("住宅");
+                PickItem("商铺");
+                Assert.Contains("label \"周老板\"", App.Text);
+
+                Tap("求租");
+                Tap("求购");
+                Tap("更多");
+                Assert.Contains("label \"餐饮\"", App.Text);                    // the 商铺 trades under 行业
+            }
+
+            [Fact]
+            public void Tapping_the_buy_tab_offline_tells_the_agent_and_keeps_the_list()
+            {
+                ToCustomerTab();
+                Helpers.Settings.PingHost = "host.invalid";                      // the network drops
+                Tap("求购");
+                Assert.Contains("[toast] 网络未连接，请检查网络设置", App.Lines);
+                Assert.DoesNotContain(App.Lines, l => l.StartsWith("[error]") || l == "[loading] 加载中");
+                Assert.Contains("label \"李女士\"", App.Text);
+            }
         }
 
         // 客源 search bar.

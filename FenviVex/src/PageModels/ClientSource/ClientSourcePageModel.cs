@@ -1250,8 +1250,9 @@ namespace FenviVex.PageModels.ClientSource
 
         /// <summary>
         /// StatuList and BuildList are replaced with new instances before the network check, so
-        /// offline both end up empty. The buy or rent filter is chosen by BuyListVisible, so the
-        /// tab flags must be set before this is called.
+        /// offline both end up empty. The buy or rent filter is chosen by BuyListVisible, and the
+        /// panels follow that tab's param, so the tab flags and the param must be set before this
+        /// is called.
         /// </summary>
         private async System.Threading.Tasks.Task GetFilter()
         {
@@ -1324,9 +1325,10 @@ namespace FenviVex.PageModels.ClientSource
                     }
                     if (BuildList != null && BuildList.Count > 0)
                     {
-                        // A copy carrying only Title, Id and UseType is passed, so the price and
-                        // "more" panels are built for the first type in BuildList.
-                        SetPriceAndMoreByHouse(new PivotItemModel() { Title = BuildList[0].Title, Id = BuildList[0].Id, UseType = BuildList[0].UseType });
+                        // A copy carrying only the active param's type and UseType is passed, so the
+                        // price and "more" panels are built for the type the list is filtered by.
+                        ClientParam parm = BuyListVisible ? _buyParm : _rentalParm;
+                        SetPriceAndMoreByHouse(new PivotItemModel() { Id = parm.BizRealtyType, UseType = parm.UseType });
                     }
                 }
             }
@@ -1708,6 +1710,13 @@ namespace FenviVex.PageModels.ClientSource
             BuyLabelColor = Color.FromHex("#ffa509");
             searchSenderDataModel.ClientTypeNum = 1;
             searchSenderDataModel.ClientStr = "求购";
+            // When offline, the method returns after the tab state has switched, before any busy
+            // indicator or filter rebuild.
+            bool isvalid = await CheckNetWork(true);
+            if (!isvalid)
+            {
+                return;
+            }
             Device.BeginInvokeOnMainThread(() => { ShowBusyIndicator("加载中"); });
             // The default param is rebuilt only when the list is empty. A list already loaded
             // keeps its filters and sort when the agent switches back to this tab.
