@@ -56,6 +56,30 @@ namespace FenviVex.Tests
         }
 
         [Fact]
+        public void Provident_fund_loan_uses_a_rate_typed_in_twice()
+        {
+            StartSignedIn("agent01", "123456");
+            Tap("房贷计算");
+            Tap("\"公积金贷款\"");
+            Run("type " + App.Number("entry \"3.25\"") + " 5");
+            Run("type " + App.Number("entry \"5\"") + " 4");   // the rate corrected: the picker is left on 自定义
+            Tap("开始计算");
+            double r = 0.04 / 12, f = Math.Pow(1 + r, 360);
+            Assert.Contains("label \"" + Math.Round(3000000 * r * f / (f - 1), MidpointRounding.AwayFromZero) + "元\"", App.Text);
+        }
+
+        [Fact]
+        public void Provident_fund_loan_asks_for_an_amount_that_is_not_a_number()
+        {
+            StartSignedIn("agent01", "123456");
+            Tap("房贷计算");
+            Tap("\"公积金贷款\"");
+            Run("type " + App.Number("entry \"300\"") + " -");
+            Tap("开始计算");
+            Assert.Contains("[alert] 请输入贷款总额 (确定)", App.Lines);
+        }
+
+        [Fact]
         public void An_empty_rate_spreads_the_loan_evenly_over_the_months()
         {
             StartSignedIn("agent01", "123456");

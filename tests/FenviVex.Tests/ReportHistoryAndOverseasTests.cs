@@ -139,6 +139,27 @@ namespace FenviVex.Tests
         }
 
         [Fact]
+        public void Reporting_from_a_project_a_second_time_keeps_its_name_and_the_way_back_to_the_list()
+        {
+            StartSignedIn();
+            Tap("海外房源");
+            Tap("墨尔本中央公寓");
+            Assert.IsType<AbroadHouseDetailPage>(App.Top);
+            Tap("报备客户");
+            Assert.Contains("label \"55m²,澳大利亚\"", App.Text);
+            Run("back");
+            Tap("报备客户");
+            Assert.Contains("label \"55m²,澳大利亚\"", App.Text);   // not prefixed again
+
+            TypeAfter("客户姓名", "孙先生");
+            TypeAfter("手机号码", "13912340001");
+            Tap("提交客户");
+            Assert.IsType<AbroadReportSuccessPage>(App.Top);
+            Tap("返回海外列表");
+            Assert.IsType<AbroadHouseSourcePage>(App.Top);            // the detail page it came from is closed
+        }
+
+        [Fact]
         public void A_phone_number_that_is_too_short_is_refused()
         {
             StartSignedIn();

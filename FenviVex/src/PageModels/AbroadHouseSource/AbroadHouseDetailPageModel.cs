@@ -665,12 +665,14 @@ namespace FenviVex.PageModels.AbroadHouseSource
 		void GoReport()
         {
             // Maps the entry source into the FromType value used by the report page: 1 becomes 2,
-            // 3 becomes 4, and anything else becomes 0. This changes HouseItem itself.
+            // 3 becomes 4, and anything else becomes 0. HouseItem keeps its own value, so a second
+            // tap maps the same source again.
+            int fromType;
             if (HouseItem.FromType == 1)
-                HouseItem.FromType = 2;
+                fromType = 2;
             else if (HouseItem.FromType == 3)
-                HouseItem.FromType = 4;
-            else HouseItem.FromType = 0;
+                fromType = 4;
+            else fromType = 0;
             //当进入报备页面，报备项目名称为国家+城市，但当进入报备成功后返回至报备详情页时，项目名称变为项目的真实名称
             string tempname = "";
             if (!string.IsNullOrEmpty(HouseItem.NationName)) tempname = HouseItem.NationName;
@@ -682,11 +684,13 @@ namespace FenviVex.PageModels.AbroadHouseSource
                 tempname = HouseItem.HouseDetail + splitstr + tempname;
             }
 
-            // items is the same object as HouseItem, not a copy, so writing HouseDetail below also
-            // overwrites HouseItem.HouseDetail. Pressing the button again prefixes the name a
-            // second time.
-            var items = new AbroadHouseData { };
-            items = HouseItem;
+            // items is a copy of HouseItem, so writing HouseDetail below leaves HouseItem.HouseDetail
+            // as loaded, and pressing the button again builds the same name.
+            var items = new AbroadHouseData {
+                HouseImage = HouseItem.HouseImage, HouseId = HouseItem.HouseId, NationName = HouseItem.NationName,
+                HouseName = HouseItem.HouseName, HouseType = HouseItem.HouseType, HousePrice = HouseItem.HousePrice,
+                FromType = fromType
+            };
             items.HouseDetail = tempname;
 
             Dictionary<string, string> dict = new Dictionary<string, string>() {

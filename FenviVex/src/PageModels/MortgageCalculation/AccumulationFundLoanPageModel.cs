@@ -675,18 +675,19 @@ namespace FenviVex.PageModels.MortgageCalculation
         {
             UmengAnalytics.TrackEvent("房贷计算-开始计算", null);
 
-            // A null amount is reset to the default "300", so the empty check below only rejects
-            // an empty string.
+            // A null amount is reset to the default "300", so the check below only rejects an
+            // empty string or text that is not a number, such as a lone "-".
             if (TotalPaymentGoodsNumberText == null)
             {
                 TotalPaymentGoodsNumberText = "300";
             }
-            if (!string.IsNullOrEmpty(TotalPaymentGoodsNumberText))
+            if (double.TryParse(TotalPaymentGoodsNumberText, out _))
             {
-                if (RateSelectedItem != null && RateSelectedItem != "" && Diction.Count > 0)
+                if (RateSelectedItem != null && RateSelectedItem != "" && Diction.ContainsKey(RateSelectedItem))
                 {
                     // The selected option's value is stored as text and converted to a number
-                    // here. The key must come from Diction, because an unknown key throws.
+                    // here. A selection that is no key of Diction, such as the "自定义" that
+                    // focusing the rate field selects, is skipped.
                     data = Convert.ToDouble(Diction[RateSelectedItem]); //根据选中的利率选项得到利率值                
                 }
                 if (YearSelectedItem != null && YearSelectedItem != "")
