@@ -646,8 +646,8 @@ namespace FenviVex.PageModels.MortgageCalculation
         private void CalculateEvent()
         {
 			UmengAnalytics.TrackEvent("房贷计算-开始计算");
-            // A null amount falls back to the default, while an empty string shows a prompt and
-            // stops the calculation.
+            // A null amount falls back to the default, while an empty string, or text that is not
+            // a number such as a lone "-", shows a prompt and stops the calculation.
             if (TotalPaymentGoodsNumberText == null)
             {
                 TotalPaymentGoodsNumberText = "300";
@@ -656,25 +656,25 @@ namespace FenviVex.PageModels.MortgageCalculation
             {
                 AccumulationTotalNumberText = "100";
             }
-            if (string.IsNullOrEmpty(TotalPaymentGoodsNumberText))
+            if (!double.TryParse(TotalPaymentGoodsNumberText, out _))
             {
                  CoreMethods.DisplayAlert("", "请输入商业贷款总额", "确定");
             }
             else
             {
-                if (string.IsNullOrEmpty(AccumulationTotalNumberText))
+                if (!double.TryParse(AccumulationTotalNumberText, out _))
                 {
                     CoreMethods.DisplayAlert("", "请输入公积金贷款总额", "确定");
                 }
                 else
                 {
-                    // The selected name must be a key of diction, or the lookup throws
-                    // KeyNotFoundException. Its value string must parse as a number.
-                    if (RateSelectedItem != null && RateSelectedItem != "" && diction.Count > 0)
+                    // A selected name that is no key of diction, such as the "自定义" that focusing
+                    // a rate field selects, is skipped. Its value string must parse as a number.
+                    if (RateSelectedItem != null && RateSelectedItem != "" && diction.ContainsKey(RateSelectedItem))
                     {
                         data = Convert.ToDouble(diction[RateSelectedItem]);
                     }
-                    if (AccumulationRateSelectedItem != null && AccumulationRateSelectedItem != "" && diction.Count > 0)
+                    if (AccumulationRateSelectedItem != null && AccumulationRateSelectedItem != "" && diction.ContainsKey(AccumulationRateSelectedItem))
                     {
                         acc_date = Convert.ToDouble(diction[AccumulationRateSelectedItem]);
                     }

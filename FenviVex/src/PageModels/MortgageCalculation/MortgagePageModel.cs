@@ -482,19 +482,20 @@ namespace FenviVex.PageModels.MortgageCalculation
             //判断文本框中是否为空
             if (TotalPaymentGoodsNumberText == null)
             {
-                // A null amount falls back to the default 300 (万元); an empty string gets the alert
-                // below instead.
+                // A null amount falls back to the default 300 (万元); an empty string, or text that
+                // is not a number such as a lone "-", gets the alert below instead.
                 TotalPaymentGoodsNumberText = "300";
             }
-            if (!string.IsNullOrEmpty(TotalPaymentGoodsNumberText))
+            if (double.TryParse(TotalPaymentGoodsNumberText, out _))
             {
                 //得到点击时利息率
                 if (RateSelectedItem != null && RateSelectedItem != "")
                 {
-                    if (diction.Count > 0)
+                    if (diction.ContainsKey(RateSelectedItem))
                     {
-                        // Throws KeyNotFoundException if the selected name is not a loaded
-                        // discount; the values are stored as strings and parsed here.
+                        // A name that is not a loaded discount, such as the "自定义" that focusing
+                        // the rate field selects, is skipped; the values are stored as strings and
+                        // parsed here.
                         data = Convert.ToDouble(diction[RateSelectedItem]);
                     }
                 }
