@@ -132,6 +132,48 @@ namespace FenviVex.Tests
             TapRow("不限");
             Assert.Contains("label \"8500元/月\"", App.Text);
         }
+
+        [Fact]
+        public void My_listings_search_toggled_to_rent_and_back_shows_each_sides_price_tab()
+        {
+            StartSignedIn();
+            Tap("我的房源");
+            Tap("topSearch");
+            Type("sis智能搜索", "300");                                  // no community: my houses numbered 300x
+            Assert.IsType<FenviVex.Pages.HouseSource.SearchHouseSource.SearchHouseSourceResultPage>(App.Top);
+            Assert.Contains("label \"680万\"", App.Text);
+
+            Tap("pullImgV");                                              // now 出租房
+            Assert.Contains("label \"8500元/月\"", App.Text);
+            Assert.Contains("label \"租价\"", App.Text);
+            Assert.DoesNotContain("label \"总价\"", App.Text);
+
+            Tap("pullImgV");                                              // back to 二手房, already loaded
+            Assert.Contains("label \"680万\"", App.Text);
+            Tap("\"总价\"");
+            Assert.Contains("label \"300万以下\"", App.Text);
+            Assert.DoesNotContain("5000元以下", App.Text);
+            Assert.Contains("label \"万/套\"", App.Text);
+        }
+
+        [Fact]
+        public void My_listings_search_opened_on_rent_toggles_to_sale_and_sorts_by_total_price()
+        {
+            StartSignedIn();
+            Tap("我的房源");
+            Tap("\"出租房\"");
+            Tap("topSearch");
+            Type("sis智能搜索", "300");
+            Assert.Contains("label \"8500元/月\"", App.Text);
+
+            Tap("pullImgV");                                              // the first tap switches to 二手房
+            Assert.Contains("label \"二手房\"", App.Text);
+            Assert.Contains("label \"680万\"", App.Text);
+            Tap("sort.png");
+            TapRow("总价由低到高");
+            Assert.True(App.Text.IndexOf("label \"450万\"") < App.Text.IndexOf("label \"680万\""), App.Text);
+            Assert.True(App.Text.IndexOf("label \"680万\"") < App.Text.IndexOf("label \"1500万\""), App.Text);
+        }
     }
 
     public class MyListingsTests : HouseTest

@@ -201,8 +201,8 @@ namespace FenviVex.PageModels.HouseSource.SearchHouseSource
         }
 
         /// <summary>
-        /// 1 for sale and 0 for rent. It is set in the constructor and by the tab switches, and
-        /// read by GoSearchCommandFunc.
+        /// 1 for sale and 0 for rent. It is set in the constructor, by each side's load
+        /// (InitHouseSercListVDataFunc) and by the tab switches, and read by GoSearchCommandFunc.
         /// </summary>
         private int ChooseHouseTypeNum;
 
@@ -257,8 +257,8 @@ namespace FenviVex.PageModels.HouseSource.SearchHouseSource
         }
 
         /// <summary>
-        /// The default unit is the sale one. The rental side's first load, SecondHandChoose and
-        /// RentalChoose switch it with the trade type.
+        /// The default unit is the sale one. Each side's load (InitHouseSercListVDataFunc),
+        /// SecondHandChoose and RentalChoose switch it with the trade type.
         /// </summary>
         private string _unit = "万/套";
         public string Unit
@@ -799,7 +799,7 @@ namespace FenviVex.PageModels.HouseSource.SearchHouseSource
         /// The new trade type is chosen from isSecondHouse before it is flipped, so a sale screen
         /// switches to rent (0) and a rent screen to sale (1).
         /// </summary>
-        private void DoChaceTypeImgVGerCommandFunc()
+        private async void DoChaceTypeImgVGerCommandFunc()
         {
             if (isSecondHouse)
             {
@@ -873,7 +873,7 @@ namespace FenviVex.PageModels.HouseSource.SearchHouseSource
                 ShouldLockedFilterItem(2);
             }
 
-            if (_model.TradeTypeNumber == 1)
+            if (TradeTypeNumber == 1)
             {
                 SortList = new ObservableCollection<MoreFilter>();
                 // An empty Key means newest first. The two price entries use the same column and
@@ -895,8 +895,14 @@ namespace FenviVex.PageModels.HouseSource.SearchHouseSource
             }
 
             // The list load runs only when the target list is empty, so a list already loaded is
-            // shown again without a request.
+            // shown again without a request. Its side's filter options are rebuilt, though, as the
+            // other side's are still shown.
             InitHouseSercListVDataFunc();
+            if (RentalHouseVisible ? RentalHouseList.Count > 0 : SecondHandHouseList.Count > 0)
+            {
+                _currentFilterResult = RentalHouseVisible ? _Rentalresult : _result;
+                await GetFilter();
+            }
         }
         private void GoBackImgVGerCommandFunc()
         {
@@ -1009,6 +1015,7 @@ namespace FenviVex.PageModels.HouseSource.SearchHouseSource
             TopSearchTypeStr = _model.typeStr;
             // TradeTypeNumber 0 means rent and 1 means sale throughout this page.
             TradeTypeNumber = _model.TradeTypeNumber;
+            isSecondHouse = TradeTypeNumber == 0;
             TopSearchBarText = _model.filterStr;
 
             // Visibility has to be set before ShouldLockedFilterItem runs, because it reads
@@ -1080,6 +1087,7 @@ namespace FenviVex.PageModels.HouseSource.SearchHouseSource
             {
 
                 _IsSecond = false;
+                ChooseHouseTypeNum = 0;
                 Unit = "元/月";
                 #region 初始化 公盘数据 租房
 
@@ -1170,6 +1178,8 @@ namespace FenviVex.PageModels.HouseSource.SearchHouseSource
             else
             {
                 _IsSecond = true;
+                ChooseHouseTypeNum = 1;
+                Unit = "万/套";
 
             #region 初始化 公盘数据 二手房
             if (SecondHandHouseList != null && SecondHandHouseList.Count <= 0)
@@ -1230,6 +1240,7 @@ namespace FenviVex.PageModels.HouseSource.SearchHouseSource
                         // Neither the list nor the filters are loaded in that case.
                         if (_Rentalresult.filter == null || _Rentalresult.filter.Count == 0 || _result.filter == null || _result.filter.Count == 0)
                         {
+                            HideBusyIndicator();
                             return;
                         }
                         if (RentalHouseVisible)
@@ -1256,20 +1267,19 @@ namespace FenviVex.PageModels.HouseSource.SearchHouseSource
         }
 
         /// <summary>
-        /// Despite the name, this only appends a new tab. It never updates an existing one.
+        /// Sets the tab with this index, appending it only while FilterList has none, so a trade-type
+        /// toggle restyles the four shown tabs instead of adding four more.
         /// </summary>
         private void ChangeFilterOffLockState(string titleStr, int index, string selectedImageName, Color selectedColor, Color selectedBackColor, bool isCanEnabled)
         {
-            FilterList.Add(new PivotItemModel()
-            {
-                Title = titleStr,
-                Index = index, // 房型索引
-                SelectedImage = selectedImageName,
-                SelectedColor = selectedColor,
-                SelectedBackColor = selectedBackColor,
-                IsCanEnabled = isCanEnabled
-            });
-
+            var tab = FilterList.FirstOrDefault(x => x.Index == index);
+            if (tab == null)
+                FilterList.Add(tab = new PivotItemModel() { Index = index }); // 房型索引
+            tab.Title = titleStr;
+            tab.SelectedImage = selectedImageName;
+            tab.SelectedColor = selectedColor;
+            tab.SelectedBackColor = selectedBackColor;
+            tab.IsCanEnabled = isCanEnabled;
         }
 
         /// <summary>
@@ -2015,8 +2025,9 @@ namespace FenviVex.PageModels.HouseSource.SearchHouseSource
             });
         }
         /// <summary>
-        /// ChooseHouseTypeNum is 1 for sale and 0 for rent. It is set by SecondHandChoose and
-        /// RentalChoose, and decides which filter's type is passed to the search page.
+        /// ChooseHouseTypeNum is 1 for sale and 0 for rent. It is set by InitHouseSercListVDataFunc,
+        /// SecondHandChoose and RentalChoose, and decides which filter's type is passed to the
+        /// search page.
         /// </summary>
         private void GoSearchCommandFunc()
         {
