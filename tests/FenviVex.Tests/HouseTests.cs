@@ -361,6 +361,35 @@ namespace FenviVex.Tests
             Assert.Contains("carousel (3 items", App.Text);
             Assert.Contains("/devstoreaccount1/", App.Text);            // the new photo is in the blob store
         }
+
+        [Fact]
+        public void A_photo_that_cannot_be_uploaded_is_reported_and_not_as_saved()
+        {
+            var png = Path.Combine(DataFolder, "room.png");
+            var bad = Path.Combine(DataFolder, "room.jpg");
+            Directory.CreateDirectory(DataFolder);
+            File.WriteAllBytes(png, Convert.FromBase64String(
+                "iVBORw0KGgoAAAANSUhEUgAAACgAAAAeCAIAAADRv8uKAAAAK0lEQVR4nO3NMQ0AAAgDsGlCE2KRhQw4mvRvputExGKxWCwWi8VisVj8N149iWj7EiSvqAAAAABJRU5ErkJggg=="));
+            File.WriteAllText(bad, "not a picture");                       // a file the platform cannot read as a photo
+            StartSignedIn();
+            Tap("我的房源");
+            TapRow("汤臣一品-1号楼");
+            Tap("editClient.png");
+            Tap("上传实勘");
+            TapRow("厨房");
+            Assert.IsType<Edit_SurveyImagePage>(App.Top);
+            Run("photo " + bad);
+            Tap("addImage.png");
+            Run("answer 拍照");
+            Run("photo " + png);
+            Tap("addImage.png");
+            Run("answer 拍照");
+            Tap("\"保存\"");
+            Assert.Contains("dialog: [alert] 部分图片处理失败! (确定)", App.Text);
+            Run("answer 确定");
+            Assert.IsType<EditHouseImgPage>(App.Top);
+            Assert.Contains("label \"厨房(1)\"", App.Text);             // the readable photo is kept
+        }
     }
 
     public class HouseEditTests : HouseTest

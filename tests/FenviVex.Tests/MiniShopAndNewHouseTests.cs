@@ -103,6 +103,45 @@ namespace FenviVex.Tests
         }
 
         [Fact]
+        public void A_shop_photo_that_cannot_be_uploaded_is_not_reported_as_saved()
+        {
+            var file = Path.Combine(Directory.CreateDirectory(DataFolder).FullName, "room.jpg");
+            File.WriteAllText(file, "not a picture");                         // a file the platform cannot read as a photo
+            StartSignedIn();
+            Tap("我的微店");
+            Run("js 1 edithousedetail:{\"HouseID\":9301,\"HouseType\":2}");
+            Run("photo " + file);
+            Run("tap " + App.Number("addImage.png"));
+            Run("answer 相册");
+            Tap("\"保存\"");
+            Assert.Contains("[toast] 图片上传失败", App.Lines);
+            Assert.DoesNotContain("[success] 编辑成功", App.Lines);
+        }
+
+        [Fact]
+        public void A_rental_the_server_no_longer_has_in_the_shop_is_not_popped_as_deleted()
+        {
+            StartSignedIn();
+            Tap("我的微店");
+            // The shop's rental detail (淮海公寓, item 9302), as the native shop list opens it on a row tap.
+            HeadlessForms.Loop.Invoke(() => ((FreshMvvm.FreshBasePageModel)App.Top.BindingContext).CoreMethods
+                .PushPageModel<FenviVex.PageModels.MiniShop.MiniShopLeaseHouseDetailsPageModel>(9302));
+            Run("show");
+            Assert.IsType<MiniShopLeaseHouseDetailsPage>(App.Top);
+            Tap("房源详情");                                                   // the house itself: take it out of the shop there
+            Tap("加入微店");
+            Assert.Contains("[toast] 取消加入微店", App.Lines);
+            Run("back");
+
+            Tap("more.png");
+            Tap("\"删除\"");
+            Run("answer 确定");
+            Assert.Contains("dialog: [alert] 微店中没有该房源 (确定)", App.Text);
+            Run("answer 确定");
+            Assert.IsType<MiniShopLeaseHouseDetailsPage>(App.Top);
+        }
+
+        [Fact]
         public void The_shops_call_message_dials_and_one_without_a_number_is_refused()
         {
             StartSignedIn();

@@ -574,6 +574,7 @@ namespace FenviVex.PageModels.MiniShop
         private SISBlobSettingsOutput _postInfoResult;
 
         private bool isPop = true;
+        private bool imageUploadFailed;
             //标题提交字段
             EditTitle title = new EditTitle();
             UpdateTitle title_update = new UpdateTitle();
@@ -966,6 +967,7 @@ namespace FenviVex.PageModels.MiniShop
 
                             // 提交图片
                             //1、提交新图片
+                            imageUploadFailed = false;
                             //房型
                             if (HouseTypeImgListIOS != null && HouseTypeImgListIOS.Count > 0)
                             {
@@ -998,9 +1000,9 @@ namespace FenviVex.PageModels.MiniShop
                             {
                                 if (miniHouseImg != null)
                                 {
-                                    // The success toast shows if either the add or the delete
-                                    // reported success.
-                                    if (addimg.isAddImg || deleteimg.isdelete)
+                                    // The success toast shows if no new photo failed to upload and
+                                    // either the add or the delete reported success.
+                                    if (!imageUploadFailed && (addimg.isAddImg || deleteimg.isdelete))
                                     {
                                         ShowSucessIndicator("编辑成功");
                                     }
@@ -1092,8 +1094,8 @@ namespace FenviVex.PageModels.MiniShop
                 PostImgConnModel dataInfo = await _meService.GetConnStrFunc();
                 string connectionString = dataInfo.storageConnectionString;
                 string contianerName = dataInfo.containerSecondHandHouse;
-                // Any exception ends the loop silently. Images uploaded before it stay in
-                // miniHouseImg.images and are still posted by SaveEdit.
+                // Any exception ends the loop with a failure toast. Images uploaded before it stay
+                // in miniHouseImg.images and are still posted by SaveEdit.
                 try
                 {
                     //链接到azure
@@ -1129,7 +1131,8 @@ namespace FenviVex.PageModels.MiniShop
                 }
                 catch (Exception)
                 {
-
+                    imageUploadFailed = true;
+                    ShowToactIndicator("图片上传失败");
                 }
             }
         }

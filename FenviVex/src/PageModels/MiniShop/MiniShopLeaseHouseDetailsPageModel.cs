@@ -1285,11 +1285,17 @@ namespace FenviVex.PageModels.MiniShop
             bool flag = await this.CoreMethods.DisplayAlert("", "确定删除这条数据？", "确定", "取消");
             if (!flag)
                 return;
-            // The page always pops after the call, with the same return Index as Return. The
-            // analytics event is keyed by the listing id.
+            // The page pops after a successful call, with the same return Index as Return; a
+            // refused one shows the server's message and stays. The analytics event is keyed by
+            // the listing id.
             FenviVex.Services.MiniShop.IsSuccessfulDelete isSuccessfulDelete = await this._MiniShopMeService.DeleteList(new int?(this.id_context.id));
             // The menu is hidden before the pop so it does not stay visible.
             this.Edit_Delete_IsVisible = false;
+            if (!isSuccessfulDelete.isSuccessfulDelete)
+            {
+                await this.CoreMethods.DisplayAlert("", isSuccessfulDelete.ErrorMessage, "确定");
+                return;
+            }
             MiniShopReturn miniShopReturn = new MiniShopReturn();
             miniShopReturn.Index = 3;
             Dictionary<string, string> dictionary = new Dictionary<string, string>

@@ -477,6 +477,7 @@ namespace FenviVex.PageModels.HouseSource.EditHouseSource
 
         private async Task<ReturnResult> UploadImage(CloudBlobContainer container, ReturnResult result, CloudBlobContainer suoLveContainer)
         {
+            bool uploadFailed = false;
             for (int i = 0; i < SelectImageList.Count; i++)
             {
                 try
@@ -539,13 +540,15 @@ namespace FenviVex.PageModels.HouseSource.EditHouseSource
                 catch (Exception ex)
                 {
                     // A failure on one photo is logged and the loop moves on. That photo gets no
-                    // CloudImageList entry, so it is not registered with the backend.
+                    // CloudImageList entry, so it is not registered with the backend, and the
+                    // save reports 部分图片处理失败 instead of success.
                     Console.WriteLine($"上传崩溃{ex.Message}");
+                    uploadFailed = true;
                 }
             }
             // Registration runs once, after every photo in SelectImageList has been tried.
             result = await AddHouseTypeImage();
-            return result;
+            return uploadFailed ? null : result;
         }
 
         private async Task<ReturnResult> DeleteImage(CloudBlobContainer container, ReturnResult deleteResult)
