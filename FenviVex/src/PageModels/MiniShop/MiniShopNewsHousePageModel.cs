@@ -2062,6 +2062,11 @@ namespace FenviVex.PageModels.MiniShop
                 {
                     var result = await _MiniShopMeService.DeleteList(id_context.id);//删除
                     Edit_Delete_IsVisible = false;
+                    if (!result.isSuccessfulDelete)
+                    {
+                        await CoreMethods.DisplayAlert("", result.ErrorMessage, "确定");
+                        return;
+                    }
                     //返回刷新
                     MiniShopReturn minishopreturn = new MiniShopReturn();
                     // Index 1 is the same value Return sends, so the previous page gets the same

@@ -1268,6 +1268,11 @@ namespace FenviVex.PageModels.MiniShop
 
                     //编辑删除页隐藏
                     this.Edit_Delete_IsVisible = false;
+                    if (!isSuccessfulDelete.isSuccessfulDelete)
+                    {
+                        await this.CoreMethods.DisplayAlert("", isSuccessfulDelete.ErrorMessage, "确定");
+                        return;
+                    }
                     // This MiniShopReturn is handed to the previous page model as its
                     // returnedData. Return sends the same Index value.
                     int index = 2;
