@@ -954,6 +954,10 @@ namespace FenviVex.PageModels.HomePageMe
 		/// </summary>
 		public void TopSearchBar()
 		{
+			// customer_input is assigned only after Purchase's first await, so a tap before that
+			// load completes opens nothing.
+			if (customer_input == null)
+				return;
 			if (purchase_rent == 0)
 			{
 				searchSenderDataModel.ClientTypeNum = 1;
@@ -3072,8 +3076,8 @@ namespace FenviVex.PageModels.HomePageMe
 			}
 		}
 		/// <summary>
-		/// Applies the typed custom price range. The text must be whole digits, because int.Parse
-		/// is used without a guard.
+		/// Applies the typed custom price range. The page's TextChanged handlers keep the text whole
+		/// digits; a box that is empty or only spaces sets no bound.
 		/// </summary>
 		void CustomePrice(object obj)
 		{
@@ -3084,12 +3088,12 @@ namespace FenviVex.PageModels.HomePageMe
 			isFilterLayout = false;
 			if (purchase_rent == 0)
 			{
-				// An empty box leaves the earlier bound in place instead of clearing it.
-				if (LowPriceText != null&&LowPriceText!="")
+				// An empty or blank box leaves the earlier bound in place instead of clearing it.
+				if (!string.IsNullOrWhiteSpace(LowPriceText))
 				{
 					customer_input.StartSalePrice = int.Parse(LowPriceText);
 				}
-				if (HighPriceText != null && HighPriceText != "")
+				if (!string.IsNullOrWhiteSpace(HighPriceText))
 				{
 					customer_input.EndSalePrice = int.Parse(HighPriceText);
 				}
@@ -3107,11 +3111,11 @@ namespace FenviVex.PageModels.HomePageMe
 				}
 			}
 			else {
-				if (LowPriceText != null && LowPriceText != "")
+				if (!string.IsNullOrWhiteSpace(LowPriceText))
 				{
 					customer_input.StartRentPrice = int.Parse(LowPriceText);
 				}
-				if (HighPriceText != null && HighPriceText != "")
+				if (!string.IsNullOrWhiteSpace(HighPriceText))
 				{
 					customer_input.EndRentPrice = int.Parse(HighPriceText);
 				}

@@ -1099,12 +1099,15 @@ namespace FenviVex.PageModels.HomePageMe
             this.isArea = false;
             this.isCustome = false;
 
+            // realty_Input is assigned only after SecondHanse's first await, so a tap before that
+            // load completes opens nothing.
+            if (this.realty_Input == null)
+                return;
+
             if (second_rent == 0)
             {
                 SendDataToSeachModel.typeNum = 1;
                 SendDataToSeachModel.typeStr = "二手房";
-                // The cast reads realty_Input, which SecondHanse assigns only after its first
-                // await. A tap before that completes finds it null.
                 SendDataToSeachModel.RelatyType = (int)this.realty_Input.RealtyType;
                 SendDataToSeachModel.UserType = this.realty_Input.UseType;
                 SendDataToSeachModel.isMyHource = 0;
@@ -1185,12 +1188,12 @@ namespace FenviVex.PageModels.HomePageMe
 
             if (second_rent == 0)
             {
-                // int.Parse throws FormatException or OverflowException on non-numeric or
-                // out-of-range text, and nothing in this method catches it. Empty or null text
-                // leaves the previous bound in place rather than clearing it.
-                if (this.LowPriceText != null && this.LowPriceText != "")
+                // The page's TextChanged handlers keep the text whole digits of at most nine, so
+                // int.Parse gets a number. Empty, blank or null text leaves the previous bound in
+                // place rather than clearing it.
+                if (!string.IsNullOrWhiteSpace(this.LowPriceText))
                     this.realty_Input.StartSaleSumPrice = int.Parse(this.LowPriceText); 
-                if (this.HighPriceText != null && this.HighPriceText != "")
+                if (!string.IsNullOrWhiteSpace(this.HighPriceText))
                     this.realty_Input.EndSaleSumPrice = int.Parse(this.HighPriceText);
 
                 // Nullable comparison: when either bound is null the '>' is false, so the alert
@@ -1205,9 +1208,9 @@ namespace FenviVex.PageModels.HomePageMe
                 return;
             }
 
-            if (this.LowPriceText != null && this.LowPriceText != "")
+            if (!string.IsNullOrWhiteSpace(this.LowPriceText))
                 this.realty_Input.StartRentSumPrice = int.Parse(this.LowPriceText);
-            if (this.HighPriceText != null && this.HighPriceText != "")
+            if (!string.IsNullOrWhiteSpace(this.HighPriceText))
                 this.realty_Input.EndRentSumPrice = int.Parse(this.HighPriceText);
 
             if (this.realty_Input.StartRentSumPrice > this.realty_Input.EndRentSumPrice && this.realty_Input.StartRentSumPrice != null && this.realty_Input.EndRentSumPrice != null)
