@@ -56,27 +56,51 @@ namespace FenviVex.Tests
         }
 
         [Fact]
-        public void Provident_fund_loan_uses_a_rate_typed_in_twice()
+        public void Each_loan_uses_a_rate_typed_in_twice()
         {
             StartSignedIn("agent01", "123456");
             Tap("房贷计算");
-            Tap("\"公积金贷款\"");
-            Run("type " + App.Number("entry \"3.25\"") + " 5");
+            double r = 0.04 / 12, f = Math.Pow(1 + r, 360), g = 0.03 / 12, h = Math.Pow(1 + g, 360);
+            Run("type " + App.Number("entry \"4.9\"") + " 5");
             Run("type " + App.Number("entry \"5\"") + " 4");   // the rate corrected: the picker is left on 自定义
             Tap("开始计算");
-            double r = 0.04 / 12, f = Math.Pow(1 + r, 360);
             Assert.Contains("label \"" + Math.Round(3000000 * r * f / (f - 1), MidpointRounding.AwayFromZero) + "元\"", App.Text);
+
+            Tap("\"公积金贷款\"");
+            Run("type " + App.Number("entry \"3.25\"") + " 5");
+            Run("type " + App.Number("entry \"5\"") + " 4");
+            Tap("开始计算");
+            Assert.Contains("label \"" + Math.Round(3000000 * r * f / (f - 1), MidpointRounding.AwayFromZero) + "元\"", App.Text);
+
+            Tap("\"组合贷款\"");
+            Run("type " + App.Number("entry \"4.9\"") + " 5");
+            Run("type " + App.Number("entry \"5\"") + " 4");
+            Run("type " + App.Number("entry \"3.25\"") + " 5");
+            Run("type " + App.Number("entry \"5\"") + " 3");
+            Tap("开始计算");
+            Assert.Contains("label \"" + Math.Round(3000000 * r * f / (f - 1) + 1000000 * g * h / (h - 1), MidpointRounding.AwayFromZero) + "元\"", App.Text);
         }
 
         [Fact]
-        public void Provident_fund_loan_asks_for_an_amount_that_is_not_a_number()
+        public void Each_loan_asks_for_an_amount_that_is_not_a_number()
         {
             StartSignedIn("agent01", "123456");
             Tap("房贷计算");
+            Run("type " + App.Number("entry \"300\"") + " -");
+            Tap("开始计算");
+            Assert.Contains("[alert] 请输入贷款总额 (确定)", App.Lines);
+            Run("answer 0");
+
             Tap("\"公积金贷款\"");
             Run("type " + App.Number("entry \"300\"") + " -");
             Tap("开始计算");
             Assert.Contains("[alert] 请输入贷款总额 (确定)", App.Lines);
+            Run("answer 0");
+
+            Tap("\"组合贷款\"");
+            Run("type " + App.Number("entry \"100\"") + " -");
+            Tap("开始计算");
+            Assert.Contains("[alert] 请输入公积金贷款总额 (确定)", App.Lines);
         }
 
         [Fact]
