@@ -141,7 +141,7 @@ namespace FenviVex.Tests
         [Fact]
         public void Reporting_from_a_project_a_second_time_keeps_its_name_and_the_way_back_to_the_list()
         {
-            StartSignedIn();
+            StartSignedIn("agent02", "654321");                 // agent01's 报备进度 messages stay as seeded
             Tap("海外房源");
             Tap("墨尔本中央公寓");
             Assert.IsType<AbroadHouseDetailPage>(App.Top);
@@ -151,7 +151,7 @@ namespace FenviVex.Tests
             Tap("报备客户");
             Assert.Contains("label \"55m²,澳大利亚\"", App.Text);   // not prefixed again
 
-            TypeAfter("客户姓名", "孙先生");
+            TypeAfter("客户姓名", "钱先生");
             TypeAfter("手机号码", "13912340001");
             Tap("提交客户");
             Assert.IsType<AbroadReportSuccessPage>(App.Top);
