@@ -371,13 +371,19 @@ namespace FenviVex.Tests
     {
         public HouseSurveyPhotoTests(ApiFixture api) : base(api) { }
 
+        /// <summary>A small PNG in the data folder, for the camera to hand over.</summary>
+        string WriteRoomPhoto()
+        {
+            var png = Path.Combine(Directory.CreateDirectory(DataFolder).FullName, "room.png");
+            File.WriteAllBytes(png, Convert.FromBase64String(
+                "iVBORw0KGgoAAAANSUhEUgAAACgAAAAeCAIAAADRv8uKAAAAK0lEQVR4nO3NMQ0AAAgDsGlCE2KRhQw4mvRvputExGKxWCwWi8VisVj8N149iWj7EiSvqAAAAABJRU5ErkJggg=="));
+            return png;
+        }
+
         [Fact]
         public void A_camera_photo_uploads_to_a_room_and_shows_on_the_house()
         {
-            var png = Path.Combine(DataFolder, "room.png");
-            Directory.CreateDirectory(DataFolder);
-            File.WriteAllBytes(png, Convert.FromBase64String(
-                "iVBORw0KGgoAAAANSUhEUgAAACgAAAAeCAIAAADRv8uKAAAAK0lEQVR4nO3NMQ0AAAgDsGlCE2KRhQw4mvRvputExGKxWCwWi8VisVj8N149iWj7EiSvqAAAAABJRU5ErkJggg=="));
+            var png = WriteRoomPhoto();
             StartSignedIn();
             Tap("我的房源");
             TapRow("淮海公寓-1号楼");
@@ -407,11 +413,8 @@ namespace FenviVex.Tests
         [Fact]
         public void A_photo_that_cannot_be_uploaded_is_reported_and_not_as_saved()
         {
-            var png = Path.Combine(DataFolder, "room.png");
+            var png = WriteRoomPhoto();
             var bad = Path.Combine(DataFolder, "room.jpg");
-            Directory.CreateDirectory(DataFolder);
-            File.WriteAllBytes(png, Convert.FromBase64String(
-                "iVBORw0KGgoAAAANSUhEUgAAACgAAAAeCAIAAADRv8uKAAAAK0lEQVR4nO3NMQ0AAAgDsGlCE2KRhQw4mvRvputExGKxWCwWi8VisVj8N149iWj7EiSvqAAAAABJRU5ErkJggg=="));
             File.WriteAllText(bad, "not a picture");                       // a file the platform cannot read as a photo
             StartSignedIn();
             Tap("我的房源");
